@@ -415,7 +415,7 @@ public class AudioManager : MonoBehaviour
 	/// <param name="audioName">音效名</param>
 	/// <param name="loop">循环</param>
 	/// <returns>AudioSource</returns>
-	public AudioSource Play(string audioName, bool loop)
+	public AudioSource Play(string audioName, bool loop = false)
 	{
 		if (AudioTransform == null)
 		{

@@ -160,7 +160,7 @@ public class BindingParams : MonoBehaviour
     /// <summary>
     /// Calls only public instance methods; empty names or an unresolved component do nothing.
     /// </summary>
-    public void InvokeMethod(string methodName, object[] args)
+    public void InvokeMethod(string methodName, params object[] args)
     {
         CheckComponent();
         if (mComponent == null || mControl == null)

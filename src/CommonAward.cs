@@ -54,6 +54,9 @@ public class CommonAward : MonoBehaviour
     /// </summary>
     private const float PALY_TIME = 0.5f;
 
+    // Award kind of the coins from selling a tank (kind 1, shown with the gold icon).
+    public const int AWARD_ITEM = CommonAwardType.Gold;
+
     /// <summary>
     /// Reports true only when the flag is set and the object is also active.
     /// </summary>

@@ -41,6 +41,8 @@ public class GarageConst
         SUPERLOCKVIEW = 7,
     }
 
+    // Battle tank list: the regular tanks.
+    public const int TANK_CATEGORY_BATTLE = TankManager.TANK_TAG_NORMAL;
     /// <summary>
     /// 当前视图类型
     /// </summary>

@@ -130,7 +130,7 @@ public class LegionBorderLogicControl : BaseUIControl
 				mLegionViewer.InvokeMethod("OnRequestBackView");
 			}
 		}
-		else if(mViewType != LegionViewType.Null)
+		else if(mViewType != LegionViewType.None)
 		{	
 			mViewType = LegionViewType.OperatorView;
 			SetView(mViewType);

@@ -209,7 +209,7 @@ public class NameAndHeadUpdater : MonoBehaviour
 
         MsgChangeName kGameMsg = new MsgChangeName();
         kGameMsg.newname = strName;
-        m_kTcpClient.SendMsg<MsgChangeName>(kGameMsg);
+        m_kTcpClient.SendMsg(kGameMsg);
     }
 
     /// <summary>
@@ -221,7 +221,7 @@ public class NameAndHeadUpdater : MonoBehaviour
 
         MsgChangeHeadType kGameMsg = new MsgChangeHeadType();
         kGameMsg.headtype = iHeadType;
-        m_kTcpClient.SendMsg<MsgChangeHeadType>(kGameMsg);
+        m_kTcpClient.SendMsg(kGameMsg);
     }
 
     private void OnMsgChangeName(Msg msg, MsgRouter target)

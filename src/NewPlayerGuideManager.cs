@@ -283,9 +283,9 @@ public class NewPlayerGuideManager : MonoBehaviour
             if (!isFirst)
             {
                 ZalveLor oz = ZalveLor.instance;
-                MsgDailySign msg = new MsgDailySign();
-                msg.action = 1;
-                oz.SendMsg(msg);
+                MsgDailySign dailySign = new MsgDailySign();
+                dailySign.action = 1;
+                oz.SendMsg(dailySign);
             }
         }
 	}

@@ -265,10 +265,10 @@ public class PlayerData
                 if (state == DialogState.Ok)
                 {
                     if(string.IsNullOrEmpty(instance.playerInfo.guild_name)){
-                        Notice.OnSwitchToView.Fire((uint)UIViewID.Guild);
+                        Notice.OnSwitchToView.Fire((int)UIViewID.Guild);
                     }else{
-                        Notice.OnSwitchToView.Fire((uint)UIViewID.Guild);
-                        Notice.OnUpdateSubview.Fire((uint)WelfareSub.ExchangeSub);
+                        Notice.OnSwitchToView.Fire((int)UIViewID.Guild);
+                        Notice.OnUpdateSubview.Fire((int)WelfareSub.ExchangeSub);
                     }
                 }
             }, false);

@@ -224,11 +224,9 @@ public class PlayerInfoLogicController : BaseUIControl
         // A non-empty fail reason stops processing and keeps the previous player data.
         if (!string.IsNullOrEmpty(msgResponseTopSummary.fail_reason))
         {
-            Dialog.ShowMessage(msgResponseTopSummary.fail_reason, "提示", null, new string[]
-            {
+            Dialog.ShowMessage(msgResponseTopSummary.fail_reason, "提示", null,
                 "确定",
-                "取消"
-            });
+                "取消");
             return;
         }
         this.ShowPlayerData = msgResponseTopSummary.data;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using game_common;
+using net_msg = game_common.net_msg;
 
 /// <summary>
 /// Edge bar for the shop view; the shop logic component is loaded on demand and every call into it

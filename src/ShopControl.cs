@@ -1,6 +1,7 @@
 using UnityEngine;
 using SelvaVik.Client;
 using game_common;
+using net_msg = game_common.net_msg;
 
 /// <summary>
 /// Binds a fixed array of item widgets to shop data by position.

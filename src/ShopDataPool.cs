@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using game_common;
+using net_msg = game_common.net_msg;
 
 /// <summary>
 /// Holds shop entries built from the store config tables: coin exchanges in a list and gold

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using game_common;
+using net_msg = game_common.net_msg;
 
 /// <summary>
 /// One shop tile; it shows a ShopInfo and either confirms a coin exchange or starts a payment.

@@ -92,7 +92,7 @@ public class TankSuperLockview : BaseUIControl
         MsgUpdateTankInfo info = new MsgUpdateTankInfo();
         // Type -1 is sent as the tank type in this update message.
         info.type = -1;
-        ZalveLor.instance.SendMsg<MsgUpdateTankInfo>(info);
+        ZalveLor.instance.SendMsg(info);
         ViewManager.instance.ViewNextState = 2;
         AudioManager.instance.Play("checkboxf", false);
     }
@@ -154,7 +154,7 @@ public class TankSuperLockview : BaseUIControl
         Dialog.ShowWaiting(string.Empty,10);
         MsgBuyTankSuper mBuyInfo = new MsgBuyTankSuper();
         mBuyInfo.type = m_iTankType;
-        ZalveLor.instance.SendMsg<MsgBuyTankSuper>(mBuyInfo);
+        ZalveLor.instance.SendMsg(mBuyInfo);
         AudioManager.instance.Play("Buy_Signs", false);
     }
 

@@ -57,7 +57,7 @@ public class TankUnderUI : MonoBehaviour
     }
 
     int iLocalTankType = 0;
-    PartType mLocalPartType = PartType.Plan;
+    PartType mLocalPartType = PartType.None;
     int iLocalTypeId = 0;
     void OnSelectTankChanged(int iTankType, PartType iPartType, int iTypeId)
     {
@@ -429,7 +429,7 @@ public class TankUnderUI : MonoBehaviour
         decal = 0;
 
         GameUtil.Log("coatingEx:" + coatingEx);
-        Shader shader = Shader.Find(GameUtil.GetTankShaderName(coatingEx, decal));
+        Shader shader = Shader.Find(GameUtil.GetTankShaderName(coatingEx, decal, false));
 
         TankDecorativeUtil.tankBodyMaterial(tank).shader = shader;
         TankDecorativeUtil.tankHeadMaterial(tank).shader = shader;

@@ -428,7 +428,7 @@ public class TankUpdater : MonoBehaviour {
     List<int> unlock_tank = objMsgBlueprintProgress.unlock_tank;
 
     // Tanks without config data are skipped and keep their previous lock state.
-    BetterList<Tank> validTanks = TankManager.instance.GetTanks(_type:-1);
+    BetterList<Tank> validTanks = TankManager.instance.GetTanks(false, -1);
 		foreach (Tank tank in validTanks) {
       int iTankType = tank.TankType;
       bool isSuper = TankManager.instance.IsTankSuper(iTankType);

@@ -56,7 +56,7 @@ public class TankViewControl : BaseUIControl
         // Registered in Awake and released in OnDestroy, so the handlers stay active while the
         // object is disabled.
         Notice.OnTrigleTankSpin.ListenOrRelease(OnBackFromMakeAction, bVal);
-        Notice.OnSelectSpecialPart.ListenOrRelease<TankPartType>(OnSpecialPart, bVal);
+        Notice.OnSelectSpecialPart.ListenOrRelease(OnSpecialPart, bVal);
     }
     public void SetSceneGround(GameObject scene)
     {

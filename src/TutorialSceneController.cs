@@ -111,7 +111,7 @@ public class TutorialSceneController : MonoBehaviour
 
 		//create hero tank
 		TankData tankData = new TankData();
-		tankData.type = (uint)TankType.Tank_Yellow;
+		tankData.type = (int)TankType.Tank_Yellow;
 		tankData.maxhp = 3000;
 		tankData.lefthp = 3000;
 		tankData.damage = 750;
@@ -281,7 +281,7 @@ public class TutorialSceneController : MonoBehaviour
 	void ShowTutorialTank(uint playerID, int bornPlace, string tankName)
 	{
 		TankData tankData = new TankData();
-		tankData.type = (uint)TankType.Tank_Black;
+		tankData.type = (int)TankType.Tank_Black;
 		tankData.maxhp = 300;
 		tankData.lefthp = 300;
 		tankData.damage = 50;
@@ -324,7 +324,7 @@ public class TutorialSceneController : MonoBehaviour
 			info.state = (int)TankController.StateNormal;
 			// The message carries the attack buff type so the client shows the boost; the timer in
 			// Update ends it.
-			info.buf_type.Add((uint)BuffType.WeaponAttack);
+			info.buf_type.Add((uint)BuffType.AddAttack);
 			respone.data = info;
 			m_kMsgs.WriteOne(respone);
 
@@ -368,7 +368,7 @@ public class TutorialSceneController : MonoBehaviour
 	
 	void StartAddAttackBuff()
 	{
-		BuffDefine buff = BuffDefine.GetBuffDefine((uint)BuffType.WeaponAttack);
+		BuffDefine buff = BuffDefine.GetBuffDefine((uint)BuffType.AddAttack);
 		mBuffTimer = 0.0f;
 		mBuffTime = buff.time;
 		mHasBuff = true;
@@ -428,7 +428,7 @@ public class TutorialSceneController : MonoBehaviour
 	void ShowTutorialAITank()
 	{
 		TankData tankData = new TankData();
-		tankData.type = (uint)TankType.Tank_Black;
+		tankData.type = (int)TankType.Tank_Black;
 		tankData.maxhp = 3000;
 		tankData.lefthp = 3000;
 		tankData.damage = 750;

@@ -27,6 +27,46 @@ public static class UIEventListenerEM
         uiEventListener.ExAddOrRemoveOnClick(callBack, val, "checkboxf");
     }
 
+    /// <summary>
+    /// Adds (val true) or removes a click handler. A click on a listener that has handlers added
+    /// here first plays the audio key of the first of them.
+    /// </summary>
+    public static void ExAddOrRemoveOnClick(this UIEventListener uiEventListener, UIEventListener.VoidDelegate callBack, bool val, string audioKey)
+    {
+        if (sCallBackToAudioKey == null)
+        {
+            sCallBackToAudioKey = new Dictionary<UIEventListener.VoidDelegate, string>();
+        }
+        uiEventListener.onClick -= OnClickPlaySound;
+        uiEventListener.onClick -= callBack;
+        if (val)
+        {
+            sCallBackToAudioKey[callBack] = audioKey;
+            uiEventListener.onClick += callBack;
+        }
+        if (uiEventListener.onClick != null)
+        {
+            // The sound handler goes first, before a handler can close the button's window.
+            UIEventListener.VoidDelegate handlers = uiEventListener.onClick;
+            uiEventListener.onClick = OnClickPlaySound;
+            uiEventListener.onClick += handlers;
+        }
+    }
+
+    private static void OnClickPlaySound(UnityEngine.GameObject go)
+    {
+        UIEventListener.VoidDelegate handlers = UIEventListener.Get(go).onClick;
+        foreach (System.Delegate handler in handlers.GetInvocationList())
+        {
+            string audioKey;
+            if (sCallBackToAudioKey.TryGetValue((UIEventListener.VoidDelegate)handler, out audioKey))
+            {
+                AudioManager.instance.Play(audioKey);
+                return;
+            }
+        }
+    }
+
     private static void PlaySound()
     {
     }

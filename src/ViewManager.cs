@@ -43,6 +43,12 @@ public class ViewManager
     public const int C_CIEW_4           = 28;
     public const int C_VIEW_5           = 29;
     public const int C_CIEW_6           = 30;
+
+    // The create (first name) screen comes before any numbered screen.
+    public static class SelectState
+    {
+        public const int SELECT_CREATE_VIEW = NONE;
+    }
     
     /// <summary>
     /// Raised after every screen switch with the new screen id.

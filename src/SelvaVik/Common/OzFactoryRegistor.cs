@@ -13,12 +13,15 @@ namespace SelvaVik.Common
         {
             Artemis_register.Register( factory );
             DB_register.Register( factory );
+            GameCommon_register.Register( factory );
             Login_register.Register( factory );
             Scene_register.Register( factory );
             PlayerMsg_register.Register( factory );
             Dungeon_register.Register( factory );
+            DungeonData_register.Register( factory );
             Player_register.Register( factory );
             TankMsg_register.Register( factory );
+            TankData_register.Register( factory );
             DaemonToolCS_register.Register( factory );   // ce控制命令解析
             GuildMsg_register.Register( factory );      // 公会消息
             RankListMsg_register.Register( factory );

@@ -1,0 +1,106 @@
+// The host's typed commands: click, type, show, wait, quit.
+using System;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+public static class Commands
+{
+    // time given to the game after each touch, as a player's next touch would come
+    const float AfterTouch = 0.5f;
+
+    /// <summary>Runs one command line; false on quit.</summary>
+    public static bool Run(string line)
+    {
+        string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        switch (parts[0])
+        {
+            case "quit":
+                return false;
+            case "wait":
+                PlayerLoop.Run(parts.Length > 1 ? float.Parse(parts[1]) : 1f);
+                break;
+            case "show":
+                Console.Write(Show(parts.Length > 1 ? line.Substring(line.IndexOf(' ') + 1).Trim() : null));
+                break;
+            case "click":
+                Touch(parts, go => UICamera.Notify(go, "OnClick", null));
+                break;
+            case "type":
+                Touch(parts, go => Type(go, parts.Length > 2 ? parts[2] : ""));
+                break;
+            default:
+                Console.WriteLine("commands: click <path> | type <path> <text> | show [path] | wait <seconds> | quit");
+                break;
+        }
+        return true;
+    }
+
+    static void Touch(string[] parts, Action<GameObject> act)
+    {
+        GameObject go = parts.Length > 1 ? Find(parts[1]) : null;
+        if (go == null)
+        {
+            Console.WriteLine("no active object " + (parts.Length > 1 ? parts[1] : ""));
+            return;
+        }
+        act(go);
+        PlayerLoop.Run(AfterTouch);
+    }
+
+    /// <summary>An active object by its path (a/b/c, the end of its path from a root).</summary>
+    public static GameObject Find(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go != null && go.activeInHierarchy) return go;
+        string[] names = path.Split('/');
+        foreach (Transform t in PlayerLoop.RootObjects.SelectMany(r => r.GetComponentsInChildren<Transform>(false)))
+            if (PathOf(t).EndsWith("/" + path) || PathOf(t) == path) return t.gameObject;
+        return null;
+    }
+
+    static void Type(GameObject go, string text)
+    {
+        UIInput input = go.GetComponent<UIInput>();
+        if (input != null)
+        {
+            input.value = text;
+            if (input.label != null) input.label.text = text;
+            return;
+        }
+        UILabel label = go.GetComponentInChildren<UILabel>();
+        if (label != null) label.text = text;
+    }
+
+    /// <summary>The active objects under path (all roots when null), one a line, with their label texts.</summary>
+    public static string Show(string path)
+    {
+        var sb = new StringBuilder();
+        if (path == null)
+        {
+            foreach (GameObject root in PlayerLoop.RootObjects)
+                if (root.activeSelf) Append(sb, root.transform, 0);
+        }
+        else
+        {
+            GameObject go = Find(path);
+            if (go == null) sb.AppendLine("no active object " + path);
+            else Append(sb, go.transform, 0);
+        }
+        return sb.ToString();
+    }
+
+    static void Append(StringBuilder sb, Transform t, int depth)
+    {
+        sb.Append(' ', depth * 2).Append(t.name);
+        UILabel label = t.GetComponent<UILabel>();
+        if (label != null && !string.IsNullOrEmpty(label.text)) sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+        UIInput input = t.GetComponent<UIInput>();
+        if (input != null) sb.Append(" [input \"").Append(input.value).Append("\"]");
+        sb.AppendLine();
+        for (int i = 0; i < t.childCount; i++)
+            if (t.GetChild(i).gameObject.activeSelf) Append(sb, t.GetChild(i), depth + 1);
+    }
+
+    static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+}

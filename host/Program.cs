@@ -1,0 +1,31 @@
+// The example that does Unity's part: starts the stand-in server on loopback, loads the "Login" scene
+// as the engine would, runs the player loop, and reads typed commands that stand for the player's touches.
+using System;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Console.OutputEncoding = Encoding.UTF8;
+        using (var server = GameServer.StandInServer.StartFromSettings())
+        {
+            Scenes.Install();
+            Application.LoadLevel("Login");
+            PlayerLoop.Step();
+            string line;
+            while (!PlayerLoop.QuitRequested && (line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                Console.WriteLine("> " + line);
+                if (!Commands.Run(line)) break;
+            }
+        }
+        return 0;
+    }
+}

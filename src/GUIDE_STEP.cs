@@ -1,0 +1,7 @@
+/// <summary>
+/// A guide step as set in the inspector; the numbers are the step ids of GuideCommon.
+/// </summary>
+public enum GUIDE_STEP
+{
+	NONE = 0,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Screen id set as ViewManager.ViewNextState; the cooperation garage is the super tank garage.
+/// </summary>
+public static class MonoState
+{
+	public const int STATE_GARAGE_COOPERATION = ViewManager.TANK_SUPER_VIEW;
+}

@@ -1,0 +1,22 @@
+namespace game_common
+{
+    /// <summary>
+    /// Result codes of the player messages (MsgChangeName, MsgChangeHeadType...). A code other than
+    /// NO_ERROR is also the id of the GameText row that Dialog.AlertServerErrorCode shows.
+    /// </summary>
+    public enum ErrorCodes
+    {
+        NO_ERROR = 0,
+        INSUFFICIENT_ROLE_LEVEL = 101,
+    }
+
+    /// <summary>
+    /// Result codes of the red-packet messages; as with ErrorCodes, a failure code is a GameText id.
+    /// </summary>
+    public enum ServerResponseCode
+    {
+        Succeed = 0,
+        RedBreadNoGold = 201,
+        RedBreadSendCoolDown = 202,
+    }
+}

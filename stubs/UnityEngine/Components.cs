@@ -1,0 +1,350 @@
+// Part of the Unity stand-in: plays the built-in components (renderers, colliders, Camera, audio, Animation/Animator, particles): they keep their values and draw nothing.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public abstract class Renderer : Component
+    {
+        internal Material[] m_Materials = new Material[0];
+        public bool enabled { get; set; } = true;
+        public bool isVisible => false;
+        public bool castShadows { get; set; } = true;
+        public bool receiveShadows { get; set; } = true;
+        public int sortingOrder { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public Bounds bounds => new Bounds(transform.position, Vector3.zero);
+
+        public Material sharedMaterial
+        {
+            get => m_Materials.Length > 0 ? m_Materials[0] : null;
+            set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
+        }
+        public Material[] sharedMaterials { get => (Material[])m_Materials.Clone(); set => m_Materials = (Material[])(value ?? new Material[0]).Clone(); }
+        public Material material
+        {
+            get { if (sharedMaterial is null) sharedMaterial = new Material(Shader.Find("Diffuse")) { name = "Default-Material" }; return sharedMaterial; }
+            set => sharedMaterial = value;
+        }
+        public Material[] materials { get => sharedMaterials; set => sharedMaterials = value; }
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class TrailRenderer : Renderer
+    {
+        public float startWidth { get; set; } = 1f;
+        public float endWidth { get; set; } = 1f;
+        public float time { get; set; } = 5f;
+    }
+
+    public class MeshFilter : Component
+    {
+        internal Mesh m_Mesh;
+        public Mesh sharedMesh { get => m_Mesh; set => m_Mesh = value; }
+        public Mesh mesh { get => m_Mesh ??= new Mesh(); set => m_Mesh = value; }
+    }
+
+    public abstract class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; } = Vector3.zero;
+        public Vector3 size { get; set; } = Vector3.one;
+        public override Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale));
+    }
+
+    public sealed class Camera : Behaviour
+    {
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5f;
+        public float depth { get; set; }
+        public int cullingMask { get; set; } = -1;
+        public int eventMask { get; set; } = -1;
+        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
+        public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
+        internal float m_Aspect = -1f;
+        public float aspect { get => m_Aspect > 0 ? m_Aspect : pixelHeight > 0 ? pixelWidth / pixelHeight : 1f; set => m_Aspect = value; }
+        public Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
+        public float pixelWidth => pixelRect.width;
+        public float pixelHeight => pixelRect.height;
+
+        static IEnumerable<Camera> Live()
+        {
+            foreach (var go in Engine.s_Objects)
+                if (go.IsLive)
+                    foreach (var c in go.m_Components)
+                        if (c is Camera cam && cam.m_Enabled) yield return cam;
+        }
+        public static Camera main { get { foreach (var c in Live()) if (c.m_GameObject.m_Tag == "MainCamera") return c; return null; } }
+        public static Camera current => null;
+        public static Camera[] allCameras => new List<Camera>(Live()).ToArray();
+        public static int allCamerasCount => allCameras.Length;
+
+        public void Render() { }
+
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            var l = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float hh = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * (l.z != 0 ? l.z : 1e-6f);
+            return new Vector3(l.x / (hh * aspect) * 0.5f + 0.5f, l.y / hh * 0.5f + 0.5f, l.z);
+        }
+        public Vector3 ViewportToWorldPoint(Vector3 v)
+        {
+            float hh = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * v.z;
+            var l = new Vector3((v.x - 0.5f) * 2f * hh * aspect, (v.y - 0.5f) * 2f * hh, v.z);
+            return transform.position + transform.rotation * l;
+        }
+        public Vector3 ViewportToScreenPoint(Vector3 v) { var r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
+        public Vector3 ScreenToViewportPoint(Vector3 s) { var r = pixelRect; return new Vector3(r.width != 0 ? (s.x - r.x) / r.width : 0, r.height != 0 ? (s.y - r.y) / r.height : 0, s.z); }
+        public Vector3 WorldToScreenPoint(Vector3 position) => ViewportToScreenPoint(WorldToViewportPoint(position));
+        public Vector3 ScreenToWorldPoint(Vector3 position) => ViewportToWorldPoint(ScreenToViewportPoint(position));
+        public Ray ViewportPointToRay(Vector3 v)
+        {
+            if (orthographic) return new Ray(ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane)), transform.forward);
+            return new Ray(transform.position, ViewportToWorldPoint(new Vector3(v.x, v.y, 1f)) - transform.position);
+        }
+        public Ray ScreenPointToRay(Vector3 position) => ViewportPointToRay(ScreenToViewportPoint(position));
+    }
+
+    public sealed class AudioSource : Behaviour
+    {
+        [NonSerialized] bool m_Playing;
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public bool playOnAwake { get; set; } = true;
+        public int priority { get; set; } = 128;
+        public float time { get; set; }
+        public bool isPlaying => m_Playing;
+        public void Play() => m_Playing = true;
+        public void Play(ulong delay) => m_Playing = true;
+        public void PlayDelayed(float delay) => m_Playing = true;
+        public void PlayOneShot(AudioClip clip) { }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        public void Pause() => m_Playing = false;
+        public void Stop() => m_Playing = false;
+    }
+
+    public sealed class AudioListener : Behaviour
+    {
+        public static float volume { get; set; } = 1f;
+        public static bool pause { get; set; }
+    }
+
+    public sealed class AnimationState
+    {
+        internal bool m_FromStart;
+        internal AnimationState() { }
+        public string name { get; internal set; }
+        public AnimationClip clip { get; internal set; }
+        public bool enabled { get; set; }
+        public float time { get; set; }
+        public float speed { get; set; } = 1f;
+        public float weight { get; set; } = 1f;
+        public int layer { get; set; }
+        public WrapMode wrapMode { get; set; }
+        public float length => clip != null ? clip.length : 0f;
+        public float normalizedTime { get => length > 0 ? time / length : 0f; set => time = value * length; }
+    }
+
+    /// <summary>Legacy animation: a played clip runs on the simulated clock, writes its curves and sends its events, then stops (Once) or loops.</summary>
+    public sealed class Animation : Behaviour, IEnumerable
+    {
+        internal List<AnimationClip> m_Clips = new List<AnimationClip>();
+        internal List<string> m_ClipNames = new List<string>();
+        [NonSerialized] Dictionary<string, AnimationState> m_States;
+        [NonSerialized] AnimationState m_Playing;
+        [NonSerialized] internal string m_LastPlayed;
+
+        public AnimationClip clip { get; set; }
+        public bool playAutomatically { get; set; } = true;
+        public WrapMode wrapMode { get; set; }
+        public bool isPlaying => m_Playing != null;
+
+        Dictionary<string, AnimationState> States
+        {
+            get
+            {
+                if (m_States != null) return m_States;
+                m_States = new Dictionary<string, AnimationState>();
+                for (int i = 0; i < m_Clips.Count; i++) m_States[m_ClipNames[i]] = new AnimationState { name = m_ClipNames[i], clip = m_Clips[i] };
+                return m_States;
+            }
+        }
+
+        public AnimationState this[string name] => States.TryGetValue(name, out var s) ? s : null;
+        public IEnumerator GetEnumerator() => new List<AnimationState>(States.Values).GetEnumerator();
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            if (clip is null || newName == null) return;
+            RemoveClip(newName);
+            m_Clips.Add(clip);
+            m_ClipNames.Add(newName);
+            States[newName] = new AnimationState { name = newName, clip = clip };
+            if (this.clip is null) this.clip = clip;
+        }
+        public void RemoveClip(string clipName)
+        {
+            int i = m_ClipNames.IndexOf(clipName);
+            if (i < 0) return;
+            m_ClipNames.RemoveAt(i); m_Clips.RemoveAt(i);
+            if (States.TryGetValue(clipName, out var st) && ReferenceEquals(st, m_Playing)) m_Playing = null;
+            States.Remove(clipName);
+        }
+        public void RemoveClip(AnimationClip clip) { foreach (var n in m_ClipNames.ToArray()) if (ReferenceEquals(GetClip(n), clip)) RemoveClip(n); }
+        public AnimationClip GetClip(string name) { int i = m_ClipNames.IndexOf(name); return i >= 0 ? m_Clips[i] : null; }
+        public int GetClipCount() => m_Clips.Count;
+
+        public bool Play() => Play(PlayMode.StopSameLayer);
+        public bool Play(PlayMode mode)
+        {
+            if (clip is null) return false;
+            int i = m_Clips.IndexOf(clip);
+            return Play(i >= 0 ? m_ClipNames[i] : clip.name);
+        }
+        public bool Play(string animation, PlayMode mode) => Play(animation);
+        /// <summary>Records the clip name and always answers true; a clip that was added plays on the simulated clock.</summary>
+        public bool Play(string animation)
+        {
+            m_LastPlayed = animation;
+            var st = this[animation];
+            if (m_Playing != null && !ReferenceEquals(m_Playing, st)) m_Playing.enabled = false;
+            m_Playing = st;
+            if (st != null) { st.enabled = true; st.time = 0f; st.m_FromStart = true; }
+            return true;
+        }
+        public bool CrossFade(string animation) => Play(animation);
+        public bool CrossFade(string animation, float fadeLength) => Play(animation);
+        public bool CrossFade(string animation, float fadeLength, PlayMode mode) => Play(animation);
+        public bool IsPlaying(string name) => m_Playing != null && m_Playing.name == name;
+        public void Stop() { if (m_Playing != null) m_Playing.enabled = false; m_Playing = null; }
+        public void Stop(string name) { if (IsPlaying(name)) Stop(); }
+        public void Rewind() { foreach (var s in States.Values) s.time = 0f; }
+        public void Rewind(string name) { var s = this[name]; if (s != null) s.time = 0f; }
+        public void Sample() { if (m_Playing != null) m_Playing.clip.Apply(m_GameObject, m_Playing.time); }
+
+        internal void Tick(float dt)
+        {
+            var st = m_Playing;
+            if (st == null || st.clip is null) return;
+            float prev = st.time, len = st.clip.length;
+            st.time += dt * st.speed;
+            var mode = st.wrapMode != WrapMode.Default ? st.wrapMode : wrapMode != WrapMode.Default ? wrapMode : st.clip.wrapMode;
+            bool ends = st.time >= len && mode != WrapMode.Loop && mode != WrapMode.PingPong && mode != WrapMode.ClampForever;
+            st.clip.Apply(m_GameObject, Math.Min(st.time, len));
+            var fire = new List<AnimationEvent>();
+            foreach (var e in st.clip.m_Events)
+                if ((e.time > prev || (st.m_FromStart && e.time >= prev)) && e.time <= st.time) fire.Add(e);
+            fire.Sort((a, b) => a.time.CompareTo(b.time));
+            st.m_FromStart = false;
+            if (ends) { st.enabled = false; if (ReferenceEquals(m_Playing, st)) m_Playing = null; }
+            else if (st.time >= len && len > 0 && (mode == WrapMode.Loop || mode == WrapMode.PingPong)) { st.time %= len; st.m_FromStart = true; }
+            foreach (var e in fire) SendEvent(e);
+        }
+
+        void SendEvent(AnimationEvent e)
+        {
+            foreach (var c in m_GameObject.m_Components.ToArray())
+            {
+                if (c is not MonoBehaviour mb || mb.m_Destroyed) continue;
+                var m = Engine.FindMethod(mb.GetType(), e.functionName, true, e);
+                if (m == null) continue;
+                var ps = m.GetParameters();
+                object arg = null;
+                if (ps.Length == 1)
+                {
+                    var pt = ps[0].ParameterType;
+                    arg = pt == typeof(AnimationEvent) ? e : pt == typeof(string) ? e.stringParameter : pt == typeof(float) ? e.floatParameter
+                        : pt == typeof(int) ? e.intParameter : (object)e.objectReferenceParameter;
+                }
+                Engine.Call(mb, m, ps.Length == 1 ? new[] { arg } : null);
+            }
+        }
+    }
+
+    public sealed class Animator : Behaviour
+    {
+        [NonSerialized] readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
+        public float speed { get; set; } = 1f;
+        public void SetBool(string name, bool value) => m_Params[name] = value;
+        public bool GetBool(string name) => m_Params.TryGetValue(name, out var v) && v is bool b && b;
+        public void SetFloat(string name, float value) => m_Params[name] = value;
+        public float GetFloat(string name) => m_Params.TryGetValue(name, out var v) && v is float f ? f : 0f;
+        public void SetInteger(string name, int value) => m_Params[name] = value;
+        public int GetInteger(string name) => m_Params.TryGetValue(name, out var v) && v is int i ? i : 0;
+        public void SetTrigger(string name) => m_Params[name] = true;
+        public void ResetTrigger(string name) => m_Params.Remove(name);
+        public void Play(string stateName) { }
+    }
+
+    public class ParticleEmitter : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool emit { get; set; } = true;
+        public float minSize { get; set; } = 0.1f;
+        public float maxSize { get; set; } = 0.1f;
+        public float minEnergy { get; set; } = 3f;
+        public float maxEnergy { get; set; } = 3f;
+        public float minEmission { get; set; } = 50f;
+        public float maxEmission { get; set; } = 50f;
+        public Vector3 worldVelocity { get; set; }
+        public Vector3 localVelocity { get; set; }
+        public Vector3 rndVelocity { get; set; }
+        public int particleCount => 0;
+        public void Emit() { }
+        public void Emit(int count) { }
+        public void ClearParticles() { }
+    }
+
+    public sealed class ParticleAnimator : Component
+    {
+        public Vector3 force { get; set; }
+        public Vector3 rndForce { get; set; }
+        public bool autodestruct { get; set; }
+    }
+
+    public sealed class ParticleSystem : Component
+    {
+        [NonSerialized] bool m_Playing;
+        public float startSize { get; set; } = 1f;
+        public float startSpeed { get; set; } = 5f;
+        public float startLifetime { get; set; } = 5f;
+        public float startDelay { get; set; }
+        public Color startColor { get; set; } = Color.white;
+        public float gravityModifier { get; set; }
+        public float emissionRate { get; set; } = 10f;
+        public float playbackSpeed { get; set; } = 1f;
+        public float duration => 5f;
+        public float time { get; set; }
+        public bool loop { get; set; } = true;
+        public bool playOnAwake { get; set; } = true;
+        public bool enableEmission { get; set; } = true;
+        public bool isPlaying => m_Playing;
+        public bool isStopped => !m_Playing;
+        public int particleCount => 0;
+        public void Play() => m_Playing = true;
+        public void Play(bool withChildren) => m_Playing = true;
+        public void Stop() => m_Playing = false;
+        public void Stop(bool withChildren) => m_Playing = false;
+        public void Pause() => m_Playing = false;
+        public void Pause(bool withChildren) => m_Playing = false;
+        public void Clear() { }
+        public void Clear(bool withChildren) { }
+        public void Simulate(float t) { }
+        public void Emit(int count) { }
+    }
+}
