@@ -63,24 +63,37 @@ public class FrameworkTests
         ProtypePool pool = new GameObject("pool").AddComponent<ProtypePool>();
         pool.MailItemProtype = new GameObject("MailRow");
         pool.TankItemProtype = new GameObject("TankCell");
+        GameObject first = null, second = null, cell = null, third = null;
+        try
+        {
+            first = pool.SpawnObject(ProtypePool.ProtypeType.MailItem);
+            second = pool.SpawnObject(ProtypePool.ProtypeType.MailItem);
+            Assert.NotSame(first, second);
+            Assert.NotSame(pool.MailItemProtype, first);
 
-        GameObject first = pool.SpawnObject(ProtypePool.ProtypeType.MailItem);
-        GameObject second = pool.SpawnObject(ProtypePool.ProtypeType.MailItem);
-        Assert.NotSame(first, second);
-        Assert.NotSame(pool.MailItemProtype, first);
+            pool.DespawnObject(first, ProtypePool.ProtypeType.MailItem);
+            pool.DespawnObject(first, ProtypePool.ProtypeType.MailItem);
+            Assert.False(first.activeSelf);
 
-        pool.DespawnObject(first, ProtypePool.ProtypeType.MailItem);
-        pool.DespawnObject(first, ProtypePool.ProtypeType.MailItem);
-        Assert.False(first.activeSelf);
+            // a waiting mail row is not a tank cell
+            cell = pool.SpawnObject(ProtypePool.ProtypeType.TankItem);
+            Assert.NotSame(first, cell);
 
-        // a waiting mail row is not a tank cell
-        GameObject cell = pool.SpawnObject(ProtypePool.ProtypeType.TankItem);
-        Assert.NotSame(first, cell);
-
-        Assert.Same(first, pool.SpawnObject(ProtypePool.ProtypeType.MailItem));
-        // despawned twice, still handed out once
-        GameObject third = pool.SpawnObject(ProtypePool.ProtypeType.MailItem);
-        Assert.NotSame(first, third);
-        Assert.NotSame(second, third);
+            Assert.Same(first, pool.SpawnObject(ProtypePool.ProtypeType.MailItem));
+            // despawned twice, still handed out once
+            third = pool.SpawnObject(ProtypePool.ProtypeType.MailItem);
+            Assert.NotSame(first, third);
+            Assert.NotSame(second, third);
+        }
+        finally
+        {
+            foreach (GameObject go in new GameObject[] { first, second, cell, third, pool.MailItemProtype, pool.TankItemProtype, pool.gameObject })
+            {
+                if (go != null)
+                {
+                    Object.DestroyImmediate(go);
+                }
+            }
+        }
     }
 }

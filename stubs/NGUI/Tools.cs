@@ -1,6 +1,5 @@
 // Stand-in for NGUI's helpers: NGUITools, NGUIMath, NGUIText, RealTime (with the game's own additions to NGUITools).
 using System.Collections.Generic;
-using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
 

@@ -282,6 +282,9 @@ namespace UnityEngine
                     if (!Object.IsDead(f.GetValue(c) as Object)) continue;
                     Type ct = ft == typeof(GameObject) || ft == typeof(Component) ? typeof(Transform) : Concrete(ft);
                     if (ct == null || ct == typeof(MonoBehaviour) || ct == typeof(Behaviour) || s_Filling.Contains(ct)) continue;
+                    // a component the object itself carries is the one the field refers to
+                    var own = ft == typeof(GameObject) || ft == typeof(Component) ? null : c.m_GameObject.GetComponent(ft);
+                    if (own is not null) { f.SetValue(c, own); continue; }
                     var child = FindChildPath(c.m_GameObject.m_Transform, f.Name, true).m_GameObject;
                     object v = ft == typeof(GameObject) ? child : (object)(child.GetComponent(ct) ?? AddComponent(child, ct));
                     if (v != null) f.SetValue(c, v);
@@ -294,8 +297,9 @@ namespace UnityEngine
         {
             var go = NewObject(name, true);
             go.m_ActiveSelf = false;
-            go.m_Placeholder = true;
             foreach (var t in types) AddComponent(go, t);
+            go.m_Placeholder = true;
+            foreach (var c in go.m_Components.ToArray()) FillPlaceholderFields(c);
             go.SetActive(true);
             return go;
         }
