@@ -24,7 +24,8 @@ public static class Commands
                 Console.Write(Show(parts.Length > 1 ? line.Substring(line.IndexOf(' ') + 1).Trim() : null));
                 break;
             case "click":
-                Touch(parts, go => UICamera.Notify(go, "OnClick", null));
+                // the path is the rest of the line: object names may hold spaces
+                Touch(new[] { parts[0], line.Substring(parts[0].Length).Trim() }, go => UICamera.Notify(go, "OnClick", null));
                 break;
             case "type":
                 Touch(parts, go => Type(go, parts.Length > 2 ? parts[2] : ""));

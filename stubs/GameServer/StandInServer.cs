@@ -1,19 +1,419 @@
 // Stand-in game server: the area/login server and the scene server on 127.0.0.1, speaking the
 // game's Connector framing with the game's own message classes; players are kept in memory.
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using game_common.net_msg;
+using ProtoBuf.Net;
+using UnityEngine;
 
 namespace GameServer
 {
+    /// <summary>
+    /// Three listeners on loopback: the area server (sends MsgResponseAreaInfo as soon as a client
+    /// connects), the login server (MsgRequestLogin, MsgRequestCreatePlayer, MsgRequestSelectLine) and
+    /// the scene server (MsgSceneLogin, answered with the player's data and MsgMapURL). Every server
+    /// answers MsgPingPackage with MsgPongPackage. Each connection runs on its own thread; each
+    /// server has a handler table by message type, which later jobs extend.
+    /// </summary>
     public sealed class StandInServer : IDisposable
     {
-        /// <summary>Starts on the ports of the settings (TANK_AREA_PORT ...).</summary>
+        public delegate void Handler(Session session, Msg msg);
+
+        /// <summary>One client connection: its stream, and the player once known.</summary>
+        public sealed class Session
+        {
+            public NetworkStream stream;
+            public Player player;
+
+            public void Send(Msg msg)
+            {
+                lock (this)
+                {
+                    Connector.WriteFrame(stream, msg);
+                }
+            }
+        }
+
+        /// <summary>A player of the run, by account.</summary>
+        public sealed class Player
+        {
+            public string account;
+            public uint id;
+            public uint verifyCode;
+            public bool created;
+            public PlayerInfo info = new PlayerInfo();
+            public readonly List<TankData> tanks = new List<TankData>();
+            public int newbieGuild;
+        }
+
+        /// <summary>What a new player starts with.</summary>
+        public static class InitialPlayer
+        {
+            public const uint Level = 1;
+            public const uint Gold = 500;       // goldnum
+            public const uint Coin = 20000;     // coinnum
+            public const int Energy = 30;
+            public const uint HeadType = 1;
+            // MsgNewbieGuild action for a new player: 1 would offer the tutorial (a later job).
+            public const int NewbieGuild = 0;
+        }
+
+        public int AreaPort { get; private set; }
+        public int LoginPort { get; private set; }
+        public int ScenePort { get; private set; }
+
+        /// <summary>Handlers of the login server and the scene server, by message type.</summary>
+        public readonly Dictionary<Type, Handler> loginHandlers = new Dictionary<Type, Handler>();
+        public readonly Dictionary<Type, Handler> sceneHandlers = new Dictionary<Type, Handler>();
+
+        /// <summary>The areas the area server lists; all point at this login server.</summary>
+        public readonly List<ClientAreaInfo> areas = new List<ClientAreaInfo>();
+
+        readonly Dictionary<string, Player> m_players = new Dictionary<string, Player>();
+        readonly List<TcpListener> m_listeners = new List<TcpListener>();
+        readonly List<TcpClient> m_clients = new List<TcpClient>();
+        readonly List<TankData> m_startTanks;
+        readonly System.Random m_random = new System.Random();
+        uint m_nextPlayerId = 10001;
+        volatile bool m_stopped;
+
+        /// <summary>
+        /// Starts on the ports of the settings: TANK_AREA_PORT (default 7101), TANK_LOGIN_PORT and
+        /// TANK_SCENE_PORT (default the next two ports).
+        /// </summary>
         public static StandInServer StartFromSettings()
         {
-            return new StandInServer();
+            int area = EnvPort("TANK_AREA_PORT", 7101);
+            return Start(area, EnvPort("TANK_LOGIN_PORT", area + 1), EnvPort("TANK_SCENE_PORT", area + 2));
         }
+
+        /// <summary>Starts on these ports; 0 takes any free port (read back from AreaPort/LoginPort/ScenePort).</summary>
+        public static StandInServer Start(int areaPort, int loginPort, int scenePort)
+        {
+            StandInServer server = new StandInServer();
+            try
+            {
+                server.Listen(areaPort, loginPort, scenePort);
+            }
+            catch
+            {
+                server.Dispose();
+                throw;
+            }
+            return server;
+        }
+
+        static int EnvPort(string name, int fallback)
+        {
+            int port;
+            return int.TryParse(Environment.GetEnvironmentVariable(name), out port) ? port : fallback;
+        }
+
+        StandInServer()
+        {
+            m_startTanks = ReadStartTanks();
+
+            Handler ping = (s, m) => s.Send(new MsgPongPackage());
+            loginHandlers[typeof(MsgPingPackage)] = ping;
+            loginHandlers[typeof(MsgRequestLogin)] = OnRequestLogin;
+            loginHandlers[typeof(MsgRequestCreatePlayer)] = OnRequestCreatePlayer;
+            loginHandlers[typeof(MsgRequestSelectLine)] = OnRequestSelectLine;
+            sceneHandlers[typeof(MsgPingPackage)] = ping;
+            sceneHandlers[typeof(MsgSceneLogin)] = OnSceneLogin;
+        }
+
+        void Listen(int areaPort, int loginPort, int scenePort)
+        {
+            AreaPort = StartListener(areaPort, OnAreaConnected, null);
+            LoginPort = StartListener(loginPort, null, loginHandlers);
+            ScenePort = StartListener(scenePort, null, sceneHandlers);
+            areas.Add(new ClientAreaInfo() { areaid = 1, name = "一区", ip = "127.0.0.1", port = (uint)LoginPort });
+            areas.Add(new ClientAreaInfo() { areaid = 2, name = "二区", ip = "127.0.0.1", port = (uint)LoginPort });
+            Debug.Log(string.Format("StandInServer: area {0}, login {1}, scene {2} on 127.0.0.1", AreaPort, LoginPort, ScenePort));
+        }
+
+        int StartListener(int port, Action<Session> onConnected, Dictionary<Type, Handler> handlers)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            m_listeners.Add(listener);
+            Thread thread = new Thread(() => AcceptLoop(listener, onConnected, handlers));
+            thread.IsBackground = true;
+            thread.Name = "StandInServer accept " + port;
+            thread.Start();
+            return ((IPEndPoint)listener.LocalEndpoint).Port;
+        }
+
+        void AcceptLoop(TcpListener listener, Action<Session> onConnected, Dictionary<Type, Handler> handlers)
+        {
+            while (!m_stopped)
+            {
+                TcpClient client;
+                try
+                {
+                    client = listener.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                lock (m_clients)
+                {
+                    m_clients.Add(client);
+                }
+                Thread thread = new Thread(() => Serve(client, onConnected, handlers));
+                thread.IsBackground = true;
+                thread.Name = "StandInServer session";
+                thread.Start();
+            }
+        }
+
+        void Serve(TcpClient client, Action<Session> onConnected, Dictionary<Type, Handler> handlers)
+        {
+            Session session = new Session() { stream = client.GetStream() };
+            MsgFactory factory = new MsgFactory();
+            SelvaVik.Common.OzFactoryRegistor.Register(factory);
+            try
+            {
+                if (onConnected != null)
+                {
+                    onConnected(session);
+                }
+                Msg msg;
+                while (!m_stopped && (msg = Connector.ReadMsg(session.stream, factory)) != null)
+                {
+                    Handler handler;
+                    if (handlers != null && handlers.TryGetValue(msg.GetType(), out handler))
+                    {
+                        handler(session, msg);
+                    }
+                    else if (msg is MsgPingPackage)
+                    {
+                        session.Send(new MsgPongPackage());
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                if (!m_stopped && !(e is IOException) && !(e is ObjectDisposedException))
+                {
+                    Debug.LogWarning("StandInServer: " + e);
+                }
+            }
+            finally
+            {
+                client.Close();
+                lock (m_clients)
+                {
+                    m_clients.Remove(client);
+                }
+            }
+        }
+
+        #region area server
+        void OnAreaConnected(Session session)
+        {
+            MsgResponseAreaInfo info = new MsgResponseAreaInfo();
+            info.info.AddRange(areas);
+            session.Send(info);
+        }
+        #endregion
+
+        #region login server
+        void OnRequestLogin(Session session, Msg msg)
+        {
+            MsgRequestLogin request = (MsgRequestLogin)msg;
+            if (string.IsNullOrEmpty(request.suid))
+            {
+                session.Send(new MsgResponseLogin() { result = 1, failreason = "账号为空" });
+                return;
+            }
+            Player player;
+            lock (m_players)
+            {
+                if (!m_players.TryGetValue(request.suid, out player))
+                {
+                    player = new Player() { account = request.suid, id = m_nextPlayerId++ };
+                    m_players.Add(player.account, player);
+                }
+                player.verifyCode = (uint)m_random.Next(1, int.MaxValue);
+            }
+            session.player = player;
+            session.Send(new MsgResponseLogin()
+            {
+                playerid = player.id,
+                verifycode = player.verifyCode,
+                hasplayer = player.created ? 1u : 0u
+            });
+        }
+
+        void OnRequestCreatePlayer(Session session, Msg msg)
+        {
+            MsgRequestCreatePlayer request = (MsgRequestCreatePlayer)msg;
+            Player player = session.player;
+            if (player == null)
+            {
+                session.Send(new MsgResponseCreatePlayer() { result = 1, failreason = "请先登录" });
+                return;
+            }
+            lock (m_players)
+            {
+                if (!player.created)
+                {
+                    string name = request.name;
+                    if (string.IsNullOrEmpty(name) || NameTaken(name))
+                    {
+                        name = "坦克" + player.id;
+                    }
+                    CreatePlayer(player, name);
+                }
+            }
+            session.Send(new MsgResponseCreatePlayer() { playerid = player.id, name = player.info.name });
+        }
+
+        bool NameTaken(string name)
+        {
+            foreach (Player p in m_players.Values)
+            {
+                if (p.created && p.info.name == name)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        void CreatePlayer(Player player, string name)
+        {
+            player.created = true;
+            player.newbieGuild = InitialPlayer.NewbieGuild;
+            PlayerInfo info = player.info;
+            info.playerid = player.id;
+            info.name = name;
+            info.level = InitialPlayer.Level;
+            info.goldnum = InitialPlayer.Gold;
+            info.coinnum = InitialPlayer.Coin;
+            info.energy = InitialPlayer.Energy;
+            info.headtype = InitialPlayer.HeadType;
+            foreach (TankData tank in m_startTanks)
+            {
+                player.tanks.Add(CopyTank(tank));
+            }
+            if (player.tanks.Count > 0)
+            {
+                info.curtanktype = player.tanks[0].type;
+                info.tankdata = CopyTank(player.tanks[0]);
+            }
+        }
+
+        void OnRequestSelectLine(Session session, Msg msg)
+        {
+            if (session.player == null || !session.player.created)
+            {
+                session.Send(new MsgResponseSelectLine() { result = 1, failreason = "没有角色" });
+                return;
+            }
+            session.Send(new MsgResponseSelectLine() { ip = "127.0.0.1", port = (uint)ScenePort });
+        }
+        #endregion
+
+        #region scene server
+        void OnSceneLogin(Session session, Msg msg)
+        {
+            MsgSceneLogin request = (MsgSceneLogin)msg;
+            Player player = null;
+            lock (m_players)
+            {
+                foreach (Player p in m_players.Values)
+                {
+                    if (p.id == request.playerid && p.created && p.verifyCode == request.verifycode)
+                    {
+                        player = p;
+                    }
+                }
+            }
+            if (player == null)
+            {
+                session.Send(new MsgMapURL() { failreason = "验证失败,请重新登录" });
+                return;
+            }
+            session.player = player;
+            session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+            MsgUpdateTankInfo tanks = new MsgUpdateTankInfo() { curtanktype = player.info.curtanktype };
+            tanks.tankdata.AddRange(player.tanks);
+            session.Send(tanks);
+            session.Send(new MsgNewbieGuild() { action = player.newbieGuild });
+            session.Send(new MsgMapURL() { rejoinkey = player.id + "-" + player.verifyCode });
+        }
+        #endregion
+
+        #region config tables
+        /// <summary>The first tank of the TankBaseInfo table (Resources XML/TankBaseInfo), if it ships.</summary>
+        static List<TankData> ReadStartTanks()
+        {
+            List<TankData> tanks = new List<TankData>();
+            try
+            {
+                string dir = Path.Combine(PlayerLoop.ResourcesPath, "XML");
+                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, "TankBaseInfo.*") : new string[0];
+                if (files.Length == 0)
+                {
+                    return tanks;
+                }
+                ByteReader reader = new ByteReader(File.ReadAllBytes(files[0]));
+                reader.ReadCSV();   // names
+                reader.ReadCSV();   // attributes
+                BetterList<string> row = reader.ReadCSV();
+                if (row != null && row.size > 6)
+                {
+                    int hp = int.Parse(row[1]);
+                    tanks.Add(new TankData()
+                    {
+                        type = int.Parse(row[0]),
+                        maxhp = hp,
+                        lefthp = hp,
+                        damage = int.Parse(row[2]),
+                        reload_cd = int.Parse(row[3]),
+                        speed_move = int.Parse(row[4]),
+                        rotation_body = int.Parse(row[5]),
+                        rotation_turret = int.Parse(row[6])
+                    });
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogWarning("StandInServer: TankBaseInfo not read: " + e.Message);
+            }
+            return tanks;
+        }
+
+        static TankData CopyTank(TankData tank)
+        {
+            TankData copy = new TankData();
+            Connector.ReadBody(copy, Connector.WriteBody(tank));
+            return copy;
+        }
+        #endregion
 
         public void Dispose()
         {
+            m_stopped = true;
+            foreach (TcpListener listener in m_listeners)
+            {
+                listener.Stop();
+            }
+            lock (m_clients)
+            {
+                foreach (TcpClient client in m_clients)
+                {
+                    client.Close();
+                }
+                m_clients.Clear();
+            }
         }
     }
 }

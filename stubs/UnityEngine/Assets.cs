@@ -64,6 +64,18 @@ namespace UnityEngine
             return files.FirstOrDefault();
         }
 
+        /// <summary>Every asset of that type directly in the folder &lt;path&gt; (a TextAsset for each data file, a prefab for each .prefab).</summary>
+        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            var dir = Path.Combine(PlayerLoop.ResourcesPath, path ?? "");
+            if (!Directory.Exists(dir)) return new Object[0];
+            var names = Directory.GetFiles(dir).Where(f => !f.EndsWith(".meta", StringComparison.OrdinalIgnoreCase))
+                .Select(Path.GetFileNameWithoutExtension).Distinct().OrderBy(n => n, StringComparer.Ordinal);
+            var prefix = string.IsNullOrEmpty(path) ? "" : path.TrimEnd('/') + "/";
+            return names.Select(n => Load(prefix + n, systemTypeInstance)).Where(o => o is not null).ToArray();
+        }
+
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { m_Done = true };
         public static void UnloadAsset(Object assetToUnload) { }
     }
@@ -471,7 +483,7 @@ namespace UnityEngine
         public float progress => m_Done ? 1f : 0f;
         public float uploadProgress => m_Done ? 1f : 0f;
         public string error => m_Done ? m_Error : null;
-        public byte[] bytes => m_Done && m_Bytes != null ? m_Bytes : new byte[0];
+        public byte[] bytes => !m_Done ? new byte[0] : m_Error != null ? null : m_Bytes ?? new byte[0];
         public int size => bytes.Length;
         public string text => m_Done ? Assets_Text.Decode(m_Bytes) : "";
         public AssetBundle assetBundle
@@ -491,10 +503,18 @@ namespace UnityEngine
         public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s ?? "");
     }
 
-    /// <summary>A stand-in bundle holds no assets of its own: Load gives the blank placeholder of the asked type named after the key.</summary>
+    /// <summary>
+    /// A stand-in bundle read from a file holds no assets of its own: Load gives the blank placeholder of the asked type named
+    /// after the key. A bundle made by CreateFromAssets (stand-in only: the list of assets a real bundle is) holds those assets.
+    /// </summary>
     public class AssetBundle : Object
     {
         [NonSerialized] readonly Dictionary<string, Object> m_Loaded = new Dictionary<string, Object>();
+        [NonSerialized] Object[] m_Assets = new Object[0];
+
+        /// <summary>Stand-in only (not a Unity API): a bundle named so, holding these assets.</summary>
+        public static AssetBundle CreateFromAssets(string name, Object[] assets)
+            => new AssetBundle(name) { m_Assets = (assets ?? new Object[0]).Where(a => a is not null).ToArray() };
 
         internal AssetBundle() { }
         internal AssetBundle(string name) { m_Name = name ?? ""; }
@@ -509,11 +529,13 @@ namespace UnityEngine
         public static AssetBundle CreateFromFile(string path) => File.Exists(path) ? new AssetBundle(Path.GetFileNameWithoutExtension(path)) : null;
 
         public Object mainAsset => Load(m_Name.Length > 0 ? m_Name : "mainAsset", typeof(GameObject));
-        public bool Contains(string name) => false;
+        public bool Contains(string name) => m_Assets.Any(a => a.m_Name == name);
         public Object Load(string name) => Load(name, typeof(Object));
         public Object Load(string name, Type type)
         {
             type ??= typeof(Object);
+            var held = m_Assets.FirstOrDefault(a => a.m_Name == name && type.IsInstanceOfType(a));
+            if (held is not null) return held;
             string key = name + "|" + type.FullName;
             if (m_Loaded.TryGetValue(key, out var o) && !IsDead(o)) return o;
             o = Assets.Placeholder(type, name);
@@ -526,8 +548,8 @@ namespace UnityEngine
             Engine.s_CompleteNextFrame.Add(r);
             return r;
         }
-        public Object[] LoadAll() => new Object[0];
-        public Object[] LoadAll(Type type) => new Object[0];
+        public Object[] LoadAll() => m_Assets.ToArray();
+        public Object[] LoadAll(Type type) => m_Assets.Where(a => type == null || type.IsInstanceOfType(a)).ToArray();
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects) foreach (var o in m_Loaded.Values) Engine.DestroyImmediate(o);

@@ -9,6 +9,11 @@ namespace game_common.net_msg
         {
             factory.RegCreator<MsgResponseAreaInfo>();
             factory.RegCreator<ClientAreaInfo>();
+            factory.RegCreator<MsgRequestLogin>();
+            factory.RegCreator<MsgResponseLogin>();
+            factory.RegCreator<MsgRequestCreatePlayer>();
+            factory.RegCreator<MsgResponseCreatePlayer>();
+            factory.RegCreator<MsgRequestSelectLine>();
             factory.RegCreator<MsgResponseSelectLine>();
             factory.RegCreator<ServerStateForClient>();
         }

@@ -188,6 +188,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>The player's profile as the scene server sends it after MsgSceneLogin and on changes.</summary>
     [Serializable, ProtoContract(Name = @"MsgUpdatePlayer")]
     public partial class MsgUpdatePlayer : Msg
     {
@@ -196,17 +197,44 @@ namespace game_common.net_msg
             _MsgId = 3130617186;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(null)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"playerinfo", DataFormat = ProtoBuf.DataFormat.Default)]
+        public PlayerInfo playerinfo;
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        {
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            if (playerinfo == null)
+                            {
+                                playerinfo = new PlayerInfo();
+                            }
+                            playerinfo.Read(reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            break;
+                        }
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (playerinfo != null)
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(playerinfo, writer);
+                playerinfo.Write(writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
         }
     }
 

@@ -1,0 +1,139 @@
+using UnityEngine;
+using SelvaVik.Client;
+using ProtoBuf.Net;
+using game_common.net_msg;
+
+/// <summary>
+/// The lobby's top bar, added by InfoBorderLogicControl to the CommonUI/InfoDynamic prefab and
+/// called by it through reflection. It shows the player's name, portrait, level, gold (coinnum),
+/// diamonds (goldnum) and unread mail count, and refreshes them whenever the server updates the
+/// player (MsgUpdatePlayer, or PlayerData's update notice). Children it fills: Name, Head, Level,
+/// Gold, Diamond, Mail (with its count label MailNum), and the Return button.
+/// </summary>
+public class PlayerInfoDynamicControl : MonoBehaviour
+{
+    UILabel mName;
+    UISprite mHead;
+    UILabel mLevel;
+    UILabel mGold;
+    UILabel mDiamond;
+    GameObject mMail;
+    UILabel mMailNum;
+    GameObject mReturn;
+    int mReturnView = ViewManager.MAIN_VIEW;
+    bool mEventInit = false;
+
+    void InitEvent()
+    {
+        mName = FindChild<UILabel>("Name");
+        mHead = FindChild<UISprite>("Head");
+        mLevel = FindChild<UILabel>("Level");
+        mGold = FindChild<UILabel>("Gold");
+        mDiamond = FindChild<UILabel>("Diamond");
+        mMailNum = FindChild<UILabel>("Mail/MailNum");
+        Transform mail = transform.Find("Mail");
+        mMail = mail != null ? mail.gameObject : null;
+        Transform back = transform.Find("Return");
+        mReturn = back != null ? back.gameObject : null;
+
+        if (!mEventInit)
+        {
+            mEventInit = true;
+            Notice.OnPlayerInfoUpdate.Listen(UpdateData);
+            ZalveLor.instance.AddOrRemoveListener<MsgUpdatePlayer>(OnUpdatePlayer, true);
+            if (mReturn != null)
+            {
+                UIEventListener.Get(mReturn).onClick = OnClickReturn;
+            }
+        }
+        UpdateMailState(0);
+        UpdateReturnView(ViewManager.MAIN_VIEW);
+        UpdateData(PlayerData.instance.playerInfo);
+    }
+
+    void OnDestroy()
+    {
+        if (mEventInit)
+        {
+            Notice.OnPlayerInfoUpdate.Release(UpdateData);
+            ZalveLor.instance.AddOrRemoveListener<MsgUpdatePlayer>(OnUpdatePlayer, false);
+        }
+    }
+
+    T FindChild<T>(string path) where T : Component
+    {
+        Transform child = transform.Find(path);
+        return child != null ? child.GetComponent<T>() : null;
+    }
+
+    void OnUpdatePlayer(Msg msg, MsgRouter target)
+    {
+        MsgUpdatePlayer update = msg as MsgUpdatePlayer;
+        if (update != null && update.playerinfo != null)
+        {
+            UpdateData(update.playerinfo);
+        }
+    }
+
+    void UpdateData(PlayerInfo playerInfo)
+    {
+        if (playerInfo == null)
+        {
+            return;
+        }
+        if (mName != null) mName.text = playerInfo.name;
+        if (mLevel != null) mLevel.text = playerInfo.level.ToString();
+        if (mHead != null) mHead.spriteName = NameAndHeadUpdater.GetImageByHeadType(playerInfo.headtype);
+        if (mGold != null) mGold.text = MoneyText(playerInfo.coinnum);
+        if (mDiamond != null) mDiamond.text = MoneyText(playerInfo.goldnum);
+    }
+
+    void UpdateData(MsgResponCriticalEle responCriticalEle)
+    {
+        UpdateData(PlayerData.instance.playerInfo);
+    }
+
+    /// <summary>Above 100000 the amount is shown in units of 10000 with two decimals, as in battle.</summary>
+    static string MoneyText(uint num)
+    {
+        if (num > 100000)
+        {
+            return ((float)num / 10000).ToString("f2") + StringUtil.MONEY_WAN;
+        }
+        return num.ToString();
+    }
+
+    void UpdateMailState(int num)
+    {
+        if (mMailNum != null) mMailNum.text = num.ToString();
+        if (mMail != null) NGUITools.SetActive(mMail, num > 0);
+    }
+
+    /// <summary>The Return button leads back to this view; it is hidden on the main view.</summary>
+    void UpdateReturnView(int view)
+    {
+        mReturnView = view;
+        if (mReturn != null) NGUITools.SetActive(mReturn, view != ViewManager.MAIN_VIEW && view != ViewManager.NONE);
+    }
+
+    void OnClickReturn(GameObject go)
+    {
+        Notice.OnSwitchToView.Fire(mReturnView);
+    }
+
+    void OnResponseChangeName(MsgChangeName response)
+    {
+        if (response != null && response.result == 0 && mName != null)
+        {
+            mName.text = response.newname;
+        }
+    }
+
+    void OnResponseChangeHeadType(MsgChangeHeadType response)
+    {
+        if (response != null && response.result == 0 && mHead != null)
+        {
+            mHead.spriteName = NameAndHeadUpdater.GetImageByHeadType(response.headtype);
+        }
+    }
+}

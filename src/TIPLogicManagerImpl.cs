@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Red-dot tips the game adds by name: after the server updates the tanks or the blueprints, the
+/// count of tanks that are unlocked but not yet owned (ready to buy) is sent out through
+/// Notice.OnResponseTipCount for the garage and the arsenal buttons.
+/// </summary>
+public class TIPLogicManagerImpl : TIPLogicManager
+{
+    public override void UpdateTankInfo()
+    {
+        Notice.OnResponseTipCount.Fire(TipType.Garage, CountReadyTanks());
+    }
+
+    public override void UpdateBlueprintInfo()
+    {
+        Notice.OnResponseTipCount.Fire(TipType.Arsenal, CountReadyTanks());
+    }
+
+    static int CountReadyTanks()
+    {
+        int count = 0;
+        BetterList<Tank> tanks = TankManager.instance.GetTanks(false, TankManager.TANK_TAG_NORMAL | TankManager.TANK_TAG_SUPER);
+        for (int i = 0; i < tanks.size; i++)
+        {
+            Tank tank = tanks[i];
+            if (tank != null && !tank.HadTank && !tank.IsLocked)
+            {
+                count++;
+            }
+        }
+        return count;
+    }
+}

@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using game_common.net_msg;
+using GameServer;
+using ProtoBuf.Net;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The login through the real GameSceneManager (GameSceneManagerImpl) and ZalveLor against the
+/// stand-in server on loopback, stepping the engine's player loop.
+/// </summary>
+[Collection("PlayerLoop")]
+public class LoginTests : IDisposable
+{
+    readonly StandInServer m_server;
+    readonly string m_persistent;
+
+    public LoginTests()
+    {
+        m_persistent = Path.Combine(Path.GetTempPath(), "tank-login-test-" + Guid.NewGuid().ToString("N"));
+        PlayerLoop.PersistentDataPath = m_persistent;
+        PlayerLoop.Reset();
+        PlayerData.instance.ClearData();
+        m_server = StandInServer.Start(0, 0, 0);
+    }
+
+    public void Dispose()
+    {
+        PlayerLoop.Reset();
+        m_server.Dispose();
+        try { Directory.Delete(m_persistent, true); } catch (IOException) { }
+    }
+
+    [Fact]
+    public void NewAccountLogsInThroughAreaLoginAndSceneServers()
+    {
+        PlayerData.instance.loginParam = new LoginParam() { suid = "tester", username = "tester", timestamp = "1" };
+        GameSceneManager manager = GameSceneManager.instance;
+        Assert.Equal("GameSceneManagerImpl", manager.GetType().Name);
+        manager.OnInit();
+
+        bool? areaResult = null;
+        uint areaCount = 0;
+        manager.ConnectAreaServer("127.0.0.1", m_server.AreaPort, (result, count) => { areaResult = result; areaCount = count; });
+        Assert.True(PlayerLoop.RunUntil(() => areaResult != null, 60f), "no area info");
+        Assert.True(areaResult.Value);
+        Assert.Equal((uint)m_server.areas.Count, areaCount);
+        Assert.Null(manager.selectedAreaInfo);
+
+        MsgResponseAreaInfo group = null;
+        manager.GetAreaInfo(0, (index, info, count) => group = info);
+        Assert.Equal(m_server.areas[1].name, group.info[1].name);
+        Assert.True(manager.SetSelectedArea(0, 1));
+        Assert.False(manager.SetSelectedArea(0, 5));
+        Assert.Equal(2u, manager.selectedAreaInfo.areaid);
+
+        manager.OnRequestLoginServer();
+        Assert.Equal(GameSceneManager.GameState.LOGIN_SEVER, manager.SceneState);
+        Assert.True(PlayerLoop.RunUntil(() => manager.SceneState == GameSceneManager.GameState.GAME, 60f), "not logged in");
+
+        PlayerData data = PlayerData.instance;
+        Assert.NotNull(data.playerInfo);
+        Assert.Equal("tester", data.playerInfo.name);
+        Assert.Equal(StandInServer.InitialPlayer.Gold, data.playerInfo.goldnum);
+        Assert.Equal(StandInServer.InitialPlayer.Coin, data.playerInfo.coinnum);
+        Assert.Equal(data.playerId, data.playerInfo.playerid);
+        Assert.NotEqual(0u, data.verifyCode);
+        Assert.Equal(m_server.ScenePort, data.gameServerIP.Port);
+        Assert.False(string.IsNullOrEmpty(data.rejoinKey));
+        Assert.Equal(GameSceneManager.GameState.LOGIN_SEVER, manager.lastSceneState);
+        // The chosen area is remembered for the next start.
+        Assert.Equal(2, PlayerPrefs.GetInt(LocalData.LAST_AREA_ID));
+        Assert.Equal(2u, manager.lastLoginAreaInfo.areaid);
+    }
+
+    [Fact]
+    public void ServerRefusesWrongStepsOfTheLogin()
+    {
+        MsgFactory factory = new MsgFactory();
+        SelvaVik.Common.OzFactoryRegistor.Register(factory);
+
+        // The login server: a line before any player exists, then an empty account.
+        using (TcpClient login = new TcpClient("127.0.0.1", m_server.LoginPort))
+        {
+            NetworkStream stream = login.GetStream();
+            stream.ReadTimeout = 5000;
+            Connector.WriteFrame(stream, new MsgRequestSelectLine());
+            MsgResponseSelectLine line = Assert.IsType<MsgResponseSelectLine>(Connector.ReadMsg(stream, factory));
+            Assert.NotEqual(0, line.result);
+            Connector.WriteFrame(stream, new MsgRequestLogin() { suid = "" });
+            MsgResponseLogin refused = Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, factory));
+            Assert.NotEqual(0, refused.result);
+
+            // A real account logs in, a second login of it keeps its player.
+            Connector.WriteFrame(stream, new MsgRequestLogin() { suid = "other" });
+            MsgResponseLogin accepted = Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, factory));
+            Assert.Equal(0, accepted.result);
+            Assert.Equal(0u, accepted.hasplayer);
+            Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = "" });
+            MsgResponseCreatePlayer created = Assert.IsType<MsgResponseCreatePlayer>(Connector.ReadMsg(stream, factory));
+            Assert.Equal(0, created.result);
+            Assert.False(string.IsNullOrEmpty(created.name));
+            Connector.WriteFrame(stream, new MsgPingPackage());
+            Assert.IsType<MsgPongPackage>(Connector.ReadMsg(stream, factory));
+        }
+
+        // The scene server: a wrong verify code is refused through MsgMapURL.failreason.
+        using (TcpClient scene = new TcpClient("127.0.0.1", m_server.ScenePort))
+        {
+            NetworkStream stream = scene.GetStream();
+            stream.ReadTimeout = 5000;
+            Connector.WriteFrame(stream, new MsgSceneLogin() { playerid = 10001, verifycode = 1 });
+            MsgMapURL map = Assert.IsType<MsgMapURL>(Connector.ReadMsg(stream, factory));
+            Assert.False(string.IsNullOrEmpty(map.failreason));
+        }
+    }
+}
