@@ -98,6 +98,10 @@ public static class Commands
         if (label != null && !string.IsNullOrEmpty(label.text)) sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
         UIInput input = t.GetComponent<UIInput>();
         if (input != null) sb.Append(" [input \"").Append(input.value).Append("\"]");
+        UIToggle toggle = t.GetComponent<UIToggle>();
+        if (toggle != null) sb.Append(toggle.value ? " [on]" : " [off]");
+        UIProgressBar bar = t.GetComponent<UIProgressBar>();
+        if (bar != null) sb.Append(" [").Append(bar.value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)).Append(']');
         sb.AppendLine();
         for (int i = 0; i < t.childCount; i++)
             if (t.GetChild(i).gameObject.activeSelf) Append(sb, t.GetChild(i), depth + 1);

@@ -26,6 +26,8 @@ public static class Scenes
             ("SlicedBottom", new[] { typeof(SlicedBottomLogicControl) }),
             ("SlicedLeft", new[] { typeof(SlicedLeftLogicControl) }),
             ("Task", new[] { typeof(TaskBorderLogicControl) }),
+            ("PlayerInfo", new[] { typeof(PlayerInfoLogicController) }),
+            ("Setting", new[] { typeof(SettingBorderLogicControl) }),
         },
     };
 

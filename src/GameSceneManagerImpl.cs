@@ -315,6 +315,8 @@ public class GameSceneManagerImpl : GameSceneManager
             return;
         }
         PlayerData.instance.playerId = response.playerid;
+        // A new player chooses its name and portrait on its first time in the lobby (MainDynamicLogic).
+        ViewManager.NeedShowNameSelect = true;
         ZalveLor.instance.SendMsg(new MsgRequestSelectLine());
     }
 

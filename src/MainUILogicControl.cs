@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The lobby's screen router, added by MainUIStartControl in the GameUI scene: every screen switch
 /// (Notice.OnSwitchToView, through ViewManager) is handed to each BaseUIControl of the lobby, which
-/// shows or hides itself for that view id. The lobby opens on the main view.
+/// shows or hides itself for that view id. The lobby opens on the main view; a player summary for
+/// the profile (Notice.OnShowDeltailInfoView) opens the profile view.
 /// </summary>
 public class MainUILogicControl : MonoBehaviour
 {
@@ -11,6 +12,7 @@ public class MainUILogicControl : MonoBehaviour
     {
         ViewManager.instance.Initalize();
         ViewManager.instance.OnUpdateViewCallback += OnUpdateView;
+        Notice.OnShowDeltailInfoView.Listen(OnShowDetailInfoView);
     }
 
     void Start()
@@ -21,6 +23,16 @@ public class MainUILogicControl : MonoBehaviour
     void OnDestroy()
     {
         ViewManager.instance.OnUpdateViewCallback -= OnUpdateView;
+        Notice.OnShowDeltailInfoView.Release(OnShowDetailInfoView);
+    }
+
+    /// <summary>A player summary arrived for the profile: the profile view (15) is shown.</summary>
+    void OnShowDetailInfoView(bool show)
+    {
+        if (show && ViewManager.instance.ViewState != ViewManager.PLAYER_INFO_VIEW)
+        {
+            Notice.OnSwitchToView.Fire(ViewManager.PLAYER_INFO_VIEW);
+        }
     }
 
     void OnUpdateView(int view)

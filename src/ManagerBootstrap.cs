@@ -33,6 +33,8 @@ public class ManagerBootstrap
     {
         ConfigManager.instance.OnInit();
         AudioManager.instance.OnInit();
+        // the random names and the filtered words of the name dialogs (TextAssets/Name)
+        NameSelector.instance.OnInit();
     }
 
     void OnGameStateChanged(GameSceneManager.GameState state)

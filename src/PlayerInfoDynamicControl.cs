@@ -8,7 +8,7 @@ using game_common.net_msg;
 /// called by it through reflection. It shows the player's name, portrait, level, gold (coinnum),
 /// diamonds (goldnum) and unread mail count, and refreshes them whenever the server updates the
 /// player (MsgUpdatePlayer, or PlayerData's update notice). Children it fills: Name, Head, Level,
-/// Gold, Diamond, Mail (with its count label MailNum), and the Return button.
+/// Gold, Diamond, Mail (with its count label MailNum), the Return button, and the Setting button.
 /// </summary>
 public class PlayerInfoDynamicControl : MonoBehaviour
 {
@@ -44,6 +44,16 @@ public class PlayerInfoDynamicControl : MonoBehaviour
             if (mReturn != null)
             {
                 UIEventListener.Get(mReturn).onClick = OnClickReturn;
+            }
+            // The portrait opens the own profile (view 15) and the Setting button the settings (view 8).
+            if (mHead != null)
+            {
+                UIEventListener.Get(mHead.gameObject).onClick = OnClickHead;
+            }
+            Transform setting = transform.Find("Setting");
+            if (setting != null)
+            {
+                UIEventListener.Get(setting.gameObject).onClick = go => Notice.OnSwitchToView.Fire(ViewManager.SETTING_VIEW);
             }
         }
         UpdateMailState(0);
@@ -114,6 +124,14 @@ public class PlayerInfoDynamicControl : MonoBehaviour
     {
         mReturnView = view;
         if (mReturn != null) NGUITools.SetActive(mReturn, view != ViewManager.MAIN_VIEW && view != ViewManager.NONE);
+    }
+
+    void OnClickHead(GameObject go)
+    {
+        if (PlayerInfoLogicController.onClickPlayerRankItem != null)
+        {
+            PlayerInfoLogicController.onClickPlayerRankItem(PlayerData.instance.playerId);
+        }
     }
 
     void OnClickReturn(GameObject go)

@@ -21,14 +21,14 @@ public class LoginTests : IDisposable
     {
         m_persistent = Path.Combine(Path.GetTempPath(), "tank-login-test-" + Guid.NewGuid().ToString("N"));
         PlayerLoop.PersistentDataPath = m_persistent;
-        PlayerLoop.Reset();
+        TestGame.Restart();
         PlayerData.instance.ClearData();
         m_server = StandInServer.Start(0, 0, 0);
     }
 
     public void Dispose()
     {
-        PlayerLoop.Reset();
+        TestGame.Restart();
         m_server.Dispose();
         try { Directory.Delete(m_persistent, true); } catch (IOException) { }
     }

@@ -8,6 +8,9 @@ namespace game_common
     {
         NO_ERROR = 0,
         INSUFFICIENT_ROLE_LEVEL = 101,
+        NAME_EMPTY = 102,
+        NAME_TAKEN = 103,
+        NOT_ENOUGH_DIAMOND = 104,
     }
 
     /// <summary>

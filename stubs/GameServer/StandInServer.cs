@@ -48,6 +48,7 @@ namespace GameServer
             public PlayerInfo info = new PlayerInfo();
             public readonly List<TankData> tanks = new List<TankData>();
             public int newbieGuild;
+            public int renames;
         }
 
         /// <summary>What a new player starts with.</summary>
@@ -124,6 +125,11 @@ namespace GameServer
             loginHandlers[typeof(MsgRequestSelectLine)] = OnRequestSelectLine;
             sceneHandlers[typeof(MsgPingPackage)] = ping;
             sceneHandlers[typeof(MsgSceneLogin)] = OnSceneLogin;
+            sceneHandlers[typeof(MsgRequestFriendSummary)] = OnRequestFriendSummary;
+            sceneHandlers[typeof(MsgRequestChangeSignInfo)] = OnRequestChangeSignInfo;
+            sceneHandlers[typeof(MsgChangeNameNeedMoney)] = OnChangeNameNeedMoney;
+            sceneHandlers[typeof(MsgChangeName)] = OnChangeName;
+            sceneHandlers[typeof(MsgChangeHeadType)] = OnChangeHeadType;
         }
 
         void Listen(int areaPort, int loginPort, int scenePort)
@@ -177,6 +183,7 @@ namespace GameServer
             Session session = new Session() { stream = client.GetStream() };
             MsgFactory factory = new MsgFactory();
             SelvaVik.Common.OzFactoryRegistor.Register(factory);
+            factory.RegCreator<MsgRequestChangeSignInfo>();
             try
             {
                 if (onConnected != null)
@@ -348,6 +355,233 @@ namespace GameServer
             session.Send(tanks);
             session.Send(new MsgNewbieGuild() { action = player.newbieGuild });
             session.Send(new MsgMapURL() { rejoinkey = player.id + "-" + player.verifyCode });
+        }
+        #endregion
+
+        #region name and portrait (J2)
+        /// <summary>The first name choice (the create-name dialog) is free; every later rename costs this many diamonds.</summary>
+        public const uint RenamePrice = 100;
+
+        static uint RenameCost(Player player)
+        {
+            return player.renames == 0 ? 0 : RenamePrice;
+        }
+
+        void OnChangeNameNeedMoney(Session session, Msg msg)
+        {
+            if (session.player == null)
+            {
+                return;
+            }
+            session.Send(new MsgChangeNameNeedMoney() { money = RenameCost(session.player) });
+        }
+
+        /// <summary>Empty and taken names are refused; otherwise the price is taken from the diamonds and the name changes.</summary>
+        void OnChangeName(Session session, Msg msg)
+        {
+            MsgChangeName request = (MsgChangeName)msg;
+            Player player = session.player;
+            if (player == null)
+            {
+                return;
+            }
+            string name = (request.newname ?? "").Trim();
+            uint result = 0;
+            if (name.Length == 0)
+            {
+                result = (uint)game_common.ErrorCodes.NAME_EMPTY;
+            }
+            else
+            {
+                lock (m_players)
+                {
+                    foreach (Player p in m_players.Values)
+                    {
+                        if (p != player && p.created && p.info.name == name)
+                        {
+                            result = (uint)game_common.ErrorCodes.NAME_TAKEN;
+                        }
+                    }
+                    uint cost = RenameCost(player);
+                    if (result == 0 && player.info.goldnum < cost)
+                    {
+                        result = (uint)game_common.ErrorCodes.NOT_ENOUGH_DIAMOND;
+                    }
+                    if (result == 0)
+                    {
+                        player.info.goldnum -= cost;
+                        player.info.name = name;
+                        player.renames++;
+                    }
+                }
+            }
+            session.Send(new MsgChangeName() { result = result, newname = result == 0 ? name : request.newname });
+            if (result == 0)
+            {
+                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+            }
+        }
+
+        /// <summary>The portrait needs its MinLevel and costs its Price in diamonds (HeadTypeConfig).</summary>
+        void OnChangeHeadType(Session session, Msg msg)
+        {
+            MsgChangeHeadType request = (MsgChangeHeadType)msg;
+            Player player = session.player;
+            if (player == null)
+            {
+                return;
+            }
+            uint result = 0;
+            uint[] conf = ReadHeadType(request.headtype);
+            lock (m_players)
+            {
+                if (conf == null)
+                {
+                    result = 1;
+                }
+                else if (player.info.level < conf[0])
+                {
+                    result = (uint)game_common.ErrorCodes.INSUFFICIENT_ROLE_LEVEL;
+                }
+                else if (player.info.headtype != request.headtype && player.info.goldnum < conf[1])
+                {
+                    result = (uint)game_common.ErrorCodes.NOT_ENOUGH_DIAMOND;
+                }
+                else
+                {
+                    if (player.info.headtype != request.headtype)
+                    {
+                        player.info.goldnum -= conf[1];
+                    }
+                    player.info.headtype = request.headtype;
+                }
+            }
+            session.Send(new MsgChangeHeadType() { result = result, headtype = request.headtype });
+            if (result == 0)
+            {
+                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+            }
+        }
+
+        /// <summary>MinLevel and Price of a portrait from the HeadTypeConfig table (Resources XML/HeadTypeConfig), null if it has no row.</summary>
+        static uint[] ReadHeadType(uint headType)
+        {
+            try
+            {
+                string dir = Path.Combine(PlayerLoop.ResourcesPath, "XML");
+                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, "HeadTypeConfig.*") : new string[0];
+                if (files.Length == 0)
+                {
+                    return null;
+                }
+                ByteReader reader = new ByteReader(File.ReadAllBytes(files[0]));
+                reader.ReadCSV();   // title
+                reader.ReadCSV();   // names: Id,MinLevel,Price,...
+                for (BetterList<string> row = reader.ReadCSV(); row != null; row = reader.ReadCSV())
+                {
+                    if (row.size > 2 && row[0] == headType.ToString())
+                    {
+                        return new uint[] { uint.Parse(row[1]), uint.Parse(row[2]) };
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogWarning("StandInServer: HeadTypeConfig not read: " + e.Message);
+            }
+            return null;
+        }
+        #endregion
+
+        #region player profile (J11)
+        /// <summary>Longest signature kept; a longer one is refused.</summary>
+        public const int SignInfoMaxLength = 30;
+
+        readonly Dictionary<uint, string> m_signInfo = new Dictionary<uint, string>();
+
+        /// <summary>The summary of a created player by id, from its current info, tanks and signature; null if none.</summary>
+        public PlayerSummary GetPlayerSummary(uint playerId)
+        {
+            lock (m_players)
+            {
+                foreach (Player p in m_players.Values)
+                {
+                    if (p.created && p.id == playerId)
+                    {
+                        return MakeSummary(p);
+                    }
+                }
+            }
+            return null;
+        }
+
+        PlayerSummary MakeSummary(Player p)
+        {
+            string sign;
+            m_signInfo.TryGetValue(p.id, out sign);
+            PlayerSummary summary = new PlayerSummary()
+            {
+                playerid = p.id,
+                name = p.info.name,
+                level = p.info.level,
+                score = (uint)Math.Max(0, p.info.score),
+                viplevel = p.info.viplevel,
+                headtype = p.info.headtype,
+                guild_name = p.info.guild_name,
+                info = sign ?? "",
+            };
+            foreach (TankData tank in p.tanks)
+            {
+                TankSummary t = new TankSummary() { type = tank.type };
+                summary.tanks.Add(t);
+                if (tank.type == p.info.curtanktype)
+                {
+                    summary.cur_tank = t;
+                }
+            }
+            return summary;
+        }
+
+        /// <summary>Answers with the asked player's summary, or fail_id = the id when no such player exists.</summary>
+        void OnRequestFriendSummary(Session session, Msg msg)
+        {
+            MsgRequestFriendSummary request = (MsgRequestFriendSummary)msg;
+            if (session.player == null)
+            {
+                return;
+            }
+            PlayerSummary summary = GetPlayerSummary(request.playerid);
+            MsgResponseFriendSummary response = new MsgResponseFriendSummary();
+            if (summary == null)
+            {
+                response.fail_id = request.playerid;
+            }
+            else
+            {
+                response.summary = summary;
+            }
+            session.Send(response);
+        }
+
+        /// <summary>Sets the sender's signature: ret 1 when set, 0 when longer than SignInfoMaxLength.</summary>
+        void OnRequestChangeSignInfo(Session session, Msg msg)
+        {
+            MsgRequestChangeSignInfo request = (MsgRequestChangeSignInfo)msg;
+            if (session.player == null)
+            {
+                return;
+            }
+            string text = (request.info ?? "").Trim();
+            if (text.Length > SignInfoMaxLength)
+            {
+                session.Send(new MsgChangeSignInfo() { ret = 0 });
+                return;
+            }
+            lock (m_players)
+            {
+                m_signInfo[session.player.id] = text;
+            }
+            session.Send(new MsgChangeSignInfo() { ret = 1 });
         }
         #endregion
 

@@ -88,8 +88,11 @@ namespace UnityEngine
     /// Root: StartController, LoginController      (first object line: the root; an empty name takes the file name)
     /// Panel/Title: UILabel                         (path relative to the root; parents are made as needed)
     /// -Panel/Hidden: UISprite                      (a leading '-' makes the object inactive)
+    /// =Panel: BindingParams.propNames = Title, Hidden     (an inspector value: a field of a component on that object)
+    /// =Panel: BindingParams.propValues = @Title, @Hidden (@path: the object at that path from the root, or its component of the field's type)
     /// </code>
-    /// Component classes are resolved by name like AddComponent(string).
+    /// Component classes are resolved by name like AddComponent(string). A '=' line sets a field (a list or
+    /// array takes the comma-separated values, a single value otherwise) after the whole tree is made.
     /// </summary>
     internal static class Prefab
     {
@@ -98,8 +101,10 @@ namespace UnityEngine
             var lines = File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).ToList();
             bool placeholder = lines.Remove("!placeholder");
             GameObject root = null;
+            var sets = lines.Where(l => l.StartsWith("=")).ToList();
             foreach (var line in lines)
             {
+                if (line.StartsWith("=")) continue;
                 int colon = line.IndexOf(':');
                 string path = (colon < 0 ? line : line.Substring(0, colon)).Trim();
                 bool inactive = path.StartsWith("-");
@@ -117,7 +122,53 @@ namespace UnityEngine
                     go.AddComponent(typeName);
             }
             if (root is null) { root = Engine.NewObject(assetName, false); root.m_Placeholder = placeholder; }
+            foreach (var line in sets) SetField(root, line.Substring(1), file);
             return root;
+        }
+
+        // "<path>: <Component>.<field> = <values>"
+        static void SetField(GameObject root, string spec, string file)
+        {
+            int colon = spec.IndexOf(':'), eq = spec.IndexOf('=');
+            if (colon < 0 || eq < colon) { Debug.LogError("prefab " + file + ": bad line =" + spec); return; }
+            var go = Engine.FindChildPath(root.m_Transform, spec.Substring(0, colon).Trim(), true).m_GameObject;
+            var target = spec.Substring(colon + 1, eq - colon - 1).Trim();
+            int dot = target.LastIndexOf('.');
+            var comp = dot < 0 ? null : go.GetComponent(target.Substring(0, dot));
+            var field = comp?.GetType().GetField(target.Substring(dot + 1), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.FlattenHierarchy);
+            for (var t = comp?.GetType(); field == null && t != null; t = t.BaseType)
+                field = t.GetField(target.Substring(dot + 1), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
+            if (field == null) { Debug.LogError("prefab " + file + ": no field " + target); return; }
+            var values = spec.Substring(eq + 1).Split(',').Select(v => v.Trim()).ToList();
+            var ft = field.FieldType;
+            Type elem = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+            if (elem == null) { field.SetValue(comp, Value(root, values[0], ft)); return; }
+            if (values.Count == 1 && values[0].Length == 0) values.Clear();
+            if (ft.IsArray)
+            {
+                var a = Array.CreateInstance(elem, values.Count);
+                for (int i = 0; i < values.Count; i++) a.SetValue(Value(root, values[i], elem), i);
+                field.SetValue(comp, a);
+            }
+            else
+            {
+                var l = (System.Collections.IList)Activator.CreateInstance(ft);
+                foreach (var v in values) l.Add(Value(root, v, elem));
+                field.SetValue(comp, l);
+            }
+        }
+
+        static object Value(GameObject root, string v, Type type)
+        {
+            if (v.StartsWith("@"))
+            {
+                var go = Engine.FindChildPath(root.m_Transform, v.Substring(1).Trim(), true).m_GameObject;
+                if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
+                return go;
+            }
+            if (type == typeof(string) || type == typeof(object)) return v;
+            if (type.IsEnum) return Enum.Parse(type, v);
+            return Convert.ChangeType(v, type, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 

@@ -372,17 +372,35 @@ namespace game_common.net_msg
             _MsgId = 1745506494;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        // The request is empty; the answer carries the rename price in diamonds.
+        [DefaultValue(0L)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"money", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint money = default(uint);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        money = reader.ReadUInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (money != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(money, writer);
+            }
         }
     }
 

@@ -1,0 +1,144 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using game_common;
+using game_common.net_msg;
+using GameServer;
+using ProtoBuf.Net;
+using SelvaVik.Client;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The lobby jobs through the real classes: the main hub (J3) and name and portrait (J2), the
+/// stand-in server on loopback.
+/// </summary>
+[Collection("PlayerLoop")]
+public class LobbyTests : IDisposable
+{
+    readonly StandInServer m_server;
+    readonly string m_persistent;
+
+    public LobbyTests()
+    {
+        m_persistent = Path.Combine(Path.GetTempPath(), "tank-lobby-test-" + Guid.NewGuid().ToString("N"));
+        PlayerLoop.PersistentDataPath = m_persistent;
+        TestGame.Restart();
+        PlayerData.instance.ClearData();
+        ViewManager.NeedShowNameSelect = false;
+        m_server = StandInServer.Start(0, 0, 0);
+    }
+
+
+    public void Dispose()
+    {
+        TestGame.Restart();
+        ViewManager.NeedShowNameSelect = false;
+        m_server.Dispose();
+        try { Directory.Delete(m_persistent, true); } catch (IOException) { }
+    }
+
+    [Fact]
+    public void MainHubButtonsSwitchViewsAndTipsShowRedDots()
+    {
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        GameObject main = PlayerLoop.CreatePlaceholder("Main", typeof(MainBorderLogicControl));
+        PlayerLoop.Run(0.5f);
+
+        Transform hub = main.transform.Find("Offset/MainDynamic(Clone)");
+        Assert.NotNull(hub);
+        Assert.NotNull(hub.GetComponent("MainDynamicLogic"));
+        Assert.Equal(ViewManager.MAIN_VIEW, ViewManager.instance.ViewState);
+        Assert.True(main.transform.Find("Offset").gameObject.activeSelf);
+
+        Notice.OnResponseTipCount.Fire(TipType.Garage, 2);
+        Assert.True(hub.Find("MainTips/Garage").gameObject.activeSelf);
+        Notice.OnResponseTipCount.Fire(TipType.Garage, 0);
+        Assert.False(hub.Find("MainTips/Garage").gameObject.activeSelf);
+
+        UIEventListener.Get(hub.Find("ButtonFunc/Shop").gameObject).onClick(hub.Find("ButtonFunc/Shop").gameObject);
+        PlayerLoop.Run(0.5f);
+        Assert.Equal(ViewManager.SHOP_VIEW, ViewManager.instance.ViewState);
+        Assert.False(main.transform.Find("Offset").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void NameAndPortraitAreCheckedAndChargedByTheServer()
+    {
+        // Another player already holds a name.
+        MsgFactory factory = new MsgFactory();
+        SelvaVik.Common.OzFactoryRegistor.Register(factory);
+        using (TcpClient login = new TcpClient("127.0.0.1", m_server.LoginPort))
+        {
+            NetworkStream stream = login.GetStream();
+            stream.ReadTimeout = 5000;
+            Connector.WriteFrame(stream, new MsgRequestLogin() { suid = "other" });
+            Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, factory));
+            Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = "王大锤" });
+            Assert.IsType<MsgResponseCreatePlayer>(Connector.ReadMsg(stream, factory));
+        }
+
+        PlayerData data = PlayerData.instance;
+        data.loginParam = new LoginParam() { suid = "tester", username = "tester", timestamp = "1" };
+        GameSceneManager manager = GameSceneManager.instance;
+        manager.OnInit();
+        bool? areaResult = null;
+        manager.ConnectAreaServer("127.0.0.1", m_server.AreaPort, (result, count) => areaResult = result);
+        Assert.True(PlayerLoop.RunUntil(() => areaResult != null, 60f), "no area info");
+        Assert.True(manager.SetSelectedArea(0, 0));
+        manager.OnRequestLoginServer();
+        Assert.True(PlayerLoop.RunUntil(() => manager.SceneState == GameSceneManager.GameState.GAME, 60f), "not logged in");
+        // A new account is asked for its name in the lobby.
+        Assert.True(ViewManager.NeedShowNameSelect);
+
+        // Random names come from TextAssets/Name; filtered words are masked and then refused.
+        NameSelector.instance.OnInit();
+        string random = NameAndHeadUpdater.RandomName(1);
+        Assert.True(NameAndHeadUpdater.IsNameValid(random), random);
+        Assert.False(NameAndHeadUpdater.IsNameValid(NameSelector.instance.MatchFilter("系统大王")));
+
+        uint price = uint.MaxValue;
+        ZalveLor.instance.AddOrRemoveListener<MsgChangeNameNeedMoney>((m, t) => price = ((MsgChangeNameNeedMoney)m).money, true);
+        uint lastResult = uint.MaxValue;
+        ZalveLor.instance.AddOrRemoveListener<MsgChangeName>((m, t) => lastResult = ((MsgChangeName)m).result, true);
+
+        // The first name is free; the taken one is refused.
+        ZalveLor.instance.SendMsg(new MsgChangeNameNeedMoney());
+        Assert.True(PlayerLoop.RunUntil(() => price != uint.MaxValue, 30f));
+        Assert.Equal(0u, price);
+        NameAndHeadUpdater.instance.ChangeName("王大锤");
+        Assert.True(PlayerLoop.RunUntil(() => lastResult != uint.MaxValue, 30f));
+        Assert.Equal((uint)ErrorCodes.NAME_TAKEN, lastResult);
+        Assert.Equal("tester", data.playerInfo.name);
+
+        lastResult = uint.MaxValue;
+        NameAndHeadUpdater.instance.ChangeName("李铁军");
+        Assert.True(PlayerLoop.RunUntil(() => lastResult != uint.MaxValue, 30f));
+        Assert.Equal(0u, lastResult);
+        Assert.Equal("李铁军", data.playerInfo.name);
+        Assert.Equal(StandInServer.InitialPlayer.Gold, data.playerInfo.goldnum);
+
+        // A rename then costs its price in diamonds.
+        price = uint.MaxValue;
+        ZalveLor.instance.SendMsg(new MsgChangeNameNeedMoney());
+        Assert.True(PlayerLoop.RunUntil(() => price != uint.MaxValue, 30f));
+        Assert.Equal(StandInServer.RenamePrice, price);
+        lastResult = uint.MaxValue;
+        NameAndHeadUpdater.instance.ChangeName("张雷");
+        Assert.True(PlayerLoop.RunUntil(() => lastResult != uint.MaxValue && data.playerInfo.goldnum != StandInServer.InitialPlayer.Gold, 30f));
+        Assert.Equal("张雷", data.playerInfo.name);
+        Assert.Equal(StandInServer.InitialPlayer.Gold - StandInServer.RenamePrice, data.playerInfo.goldnum);
+
+        // Portraits: a level-5 one is refused at level 1, a level-1 one is taken.
+        uint headResult = uint.MaxValue;
+        ZalveLor.instance.AddOrRemoveListener<MsgChangeHeadType>((m, t) => headResult = ((MsgChangeHeadType)m).result, true);
+        NameAndHeadUpdater.instance.ChangeHeadType(3);
+        Assert.True(PlayerLoop.RunUntil(() => headResult != uint.MaxValue, 30f));
+        Assert.Equal((uint)ErrorCodes.INSUFFICIENT_ROLE_LEVEL, headResult);
+        headResult = uint.MaxValue;
+        NameAndHeadUpdater.instance.ChangeHeadType(2);
+        Assert.True(PlayerLoop.RunUntil(() => headResult != uint.MaxValue, 30f));
+        Assert.Equal(0u, headResult);
+        Assert.Equal(2u, data.playerInfo.headtype);
+    }
+}
