@@ -14,30 +14,8 @@ using Xunit;
 /// stand-in server on loopback.
 /// </summary>
 [Collection("PlayerLoop")]
-public class LobbyTests : IDisposable
+public class LobbyTests : GameTest
 {
-    readonly StandInServer m_server;
-    readonly string m_persistent;
-
-    public LobbyTests()
-    {
-        m_persistent = Path.Combine(Path.GetTempPath(), "tank-lobby-test-" + Guid.NewGuid().ToString("N"));
-        PlayerLoop.PersistentDataPath = m_persistent;
-        TestGame.Restart();
-        PlayerData.instance.ClearData();
-        ViewManager.NeedShowNameSelect = false;
-        m_server = StandInServer.Start(0, 0, 0);
-    }
-
-
-    public void Dispose()
-    {
-        TestGame.Restart();
-        ViewManager.NeedShowNameSelect = false;
-        m_server.Dispose();
-        try { Directory.Delete(m_persistent, true); } catch (IOException) { }
-    }
-
     [Fact]
     public void MainHubButtonsSwitchViewsAndTipsShowRedDots()
     {
@@ -66,28 +44,10 @@ public class LobbyTests : IDisposable
     public void NameAndPortraitAreCheckedAndChargedByTheServer()
     {
         // Another player already holds a name.
-        MsgFactory factory = new MsgFactory();
-        SelvaVik.Common.OzFactoryRegistor.Register(factory);
-        using (TcpClient login = new TcpClient("127.0.0.1", m_server.LoginPort))
-        {
-            NetworkStream stream = login.GetStream();
-            stream.ReadTimeout = 5000;
-            Connector.WriteFrame(stream, new MsgRequestLogin() { suid = "other" });
-            Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, factory));
-            Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = "王大锤" });
-            Assert.IsType<MsgResponseCreatePlayer>(Connector.ReadMsg(stream, factory));
-        }
+        CreateOtherPlayer("other", "王大锤");
 
         PlayerData data = PlayerData.instance;
-        data.loginParam = new LoginParam() { suid = "tester", username = "tester", timestamp = "1" };
-        GameSceneManager manager = GameSceneManager.instance;
-        manager.OnInit();
-        bool? areaResult = null;
-        manager.ConnectAreaServer("127.0.0.1", m_server.AreaPort, (result, count) => areaResult = result);
-        Assert.True(PlayerLoop.RunUntil(() => areaResult != null, 60f), "no area info");
-        Assert.True(manager.SetSelectedArea(0, 0));
-        manager.OnRequestLoginServer();
-        Assert.True(PlayerLoop.RunUntil(() => manager.SceneState == GameSceneManager.GameState.GAME, 60f), "not logged in");
+        LogIn("tester");
         // A new account is asked for its name in the lobby.
         Assert.True(ViewManager.NeedShowNameSelect);
 

@@ -12,27 +12,8 @@ using Xunit;
 /// stand-in server on loopback, stepping the engine's player loop.
 /// </summary>
 [Collection("PlayerLoop")]
-public class LoginTests : IDisposable
+public class LoginTests : GameTest
 {
-    readonly StandInServer m_server;
-    readonly string m_persistent;
-
-    public LoginTests()
-    {
-        m_persistent = Path.Combine(Path.GetTempPath(), "tank-login-test-" + Guid.NewGuid().ToString("N"));
-        PlayerLoop.PersistentDataPath = m_persistent;
-        TestGame.Restart();
-        PlayerData.instance.ClearData();
-        m_server = StandInServer.Start(0, 0, 0);
-    }
-
-    public void Dispose()
-    {
-        TestGame.Restart();
-        m_server.Dispose();
-        try { Directory.Delete(m_persistent, true); } catch (IOException) { }
-    }
-
     [Fact]
     public void NewAccountLogsInThroughAreaLoginAndSceneServers()
     {

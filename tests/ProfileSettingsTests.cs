@@ -14,61 +14,14 @@ using Xunit;
 /// lobby router MainUILogicControl and the stand-in server on loopback.
 /// </summary>
 [Collection("PlayerLoop")]
-public class ProfileSettingsTests : IDisposable
+public class ProfileSettingsTests : GameTest
 {
-    readonly StandInServer m_server;
-    readonly string m_persistent;
-
-    public ProfileSettingsTests()
+    /// <summary>Logs in and waits for the lobby scene, where the screens are made.</summary>
+    void LogInToLobby(string account)
     {
-        m_persistent = Path.Combine(Path.GetTempPath(), "tank-profile-test-" + Guid.NewGuid().ToString("N"));
-        PlayerLoop.PersistentDataPath = m_persistent;
-        TestGame.Restart();
-        PlayerData.instance.ClearData();
-        ViewManager.NeedShowNameSelect = false;
-        m_server = StandInServer.Start(0, 0, 0);
-    }
-
-    /// <summary>A reset destroys the singleton host, which marks the singletons as gone; the next start clears the mark.</summary>
-
-    public void Dispose()
-    {
-        TestGame.Restart();
-        ViewManager.NeedShowNameSelect = false;
-        m_server.Dispose();
-        try { Directory.Delete(m_persistent, true); } catch (IOException) { }
-    }
-
-    void LogIn(string account)
-    {
-        PlayerData.instance.loginParam = new LoginParam() { suid = account, username = account, timestamp = "1" };
-        GameSceneManager manager = GameSceneManager.instance;
-        manager.OnInit();
-        bool? areaResult = null;
-        manager.ConnectAreaServer("127.0.0.1", m_server.AreaPort, (result, count) => areaResult = result);
-        Assert.True(PlayerLoop.RunUntil(() => areaResult != null, 60f), "no area info");
-        Assert.True(manager.SetSelectedArea(0, 0));
-        manager.OnRequestLoginServer();
-        Assert.True(PlayerLoop.RunUntil(() => manager.SceneState == GameSceneManager.GameState.GAME, 60f), "not logged in");
-        // The lobby scene is loaded next; the screens are made in it.
+        LogIn(account);
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
         PlayerLoop.Run(0.5f);
-    }
-
-    /// <summary>Creates a second player on the login server, as another client would; returns its id.</summary>
-    uint CreateOtherPlayer(string account)
-    {
-        MsgFactory factory = new MsgFactory();
-        SelvaVik.Common.OzFactoryRegistor.Register(factory);
-        using (TcpClient login = new TcpClient("127.0.0.1", m_server.LoginPort))
-        {
-            NetworkStream stream = login.GetStream();
-            stream.ReadTimeout = 5000;
-            Connector.WriteFrame(stream, new MsgRequestLogin() { suid = account });
-            Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, factory));
-            Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = account });
-            return Assert.IsType<MsgResponseCreatePlayer>(Connector.ReadMsg(stream, factory)).playerid;
-        }
     }
 
     static T Widget<T>(GameObject root, string name) where T : Component
@@ -79,8 +32,8 @@ public class ProfileSettingsTests : IDisposable
     [Fact]
     public void ProfileShowsAnotherPlayerAndTheOwnSignatureIsSet()
     {
-        uint otherId = CreateOtherPlayer("rival");
-        LogIn("tester");
+        uint otherId = CreateOtherPlayer("rival", "rival");
+        LogInToLobby("tester");
         PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
         GameObject profile = PlayerLoop.CreatePlaceholder("PlayerInfo", typeof(PlayerInfoLogicController));
         PlayerLoop.Run(0.1f);

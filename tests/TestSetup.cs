@@ -1,3 +1,10 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using game_common.net_msg;
+using GameServer;
+using ProtoBuf.Net;
+using UnityEngine;
 using Xunit;
 
 // The engine stand-in keeps its state in statics, so tests run one at a time.
@@ -13,5 +20,63 @@ static class TestGame
     {
         UnityEngine.PlayerLoop.Reset();
         typeof(OzSingleton).GetField("mIsDestroy", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+    }
+}
+
+/// <summary>
+/// A test of a job: a fresh game with its own persistent folder and the stand-in server on loopback.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly StandInServer m_server;
+    readonly string m_persistent;
+
+    protected GameTest()
+    {
+        m_persistent = Path.Combine(Path.GetTempPath(), "tank-test-" + Guid.NewGuid().ToString("N"));
+        PlayerLoop.PersistentDataPath = m_persistent;
+        TestGame.Restart();
+        PlayerData.instance.ClearData();
+        ViewManager.NeedShowNameSelect = false;
+        m_server = StandInServer.Start(0, 0, 0);
+    }
+
+    public void Dispose()
+    {
+        TestGame.Restart();
+        ViewManager.NeedShowNameSelect = false;
+        m_server.Dispose();
+        try { Directory.Delete(m_persistent, true); } catch (IOException) { }
+    }
+
+    /// <summary>Logs the account in through the real login flow, in the first area, until the game state is GAME.</summary>
+    protected GameSceneManager LogIn(string account)
+    {
+        PlayerData.instance.loginParam = new LoginParam() { suid = account, username = account, timestamp = "1" };
+        GameSceneManager manager = GameSceneManager.instance;
+        manager.OnInit();
+        bool? areaResult = null;
+        manager.ConnectAreaServer("127.0.0.1", m_server.AreaPort, (result, count) => areaResult = result);
+        Assert.True(PlayerLoop.RunUntil(() => areaResult != null, 60f), "no area info");
+        Assert.True(manager.SetSelectedArea(0, 0));
+        manager.OnRequestLoginServer();
+        Assert.True(PlayerLoop.RunUntil(() => manager.SceneState == GameSceneManager.GameState.GAME, 60f), "not logged in");
+        return manager;
+    }
+
+    /// <summary>Creates a player with that name on the login server, as another client would; returns its id.</summary>
+    protected uint CreateOtherPlayer(string account, string name)
+    {
+        MsgFactory factory = new MsgFactory();
+        SelvaVik.Common.OzFactoryRegistor.Register(factory);
+        using (TcpClient login = new TcpClient("127.0.0.1", m_server.LoginPort))
+        {
+            NetworkStream stream = login.GetStream();
+            stream.ReadTimeout = 5000;
+            Connector.WriteFrame(stream, new MsgRequestLogin() { suid = account });
+            Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, factory));
+            Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = name });
+            return Assert.IsType<MsgResponseCreatePlayer>(Connector.ReadMsg(stream, factory)).playerid;
+        }
     }
 }
