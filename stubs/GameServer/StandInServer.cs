@@ -19,7 +19,7 @@ namespace GameServer
     /// answers MsgPingPackage with MsgPongPackage. Each connection runs on its own thread; each
     /// server has a handler table by message type, which later jobs extend.
     /// </summary>
-    public sealed class StandInServer : IDisposable
+    public sealed partial class StandInServer : IDisposable
     {
         public delegate void Handler(Session session, Msg msg);
 
@@ -39,7 +39,7 @@ namespace GameServer
         }
 
         /// <summary>A player of the run, by account.</summary>
-        public sealed class Player
+        public sealed partial class Player
         {
             public string account;
             public uint id;
@@ -130,6 +130,65 @@ namespace GameServer
             sceneHandlers[typeof(MsgChangeNameNeedMoney)] = OnChangeNameNeedMoney;
             sceneHandlers[typeof(MsgChangeName)] = OnChangeName;
             sceneHandlers[typeof(MsgChangeHeadType)] = OnChangeHeadType;
+            // each job's handlers, in a file of its own
+            RegisterLobby();
+            RegisterGarage();
+            RegisterShopAndBag();
+            RegisterRewards();
+            RegisterRanks();
+            RegisterSocial();
+            RegisterBattle();
+            RegisterTutorial();
+            RegisterUpdate();
+        }
+
+        partial void RegisterLobby();
+        partial void RegisterGarage();
+        partial void RegisterShopAndBag();
+        partial void RegisterRewards();
+        partial void RegisterRanks();
+        partial void RegisterSocial();
+        partial void RegisterBattle();
+        partial void RegisterTutorial();
+        partial void RegisterUpdate();
+
+        /// <summary>Messages a client sends that the game's own registration does not list; each job adds its own.</summary>
+        readonly List<Action<MsgFactory>> m_extraMessages = new List<Action<MsgFactory>>();
+
+        /// <summary>What each job sends a player at scene login, before MsgNewbieGuild and MsgMapURL.</summary>
+        readonly List<Action<Session>> m_onSceneLogin = new List<Action<Session>>();
+
+        /// <summary>The scene-server sessions of the logged-in players, for messages the server sends unasked.</summary>
+        readonly List<Session> m_sceneSessions = new List<Session>();
+
+        /// <summary>Sends a message to every logged-in player's scene session.</summary>
+        public void Broadcast(Msg msg)
+        {
+            foreach (Session s in SceneSessions())
+            {
+                s.Send(msg);
+            }
+        }
+
+        /// <summary>The scene session of a logged-in player, or null.</summary>
+        public Session SessionOf(uint playerId)
+        {
+            foreach (Session s in SceneSessions())
+            {
+                if (s.player.id == playerId)
+                {
+                    return s;
+                }
+            }
+            return null;
+        }
+
+        List<Session> SceneSessions()
+        {
+            lock (m_sceneSessions)
+            {
+                return new List<Session>(m_sceneSessions);
+            }
         }
 
         void Listen(int areaPort, int loginPort, int scenePort)
@@ -184,6 +243,10 @@ namespace GameServer
             MsgFactory factory = new MsgFactory();
             SelvaVik.Common.OzFactoryRegistor.Register(factory);
             factory.RegCreator<MsgRequestChangeSignInfo>();
+            foreach (Action<MsgFactory> register in m_extraMessages)
+            {
+                register(factory);
+            }
             try
             {
                 if (onConnected != null)
@@ -213,6 +276,10 @@ namespace GameServer
             }
             finally
             {
+                lock (m_sceneSessions)
+                {
+                    m_sceneSessions.Remove(session);
+                }
                 client.Close();
                 lock (m_clients)
                 {
@@ -349,10 +416,18 @@ namespace GameServer
                 return;
             }
             session.player = player;
+            lock (m_sceneSessions)
+            {
+                m_sceneSessions.Add(session);
+            }
             session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
             MsgUpdateTankInfo tanks = new MsgUpdateTankInfo() { curtanktype = player.info.curtanktype };
             tanks.tankdata.AddRange(player.tanks);
             session.Send(tanks);
+            foreach (Action<Session> send in m_onSceneLogin)
+            {
+                send(session);
+            }
             session.Send(new MsgNewbieGuild() { action = player.newbieGuild });
             session.Send(new MsgMapURL() { rejoinkey = player.id + "-" + player.verifyCode });
         }
