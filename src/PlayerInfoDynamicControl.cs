@@ -9,6 +9,9 @@ using game_common.net_msg;
 /// diamonds (goldnum) and unread mail count, and refreshes them whenever the server updates the
 /// player (MsgUpdatePlayer, or PlayerData's update notice). Children it fills: Name, Head, Level,
 /// Gold, Diamond, Mail (with its count label MailNum), the Return button, and the Setting button.
+/// It keeps the player's mailbox (asked for with an empty MsgMailInfo, again on MsgNewMail): Mail
+/// shows the unclaimed mails and opens the CommonUI/MailSystemDialog; the VIP label shows the VIP
+/// level and opens the VIP screen (view C_VIEW_1).
 /// </summary>
 public class PlayerInfoDynamicControl : MonoBehaviour
 {
@@ -19,6 +22,9 @@ public class PlayerInfoDynamicControl : MonoBehaviour
     UILabel mDiamond;
     GameObject mMail;
     UILabel mMailNum;
+    UILabel mVip;
+    MsgMailInfo mMailInfo;
+    MailSystemDialog mMailDialog;
     GameObject mReturn;
     int mReturnView = ViewManager.MAIN_VIEW;
     bool mEventInit = false;
@@ -33,6 +39,7 @@ public class PlayerInfoDynamicControl : MonoBehaviour
         mMailNum = FindChild<UILabel>("Mail/MailNum");
         Transform mail = transform.Find("Mail");
         mMail = mail != null ? mail.gameObject : null;
+        mVip = FindChild<UILabel>("VIP");
         Transform back = transform.Find("Return");
         mReturn = back != null ? back.gameObject : null;
 
@@ -55,8 +62,19 @@ public class PlayerInfoDynamicControl : MonoBehaviour
             {
                 UIEventListener.Get(setting.gameObject).onClick = go => Notice.OnSwitchToView.Fire(ViewManager.SETTING_VIEW);
             }
+            ZalveLor.instance.AddOrRemoveListener<MsgMailInfo>(OnMailInfo, true);
+            ZalveLor.instance.AddOrRemoveListener<MsgNewMail>(OnNewMail, true);
+            if (mMail != null)
+            {
+                UIEventListener.Get(mMail).onClick = OnClickMail;
+            }
+            if (mVip != null)
+            {
+                UIEventListener.Get(mVip.gameObject).onClick = go => Notice.OnSwitchToView.Fire(ViewManager.C_VIEW_1);
+            }
         }
         UpdateMailState(0);
+        ZalveLor.instance.SendMsg(new MsgMailInfo());
         UpdateReturnView(ViewManager.MAIN_VIEW);
         UpdateData(PlayerData.instance.playerInfo);
     }
@@ -67,6 +85,8 @@ public class PlayerInfoDynamicControl : MonoBehaviour
         {
             Notice.OnPlayerInfoUpdate.Release(UpdateData);
             ZalveLor.instance.AddOrRemoveListener<MsgUpdatePlayer>(OnUpdatePlayer, false);
+            ZalveLor.instance.AddOrRemoveListener<MsgMailInfo>(OnMailInfo, false);
+            ZalveLor.instance.AddOrRemoveListener<MsgNewMail>(OnNewMail, false);
         }
     }
 
@@ -96,6 +116,7 @@ public class PlayerInfoDynamicControl : MonoBehaviour
         if (mHead != null) mHead.spriteName = NameAndHeadUpdater.GetImageByHeadType(playerInfo.headtype);
         if (mGold != null) mGold.text = MoneyText(playerInfo.coinnum);
         if (mDiamond != null) mDiamond.text = MoneyText(playerInfo.goldnum);
+        if (mVip != null) mVip.text = "VIP" + playerInfo.viplevel;
     }
 
     void UpdateData(MsgResponCriticalEle responCriticalEle)
@@ -117,6 +138,38 @@ public class PlayerInfoDynamicControl : MonoBehaviour
     {
         if (mMailNum != null) mMailNum.text = num.ToString();
         if (mMail != null) NGUITools.SetActive(mMail, num > 0);
+    }
+
+    /// <summary>The mailbox came: Mail counts the unclaimed mails, and an open mail dialog shows them.</summary>
+    void OnMailInfo(Msg msg, MsgRouter target)
+    {
+        mMailInfo = msg as MsgMailInfo;
+        int unclaimed = 0;
+        foreach (MailData mail in mMailInfo.mail)
+        {
+            if (mail.state != 0) unclaimed++;
+        }
+        UpdateMailState(unclaimed);
+        if (mMailDialog != null)
+        {
+            mMailDialog.Set(mMailInfo);
+        }
+    }
+
+    void OnNewMail(Msg msg, MsgRouter target)
+    {
+        ZalveLor.instance.SendMsg(new MsgMailInfo());
+    }
+
+    void OnClickMail(GameObject go)
+    {
+        if (mMailDialog == null)
+        {
+            GameObject dialog = Instantiate(PrefabPool.instance.GetPrefabByKeyName("CommonUI/MailSystemDialog")) as GameObject;
+            mMailDialog = dialog.GetComponent<MailSystemDialog>();
+            Dialog.ShowWindow(dialog, true, true);
+        }
+        mMailDialog.Set(mMailInfo);
     }
 
     /// <summary>The Return button leads back to this view; it is hidden on the main view.</summary>

@@ -14,6 +14,13 @@ namespace game_common
         // Each job adds its codes in its own range (also GameText ids): lobby 110-199, garage 300-399,
         // shop and bag 400-499, rewards 500-599, ranks 600-699, social 700-799, battle 800-899,
         // tutorial and update 900-999.
+        VIP_POUR_NO_TIMES = 550,
+        VIP_POUR_NO_ENERGY = 551,
+        VIP_LEVEL_TOO_LOW = 552,
+        VIP_GIFT_BOUGHT = 553,
+        RED_BREAD_NO_TIMES = 554,
+        RED_BREAD_TAKEN = 555,
+        RED_BREAD_NONE = 556,
     }
 
     /// <summary>
