@@ -85,6 +85,7 @@ public class GameSceneManagerImpl : GameSceneManager
         try
         {
             ZalveLor.instance.Update(Time.deltaTime);
+            TimerTicker.instance.Update();
         }
         finally
         {
@@ -439,8 +440,13 @@ public class GameSceneManagerImpl : GameSceneManager
 
     public override void OnResponseMsgServerTime(Msg msg, MsgRouter target)
     {
-        // The reply only proves the link is alive.
+        // The reply proves the link is alive and brings the server's clock.
         ZalveLor.instance.ResetPongTime();
+        MsgServerTime serverTime = msg as MsgServerTime;
+        if (serverTime != null && serverTime.time != 0)
+        {
+            TimerTicker.instance.time = serverTime.time;
+        }
     }
     #endregion
 

@@ -1107,17 +1107,34 @@ namespace game_common.net_msg
             _MsgId = 2406520874;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        /// <summary>The server's clock (seconds since 1970, UTC) in the reply; empty in the request.</summary>
+        [DefaultValue(0L)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"time", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint time = default(uint);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                if (field == 1)
+                {
+                    time = reader.ReadUInt32();
+                }
+                else
+                {
+                    reader.SkipField();
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (time != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(time, writer);
+            }
         }
     }
 
