@@ -1,4 +1,4 @@
-// The host's typed commands: click, type, show, wait, quit.
+// The host's typed commands: click, type, show, wait, gui, stopserver, quit.
 using System;
 using System.Linq;
 using System.Text;
@@ -8,6 +8,9 @@ public static class Commands
 {
     // time given to the game after each touch, as a player's next touch would come
     const float AfterTouch = 0.5f;
+
+    /// <summary>Stops the stand-in server (the `stopserver` command), to see the game lose its server.</summary>
+    public static Action StopServer;
 
     /// <summary>Runs one command line; false on quit.</summary>
     public static bool Run(string line)
@@ -30,8 +33,16 @@ public static class Commands
             case "type":
                 Touch(parts, go => Type(go, parts.Length > 2 ? parts[2] : ""));
                 break;
+            case "gui":
+                // an OnGUI button (or toggle) of the developer tools, by its text
+                PlayerLoop.PressGuiButton(line.Substring(parts[0].Length).Trim());
+                PlayerLoop.Run(AfterTouch);
+                break;
+            case "stopserver":
+                StopServer();
+                break;
             default:
-                Console.WriteLine("commands: click <path> | type <path> <text> | show [path] | wait <seconds> | quit");
+                Console.WriteLine("commands: click <path> | type <path> <text> | show [path] | wait <seconds> | gui <button text> | stopserver | quit");
                 break;
         }
         return true;

@@ -14,6 +14,7 @@ public static class Program
         Console.OutputEncoding = Encoding.UTF8;
         using (var server = GameServer.StandInServer.StartFromSettings())
         {
+            Commands.StopServer = server.Dispose;
             Scenes.Install();
             Application.LoadLevel("Login");
             PlayerLoop.Step();

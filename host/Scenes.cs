@@ -28,6 +28,7 @@ public static class Scenes
             ("Task", new[] { typeof(TaskBorderLogicControl) }),
             ("PlayerInfo", new[] { typeof(PlayerInfoLogicController) }),
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
+            ("FPS", new[] { typeof(UILabel), typeof(ShowFPSController) }),
         },
     };
 

@@ -34,7 +34,9 @@ public static class GameUtil
             // a path that embeds GameConfig.gameVersion.
             if (GameConfig.areaServerIP == "172.16.11.40")
                 return "http://172.16.232.189/";
-            return "http://assets.example/android" + GameConfig.gameVersion +"/";
+            // The asset host is a setting (TANK_ASSET_DOMAIN, e.g. http://127.0.0.1:7104/).
+            string domain = System.Environment.GetEnvironmentVariable("TANK_ASSET_DOMAIN");
+            return (string.IsNullOrEmpty(domain) ? "http://assets.example/" : domain) + "android" + GameConfig.gameVersion +"/";
         }
     }
 

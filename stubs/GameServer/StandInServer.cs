@@ -70,6 +70,8 @@ namespace GameServer
         /// <summary>Handlers of the login server and the scene server, by message type.</summary>
         public readonly Dictionary<Type, Handler> loginHandlers = new Dictionary<Type, Handler>();
         public readonly Dictionary<Type, Handler> sceneHandlers = new Dictionary<Type, Handler>();
+        /// <summary>Handlers of what a client sends the area server after its area list.</summary>
+        public readonly Dictionary<Type, Handler> areaHandlers = new Dictionary<Type, Handler>();
 
         /// <summary>The areas the area server lists; all point at this login server.</summary>
         public readonly List<ClientAreaInfo> areas = new List<ClientAreaInfo>();
@@ -89,7 +91,13 @@ namespace GameServer
         public static StandInServer StartFromSettings()
         {
             int area = EnvPort("TANK_AREA_PORT", 7101);
-            return Start(area, EnvPort("TANK_LOGIN_PORT", area + 1), EnvPort("TANK_SCENE_PORT", area + 2));
+            StandInServer server = Start(area, EnvPort("TANK_LOGIN_PORT", area + 1), EnvPort("TANK_SCENE_PORT", area + 2));
+            string assets = Environment.GetEnvironmentVariable("TANK_ASSET_DIR");
+            if (!string.IsNullOrEmpty(assets))
+            {
+                server.ServeAssets(assets, EnvPort("TANK_ASSET_PORT", area + 3));
+            }
+            return server;
         }
 
         /// <summary>Starts on these ports; 0 takes any free port (read back from AreaPort/LoginPort/ScenePort).</summary>
@@ -140,6 +148,7 @@ namespace GameServer
             RegisterBattle();
             RegisterTutorial();
             RegisterUpdate();
+            RegisterReports();
         }
 
         partial void RegisterLobby();
@@ -151,6 +160,7 @@ namespace GameServer
         partial void RegisterBattle();
         partial void RegisterTutorial();
         partial void RegisterUpdate();
+        partial void RegisterReports();
 
         /// <summary>Messages a client sends that the game's own registration does not list; each job adds its own.</summary>
         readonly List<Action<MsgFactory>> m_extraMessages = new List<Action<MsgFactory>>();
@@ -193,7 +203,7 @@ namespace GameServer
 
         void Listen(int areaPort, int loginPort, int scenePort)
         {
-            AreaPort = StartListener(areaPort, OnAreaConnected, null);
+            AreaPort = StartListener(areaPort, OnAreaConnected, areaHandlers);
             LoginPort = StartListener(loginPort, null, loginHandlers);
             ScenePort = StartListener(scenePort, null, sceneHandlers);
             areas.Add(new ClientAreaInfo() { areaid = 1, name = "一区", ip = "127.0.0.1", port = (uint)LoginPort });

@@ -81,6 +81,12 @@ namespace UnityEngine
         /// <summary>The key reads as pressed (GetKeyDown/GetKey) during the next frame, and released (GetKeyUp) the frame after.</summary>
         public static void PressKey(KeyCode key) => Input.Press(key);
 
+        /// <summary>The player presses the OnGUI button (or toggle) of that text: true to it during the next OnGUI pass.</summary>
+        public static void PressGuiButton(string text) => GUI.s_PendingButtons.Add(text);
+
+        /// <summary>The player types text into the OnGUI text field that follows the label of that text, in the next OnGUI pass.</summary>
+        public static void TypeGuiField(string label, string text) => GUI.s_PendingFields[label] = text;
+
         /// <summary>Queues work from any thread; it runs on the stepping thread at the start of the next Step.</summary>
         public static void Post(Action a) { if (a != null) Engine.s_Posted.Enqueue(a); }
 

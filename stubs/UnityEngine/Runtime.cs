@@ -339,9 +339,36 @@ namespace UnityEngine
 
     public sealed class GUILayoutOption { internal GUILayoutOption() { } }
 
-    /// <summary>Immediate-mode GUI draws nothing; calls return their input or false.</summary>
+    /// <summary>
+    /// Immediate-mode GUI draws nothing. A window calls its function; a button answers true when the
+    /// player pressed a button of that text for this frame's OnGUI pass (PlayerLoop.PressGuiButton), a
+    /// text field answers what the player typed into the field after that label (PlayerLoop.TypeGuiField);
+    /// every other call returns its input.
+    /// </summary>
     public static class GUI
     {
+        internal static readonly List<string> s_PendingButtons = new List<string>();
+        internal static readonly Dictionary<string, string> s_PendingFields = new Dictionary<string, string>();
+        static readonly List<string> s_Buttons = new List<string>();
+        static readonly Dictionary<string, string> s_Fields = new Dictionary<string, string>();
+        static string s_LastLabel;
+
+        /// <summary>Takes the input given since the last pass; called by the engine before each OnGUI pass.</summary>
+        internal static void BeginPass()
+        {
+            s_Buttons.Clear(); s_Buttons.AddRange(s_PendingButtons); s_PendingButtons.Clear();
+            s_Fields.Clear(); foreach (var kv in s_PendingFields) s_Fields[kv.Key] = kv.Value; s_PendingFields.Clear();
+            s_LastLabel = null;
+        }
+
+        internal static bool Pressed(string text) => text != null && s_Buttons.Remove(text);
+        internal static void Labelled(string text) => s_LastLabel = text;
+        internal static string Typed(string text)
+        {
+            if (s_LastLabel != null && s_Fields.TryGetValue(s_LastLabel, out var typed)) { s_Fields.Remove(s_LastLabel); return typed; }
+            return text;
+        }
+
         public delegate void WindowFunction(int id);
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
         public static Color color { get; set; } = Color.white;
@@ -350,24 +377,24 @@ namespace UnityEngine
         public static void DragWindow() { }
         public static void DragWindow(Rect position) { }
         public static void Box(Rect position, string text) { }
-        public static void Label(Rect position, string text) { }
-        public static bool Button(Rect position, string text) => false;
-        public static string TextField(Rect position, string text) => text;
-        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) => clientRect;
+        public static void Label(Rect position, string text) => Labelled(text);
+        public static bool Button(Rect position, string text) => Pressed(text);
+        public static string TextField(Rect position, string text) => Typed(text);
+        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { func?.Invoke(id); return clientRect; }
     }
 
     public static class GUILayout
     {
         static readonly GUILayoutOption s_Option = new GUILayoutOption();
-        public static bool Button(string text, params GUILayoutOption[] options) => false;
-        public static bool Button(GUIContent content, params GUILayoutOption[] options) => false;
-        public static void Label(string text, params GUILayoutOption[] options) { }
+        public static bool Button(string text, params GUILayoutOption[] options) => GUI.Pressed(text);
+        public static bool Button(GUIContent content, params GUILayoutOption[] options) => GUI.Pressed(content?.text);
+        public static void Label(string text, params GUILayoutOption[] options) => GUI.Labelled(text);
         public static void Box(string text, params GUILayoutOption[] options) { }
-        public static bool Toggle(bool value, string text, params GUILayoutOption[] options) => value;
-        public static string TextField(string text, params GUILayoutOption[] options) => text;
-        public static string TextArea(string text, params GUILayoutOption[] options) => text;
+        public static bool Toggle(bool value, string text, params GUILayoutOption[] options) => GUI.Pressed(text) ? !value : value;
+        public static string TextField(string text, params GUILayoutOption[] options) => GUI.Typed(text);
+        public static string TextArea(string text, params GUILayoutOption[] options) => GUI.Typed(text);
         public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) => value;
-        public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options) => screenRect;
+        public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options) { func?.Invoke(id); return screenRect; }
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
         public static void BeginVertical(params GUILayoutOption[] options) { }
