@@ -29,6 +29,7 @@ public static class Scenes
             ("PlayerInfo", new[] { typeof(PlayerInfoLogicController) }),
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
             ("VIP", new[] { typeof(VIPBorderLogicControl) }),
+            ("FPS", new[] { typeof(UILabel), typeof(ShowFPSController) }),
         },
     };
 
