@@ -28,6 +28,8 @@ public static class Scenes
             ("Task", new[] { typeof(TaskBorderLogicControl) }),
             ("PlayerInfo", new[] { typeof(PlayerInfoLogicController) }),
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
+            ("Shop", new[] { typeof(ShopBorderLogicControl) }),
+            ("Bagpack", new[] { typeof(BagpackBorderLogicControl) }),
         },
     };
 

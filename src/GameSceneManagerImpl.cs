@@ -77,6 +77,10 @@ public class GameSceneManagerImpl : GameSceneManager
         net.AddMessageListener<MsgKickPlayer>(OnResponseKickByServe);
         net.AddMessageListener<MsgKickByServer>(OnResponseKickByServe);
         net.AddMessageListener<MsgServerTime>(OnResponseMsgServerTime);
+        net.AddMessageListener<MsgUpdateBagInfo>(OnResponseUpdateBagInfo);
+        net.AddMessageListener<MsgResponseStoreInfo>(OnResponseStoreInfo);
+        net.AddMessageListener<MsgMonthCardState>(OnResponseMonthCardState);
+        net.AddMessageListener<MsgRequestGoldLock>(OnResponseGoldLock);
     }
 
     void Update()
@@ -130,6 +134,10 @@ public class GameSceneManagerImpl : GameSceneManager
         net.RemoveMessageListener<MsgKickPlayer>(OnResponseKickByServe);
         net.RemoveMessageListener<MsgKickByServer>(OnResponseKickByServe);
         net.RemoveMessageListener<MsgServerTime>(OnResponseMsgServerTime);
+        net.RemoveMessageListener<MsgUpdateBagInfo>(OnResponseUpdateBagInfo);
+        net.RemoveMessageListener<MsgResponseStoreInfo>(OnResponseStoreInfo);
+        net.RemoveMessageListener<MsgMonthCardState>(OnResponseMonthCardState);
+        net.RemoveMessageListener<MsgRequestGoldLock>(OnResponseGoldLock);
         net.Close();
     }
 
@@ -474,4 +482,41 @@ public class GameSceneManagerImpl : GameSceneManager
         SceneState = GameState.CLOSE_BEFORE_CON;
         Application.Quit();
     }
+
+    #region shop and bag (J5, J6)
+    // The bag is kept in PlayerData; the open bag and its users (Notice.OnBagDataRefresh) refresh.
+    void OnResponseUpdateBagInfo(Msg msg, MsgRouter target)
+    {
+        PlayerData.instance.playerBagInfo = new List<BagData>(((MsgUpdateBagInfo)msg).bagdata);
+        BagpackBorderLogicControl bag = FindObjectOfType(typeof(BagpackBorderLogicControl)) as BagpackBorderLogicControl;
+        if (bag != null)
+        {
+            bag.UpdateBag();
+        }
+        Notice.OnBagDataRefresh.Fire();
+    }
+
+    // The store's replies go to the shop screen, which drops them while it is hidden.
+    static ShopBorderLogicControl Shop
+    {
+        get { return FindObjectOfType(typeof(ShopBorderLogicControl)) as ShopBorderLogicControl; }
+    }
+
+    void OnResponseStoreInfo(Msg msg, MsgRouter target)
+    {
+        Dialog.CloseWaiting();
+        if (Shop != null) Shop.OnResponseStoreInfo(((MsgResponseStoreInfo)msg).golds);
+    }
+
+    void OnResponseMonthCardState(Msg msg, MsgRouter target)
+    {
+        Dialog.CloseWaiting();
+        if (Shop != null) Shop.OnResponseMonthCardState((MsgMonthCardState)msg);
+    }
+
+    void OnResponseGoldLock(Msg msg, MsgRouter target)
+    {
+        if (Shop != null) Shop.OnResponseGoldLock(((MsgRequestGoldLock)msg).state);
+    }
+    #endregion
 }

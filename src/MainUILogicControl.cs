@@ -13,6 +13,7 @@ public class MainUILogicControl : MonoBehaviour
         ViewManager.instance.Initalize();
         ViewManager.instance.OnUpdateViewCallback += OnUpdateView;
         Notice.OnShowDeltailInfoView.Listen(OnShowDetailInfoView);
+        Notice.OnShowShopView.Listen(OnShowShopView);
     }
 
     void Start()
@@ -24,6 +25,7 @@ public class MainUILogicControl : MonoBehaviour
     {
         ViewManager.instance.OnUpdateViewCallback -= OnUpdateView;
         Notice.OnShowDeltailInfoView.Release(OnShowDetailInfoView);
+        Notice.OnShowShopView.Release(OnShowShopView);
     }
 
     /// <summary>A player summary arrived for the profile: the profile view (15) is shown.</summary>
@@ -32,6 +34,21 @@ public class MainUILogicControl : MonoBehaviour
         if (show && ViewManager.instance.ViewState != ViewManager.PLAYER_INFO_VIEW)
         {
             Notice.OnSwitchToView.Fire(ViewManager.PLAYER_INFO_VIEW);
+        }
+    }
+
+    /// <summary>A shortage prompt asked for the shop (view 10) on one of its tabs.</summary>
+    void OnShowShopView(bool show, int tab)
+    {
+        if (!show)
+        {
+            return;
+        }
+        Notice.OnSwitchToView.Fire(ViewManager.SHOP_VIEW);
+        ShopBorderLogicControl shop = FindObjectOfType(typeof(ShopBorderLogicControl)) as ShopBorderLogicControl;
+        if (shop != null)
+        {
+            shop.SelectShopTab(tab);
         }
     }
 

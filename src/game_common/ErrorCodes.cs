@@ -11,6 +11,13 @@ namespace game_common
         NAME_EMPTY = 102,
         NAME_TAKEN = 103,
         NOT_ENOUGH_DIAMOND = 104,
+        // shop and bag (J5, J6)
+        STORE_ITEM_UNKNOWN = 401,
+        NOT_ENOUGH_COIN = 402,
+        ITEM_NOT_ENOUGH = 403,
+        ITEM_CANNOT_SELL = 404,
+        ITEM_CANNOT_MIX = 405,
+        ITEM_CANNOT_USE = 406,
         // Each job adds its codes in its own range (also GameText ids): lobby 110-199, garage 300-399,
         // shop and bag 400-499, rewards 500-599, ranks 600-699, social 700-799, battle 800-899,
         // tutorial and update 900-999.

@@ -1161,6 +1161,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>The player's whole bag: one entry per item held.</summary>
     [Serializable, ProtoContract(Name = @"MsgUpdateBagInfo")]
     public partial class MsgUpdateBagInfo : Msg
     {
@@ -1169,20 +1170,49 @@ namespace game_common.net_msg
             _MsgId = 3175522769;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [ProtoBuf.ProtoMember(1, Name = @"bagdata", DataFormat = ProtoBuf.DataFormat.Default)]
+        public readonly List<BagData> bagdata = new List<BagData>();
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        {
+                            int fieldNumber = reader.FieldNumber;
+                            do
+                            {
+                                SubItemToken token = ProtoReader.StartSubItem(reader);
+                                BagData item = new BagData();
+                                item.Read(reader);
+                                bagdata.Add(item);
+                                ProtoReader.EndSubItem(token, reader);
+                            } while (reader.TryReadFieldHeader(fieldNumber));
+                            break;
+                        }
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            foreach (BagData item in bagdata)
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+                item.Write(writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
         }
     }
 
+    /// <summary>Use num of an item (itemid); the reply carries ret (0 = used, else an error code).</summary>
     [Serializable, ProtoContract(Name = @"MsgUseItem")]
     public partial class MsgUseItem : Msg
     {
@@ -1191,17 +1221,58 @@ namespace game_common.net_msg
             _MsgId = 4187591737;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"itemid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int itemid = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"num", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int num = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"ret", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int ret = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        itemid = reader.ReadInt32();
+                        break;
+                    case 2:
+                        num = reader.ReadInt32();
+                        break;
+                    case 3:
+                        ret = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (itemid != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(itemid, writer);
+            }
+            if (num != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(num, writer);
+            }
+            if (ret != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(ret, writer);
+            }
         }
     }
 
@@ -1279,6 +1350,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>The diamond amounts of the gold store the player has already bought (their first-purchase bonus is spent).</summary>
     [Serializable, ProtoContract(Name = @"MsgResponseStoreInfo")]
     public partial class MsgResponseStoreInfo : Msg
     {
@@ -1287,17 +1359,49 @@ namespace game_common.net_msg
             _MsgId = 2112786375;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [ProtoBuf.ProtoMember(1, Name = @"golds", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public readonly List<uint> golds = new List<uint>();
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        if (reader.WireType == WireType.String)
+                        {
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            while (ProtoReader.HasSubValue(WireType.Variant, reader))
+                            {
+                                golds.Add(reader.ReadUInt32());
+                            }
+                            ProtoReader.EndSubItem(token, reader);
+                        }
+                        else
+                        {
+                            int fieldNumber = reader.FieldNumber;
+                            do
+                            {
+                                golds.Add(reader.ReadUInt32());
+                            } while (reader.TryReadFieldHeader(fieldNumber));
+                        }
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            foreach (uint value in golds)
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(value, writer);
+            }
         }
     }
 
@@ -1340,6 +1444,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>Asks whether buying diamonds is locked; the reply carries state (0 = open).</summary>
     [Serializable, ProtoContract(Name = @"MsgRequestGoldLock")]
     public partial class MsgRequestGoldLock : Msg
     {
@@ -1348,17 +1453,34 @@ namespace game_common.net_msg
             _MsgId = 4126565192;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"state", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int state = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        state = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (state != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(state, writer);
+            }
         }
     }
 
