@@ -4,7 +4,8 @@ using UnityEngine;
 /// The lobby's screen router, added by MainUIStartControl in the GameUI scene: every screen switch
 /// (Notice.OnSwitchToView, through ViewManager) is handed to each BaseUIControl of the lobby, which
 /// shows or hides itself for that view id. The lobby opens on the main view; a player summary for
-/// the profile (Notice.OnShowDeltailInfoView) opens the profile view.
+/// the profile (Notice.OnShowDeltailInfoView) opens the profile view; a shortage prompt
+/// (Notice.OnShowShopView) opens the shop on its tab.
 /// </summary>
 public class MainUILogicControl : MonoBehaviour
 {
