@@ -30,6 +30,8 @@ public static class Scenes
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
             ("VIP", new[] { typeof(VIPBorderLogicControl) }),
             ("FPS", new[] { typeof(UILabel), typeof(ShowFPSController) }),
+            ("Shop", new[] { typeof(ShopBorderLogicControl) }),
+            ("Bagpack", new[] { typeof(BagpackBorderLogicControl) }),
         },
     };
 

@@ -4,7 +4,8 @@ using UnityEngine;
 /// The lobby's screen router, added by MainUIStartControl in the GameUI scene: every screen switch
 /// (Notice.OnSwitchToView, through ViewManager) is handed to each BaseUIControl of the lobby, which
 /// shows or hides itself for that view id. The lobby opens on the main view; a player summary for
-/// the profile (Notice.OnShowDeltailInfoView) opens the profile view.
+/// the profile (Notice.OnShowDeltailInfoView) opens the profile view; a shortage prompt
+/// (Notice.OnShowShopView) opens the shop on its tab.
 /// </summary>
 public class MainUILogicControl : MonoBehaviour
 {
@@ -13,6 +14,7 @@ public class MainUILogicControl : MonoBehaviour
         ViewManager.instance.Initalize();
         ViewManager.instance.OnUpdateViewCallback += OnUpdateView;
         Notice.OnShowDeltailInfoView.Listen(OnShowDetailInfoView);
+        Notice.OnShowShopView.Listen(OnShowShopView);
     }
 
     void Start()
@@ -24,6 +26,7 @@ public class MainUILogicControl : MonoBehaviour
     {
         ViewManager.instance.OnUpdateViewCallback -= OnUpdateView;
         Notice.OnShowDeltailInfoView.Release(OnShowDetailInfoView);
+        Notice.OnShowShopView.Release(OnShowShopView);
     }
 
     /// <summary>A player summary arrived for the profile: the profile view (15) is shown.</summary>
@@ -32,6 +35,21 @@ public class MainUILogicControl : MonoBehaviour
         if (show && ViewManager.instance.ViewState != ViewManager.PLAYER_INFO_VIEW)
         {
             Notice.OnSwitchToView.Fire(ViewManager.PLAYER_INFO_VIEW);
+        }
+    }
+
+    /// <summary>A shortage prompt asked for the shop (view 10) on one of its tabs.</summary>
+    void OnShowShopView(bool show, int tab)
+    {
+        if (!show)
+        {
+            return;
+        }
+        Notice.OnSwitchToView.Fire(ViewManager.SHOP_VIEW);
+        ShopBorderLogicControl shop = FindObjectOfType(typeof(ShopBorderLogicControl)) as ShopBorderLogicControl;
+        if (shop != null)
+        {
+            shop.SelectShopTab(tab);
         }
     }
 

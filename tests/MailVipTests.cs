@@ -74,11 +74,7 @@ public class MailVipTests : GameTest
     public void PouredEnergyMakesAVipWhoBuysEachGiftOnceWithDiamonds()
     {
         // The tables that ConfigManager loads from the config bundle at start.
-        if (VipGift.Size == 0)
-        {
-            VipGift.ReadConfig();
-            VipLevel.ReadConfig();
-        }
+        TestGame.ReadTables();
         LogInToLobby("tester");
         PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
         GameObject vip = PlayerLoop.CreatePlaceholder("VIP", typeof(VIPBorderLogicControl));

@@ -12,6 +12,30 @@ using Xunit;
 
 static class TestGame
 {
+    static bool s_tablesRead;
+
+    /// <summary>
+    /// Every config table of Resources XML/, read as ConfigManager.OnInit reads the start's config
+    /// bundle: by the class named after the file. Once a process, since the tables are static.
+    /// </summary>
+    public static void ReadTables()
+    {
+        if (s_tablesRead)
+        {
+            return;
+        }
+        s_tablesRead = true;
+        foreach (UnityEngine.Object asset in Resources.LoadAll("XML", typeof(TextAsset)))
+        {
+            TextAsset table = (TextAsset)asset;
+            Type type = typeof(ConfigManager).Assembly.GetType(table.name);
+            if (type != null && type.GetMethod("ReadConfig", new[] { typeof(byte[]) }) != null)
+            {
+                type.GetMethod("ReadConfig", new[] { typeof(byte[]) }).Invoke(null, new object[] { table.bytes });
+            }
+        }
+    }
+
     /// <summary>
     /// Starts the game afresh in this process. The reset destroys the singleton host, which marks the
     /// singletons as gone for good (the game is quitting); a new start clears that mark.
