@@ -73,6 +73,7 @@ public class GameSceneManagerImpl : GameSceneManager
         net.AddMessageListener<MsgResponseSelectLine>(OnResponseSelectLine);
         net.AddMessageListener<MsgMapURL>(OnMapUrl);
         net.AddMessageListener<MsgUpdatePlayer>(OnResponseUpdatePlayer);
+        net.AddMessageListener<MsgResponCriticalEle>(OnResponseCriticalEle);
         net.AddMessageListener<MsgNewbieGuild>(OnResponseNewbieGuild);
         net.AddMessageListener<MsgKickPlayer>(OnResponseKickByServe);
         net.AddMessageListener<MsgKickByServer>(OnResponseKickByServe);
@@ -126,6 +127,7 @@ public class GameSceneManagerImpl : GameSceneManager
         net.RemoveMessageListener<MsgResponseSelectLine>(OnResponseSelectLine);
         net.RemoveMessageListener<MsgMapURL>(OnMapUrl);
         net.RemoveMessageListener<MsgUpdatePlayer>(OnResponseUpdatePlayer);
+        net.RemoveMessageListener<MsgResponCriticalEle>(OnResponseCriticalEle);
         net.RemoveMessageListener<MsgNewbieGuild>(OnResponseNewbieGuild);
         net.RemoveMessageListener<MsgKickPlayer>(OnResponseKickByServe);
         net.RemoveMessageListener<MsgKickByServer>(OnResponseKickByServe);
@@ -389,6 +391,16 @@ public class GameSceneManagerImpl : GameSceneManager
         }
         PlayerData.instance.playerInfo = update.playerinfo;
         Notice.OnPlayerInfoUpdate.Fire(update.playerinfo);
+    }
+
+    // money, level, energy and VIP changed on the server: PlayerData takes them and tells the screens
+    void OnResponseCriticalEle(Msg msg, MsgRouter target)
+    {
+        MsgResponCriticalEle update = msg as MsgResponCriticalEle;
+        if (update != null && PlayerData.instance.playerInfo != null)
+        {
+            PlayerData.instance.UpdateData(update);
+        }
     }
 
     void OnResponseNewbieGuild(Msg msg, MsgRouter target)

@@ -1,10 +1,15 @@
 using UnityEngine;
+using SelvaVik.Client;
+using ProtoBuf.Net;
+using game_common.net_msg;
 
 /// <summary>
 /// The lobby's screen router, added by MainUIStartControl in the GameUI scene: every screen switch
 /// (Notice.OnSwitchToView, through ViewManager) is handed to each BaseUIControl of the lobby, which
 /// shows or hides itself for that view id. The lobby opens on the main view; a player summary for
-/// the profile (Notice.OnShowDeltailInfoView) opens the profile view.
+/// the profile (Notice.OnShowDeltailInfoView) opens the profile view. The top bar (InfoBorderLogicControl)
+/// is told each view its Return button is on; the server's notices (MsgNotice) scroll across the lobby
+/// through OverallNoticeControl.
 /// </summary>
 public class MainUILogicControl : MonoBehaviour
 {
@@ -13,6 +18,7 @@ public class MainUILogicControl : MonoBehaviour
         ViewManager.instance.Initalize();
         ViewManager.instance.OnUpdateViewCallback += OnUpdateView;
         Notice.OnShowDeltailInfoView.Listen(OnShowDetailInfoView);
+        ZalveLor.instance.AddOrRemoveListener<MsgNotice>(OnResponseNotice, true);
     }
 
     void Start()
@@ -24,6 +30,17 @@ public class MainUILogicControl : MonoBehaviour
     {
         ViewManager.instance.OnUpdateViewCallback -= OnUpdateView;
         Notice.OnShowDeltailInfoView.Release(OnShowDetailInfoView);
+        ZalveLor.instance.AddOrRemoveListener<MsgNotice>(OnResponseNotice, false);
+    }
+
+    /// <summary>The notice text scrolls; its ext (a link), when there is one, is what its action button carries.</summary>
+    void OnResponseNotice(Msg msg, MsgRouter target)
+    {
+        MsgNotice notice = msg as MsgNotice;
+        if (notice != null)
+        {
+            OverallNoticeControl.instance.Notice(notice.notice, null, notice.ext);
+        }
     }
 
     /// <summary>A player summary arrived for the profile: the profile view (15) is shown.</summary>
@@ -44,6 +61,11 @@ public class MainUILogicControl : MonoBehaviour
             if (ui != null)
             {
                 ui.UpdateView(view);
+            }
+            InfoBorderLogicControl info = control as InfoBorderLogicControl;
+            if (info != null)
+            {
+                info.UpdateReturnView(view);
             }
         }
     }

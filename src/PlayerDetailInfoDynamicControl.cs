@@ -8,7 +8,9 @@ using game_common.net_msg;
 /// summary the server sent (own or another player's), and the rename / portrait replies. Its widgets
 /// are the PlayerDetailInfoBinding on the prefab root. On the own profile the signature editor
 /// (EditorInfo) sends the new signature; the server answers MsgChangeSignInfo, upon which the
-/// controller asks for the profile again.
+/// controller asks for the profile again. The name's edit button asks the rename price
+/// (MsgChangeNameNeedMoney) and then opens CommonUI/DialogChangeName; the portrait button opens
+/// CommonUI/DialogChangeHeadType.
 /// </summary>
 public class PlayerDetailInfoDynamicControl : MonoBehaviour
 {
@@ -45,6 +47,17 @@ public class PlayerDetailInfoDynamicControl : MonoBehaviour
             editorInfo.MaxSize = SIGN_MAX_SIZE;
             editorInfo.onSubmitCallback = OnSubmitSignInfo;
         }
+        // On the own profile: the name's edit button asks the rename price, the portrait opens its dialog.
+        GameObject buttonEditor = Field<GameObject>("ButtonEditor");
+        if (buttonEditor != null) UIEventListener.Get(buttonEditor).onClick = OnRequestEditorName;
+        UIButton buttonHead = Field<UIButton>("ButtonHeadIcon");
+        if (buttonHead != null) UIEventListener.Get(buttonHead.gameObject).onClick = go => ShowDialog("CommonUI/DialogChangeHeadType");
+    }
+
+    static void ShowDialog(string key)
+    {
+        GameObject dialog = Instantiate(PrefabPool.instance.GetPrefabByKeyName(key)) as GameObject;
+        Dialog.ShowWindow(dialog, true, true);
     }
 
     /// <summary>Fills the profile from the summary; the editors show only on the own profile.</summary>
@@ -103,15 +116,20 @@ public class PlayerDetailInfoDynamicControl : MonoBehaviour
         ZalveLor.instance.SendMsg(new MsgRequestChangeSignInfo() { info = text });
     }
 
-    /// <summary>A non-null argument (the tapped object) or the naming guide opens the name editor.</summary>
+    /// <summary>The edit button (or the naming guide, with null) asks the server what the rename costs.</summary>
     public void OnRequestEditorName(GameObject go)
     {
-        UICommonEditor editorName = Field<UICommonEditor>("EditorName");
-        if (editorName != null) SetShown(editorName, true);
+        Dialog.ShowWaiting(string.Empty, 10f);
+        ZalveLor.instance.SendMsg(new MsgChangeNameNeedMoney());
     }
 
+    /// <summary>The price shows beside the name (NameCost), and the rename dialog opens on the own profile.</summary>
     public void OnResponseChangeNameNeedMoney(MsgChangeNameNeedMoney response)
     {
+        if (response == null || mData == null || mData.playerid != PlayerData.instance.playerId) return;
+        UILableSprite cost = Field<UILableSprite>("NameCost");
+        if (cost != null) cost.text = response.money.ToString();
+        ShowDialog("CommonUI/DialogChangeName");
     }
 
     public void OnResponseChangeName(MsgChangeName response)

@@ -119,7 +119,7 @@ public class PlayerInfoDynamicControl : MonoBehaviour
         if (mMail != null) NGUITools.SetActive(mMail, num > 0);
     }
 
-    /// <summary>The Return button leads back to this view; it is hidden on the main view.</summary>
+    /// <summary>The view the Return button is on (the router tells each one); it is hidden on the main view.</summary>
     void UpdateReturnView(int view)
     {
         mReturnView = view;
@@ -134,9 +134,14 @@ public class PlayerInfoDynamicControl : MonoBehaviour
         }
     }
 
+    /// <summary>The view first takes one step back itself (Notice.OnRequestBack); a view that stays returns to the main view.</summary>
     void OnClickReturn(GameObject go)
     {
-        Notice.OnSwitchToView.Fire(mReturnView);
+        Notice.OnRequestBack.Fire();
+        if (ViewManager.instance.ViewState == mReturnView)
+        {
+            Notice.OnSwitchToView.Fire(ViewManager.MAIN_VIEW);
+        }
     }
 
     void OnResponseChangeName(MsgChangeName response)

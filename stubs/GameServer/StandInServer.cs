@@ -493,7 +493,7 @@ namespace GameServer
             session.Send(new MsgChangeName() { result = result, newname = result == 0 ? name : request.newname });
             if (result == 0)
             {
-                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+                OnNameChanged(session, player);
             }
         }
 
@@ -534,7 +534,7 @@ namespace GameServer
             session.Send(new MsgChangeHeadType() { result = result, headtype = request.headtype });
             if (result == 0)
             {
-                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+                session.Send(CriticalEle(player));
             }
         }
 

@@ -3,23 +3,35 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>A callback kept in the List&lt;EventDelegate&gt; of a button, toggle, input, tween...</summary>
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
     /// <summary>The game's own addition: a callback that carries one argument.</summary>
     public delegate void CallbackArg(object arg);
 
+    // set in the inspector (a prefab's '=' line): a component's method by name; a copied object calls its own copy's
+    [SerializeField] MonoBehaviour mTarget;
+    [SerializeField] string mMethodName;
     Callback mCallback;
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { mCallback = call; }
+    public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
-    public bool isValid { get { return mCallback != null; } }
+    public bool isValid { get { return Resolve() != null; } }
+
+    Callback Resolve()
+    {
+        if (mCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
+            mCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName);
+        return mCallback;
+    }
 
     /// <summary>Calls the callback; false when there is none.</summary>
     public bool Execute()
     {
-        if (mCallback == null) return false;
+        if (Resolve() == null) return false;
         mCallback();
         return true;
     }

@@ -99,11 +99,16 @@ public class UIPlayTween : MonoBehaviour
     }
 }
 
-/// <summary>Plays an Animation; there are no clips to run here, so it finishes at once.</summary>
+/// <summary>
+/// Plays an Animation; there are no clips to run here, so it finishes at once: onFinished runs, then the
+/// object is hidden when disableWhenFinished (AnimationOrTween.DisableCondition: -1 after reverse, 1 after
+/// forward, 0 never) names the direction played.
+/// </summary>
 public class UIPlayAnimation : MonoBehaviour
 {
     public Animation target;
     public bool resetOnPlay;
+    public int disableWhenFinished;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     public void Play(bool forward) { Play(forward, true); }
@@ -111,6 +116,8 @@ public class UIPlayAnimation : MonoBehaviour
     public void Play(bool forward, bool onlyIfDifferent)
     {
         EventDelegate.Execute(onFinished);
+        if (disableWhenFinished != 0 && (disableWhenFinished > 0) == forward)
+            NGUITools.SetActive(target != null ? target.gameObject : gameObject, false);
     }
 }
 

@@ -90,6 +90,7 @@ namespace UnityEngine
     /// -Panel/Hidden: UISprite                      (a leading '-' makes the object inactive)
     /// =Panel: BindingParams.propNames = Title, Hidden     (an inspector value: a field of a component on that object)
     /// =Panel: BindingParams.propValues = @Title, @Hidden (@path: the object at that path from the root, or its component of the field's type)
+    /// =Panel: UIPlayAnimation.onFinished = @Title>TweenPosition.PlayForward  (@path>Component.Method: a callback, as an EventDelegate)
     /// </code>
     /// Component classes are resolved by name like AddComponent(string). A '=' line sets a field (a list or
     /// array takes the comma-separated values, a single value otherwise) after the whole tree is made.
@@ -160,6 +161,14 @@ namespace UnityEngine
 
         static object Value(GameObject root, string v, Type type)
         {
+            if (v.StartsWith("@") && v.Contains('>'))
+            {
+                // "@path>Component.Method": a callback to that method (an EventDelegate set in the inspector)
+                var to = v.Substring(1).Split('>');
+                var go = Engine.FindChildPath(root.m_Transform, to[0].Trim(), true).m_GameObject;
+                int d = to[1].LastIndexOf('.');
+                return Activator.CreateInstance(type, go.GetComponent(to[1].Substring(0, d).Trim()), to[1].Substring(d + 1).Trim());
+            }
             if (v.StartsWith("@"))
             {
                 var go = Engine.FindChildPath(root.m_Transform, v.Substring(1).Trim(), true).m_GameObject;

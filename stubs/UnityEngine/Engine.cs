@@ -440,7 +440,8 @@ namespace UnityEngine
         }
 
         // Shallow copy with references into the cloned tree remapped; arrays and List<T> get a fresh container.
-        // Types Unity does not serialize (delegates, dictionaries, non-[Serializable] classes) keep the clone's own value.
+        // Types Unity does not serialize (delegates, dictionaries, non-[Serializable] classes) keep the clone's own value;
+        // a [Serializable] class is copied field by field.
         static bool CopyValue(object v, Dictionary<object, object> map, out object result)
         {
             result = v;
@@ -463,7 +464,15 @@ namespace UnityEngine
                 return true;
             }
             if (v is Delegate) return false;
-            return (t.Attributes & TypeAttributes.Serializable) != 0 && t.Assembly != typeof(object).Assembly && !(t.Namespace ?? "").StartsWith("System");
+            if ((t.Attributes & TypeAttributes.Serializable) == 0 || t.Assembly == typeof(object).Assembly || (t.Namespace ?? "").StartsWith("System")) return false;
+            // a serializable class is copied by value, as Unity does, with its references remapped
+            if (map.TryGetValue(v, out var done)) { result = done; return true; }
+            var copy = Activator.CreateInstance(t, true);
+            map[v] = copy;
+            foreach (var f in CopyFields(t))
+                if (CopyValue(f.GetValue(v), map, out var fv)) f.SetValue(copy, fv);
+            result = copy;
+            return true;
         }
 
         // ---------------- lookups ----------------
