@@ -4,8 +4,8 @@ using UnityEngine;
 /// The lobby hub's logic, added by name by MainBorderLogicControl to the CommonUI/MainDynamic prefab and
 /// called by it through reflection (InitEvent, Visiable, UnVisiable). Each function button under
 /// ButtonFunc switches to its screen through Notice.OnSwitchToView; the red dots under MainTips follow
-/// Notice.OnResponseTipCount. A new account (ViewManager.NeedShowNameSelect) is first shown the
-/// create-name dialog CommonUI/DialogChangeNameAndHead.
+/// Notice.OnResponseTipCount, starting from the counts TIPLogicManagerImpl already holds. A new
+/// account (ViewManager.NeedShowNameSelect) is first shown the create-name dialog CommonUI/DialogChangeNameAndHead.
 /// </summary>
 public class MainDynamicLogic : MonoBehaviour
 {
@@ -37,6 +37,12 @@ public class MainDynamicLogic : MonoBehaviour
             }
         }
         Notice.OnResponseTipCount.Listen(OnTipCount);
+        // the tips counted before the hub was built (the login's tank updates)
+        TIPLogicManagerImpl tips = TIPLogicManager.instance as TIPLogicManagerImpl;
+        if (tips != null)
+        {
+            tips.ResendTips();
+        }
         ShowNameSelect();
     }
 

@@ -1,12 +1,40 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Red-dot tips the game adds by name: after the server updates the tanks or the blueprints, the
 /// count of tanks that are unlocked but not yet owned (ready to buy) is sent out through
-/// Notice.OnResponseTipCount for the garage and the arsenal buttons.
+/// Notice.OnResponseTipCount for the garage and the arsenal buttons. It keeps the last count of every
+/// tip sent, so that a screen built later (the lobby hub, after the login's updates) shows them too.
 /// </summary>
 public class TIPLogicManagerImpl : TIPLogicManager
 {
+    readonly Dictionary<TipType, int> mCounts = new Dictionary<TipType, int>();
+
+    void Awake()
+    {
+        Notice.OnResponseTipCount.Listen(OnTipCount);
+    }
+
+    void OnDestroy()
+    {
+        Notice.OnResponseTipCount.Release(OnTipCount);
+    }
+
+    void OnTipCount(TipType type, int count)
+    {
+        mCounts[type] = count;
+    }
+
+    /// <summary>Sends the last count of every tip again, for a screen that has just been built.</summary>
+    public void ResendTips()
+    {
+        foreach (KeyValuePair<TipType, int> tip in new List<KeyValuePair<TipType, int>>(mCounts))
+        {
+            Notice.OnResponseTipCount.Fire(tip.Key, tip.Value);
+        }
+    }
+
     public override void UpdateTankInfo()
     {
         Notice.OnResponseTipCount.Fire(TipType.Garage, CountReadyTanks());

@@ -19,6 +19,9 @@ public class LobbyTests : GameTest
     [Fact]
     public void MainHubButtonsSwitchViewsAndTipsShowRedDots()
     {
+        // a tip counted before the lobby is built shows once the hub is there
+        Assert.NotNull(TIPLogicManager.instance);
+        Notice.OnResponseTipCount.Fire(TipType.Arsenal, 1);
         PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
         GameObject main = PlayerLoop.CreatePlaceholder("Main", typeof(MainBorderLogicControl));
         PlayerLoop.Run(0.5f);
@@ -29,6 +32,7 @@ public class LobbyTests : GameTest
         Assert.Equal(ViewManager.MAIN_VIEW, ViewManager.instance.ViewState);
         Assert.True(main.transform.Find("Offset").gameObject.activeSelf);
 
+        Assert.True(hub.Find("MainTips/Arsenal").gameObject.activeSelf);
         Notice.OnResponseTipCount.Fire(TipType.Garage, 2);
         Assert.True(hub.Find("MainTips/Garage").gameObject.activeSelf);
         Notice.OnResponseTipCount.Fire(TipType.Garage, 0);
