@@ -107,7 +107,7 @@ public class LobbyTests : GameTest
     }
 
     [Fact]
-    public void NewNameScrollsTheServersNoticeAndTheTopBarTakesTheRenameCharge()
+    public void NewNameScrollsTheServersNoticeTheTopBarTakesTheRenameChargeAndReturns()
     {
         LogIn("tester");
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
@@ -132,5 +132,14 @@ public class LobbyTests : GameTest
 
         PlayerLoop.Run(11f);
         Assert.False(notice() != null && notice().activeInHierarchy, "notice not closed");
+
+        // The top bar's Return leads from a screen back to the main view.
+        GameObject back = info.transform.Find("Offset/InfoDynamic(Clone)/Return").gameObject;
+        Assert.False(back.activeSelf);
+        Notice.OnSwitchToView.Fire(ViewManager.SETTING_VIEW);
+        Assert.True(back.activeSelf);
+        UIEventListener.Get(back).onClick(back);
+        Assert.Equal(ViewManager.MAIN_VIEW, ViewManager.instance.ViewState);
+        Assert.False(back.activeSelf);
     }
 }

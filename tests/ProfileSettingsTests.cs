@@ -52,6 +52,12 @@ public class ProfileSettingsTests : GameTest
         editor.onSubmitCallback("hello");
         Assert.True(PlayerLoop.RunUntil(() => Widget<UILabel>(profile, "infoText").text == "hello", 10f), "signature not shown");
         Assert.Equal("hello", m_server.GetPlayerSummary(PlayerData.instance.playerId).info);
+
+        // The name's edit button asks the rename price, shows it and opens the rename dialog.
+        GameObject edit = Widget<Transform>(profile, "ButtonEditor").gameObject;
+        UIEventListener.Get(edit).onClick(edit);
+        Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("DialogChangeName(Clone)") != null, 10f), "no rename dialog");
+        Assert.Equal("0", Widget<UILableSprite>(profile, "NameCost").text);
     }
 
     [Fact]
