@@ -10,21 +10,30 @@ public class EventDelegate
     /// <summary>The game's own addition: a callback that carries one argument.</summary>
     public delegate void CallbackArg(object arg);
 
-    // set in the inspector (a prefab's '=' line): a component's method by name; a copied object calls its own copy's
+    // As in NGUI, a component's method is kept by target and name (set in the inspector: a prefab's '='
+    // line), so a copied object calls its own copy's; any other callback is not copied with the object.
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
     Callback mCallback;
 
     public EventDelegate() { }
-    public EventDelegate(Callback call) { mCallback = call; }
+    public EventDelegate(Callback call)
+    {
+        mCallback = call;
+        if (call != null && call.Target is MonoBehaviour target) { mTarget = target; mMethodName = call.Method.Name; }
+    }
     public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
     public bool isValid { get { return Resolve() != null; } }
 
     Callback Resolve()
     {
-        if (mCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
-            mCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName);
+        if (mCallback != null || mTarget == null || string.IsNullOrEmpty(mMethodName)) return mCallback;
+        for (System.Type t = mTarget.GetType(); t != null && mCallback == null; t = t.BaseType)
+        {
+            var m = t.GetMethod(mMethodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
+            if (m != null) mCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, m);
+        }
         return mCallback;
     }
 
@@ -36,7 +45,7 @@ public class EventDelegate
         return true;
     }
 
-    public bool Equals(Callback call) { return mCallback != null && mCallback.Equals(call); }
+    public bool Equals(Callback call) { return Resolve() != null && mCallback.Equals(call); }
 
     public override string ToString() { return mCallback != null ? mCallback.Method.Name : "[delegate]"; }
 
