@@ -1,11 +1,16 @@
 using UnityEngine;
+using SelvaVik.Client;
+using ProtoBuf.Net;
+using game_common.net_msg;
 
 /// <summary>
 /// The lobby's screen router, added by MainUIStartControl in the GameUI scene: every screen switch
 /// (Notice.OnSwitchToView, through ViewManager) is handed to each BaseUIControl of the lobby, which
 /// shows or hides itself for that view id. The lobby opens on the main view; a player summary for
 /// the profile (Notice.OnShowDeltailInfoView) opens the profile view; a shortage prompt
-/// (Notice.OnShowShopView) opens the shop on its tab.
+/// (Notice.OnShowShopView) opens the shop on its tab. The top bar (InfoBorderLogicControl)
+/// is told each view its Return button is on; the server's notices (MsgNotice) scroll across the lobby
+/// through OverallNoticeControl.
 /// </summary>
 public class MainUILogicControl : MonoBehaviour
 {
@@ -15,6 +20,7 @@ public class MainUILogicControl : MonoBehaviour
         ViewManager.instance.OnUpdateViewCallback += OnUpdateView;
         Notice.OnShowDeltailInfoView.Listen(OnShowDetailInfoView);
         Notice.OnShowShopView.Listen(OnShowShopView);
+        ZalveLor.instance.AddOrRemoveListener<MsgNotice>(OnResponseNotice, true);
     }
 
     void Start()
@@ -27,6 +33,17 @@ public class MainUILogicControl : MonoBehaviour
         ViewManager.instance.OnUpdateViewCallback -= OnUpdateView;
         Notice.OnShowDeltailInfoView.Release(OnShowDetailInfoView);
         Notice.OnShowShopView.Release(OnShowShopView);
+        ZalveLor.instance.AddOrRemoveListener<MsgNotice>(OnResponseNotice, false);
+    }
+
+    /// <summary>The notice text scrolls; its ext (a link), when there is one, is what its action button carries.</summary>
+    void OnResponseNotice(Msg msg, MsgRouter target)
+    {
+        MsgNotice notice = msg as MsgNotice;
+        if (notice != null)
+        {
+            OverallNoticeControl.instance.Notice(notice.notice, null, notice.ext);
+        }
     }
 
     /// <summary>A player summary arrived for the profile: the profile view (15) is shown.</summary>
@@ -62,6 +79,11 @@ public class MainUILogicControl : MonoBehaviour
             if (ui != null)
             {
                 ui.UpdateView(view);
+            }
+            InfoBorderLogicControl info = control as InfoBorderLogicControl;
+            if (info != null)
+            {
+                info.UpdateReturnView(view);
             }
         }
     }

@@ -19,6 +19,9 @@ public class LobbyTests : GameTest
     [Fact]
     public void MainHubButtonsSwitchViewsAndTipsShowRedDots()
     {
+        // a tip counted before the lobby is built shows once the hub is there
+        Assert.NotNull(TIPLogicManager.instance);
+        Notice.OnResponseTipCount.Fire(TipType.Arsenal, 1);
         PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
         GameObject main = PlayerLoop.CreatePlaceholder("Main", typeof(MainBorderLogicControl));
         PlayerLoop.Run(0.5f);
@@ -29,6 +32,7 @@ public class LobbyTests : GameTest
         Assert.Equal(ViewManager.MAIN_VIEW, ViewManager.instance.ViewState);
         Assert.True(main.transform.Find("Offset").gameObject.activeSelf);
 
+        Assert.True(hub.Find("MainTips/Arsenal").gameObject.activeSelf);
         Notice.OnResponseTipCount.Fire(TipType.Garage, 2);
         Assert.True(hub.Find("MainTips/Garage").gameObject.activeSelf);
         Notice.OnResponseTipCount.Fire(TipType.Garage, 0);
@@ -100,5 +104,42 @@ public class LobbyTests : GameTest
         Assert.True(PlayerLoop.RunUntil(() => headResult != uint.MaxValue, 30f));
         Assert.Equal(0u, headResult);
         Assert.Equal(2u, data.playerInfo.headtype);
+    }
+
+    [Fact]
+    public void NewNameScrollsTheServersNoticeTheTopBarTakesTheRenameChargeAndReturns()
+    {
+        LogIn("tester");
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
+        PlayerLoop.Run(0.5f);
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        GameObject info = PlayerLoop.CreatePlaceholder("Info", typeof(InfoBorderLogicControl));
+        PlayerLoop.CreatePlaceholder("Popup", new Type[0]).tag = "Popup";
+        PlayerLoop.Run(0.1f);
+
+        // The first name is announced to the players in the game; the notice scrolls and then closes.
+        NameAndHeadUpdater.instance.ChangeName("李铁军");
+        Func<GameObject> notice = () => GameObject.Find("NoticeOverall(Clone)");
+        Assert.True(PlayerLoop.RunUntil(() => notice() != null && notice().activeInHierarchy, 30f), "no notice");
+        Assert.Equal(string.Format(StandInServer.WelcomeNotice, "李铁军"), notice().transform.Find("Content").GetComponent<UILabel>().text);
+
+        // A rename is charged: the top bar shows the diamonds the server's update carries.
+        NameAndHeadUpdater.instance.ChangeName("张雷");
+        UILabel diamond = info.transform.Find("Offset/InfoDynamic(Clone)/Diamond").GetComponent<UILabel>();
+        string left = (StandInServer.InitialPlayer.Gold - StandInServer.RenamePrice).ToString();
+        Assert.True(PlayerLoop.RunUntil(() => diamond.text == left, 30f), diamond.text);
+        Assert.Equal("张雷", info.transform.Find("Offset/InfoDynamic(Clone)/Name").GetComponent<UILabel>().text);
+
+        PlayerLoop.Run(11f);
+        Assert.False(notice() != null && notice().activeInHierarchy, "notice not closed");
+
+        // The top bar's Return leads from a screen back to the main view.
+        GameObject back = info.transform.Find("Offset/InfoDynamic(Clone)/Return").gameObject;
+        Assert.False(back.activeSelf);
+        Notice.OnSwitchToView.Fire(ViewManager.SETTING_VIEW);
+        Assert.True(back.activeSelf);
+        UIEventListener.Get(back).onClick(back);
+        Assert.Equal(ViewManager.MAIN_VIEW, ViewManager.instance.ViewState);
+        Assert.False(back.activeSelf);
     }
 }

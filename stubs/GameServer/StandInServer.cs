@@ -503,7 +503,7 @@ namespace GameServer
             session.Send(new MsgChangeName() { result = result, newname = result == 0 ? name : request.newname });
             if (result == 0)
             {
-                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+                OnNameChanged(session, player);
             }
         }
 
@@ -544,7 +544,7 @@ namespace GameServer
             session.Send(new MsgChangeHeadType() { result = result, headtype = request.headtype });
             if (result == 0)
             {
-                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+                session.Send(CriticalEle(player));
             }
         }
 
