@@ -28,7 +28,17 @@ public static class Scenes
             ("Task", new[] { typeof(TaskBorderLogicControl) }),
             ("PlayerInfo", new[] { typeof(PlayerInfoLogicController) }),
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
+            ("Arsenal", new[] { typeof(ArsenalBorderLogicControl) }),
+            ("Main Camera", new[] { typeof(Camera) }),
+            ("Ground", new Type[0]),
         },
+    };
+
+    /// <summary>The tags of the scene objects that the code finds by tag.</summary>
+    static readonly Dictionary<string, string> Tags = new Dictionary<string, string>
+    {
+        ["Main Camera"] = "MainCamera",
+        ["Ground"] = "Ground",
     };
 
     public static void Install()
@@ -44,6 +54,9 @@ public static class Scenes
             return;
         }
         foreach (var (root, components) in roots)
-            PlayerLoop.CreatePlaceholder(root, components);
+        {
+            GameObject go = PlayerLoop.CreatePlaceholder(root, components);
+            if (Tags.TryGetValue(root, out var tag)) go.tag = tag;
+        }
     }
 }

@@ -6,13 +6,14 @@ using UnityEngine;
 /// shows or hides itself for that view id. The lobby opens on the main view; a player summary for
 /// the profile (Notice.OnShowDeltailInfoView) opens the profile view.
 /// </summary>
-public class MainUILogicControl : MonoBehaviour
+public partial class MainUILogicControl : MonoBehaviour
 {
     void Awake()
     {
         ViewManager.instance.Initalize();
         ViewManager.instance.OnUpdateViewCallback += OnUpdateView;
         Notice.OnShowDeltailInfoView.Listen(OnShowDetailInfoView);
+        ListenGarage(true);
     }
 
     void Start()
@@ -24,6 +25,7 @@ public class MainUILogicControl : MonoBehaviour
     {
         ViewManager.instance.OnUpdateViewCallback -= OnUpdateView;
         Notice.OnShowDeltailInfoView.Release(OnShowDetailInfoView);
+        ListenGarage(false);
     }
 
     /// <summary>A player summary arrived for the profile: the profile view (15) is shown.</summary>

@@ -32,6 +32,12 @@ public class ManagerBootstrap
     void OnBundlesLoaded()
     {
         ConfigManager.instance.OnInit();
+        // the garage's tank, garage, coat and sign lists, built from the tables just read
+        TankManager.instance.Initialize();
+        GarageManager.instance.Initialize();
+        GarageSuperManager.instance.Initialize();
+        CoatManager.instance.Initialize();
+        SignManager.instance.Initialize();
         AudioManager.instance.OnInit();
         // the random names and the filtered words of the name dialogs (TextAssets/Name)
         NameSelector.instance.OnInit();

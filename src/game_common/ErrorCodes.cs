@@ -14,6 +14,18 @@ namespace game_common
         // Each job adds its codes in its own range (also GameText ids): lobby 110-199, garage 300-399,
         // shop and bag 400-499, rewards 500-599, ranks 600-699, social 700-799, battle 800-899,
         // tutorial and update 900-999.
+        TANK_UNKNOWN = 301,
+        TANK_NOT_OWNED = 302,
+        TANK_ALREADY_OWNED = 303,
+        BLUEPRINT_LOCKED = 304,
+        GARAGE_NOT_ENOUGH_COIN = 305,
+        UNLOCK_CONDITION_NOT_MET = 306,
+        PART_AT_MAX = 307,
+        GARAGE_NOT_ENOUGH_MATERIAL = 308,
+        TANK_IS_BATTLING = 309,
+        DECORATION_UNKNOWN = 310,
+        DECORATION_ALREADY_OWNED = 311,
+        DECORATION_NOT_OWNED = 312,
     }
 
     /// <summary>
