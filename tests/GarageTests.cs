@@ -1,0 +1,162 @@
+using System.Linq;
+using game_common.net_msg;
+using SelvaVik.Client;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The garage (J4) through the real classes: the lobby router, ArsenalBorderLogicControl and its
+/// garage prefab, TankUpdater, and the stand-in server on loopback with the shipped tables.
+/// </summary>
+[Collection("PlayerLoop")]
+public class GarageTests : GameTest
+{
+    /// <summary>Logs in and opens the garage as the lobby's garage button does; the tanks and tables as ManagerBootstrap makes them.</summary>
+    Transform EnterGarage(string account)
+    {
+        if (BlueprintTankBaseInfo.Size == 0)
+        {
+            BlueprintTankBaseInfo.ReadConfig();
+            BlueprintUnLockConfig.ReadConfig();
+            TimeTankBaseInfo.ReadConfig();
+            Coats.ReadConfig();
+            Signs.ReadConfig();
+            UpDamageConfig.ReadConfig();
+            ConsumeItemConfig.ReadConfig();
+            EqInfo.ReadConfig();
+        }
+        TankUpdater.Initialize();
+        TankManager.instance.Reset();
+        TankManager.instance.Initialize();
+        GarageManager.instance.Initialize();
+        GarageSuperManager.instance.Initialize();
+        CoatManager.instance.Initialize();
+        SignManager.instance.Initialize();
+        LogIn(account);
+        // the lobby scene's objects, once it is loaded
+        PlayerLoop.Run(2f);
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        PlayerLoop.CreatePlaceholder("Main Camera", typeof(Camera)).tag = "MainCamera";
+        GameObject arsenal = PlayerLoop.CreatePlaceholder("Arsenal", typeof(ArsenalBorderLogicControl));
+        PlayerLoop.Run(1f);
+        Notice.OnSwitchToView.Fire(ViewManager.TANK_VIEW);
+        PlayerLoop.Run(1f);
+        return arsenal.transform.Find("RootPanel/ArsenalGarage(Clone)");
+    }
+
+    static GameObject Active(string name)
+    {
+        return Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
+            .FirstOrDefault(go => go.name == name && go.activeInHierarchy);
+    }
+
+    static void Click(GameObject go)
+    {
+        Assert.NotNull(go);
+        UICamera.Notify(go, "OnClick", null);
+        PlayerLoop.Run(1f);
+    }
+
+    static string Text(Transform garage, string path)
+    {
+        return garage.Find(path).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>Picks a tank of the list and asks to buy (or unlock) it, confirming the dialog.</summary>
+    static void BuyFromList(Transform garage, string item)
+    {
+        Click(garage.Find("TankItemCtr/Grid/" + item).gameObject);
+        Click(garage.Find("mLockview/UnLockIndeDirect").gameObject);
+        Click(Active("DialogComfirm(Clone)").transform.Find("mButtonOk").gameObject);
+        PlayerLoop.Run(1f);
+    }
+
+    [Fact]
+    public void TheGarageListsTheTableTanksAndBuysOnlyWhatTheCoinsPay()
+    {
+        Transform garage = EnterGarage("buyer");
+        Assert.Equal(ViewManager.TANK_VIEW, ViewManager.instance.ViewState);
+        Assert.Equal(4, garage.GetComponentInChildren<TankItemControl>().Size);
+        Assert.Equal("M4谢尔曼", Text(garage, "mGarageview/TankProperty/Name"));
+
+        // T-34 costs its table price in coins, and it is the player's.
+        BuyFromList(garage, "TankItem02");
+        Assert.Equal(20000u - 15000u, PlayerData.instance.playerInfo.coinnum);
+        Assert.True(TankManager.instance.GetTankByType(2).HadTank);
+        Assert.Equal("T-34", Text(garage, "mGarageview/TankProperty/Name"));
+
+        // The Tiger costs 30000: the not-enough-coin notice, nothing sent.
+        BuyFromList(garage, "TankItem03");
+        Assert.NotNull(Active("ShopGoldNotice(Clone)"));
+        Assert.False(TankManager.instance.GetTankByType(3).HadTank);
+
+        // Asked directly, the server refuses as well.
+        string reason = null;
+        ProtoBuf.Net.MsgRouter.MsgHandler answer = (m, r) => reason = ((MsgBuyTank)m).reason;
+        ZalveLor.instance.AddMessageListener<MsgBuyTank>(answer);
+        ZalveLor.instance.SendMsg(new MsgBuyTank() { type = 3, costtype = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => reason != null, 10f));
+        ZalveLor.instance.RemoveMessageListener<MsgBuyTank>(answer);
+        Assert.Equal(game_common.ErrorCodes.GARAGE_NOT_ENOUGH_COIN.ToString(), reason);
+        Assert.Equal(5000u, PlayerData.instance.playerInfo.coinnum);
+    }
+
+    [Fact]
+    public void ALockedBlueprintIsUnlockedForDiamondsAndAnOwnedTankEquipped()
+    {
+        Transform garage = EnterGarage("unlocker");
+        Click(garage.Find("TankItemCtr/Grid/TankItem04").gameObject);
+        Assert.Equal("解锁", Text(garage, "mLockview/LockAndBuy"));
+        BuyFromList(garage, "TankItem04");
+        Assert.Equal(500u - 200u, PlayerData.instance.playerInfo.goldnum);
+        Assert.False(TankManager.instance.GetTankByType(4).IsDataLocked);
+        Assert.Equal("购买", Text(garage, "mLockview/LockAndBuy"));
+
+        BuyFromList(garage, "TankItem02");
+        Click(garage.Find("mGarageview/ButtonFightTank").gameObject);
+        Assert.Equal(2, TankManager.instance.BattlingTankType);
+        Assert.Equal(2, PlayerData.instance.playerInfo.curtanktype);
+        Assert.True(garage.Find("mGarageview/ToggleFight").GetComponent<UIToggle>().value);
+    }
+
+    [Fact]
+    public void APartUpgradeCostsItsTableCoinsAndRaisesTheLevel()
+    {
+        Transform garage = EnterGarage("builder");
+        Click(garage.Find("mGarageview/ButtonToPart").gameObject);
+        Assert.Equal(ViewManager.PART_VIEW, ViewManager.instance.ViewState);
+        Click(garage.Find("mUnlockview/ButtonStrenght").gameObject);
+        Assert.Equal("M4谢尔曼", Text(garage, "mMakeview/TankName"));
+
+        Click(garage.Find("mMakeview/ButtonUpgrade").gameObject);
+        PlayerLoop.Run(1f);
+        Assert.Equal(20000u - (uint)UpDamageConfig.ReadConfigItem(101).MakeCoin, PlayerData.instance.playerInfo.coinnum);
+        Assert.Equal(2, TankManager.instance.GetTankByType(1).BlueprintData.level_damage);
+        Assert.Equal(300 + UpDamageConfig.ReadConfigItem(101).UpAttribute, TankManager.instance.GetTankDataByType(1).damage);
+
+        // The next level asks for a part the player does not hold: refused on the client's own check.
+        Click(garage.Find("mMakeview/ButtonUpgrade").gameObject);
+        Assert.Equal(2, TankManager.instance.GetTankByType(1).BlueprintData.level_damage);
+    }
+
+    [Fact]
+    public void APaintIsBoughtForDiamondsAndPutOnTheBattlingTank()
+    {
+        Transform garage = EnterGarage("painter");
+        Click(garage.Find("mGarageview/Decorative/ButtonEquip").gameObject);
+        Assert.Equal(ViewManager.COAT_VIEW, ViewManager.instance.ViewState);
+
+        // the tank's special coat (SpCoat 3) comes second in the coat list
+        Click(garage.Find("TankItemCtr/Grid/TankItem02").gameObject);
+        Assert.Equal("300", garage.Find("mGarageview/TimeBuyer/BuyCost").GetComponent<UILableSprite>().text);
+        Click(garage.Find("mGarageview/TimeBuyer/ButtonBuy").gameObject);
+        Click(Active("DialogComfirm(Clone)").transform.Find("mButtonOk").gameObject);
+        PlayerLoop.Run(1f);
+        Assert.Equal(500u - 300u, PlayerData.instance.playerInfo.goldnum);
+        Assert.Equal("装备", Text(garage, "mGarageview/TimeBuyer/EquipState"));
+
+        Click(garage.Find("mGarageview/TimeBuyer/ButtonEquip").gameObject);
+        Assert.Equal(3, TankManager.instance.GetTankDataByType(1).type_curcoating);
+        Assert.Equal("已装备", Text(garage, "mGarageview/TimeBuyer/EquipState"));
+    }
+}
