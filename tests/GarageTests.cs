@@ -158,5 +158,25 @@ public class GarageTests : GameTest
         Click(garage.Find("mGarageview/TimeBuyer/ButtonEquip").gameObject);
         Assert.Equal(3, TankManager.instance.GetTankDataByType(1).type_curcoating);
         Assert.Equal("已装备", Text(garage, "mGarageview/TimeBuyer/EquipState"));
+
+        // decals the same way (no screen of the garage sends them): 30 diamonds, then put on
+        ZalveLor.instance.SendMsg(new MsgBuySign() { type = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.goldnum == 200u - 30u, 10f));
+        ZalveLor.instance.SendMsg(new MsgEquipSign() { type = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => TankManager.instance.GetTankDataByType(1).type_cursign == 1, 10f));
+    }
+
+    [Fact]
+    public void TheTestDriveAsksForThePracticeBattleWithTheTank()
+    {
+        Transform garage = EnterGarage("driver");
+        MsgRequestEnterDungeon asked = null;
+        m_server.sceneHandlers[typeof(MsgRequestEnterDungeon)] = (session, msg) => asked = (MsgRequestEnterDungeon)msg;
+        Click(garage.Find("TankItemCtr/Grid/TankItem03").gameObject);
+        Click(garage.Find("mLockview/ButtonTry").gameObject);
+        Click(Active("DialogCheck(Clone)").transform.Find("mButtonOk").gameObject);
+        Assert.True(PlayerLoop.RunUntil(() => asked != null, 10f));
+        Assert.Equal(3u, asked.battletype);
+        Assert.Equal(3u, asked.prac_tanktype);
     }
 }
