@@ -6,7 +6,8 @@ using UnityEngine;
 /// are entered from outside the garage, and the tank messages' answers (through TankUpdater's
 /// notices) go where the garage's requests meant them: a request sets ViewManager.ViewNextState
 /// (2 garage, 24 super garage, 5 blueprints, 3 paint of the answered tank), the answer switches to
-/// that screen; an answer while a garage screen is shown refreshes it.
+/// that screen; an answer while a garage screen is shown refreshes it. A tank the server hands the
+/// player (MsgTankTempData) is shown in the garage's award dialog.
 /// </summary>
 public partial class MainUILogicControl
 {
@@ -26,6 +27,7 @@ public partial class MainUILogicControl
         Notice.OnResponseUpdateBlueprintInfo.ListenOrRelease(OnGarageBlueprintInfo, listen);
         Notice.OnResponseSellTank.ListenOrRelease(OnGarageSellTank, listen);
         Notice.OnResponsePutTankToLibrary.ListenOrRelease(OnGaragePutTankToLibrary, listen);
+        SelvaVik.Client.ZalveLor.instance.AddOrRemoveListener<MsgTankTempData>(OnGarageTankTempData, listen);
     }
 
     static bool IsGarageView(int view)
@@ -114,6 +116,17 @@ public partial class MainUILogicControl
         else if (ViewManager.instance.ViewState == StateMgr.SATE_TANK_COAT)
         {
             arsenal.UpdateBlueprintInfo();
+        }
+    }
+
+    /// <summary>A tank the server hands the player is shown in the award dialog.</summary>
+    void OnGarageTankTempData(ProtoBuf.Net.Msg msg, ProtoBuf.Net.MsgRouter target)
+    {
+        MsgTankTempData temp = msg as MsgTankTempData;
+        ArsenalBorderLogicControl arsenal = Arsenal;
+        if (arsenal != null && temp != null && temp.tanktempdata.Count > 0)
+        {
+            arsenal.UpdateTankTempData(temp.tanktempdata[0]);
         }
     }
 

@@ -167,6 +167,19 @@ public class GarageTests : GameTest
     }
 
     [Fact]
+    public void ATankHandedByTheServerIsShownInTheAwardDialog()
+    {
+        EnterGarage("winner");
+        MsgTankTempData temp = new MsgTankTempData();
+        temp.tanktempdata.Add(new TankData() { type = 2, realfighting_value = 1400 });
+        m_server.SessionOf(PlayerData.instance.playerInfo.playerid).Send(temp);
+        Assert.True(PlayerLoop.RunUntil(() => Active("DialogAwardTank(Clone)") != null, 10f));
+        Transform award = Active("DialogAwardTank(Clone)").transform;
+        Assert.Equal("T-34", award.Find("Name").GetComponent<UILabel>().text);
+        Assert.Equal("1400", award.Find("Combat").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void TheTestDriveAsksForThePracticeBattleWithTheTank()
     {
         Transform garage = EnterGarage("driver");
