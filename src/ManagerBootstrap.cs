@@ -9,7 +9,8 @@ using UnityEngine;
 /// (ViewManager.Initalize) and the tank message handlers (TankUpdater.Initialize), which only need
 /// the network client object;</item>
 /// <item>when WWWManager has loaded the start bundles, before the login goes on: the config tables
-/// (ConfigManager.OnInit) and the interface sounds (AudioManager.OnInit);</item>
+/// (ConfigManager.OnInit), the garage's tank, garage, coat and sign lists made from them, and the
+/// interface sounds (AudioManager.OnInit);</item>
 /// <item>once the player is in the game (GameSceneManager state GAME, announced through
 /// Notice.OnGameStateChanged): friends and chat, which ask the server for the player's lists.</item>
 /// </list>

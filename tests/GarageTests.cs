@@ -22,8 +22,11 @@ public class GarageTests : GameTest
             Coats.ReadConfig();
             Signs.ReadConfig();
             UpDamageConfig.ReadConfig();
-            ConsumeItemConfig.ReadConfig();
             EqInfo.ReadConfig();
+        }
+        if (ConsumeItemConfig.ReadConfigItem(3001) == null)
+        {
+            ConsumeItemConfig.ReadConfig();
         }
         TankUpdater.Initialize();
         TankManager.instance.Reset();
