@@ -12,7 +12,7 @@ using game_common.net_msg;
 /// is told each view its Return button is on; the server's notices (MsgNotice) scroll across the lobby
 /// through OverallNoticeControl.
 /// </summary>
-public class MainUILogicControl : MonoBehaviour
+public partial class MainUILogicControl : MonoBehaviour
 {
     void Awake()
     {
@@ -21,6 +21,7 @@ public class MainUILogicControl : MonoBehaviour
         Notice.OnShowDeltailInfoView.Listen(OnShowDetailInfoView);
         Notice.OnShowShopView.Listen(OnShowShopView);
         ZalveLor.instance.AddOrRemoveListener<MsgNotice>(OnResponseNotice, true);
+        ListenGarage(true);
     }
 
     void Start()
@@ -34,6 +35,7 @@ public class MainUILogicControl : MonoBehaviour
         Notice.OnShowDeltailInfoView.Release(OnShowDetailInfoView);
         Notice.OnShowShopView.Release(OnShowShopView);
         ZalveLor.instance.AddOrRemoveListener<MsgNotice>(OnResponseNotice, false);
+        ListenGarage(false);
     }
 
     /// <summary>The notice text scrolls; its ext (a link), when there is one, is what its action button carries.</summary>

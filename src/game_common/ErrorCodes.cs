@@ -28,6 +28,18 @@ namespace game_common
         RED_BREAD_NO_TIMES = 554,
         RED_BREAD_TAKEN = 555,
         RED_BREAD_NONE = 556,
+        TANK_UNKNOWN = 301,
+        TANK_NOT_OWNED = 302,
+        TANK_ALREADY_OWNED = 303,
+        BLUEPRINT_LOCKED = 304,
+        GARAGE_NOT_ENOUGH_COIN = 305,
+        UNLOCK_CONDITION_NOT_MET = 306,
+        PART_AT_MAX = 307,
+        GARAGE_NOT_ENOUGH_MATERIAL = 308,
+        TANK_IS_BATTLING = 309,
+        DECORATION_UNKNOWN = 310,
+        DECORATION_ALREADY_OWNED = 311,
+        DECORATION_NOT_OWNED = 312,
     }
 
     /// <summary>
