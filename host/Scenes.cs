@@ -28,6 +28,9 @@ public static class Scenes
             ("Task", new[] { typeof(TaskBorderLogicControl) }),
             ("PlayerInfo", new[] { typeof(PlayerInfoLogicController) }),
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
+            ("Rank", new[] { typeof(RankLogicController) }),
+            ("Military", new[] { typeof(MilitaryBorderLogicControl) }),
+            ("Hegemony", new[] { typeof(HegemonyBorderLogicControl) }),
         },
     };
 

@@ -10,12 +10,12 @@ using UnityEngine;
 public class MainDynamicLogic : MonoBehaviour
 {
     /// <summary>Button name under ButtonFunc, and the view it opens.</summary>
-    static readonly string[] ButtonNames = { "Tank", "Battle", "Shop", "Legion", "Rank", "Bagpack", "Military", "Activity", "Task" };
+    static readonly string[] ButtonNames = { "Tank", "Battle", "Shop", "Legion", "Rank", "Bagpack", "Military", "Activity", "Task", "Hegemony" };
     static readonly int[] ButtonViews =
     {
         ViewManager.TANK_VIEW, ViewManager.BATTLE_SEL_VIEW, ViewManager.SHOP_VIEW, ViewManager.LEGION_VIEW,
         ViewManager.RANK_PLAYER_VIEW, ViewManager.BAGPACK_VIEW, ViewManager.MILITARY_VIEW, ViewManager.ACTIVITY_VIEW,
-        ViewManager.TASK_VIEW,
+        ViewManager.TASK_VIEW, ViewManager.HEGEMONY_VIEW,
     };
 
     bool mEventInit = false;

@@ -46,5 +46,14 @@ public class MainUILogicControl : MonoBehaviour
                 ui.UpdateView(view);
             }
         }
+        // The military (17) and hegemony (18) screens have no UpdateView of their own: shown here for their view.
+        foreach (MilitaryBorderLogicControl military in FindObjectsOfType(typeof(MilitaryBorderLogicControl)))
+        {
+            if (view == ViewManager.MILITARY_VIEW) military.Visiable(); else military.UnVisiable();
+        }
+        foreach (HegemonyBorderLogicControl hegemony in FindObjectsOfType(typeof(HegemonyBorderLogicControl)))
+        {
+            if (view == ViewManager.HEGEMONY_VIEW) hegemony.Visiable(); else hegemony.UnVisiable();
+        }
     }
 }

@@ -14,6 +14,9 @@ namespace game_common
         // Each job adds its codes in its own range (also GameText ids): lobby 110-199, garage 300-399,
         // shop and bag 400-499, rewards 500-599, ranks 600-699, social 700-799, battle 800-899,
         // tutorial and update 900-999.
+        RANK_REWARD_TAKEN = 600,
+        RANK_REWARD_NONE = 601,
+        MATCH_NOT_ENOUGH_ENERGY = 602,
     }
 
     /// <summary>

@@ -302,6 +302,16 @@ namespace game_common.net_msg
         [ProtoBuf.ProtoMember(1, Name = @"list", DataFormat = ProtoBuf.DataFormat.Default)]
         public readonly List<CommonListSummary> list = new List<CommonListSummary>();
 
+        /// <summary>The list asked for (MsgRequestCommonList / MsgRequestCommonListSummary.common_list_name).</summary>
+        [DefaultValue("")]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"common_list_name", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string common_list_name = "";
+
+        /// <summary>The asked player's own row: set in the answer to MsgRequestCommonListSummary, null in a list.</summary>
+        [DefaultValue(null)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"summary", DataFormat = ProtoBuf.DataFormat.Default)]
+        public CommonListSummary summary = null;
+
         public override void Read(ProtoReader reader)
         {
             int field;
@@ -322,6 +332,17 @@ namespace game_common.net_msg
                             } while (reader.TryReadFieldHeader(fieldNumber));
                             break;
                         }
+                    case 2:
+                        common_list_name = reader.ReadString();
+                        break;
+                    case 3:
+                        {
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            summary = new CommonListSummary();
+                            summary.Read(reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            break;
+                        }
                     default:
                         reader.SkipField();
                         break;
@@ -336,6 +357,18 @@ namespace game_common.net_msg
                 ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
                 SubItemToken token = ProtoWriter.StartSubItem(item, writer);
                 item.Write(writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
+            if (!string.IsNullOrEmpty(common_list_name))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+                ProtoWriter.WriteString(common_list_name, writer);
+            }
+            if (summary != null)
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(summary, writer);
+                summary.Write(writer);
                 ProtoWriter.EndSubItem(token, writer);
             }
         }
@@ -556,7 +589,11 @@ namespace game_common.net_msg
         }
     }
 
-    /// <summary>One row of an activity rank list: int3 = award rank, str2 "0" = award not taken.</summary>
+    /// <summary>
+    /// One row of an activity rank list: rank and score in the list, int3 = the rank the award is
+    /// given for, str2 "0" = award not taken ("1" taken); the player it is about (playerid, name,
+    /// level, guild_name, guild_flag) and, in the hegemony ladder, win_count and destroy_count.
+    /// </summary>
     [Serializable, ProtoContract(Name = @"CommonListSummary")]
     public partial class CommonListSummary : Msg
     {
@@ -581,6 +618,34 @@ namespace game_common.net_msg
         [ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"str2", DataFormat = ProtoBuf.DataFormat.Default)]
         public string str2 = "";
 
+        [DefaultValue(0L)]
+        [ProtoBuf.ProtoMember(5, IsRequired = false, Name = @"playerid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint playerid = default(uint);
+
+        [DefaultValue("")]
+        [ProtoBuf.ProtoMember(6, IsRequired = false, Name = @"name", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string name = "";
+
+        [DefaultValue(0L)]
+        [ProtoBuf.ProtoMember(7, IsRequired = false, Name = @"level", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint level = default(uint);
+
+        [DefaultValue("")]
+        [ProtoBuf.ProtoMember(8, IsRequired = false, Name = @"guild_name", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string guild_name = "";
+
+        [DefaultValue(0L)]
+        [ProtoBuf.ProtoMember(9, IsRequired = false, Name = @"guild_flag", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint guild_flag = default(uint);
+
+        [DefaultValue(0L)]
+        [ProtoBuf.ProtoMember(10, IsRequired = false, Name = @"win_count", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint win_count = default(uint);
+
+        [DefaultValue(0L)]
+        [ProtoBuf.ProtoMember(11, IsRequired = false, Name = @"destroy_count", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint destroy_count = default(uint);
+
         public override void Read(ProtoReader reader)
         {
             int field;
@@ -599,6 +664,27 @@ namespace game_common.net_msg
                         break;
                     case 4:
                         str2 = reader.ReadString();
+                        break;
+                    case 5:
+                        playerid = reader.ReadUInt32();
+                        break;
+                    case 6:
+                        name = reader.ReadString();
+                        break;
+                    case 7:
+                        level = reader.ReadUInt32();
+                        break;
+                    case 8:
+                        guild_name = reader.ReadString();
+                        break;
+                    case 9:
+                        guild_flag = reader.ReadUInt32();
+                        break;
+                    case 10:
+                        win_count = reader.ReadUInt32();
+                        break;
+                    case 11:
+                        destroy_count = reader.ReadUInt32();
                         break;
                     default:
                         reader.SkipField();
@@ -628,6 +714,41 @@ namespace game_common.net_msg
             {
                 ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
                 ProtoWriter.WriteString(str2, writer);
+            }
+            if (playerid != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(playerid, writer);
+            }
+            if (!string.IsNullOrEmpty(name))
+            {
+                ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
+                ProtoWriter.WriteString(name, writer);
+            }
+            if (level != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(level, writer);
+            }
+            if (!string.IsNullOrEmpty(guild_name))
+            {
+                ProtoWriter.WriteFieldHeader(8, WireType.String, writer);
+                ProtoWriter.WriteString(guild_name, writer);
+            }
+            if (guild_flag != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(guild_flag, writer);
+            }
+            if (win_count != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(win_count, writer);
+            }
+            if (destroy_count != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(destroy_count, writer);
             }
         }
     }
