@@ -1,0 +1,66 @@
+using System.Linq;
+using game_common;
+using GameServer;
+using game_common.net_msg;
+using SelvaVik.Client;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rank lists (J10), military rank and medals (J12) and the hegemony ladder (J15) through the
+/// real classes, the lobby router MainUILogicControl and the stand-in server on loopback.
+/// </summary>
+[Collection("PlayerLoop")]
+public class RankTests : GameTest
+{
+    void LogInToLobby(string account)
+    {
+        LogIn(account);
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        PlayerLoop.Run(0.5f);
+    }
+
+    static T Widget<T>(GameObject root, string path) where T : Component
+    {
+        return root.GetComponentsInChildren<T>(true).First(c => Path(c.transform).EndsWith(path));
+    }
+
+    static string Path(Transform t)
+    {
+        return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+    }
+
+    [Fact]
+    public void RankListRanksThePlayersAndGivesTheAwardOnce()
+    {
+        CreateOtherPlayer("rival", "rival");
+        LogInToLobby("tester");
+        GameObject rank = PlayerLoop.CreatePlaceholder("Rank", typeof(RankLogicController));
+        GameObject profile = PlayerLoop.CreatePlaceholder("PlayerInfo", typeof(PlayerInfoLogicController));
+        PlayerLoop.Run(0.1f);
+
+        // Equal score and level: the older player (lower id) leads the day list.
+        Notice.OnSwitchToView.Fire(ViewManager.RANK_PLAYER_VIEW);
+        Assert.True(PlayerLoop.RunUntil(() => Widget<UILabel>(rank, "myItem/rankLabel").text == "2", 10f), "own row not shown");
+        Assert.Equal("rival", Widget<UILabel>(rank, "mGrid/mItemPrefab0/playerNameText").text);
+        Assert.Equal("tester", Widget<UILabel>(rank, "mGrid/mItemPrefab1/playerNameText").text);
+        Assert.Equal("15000", Widget<UILabel>(rank, "myItem/awardLabel").text);
+
+        // The award of rank 2 is given once: then the row shows it taken and the server refuses another.
+        EventDelegate.Execute(Widget<UIButton>(rank, "myItem/ButtonAward").onClick);
+        Assert.True(PlayerLoop.RunUntil(() => Widget<UILabel>(rank, "myItem/getLabel").text == "已领", 10f), "award not taken");
+        Assert.Equal(StandInServer.InitialPlayer.Gold + 15000, PlayerData.instance.playerInfo.goldnum);
+        uint refused = 0;
+        ZalveLor.instance.AddOrRemoveListener<MsgResponseRankReward>((m, t) => refused = ((MsgResponseRankReward)m).fail_id, true);
+        ActivityCommon.MsgRequestRankReward(ActivityCommon.RANK_DAY);
+        Assert.True(PlayerLoop.RunUntil(() => refused != 0, 10f));
+        Assert.Equal((uint)ErrorCodes.RANK_REWARD_TAKEN, refused);
+
+        // A click on a row opens that player's profile.
+        GameObject row = Widget<Transform>(rank, "mGrid/mItemPrefab0/ClickObject").gameObject;
+        UIEventListener.Get(row).onClick(row);
+        Assert.True(PlayerLoop.RunUntil(() => ViewManager.instance.ViewState == ViewManager.PLAYER_INFO_VIEW, 10f), "profile not shown");
+        Assert.True(PlayerLoop.RunUntil(() => Widget<UILabel>(profile, "PlayerName").text == "rival", 10f));
+    }
+}
