@@ -7,7 +7,8 @@ using game_common.net_msg;
 /// The rank and hegemony replies that reach their screens through the Impl: a common list goes to
 /// the rank screen (day, week, season) or to the hegemony screen (its ladder, EnrollCommon.ActivityName1),
 /// the rank award answer to the rank screen, the enrolment answer and the match offer to the
-/// hegemony screen.
+/// hegemony screen; the player's new data (MsgUpdatePlayer, after PlayerData took it) to the
+/// military screen.
 /// </summary>
 public partial class GameSceneManagerImpl
 {
@@ -19,6 +20,7 @@ public partial class GameSceneManagerImpl
             net.AddMessageListener<MsgResponseRankReward>(OnResponseRankReward);
             net.AddMessageListener<MsgEnrollToMatch>(OnResponseEnrollToMatch);
             net.AddMessageListener<MsgEnterOrNotToMatch>(OnResponseEnterOrNotToMatch);
+            net.AddMessageListener<MsgUpdatePlayer>(OnUpdateMilitary);
         }
         else
         {
@@ -26,6 +28,7 @@ public partial class GameSceneManagerImpl
             net.RemoveMessageListener<MsgResponseRankReward>(OnResponseRankReward);
             net.RemoveMessageListener<MsgEnrollToMatch>(OnResponseEnrollToMatch);
             net.RemoveMessageListener<MsgEnterOrNotToMatch>(OnResponseEnterOrNotToMatch);
+            net.RemoveMessageListener<MsgUpdatePlayer>(OnUpdateMilitary);
         }
     }
 
@@ -94,6 +97,15 @@ public partial class GameSceneManagerImpl
         if (hegemony != null)
         {
             hegemony.OnResponseEnterOrNotToMatch((MsgEnterOrNotToMatch)msg);
+        }
+    }
+
+    void OnUpdateMilitary(Msg msg, MsgRouter target)
+    {
+        MilitaryBorderLogicControl military = Screen<MilitaryBorderLogicControl>();
+        if (military != null)
+        {
+            military.UpdateMilitary();
         }
     }
 }

@@ -63,4 +63,36 @@ public class RankTests : GameTest
         Assert.True(PlayerLoop.RunUntil(() => ViewManager.instance.ViewState == ViewManager.PLAYER_INFO_VIEW, 10f), "profile not shown");
         Assert.True(PlayerLoop.RunUntil(() => Widget<UILabel>(profile, "PlayerName").text == "rival", 10f));
     }
+
+    [Fact]
+    public void MilitaryShowsTheRanksFromTheOwnAndTheMedalTips()
+    {
+        // The tables the game reads from its config bundle at start (static, kept for the process).
+        if (PlayerLevel.Size == 0) PlayerLevel.ReadConfig();
+        if (MedalConfig.Size == 0) MedalConfig.ReadConfig();
+        LogInToLobby("tester");
+        GameObject military = PlayerLoop.CreatePlaceholder("Military", typeof(MilitaryBorderLogicControl));
+        PlayerLoop.Run(0.1f);
+
+        // The view has no UpdateView of its own: the lobby router shows it.
+        Notice.OnSwitchToView.Fire(ViewManager.MILITARY_VIEW);
+        PlayerLoop.Run(0.1f);
+        Assert.True(military.transform.Find("Offset").gameObject.activeSelf);
+        Assert.Equal("Lv1 列兵", Widget<UILabel>(military, "Rank1/MainProperty/PropertyLevel").text);
+        Assert.True(Widget<UISprite>(military, "Rank1/MainProperty/PropertyBorder").gameObject.activeSelf);
+        Assert.False(Widget<UISprite>(military, "Rank2/MainProperty/PropertyBorder").gameObject.activeSelf);
+        Assert.Equal("32", Widget<UILabel>(military, "Rank2/Sub1/ProperrtValue").text);
+
+        // A medal's click opens its tooltip from MedalConfig.
+        GameObject medal = Widget<AccountMedalBinding>(military, "Medals/Medal2").gameObject;
+        UIEventListener.Get(medal).onClick(medal);
+        PlayerLoop.Run(0.1f);
+        AccountMedalTip tip = Object.FindObjectOfType(typeof(AccountMedalTip)) as AccountMedalTip;
+        Assert.NotNull(tip);
+        Assert.Equal(MedalConfig.ReadConfigItem(2).Name, Widget<UILabel>(tip.gameObject, "Name").text);
+
+        Notice.OnSwitchToView.Fire(ViewManager.MAIN_VIEW);
+        PlayerLoop.Run(0.1f);
+        Assert.False(military.transform.Find("Offset").gameObject.activeSelf);
+    }
 }
