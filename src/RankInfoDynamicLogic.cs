@@ -83,8 +83,8 @@ public class RankInfoDynamicLogic : DynamicComponent
             InitEvent();
         }
         bool guild = ViewManager.instance.ViewState == (int)ConstInt.ViewType.VT_RANK_GUID;
-        NGUITools.SetActive(dynamic_PlayerRank, !guild);
-        NGUITools.SetActive(dynamic_GuildRank, guild);
+        HegemonyDynamicLogic.SetActive(dynamic_PlayerRank, !guild);
+        HegemonyDynamicLogic.SetActive(dynamic_GuildRank, guild);
         if (guild)
         {
             RequestRankGuildInfo();

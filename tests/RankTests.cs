@@ -23,7 +23,7 @@ public class RankTests : GameTest
 
     static T Widget<T>(GameObject root, string path) where T : Component
     {
-        return root.GetComponentsInChildren<T>(true).First(c => Path(c.transform).EndsWith(path));
+        return root.GetComponentsInChildren<T>(true).FirstOrDefault(c => Path(c.transform).EndsWith(path));
     }
 
     static string Path(Transform t)
@@ -42,7 +42,7 @@ public class RankTests : GameTest
 
         // Equal score and level: the older player (lower id) leads the day list.
         Notice.OnSwitchToView.Fire(ViewManager.RANK_PLAYER_VIEW);
-        Assert.True(PlayerLoop.RunUntil(() => Widget<UILabel>(rank, "myItem/rankLabel").text == "2", 10f), "own row not shown");
+        Assert.True(PlayerLoop.RunUntil(() => Widget<UILabel>(rank, "myItem/rankLabel")?.text == "2", 10f), "own row not shown");
         Assert.Equal("rival", Widget<UILabel>(rank, "mGrid/mItemPrefab0/playerNameText").text);
         Assert.Equal("tester", Widget<UILabel>(rank, "mGrid/mItemPrefab1/playerNameText").text);
         Assert.Equal("15000", Widget<UILabel>(rank, "myItem/awardLabel").text);
@@ -94,5 +94,50 @@ public class RankTests : GameTest
         Notice.OnSwitchToView.Fire(ViewManager.MAIN_VIEW);
         PlayerLoop.Run(0.1f);
         Assert.False(military.transform.Find("Offset").gameObject.activeSelf);
+    }
+
+    static void Click(GameObject go)
+    {
+        UIEventListener.Get(go).onClick(go);
+    }
+
+    [Fact]
+    public void HegemonyEnrolsAcceptsTheOfferListsTheLadderAndRefusesWithoutFuel()
+    {
+        CreateOtherPlayer("rival", "rival");
+        LogInToLobby("tester");
+        GameObject hegemony = PlayerLoop.CreatePlaceholder("Hegemony", typeof(HegemonyBorderLogicControl));
+        PlayerLoop.Run(0.1f);
+        Notice.OnSwitchToView.Fire(ViewManager.HEGEMONY_VIEW);
+        PlayerLoop.Run(0.1f);
+        GameObject match = Widget<Transform>(hegemony, "HegemonyDynamic(Clone)/MatchButton").gameObject;
+        UILabel state = Widget<UILabel>(hegemony, "HegemonyDynamic(Clone)/MatchState");
+        Assert.Equal("未报名", state.text);
+
+        // Each bout accepted takes MatchEnergy fuel, until the server refuses the enrolment.
+        int bouts = 0;
+        while (PlayerData.instance.playerInfo.energy >= StandInServer.MatchEnergy)
+        {
+            int energy = PlayerData.instance.playerInfo.energy;
+            Click(match);
+            ComfirmWindow offer = null;
+            Assert.True(PlayerLoop.RunUntil(() => (offer = Object.FindObjectOfType(typeof(ComfirmWindow)) as ComfirmWindow) != null, 10f), "no offer");
+            Assert.Equal(EnrollState.InMatching, EnrollCommon.mAction);
+            Click(Widget<Transform>(offer.gameObject, "mButtonOk").gameObject);
+            Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.energy == energy - StandInServer.MatchEnergy, 10f), "fuel not taken");
+            Assert.Equal("匹配成功", state.text);
+            PlayerLoop.Run(1f);
+            bouts++;
+        }
+        Assert.True(bouts > 0);
+        Click(match);
+        Assert.True(PlayerLoop.RunUntil(() => state.text == "未报名", 10f), "enrolment not refused");
+        Assert.Null(Object.FindObjectOfType(typeof(ComfirmWindow)));
+
+        // The ladder holds only the players who entered a bout.
+        Click(Widget<Transform>(hegemony, "HegemonyDynamic(Clone)/SlicedRank").gameObject);
+        Assert.True(PlayerLoop.RunUntil(() => Widget<UILabel>(hegemony, "RankGrid/mItemPrefab0/Name")?.text == "tester", 10f), "no ladder");
+        Assert.False(Widget<Transform>(hegemony, "RankGrid").GetComponentsInChildren<HegemonyRankItem>().Length > 1);
+        Assert.True(PlayerLoop.RunUntil(() => Widget<UILabel>(hegemony, "SelfRankItem/Name").text == "tester", 10f), "own row not shown");
     }
 }
