@@ -35,6 +35,9 @@ public static class Scenes
             ("Arsenal", new[] { typeof(ArsenalBorderLogicControl) }),
             ("Main Camera", new[] { typeof(Camera) }),
             ("Ground", new Type[0]),
+            ("Rank", new[] { typeof(RankLogicController) }),
+            ("Military", new[] { typeof(MilitaryBorderLogicControl) }),
+            ("Hegemony", new[] { typeof(HegemonyBorderLogicControl) }),
         },
     };
 

@@ -11,7 +11,7 @@ using game_common.net_msg;
 /// MsgRequestSelectLine) -> scene server (MsgSceneLogin; MsgUpdatePlayer, MsgNewbieGuild ...,
 /// then MsgMapURL) -> the lobby scene.
 /// </summary>
-public class GameSceneManagerImpl : GameSceneManager
+public partial class GameSceneManagerImpl : GameSceneManager
 {
     // Which server the current link goes to, so its connect result reaches the right step.
     enum NetPhase { NONE, AREA, LOGIN, GAME }
@@ -82,6 +82,7 @@ public class GameSceneManagerImpl : GameSceneManager
         net.AddMessageListener<MsgResponseStoreInfo>(OnResponseStoreInfo);
         net.AddMessageListener<MsgMonthCardState>(OnResponseMonthCardState);
         net.AddMessageListener<MsgRequestGoldLock>(OnResponseGoldLock);
+        ListenRanks(net, true);
     }
 
     void Update()
@@ -141,6 +142,7 @@ public class GameSceneManagerImpl : GameSceneManager
         net.RemoveMessageListener<MsgResponseStoreInfo>(OnResponseStoreInfo);
         net.RemoveMessageListener<MsgMonthCardState>(OnResponseMonthCardState);
         net.RemoveMessageListener<MsgRequestGoldLock>(OnResponseGoldLock);
+        ListenRanks(net, false);
         net.Close();
     }
 

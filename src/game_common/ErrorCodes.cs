@@ -40,6 +40,9 @@ namespace game_common
         DECORATION_UNKNOWN = 310,
         DECORATION_ALREADY_OWNED = 311,
         DECORATION_NOT_OWNED = 312,
+        RANK_REWARD_TAKEN = 600,
+        RANK_REWARD_NONE = 601,
+        MATCH_NOT_ENOUGH_ENERGY = 602,
     }
 
     /// <summary>
