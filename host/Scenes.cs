@@ -28,6 +28,8 @@ public static class Scenes
             ("Task", new[] { typeof(TaskBorderLogicControl) }),
             ("PlayerInfo", new[] { typeof(PlayerInfoLogicController) }),
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
+            ("Activity", new[] { typeof(ActivityBorderLogicControl) }),
+            ("Mission", new[] { typeof(MissionBorderLogicControl) }),
         },
     };
 

@@ -11,6 +11,17 @@ namespace game_common
         NAME_EMPTY = 102,
         NAME_TAKEN = 103,
         NOT_ENOUGH_DIAMOND = 104,
+        // rewards (500-549): exchange code, daily sign-in, quests, level reward, seven-day quests
+        EXCHANGE_CODE_WRONG = 500,
+        EXCHANGE_CODE_USED = 501,
+        EXCHANGE_CODE_KIND_USED = 502,
+        SIGN_ALREADY_TODAY = 510,
+        QUEST_UNKNOWN = 520,
+        QUEST_NOT_DONE = 521,
+        QUEST_REWARDED = 522,
+        LEVEL_REWARD_TAKEN = 530,
+        SEVEN_QUEST_NOT_DONE = 540,
+        SEVEN_QUEST_REWARDED = 541,
         // Each job adds its codes in its own range (also GameText ids): lobby 110-199, garage 300-399,
         // shop and bag 400-499, rewards 500-599, ranks 600-699, social 700-799, battle 800-899,
         // tutorial and update 900-999.

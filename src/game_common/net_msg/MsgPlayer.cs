@@ -566,17 +566,45 @@ namespace game_common.net_msg
             _MsgId = 444618378;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [ProtoBuf.ProtoMember(1, Name = @"quest", DataFormat = ProtoBuf.DataFormat.Default)]
+        public readonly List<QuestData> quest = new List<QuestData>();
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        {
+                            int fieldNumber = reader.FieldNumber;
+                            do
+                            {
+                                SubItemToken token = ProtoReader.StartSubItem(reader);
+                                QuestData item = new QuestData();
+                                item.Read(reader);
+                                quest.Add(item);
+                                ProtoReader.EndSubItem(token, reader);
+                            } while (reader.TryReadFieldHeader(fieldNumber));
+                            break;
+                        }
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            foreach (QuestData item in quest)
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+                item.Write(writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
         }
     }
 
@@ -588,17 +616,70 @@ namespace game_common.net_msg
             _MsgId = 2009405668;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"type", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int type = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint result = default(uint);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"coin", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int coin = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"exp", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int exp = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        type = reader.ReadInt32();
+                        break;
+                    case 2:
+                        result = reader.ReadUInt32();
+                        break;
+                    case 3:
+                        coin = reader.ReadInt32();
+                        break;
+                    case 4:
+                        exp = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (type != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(type, writer);
+            }
+            if (result != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(result, writer);
+            }
+            if (coin != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(coin, writer);
+            }
+            if (exp != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(exp, writer);
+            }
         }
     }
 
@@ -859,17 +940,70 @@ namespace game_common.net_msg
             _MsgId = 1319208049;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"level", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int level = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint result = default(uint);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"coin", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int coin = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"energy", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int energy = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        level = reader.ReadInt32();
+                        break;
+                    case 2:
+                        result = reader.ReadUInt32();
+                        break;
+                    case 3:
+                        coin = reader.ReadInt32();
+                        break;
+                    case 4:
+                        energy = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (level != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(level, writer);
+            }
+            if (result != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(result, writer);
+            }
+            if (coin != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(coin, writer);
+            }
+            if (energy != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(energy, writer);
+            }
         }
     }
 
@@ -1072,6 +1206,18 @@ namespace game_common.net_msg
         [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"action", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         public int action = default(int);
 
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint result = default(uint);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"days", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int days = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"signed", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int signed = default(int);
+
         public override void Read(ProtoReader reader)
         {
             int field;
@@ -1081,6 +1227,15 @@ namespace game_common.net_msg
                 {
                     case 1:
                         action = reader.ReadInt32();
+                        break;
+                    case 2:
+                        result = reader.ReadUInt32();
+                        break;
+                    case 3:
+                        days = reader.ReadInt32();
+                        break;
+                    case 4:
+                        signed = reader.ReadInt32();
                         break;
                     default:
                         reader.SkipField();
@@ -1095,6 +1250,21 @@ namespace game_common.net_msg
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(action, writer);
+            }
+            if (result != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(result, writer);
+            }
+            if (days != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(days, writer);
+            }
+            if (signed != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(signed, writer);
             }
         }
     }
@@ -1662,17 +1832,70 @@ namespace game_common.net_msg
             _MsgId = 2119020093;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"type", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int type = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"progress", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int progress = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"target", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int target = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"state", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int state = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        type = reader.ReadInt32();
+                        break;
+                    case 2:
+                        progress = reader.ReadInt32();
+                        break;
+                    case 3:
+                        target = reader.ReadInt32();
+                        break;
+                    case 4:
+                        state = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (type != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(type, writer);
+            }
+            if (progress != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(progress, writer);
+            }
+            if (target != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(target, writer);
+            }
+            if (state != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(state, writer);
+            }
         }
     }
 

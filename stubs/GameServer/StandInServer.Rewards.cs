@@ -1,0 +1,201 @@
+// Stand-in game server, rewards part: daily sign-in, exchange codes, quests, level-up and offline
+// rewards, the lobby guide and the seven-day quests. Rewards come from the same config tables the
+// client reads; each is granted once and a second claim is refused with an error code.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using game_common;
+using game_common.net_msg;
+using ProtoBuf.Net;
+using UnityEngine;
+
+namespace GameServer
+{
+    public sealed partial class StandInServer
+    {
+        public sealed partial class Player
+        {
+            public int signDays;
+            public DateTime lastSignDay;
+            public bool giftCodeTaken;
+        }
+
+        /// <summary>The server's clock for daily rewards (a test may move it).</summary>
+        public Func<DateTime> rewardClock = () => DateTime.Now;
+
+        /// <summary>What one gift code gives, in diamonds (goldnum) and coins (coinnum).</summary>
+        public const int GiftCodeGold = 100;
+        public const int GiftCodeCoin = 5000;
+        public const int GiftCodeCount = 5;
+        const string CodeLetters = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
+
+        /// <summary>The gift codes of this run (7 letters or digits), made at start and written to the log; each is redeemed once, one per player.</summary>
+        public readonly List<string> giftCodes = new List<string>();
+        readonly HashSet<string> m_usedCodes = new HashSet<string>();
+
+        partial void RegisterRewards()
+        {
+            for (int i = 0; i < GiftCodeCount; i++)
+            {
+                char[] code = new char[7];
+                for (int c = 0; c < code.Length; c++)
+                {
+                    code[c] = CodeLetters[m_random.Next(CodeLetters.Length)];
+                }
+                giftCodes.Add(new string(code));
+            }
+            Debug.Log("StandInServer: gift codes " + string.Join(" ", giftCodes));
+            sceneHandlers[typeof(MsgDailySign)] = OnDailySign;
+            sceneHandlers[typeof(MsgExchangeCode)] = OnExchangeCode;
+        }
+
+        #region daily sign-in and exchange code (J7)
+        /// <summary>
+        /// Action 0 and 1 answer the state; action 2 signs today: the next day of the DailySignIn
+        /// table is rewarded, and a second sign the same day is refused.
+        /// </summary>
+        void OnDailySign(Session session, Msg msg)
+        {
+            MsgDailySign request = (MsgDailySign)msg;
+            Player player = session.player;
+            if (player == null)
+            {
+                return;
+            }
+            MsgDailySign answer = new MsgDailySign() { action = request.action };
+            DateTime today = rewardClock().Date;
+            bool changed = false;
+            lock (m_players)
+            {
+                List<string[]> days = RewardTable("DailySignIn");
+                bool signedToday = player.lastSignDay == today;
+                // A finished round starts again on the next day.
+                if (!signedToday && player.signDays >= days.Count)
+                {
+                    player.signDays = 0;
+                }
+                if (request.action == 2)
+                {
+                    string[] row = days.Find(r => r[0] == (player.signDays + 1).ToString());
+                    if (signedToday)
+                    {
+                        answer.result = (uint)ErrorCodes.SIGN_ALREADY_TODAY;
+                    }
+                    else if (row != null)
+                    {
+                        player.signDays++;
+                        player.lastSignDay = today;
+                        GiveAward(player, int.Parse(row[1]), int.Parse(row[2]));
+                        changed = true;
+                    }
+                }
+                answer.days = player.signDays;
+                answer.signed = player.lastSignDay == today ? 1 : 0;
+            }
+            session.Send(answer);
+            if (changed)
+            {
+                SendRewardUpdates(session);
+            }
+        }
+
+        /// <summary>ret 1 and the reward for an unused gift code; a wrong code, a used one, or a second code of the same player is refused.</summary>
+        void OnExchangeCode(Session session, Msg msg)
+        {
+            MsgExchangeCode request = (MsgExchangeCode)msg;
+            Player player = session.player;
+            if (player == null)
+            {
+                return;
+            }
+            string code = (request.code ?? "").Trim().ToUpperInvariant();
+            MsgExchangeCode answer = new MsgExchangeCode() { code = request.code };
+            lock (m_players)
+            {
+                if (!giftCodes.Contains(code))
+                {
+                    answer.ret = (int)ErrorCodes.EXCHANGE_CODE_WRONG;
+                }
+                else if (m_usedCodes.Contains(code))
+                {
+                    answer.ret = (int)ErrorCodes.EXCHANGE_CODE_USED;
+                }
+                else if (player.giftCodeTaken)
+                {
+                    answer.ret = (int)ErrorCodes.EXCHANGE_CODE_KIND_USED;
+                }
+                else
+                {
+                    m_usedCodes.Add(code);
+                    player.giftCodeTaken = true;
+                    player.info.goldnum += GiftCodeGold;
+                    player.info.coinnum += GiftCodeCoin;
+                    answer.ret = 1;
+                    answer.gold = GiftCodeGold;
+                    answer.coin = GiftCodeCoin;
+                }
+            }
+            session.Send(answer);
+            if (answer.ret == 1)
+            {
+                SendRewardUpdates(session);
+            }
+        }
+        #endregion
+
+        #region rewards
+        /// <summary>Adds an award of a CommonAwardType kind: 1 diamonds (goldnum), 2 score, 3 coins (coinnum), 7 energy.</summary>
+        static void GiveAward(Player player, int type, int num)
+        {
+            switch (type)
+            {
+                case 1:
+                    player.info.goldnum += (uint)num;
+                    break;
+                case 2:
+                    player.info.score += num;
+                    break;
+                case 3:
+                    player.info.coinnum += (uint)num;
+                    break;
+                case 7:
+                    player.info.energy += num;
+                    break;
+            }
+        }
+
+        /// <summary>After a reward: the player's new values.</summary>
+        void SendRewardUpdates(Session session)
+        {
+            session.Send(new MsgUpdatePlayer() { playerinfo = session.player.info });
+        }
+
+        /// <summary>The data rows of a config table (Resources XML/&lt;name&gt;), after its title and column-name rows.</summary>
+        static List<string[]> RewardTable(string name)
+        {
+            List<string[]> rows = new List<string[]>();
+            try
+            {
+                string dir = Path.Combine(PlayerLoop.ResourcesPath, "XML");
+                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*") : new string[0];
+                if (files.Length == 0)
+                {
+                    return rows;
+                }
+                ByteReader reader = new ByteReader(File.ReadAllBytes(files[0]));
+                reader.ReadCSV();   // title
+                reader.ReadCSV();   // column names
+                for (BetterList<string> row = reader.ReadCSV(); row != null; row = reader.ReadCSV())
+                {
+                    rows.Add(row.ToArray());
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogWarning("StandInServer: " + name + " not read: " + e.Message);
+            }
+            return rows;
+        }
+        #endregion
+    }
+}

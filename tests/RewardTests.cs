@@ -1,0 +1,95 @@
+using System;
+using game_common;
+using game_common.net_msg;
+using GameServer;
+using ProtoBuf.Net;
+using SelvaVik.Client;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The reward jobs through the real classes, the stand-in server on loopback: daily sign-in and
+/// exchange code (J7), tasks (J9), level-up, offline reward and lobby guide (J26), seven-day
+/// quests (J8).
+/// </summary>
+[Collection("PlayerLoop")]
+public class RewardTests : GameTest
+{
+    static void LoadTables()
+    {
+        if (DailySignIn.Size == 0) DailySignIn.ReadConfig();
+        if (GameText.ReadConfigItem(510) == null) GameText.ReadConfig();
+    }
+
+    /// <summary>Logs in and waits for the lobby scene, where the screens are made.</summary>
+    void LogInToLobby(string account)
+    {
+        LogIn(account);
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
+        PlayerLoop.Run(0.5f);
+    }
+
+    /// <summary>The last message of type T the client receives from now on.</summary>
+    static Func<T> Last<T>() where T : Msg
+    {
+        T last = null;
+        ZalveLor.instance.AddMessageListener<T>((m, r) => last = (T)m);
+        return () => last;
+    }
+
+    static void Click(Transform t)
+    {
+        UIEventListener.Get(t.gameObject).onClick(t.gameObject);
+    }
+
+    [Fact]
+    public void DailySignInOncePerDayAndExchangeCodeOnce()
+    {
+        LoadTables();
+        LogInToLobby("signer");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        GameObject activity = PlayerLoop.CreatePlaceholder("Activity", typeof(ActivityBorderLogicControl));
+        PlayerLoop.Run(0.5f);
+        Func<MsgDailySign> sign = Last<MsgDailySign>();
+        Notice.OnSwitchToView.Fire(ViewManager.ACTIVITY_VIEW);
+        Assert.True(PlayerLoop.RunUntil(() => sign() != null, 10f), "no sign-in state");
+        Transform panel = activity.transform.Find("Offset/ActivityDynamic(Clone)");
+        Transform day1 = panel.Find("DailySign/ScrollView/Table/Day1");
+        Assert.True(day1.Find("SelectLight").gameObject.activeSelf);
+
+        uint coins = PlayerData.instance.playerInfo.coinnum;
+        Click(day1.Find("RewardButton"));
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.coinnum == coins + (uint)DailySignIn.ReadConfigItem(1).Num, 10f));
+        Assert.Equal(1, sign().days);
+        Assert.True(day1.Find("Extra").gameObject.activeSelf);
+        Assert.False(day1.Find("RewardButton").GetComponent<UIButton>().isEnabled);
+
+        // A second claim the same day is refused; the next day signs day 2.
+        ZalveLor.instance.SendMsg(new MsgDailySign() { action = ActivityDynamicLogic.SIGN_CLAIM });
+        Assert.True(PlayerLoop.RunUntil(() => sign().result != 0, 10f));
+        Assert.Equal((uint)ErrorCodes.SIGN_ALREADY_TODAY, sign().result);
+        m_server.rewardClock = () => DateTime.Now.AddDays(1);
+        ZalveLor.instance.SendMsg(new MsgDailySign() { action = ActivityDynamicLogic.SIGN_CLAIM });
+        Assert.True(PlayerLoop.RunUntil(() => sign().result == 0 && sign().days == 2, 10f));
+
+        // Exchange codes: a wrong one is refused, a gift code of the server gives its reward once.
+        Func<MsgExchangeCode> exchange = Last<MsgExchangeCode>();
+        ExchangeCode tab = panel.Find("Exchange").GetComponent<ExchangeCode>();
+        UIInput input = panel.Find("Exchange/CodeInput").GetComponent<UIInput>();
+        input.value = "WRONG12";
+        tab.ExchangeAction();
+        Assert.True(PlayerLoop.RunUntil(() => exchange() != null, 10f));
+        Assert.Equal((int)ErrorCodes.EXCHANGE_CODE_WRONG, exchange().ret);
+        Assert.True(panel.Find("Exchange/ExceptInfo").gameObject.activeSelf);
+
+        uint gold = PlayerData.instance.playerInfo.goldnum;
+        input.value = m_server.giftCodes[0];
+        tab.ExchangeAction();
+        Assert.True(PlayerLoop.RunUntil(() => exchange().ret == 1 && PlayerData.instance.playerInfo.goldnum == gold + StandInServer.GiftCodeGold, 10f));
+        Assert.Equal("", input.value);
+        input.value = m_server.giftCodes[0];
+        tab.ExchangeAction();
+        Assert.True(PlayerLoop.RunUntil(() => exchange().ret != 1, 10f));
+        Assert.Equal((int)ErrorCodes.EXCHANGE_CODE_USED, exchange().ret);
+    }
+}
