@@ -5,7 +5,8 @@ using game_common.net_msg;
 
 /// <summary>
 /// The reward messages of the scene server, handed to the screens that show them: the daily
-/// sign-in and the exchange code (the activity panel, view 19).
+/// sign-in and the exchange code (the activity panel, view 19), the quests (the task button's red
+/// dot through TIPLogicManager, and a claimed reward).
 /// </summary>
 public partial class GameSceneManagerImpl
 {
@@ -14,6 +15,8 @@ public partial class GameSceneManagerImpl
         ZalveLor net = ZalveLor.instance;
         net.AddMessageListener<MsgDailySign>(OnResponseDailySign);
         net.AddMessageListener<MsgExchangeCode>(OnResponseExchangeCode);
+        net.AddMessageListener<MsgUpdateQuestInfo>(OnResponseQuestInfo);
+        net.AddMessageListener<MsgGetQuestReward>(OnResponseQuestReward);
     }
 
     void ReleaseRewards()
@@ -21,6 +24,8 @@ public partial class GameSceneManagerImpl
         ZalveLor net = ZalveLor.instance;
         net.RemoveMessageListener<MsgDailySign>(OnResponseDailySign);
         net.RemoveMessageListener<MsgExchangeCode>(OnResponseExchangeCode);
+        net.RemoveMessageListener<MsgUpdateQuestInfo>(OnResponseQuestInfo);
+        net.RemoveMessageListener<MsgGetQuestReward>(OnResponseQuestReward);
     }
 
     /// <summary>
@@ -63,6 +68,40 @@ public partial class GameSceneManagerImpl
         if (activity != null)
         {
             activity.OnResponseExchangeCode(msg as MsgExchangeCode);
+        }
+    }
+
+    void OnResponseQuestInfo(Msg msg, MsgRouter target)
+    {
+        MsgUpdateQuestInfo info = msg as MsgUpdateQuestInfo;
+        if (info != null)
+        {
+            TIPLogicManager.instance.UpdateTaskTip(info);
+        }
+    }
+
+    /// <summary>A refused claim shows the server's reason; a granted one its reward, and the quests are asked for again.</summary>
+    void OnResponseQuestReward(Msg msg, MsgRouter target)
+    {
+        MsgGetQuestReward reward = msg as MsgGetQuestReward;
+        if (reward == null)
+        {
+            return;
+        }
+        if (reward.result != (uint)game_common.ErrorCodes.NO_ERROR)
+        {
+            Dialog.AlertServerErrorCode(reward.result);
+            return;
+        }
+        Dialog.ShowCommonAward(new object[] { CommonAwardType.Coin, reward.coin, 0 });
+        TaskBorderLogicControl task = FindObjectOfType<TaskBorderLogicControl>();
+        if (task != null)
+        {
+            task.OnResponseReward();
+        }
+        else
+        {
+            ZalveLor.instance.SendMsg(new MsgUpdateQuestInfo());
         }
     }
 }

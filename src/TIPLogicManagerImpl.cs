@@ -7,6 +7,20 @@ using UnityEngine;
 /// </summary>
 public class TIPLogicManagerImpl : TIPLogicManager
 {
+    /// <summary>The task button's red dot counts the quests that are done and not yet rewarded.</summary>
+    public override void UpdateTaskTip(game_common.net_msg.MsgUpdateQuestInfo updateQuestInfo)
+    {
+        int count = 0;
+        foreach (game_common.net_msg.QuestData quest in updateQuestInfo.quest)
+        {
+            if (quest.state == MissionDynamicLogic.QUEST_DONE)
+            {
+                count++;
+            }
+        }
+        Notice.OnResponseTipCount.Fire(TipType.Task, count);
+    }
+
     public override void UpdateTankInfo()
     {
         Notice.OnResponseTipCount.Fire(TipType.Garage, CountReadyTanks());

@@ -37,6 +37,16 @@ public class RewardTests : GameTest
         return () => last;
     }
 
+    /// <summary>An object made under root, by name (Find on a placeholder scene object would make a blank one).</summary>
+    static Transform Made(GameObject root, string name)
+    {
+        foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+        {
+            if (t.name == name) return t;
+        }
+        return null;
+    }
+
     static void Click(Transform t)
     {
         UIEventListener.Get(t.gameObject).onClick(t.gameObject);
@@ -91,5 +101,43 @@ public class RewardTests : GameTest
         tab.ExchangeAction();
         Assert.True(PlayerLoop.RunUntil(() => exchange().ret != 1, 10f));
         Assert.Equal((int)ErrorCodes.EXCHANGE_CODE_USED, exchange().ret);
+    }
+
+    [Fact]
+    public void QuestProgressFromThePlayerAndRewardOnce()
+    {
+        LoadTables();
+        if (Quest.Size == 0) Quest.ReadConfig();
+        LogInToLobby("quester");
+        int tip = -1;
+        Notice.NoticeFun<TipType, int> onTip = (type, count) => { if (type == TipType.Task) tip = count; };
+        Notice.OnResponseTipCount.Listen(onTip);
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        GameObject mission = PlayerLoop.CreatePlaceholder("Mission", typeof(MissionBorderLogicControl));
+        PlayerLoop.Run(0.5f);
+        Notice.OnSwitchToView.Fire(ViewManager.TASK_VIEW);
+        Transform quest1 = null;
+        Assert.True(PlayerLoop.RunUntil(() => (quest1 = Made(mission, "Quest1")) != null, 10f), "no quests");
+        Assert.Equal("0/1", quest1.Find("Progress").GetComponent<UILabel>().text);
+        Assert.False(quest1.Find("Button").gameObject.activeSelf);
+
+        // Signing in today finishes quest 1: its reward can be taken, once.
+        ZalveLor.instance.SendMsg(new MsgDailySign() { action = ActivityDynamicLogic.SIGN_CLAIM });
+        Assert.True(PlayerLoop.RunUntil(() => quest1.Find("Button").gameObject.activeSelf, 10f));
+        Assert.Equal(1, tip);
+        Func<MsgGetQuestReward> reward = Last<MsgGetQuestReward>();
+        uint coins = PlayerData.instance.playerInfo.coinnum;
+        Click(quest1.Find("Button"));
+        Assert.True(PlayerLoop.RunUntil(() => quest1.Find("Progress").GetComponent<UILabel>().text == "已领取", 10f));
+        Assert.Equal(0u, reward().result);
+        Assert.Equal(coins + (uint)reward().coin, PlayerData.instance.playerInfo.coinnum);
+        Assert.Equal(0, tip);
+
+        ZalveLor.instance.SendMsg(new MsgGetQuestReward() { type = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => reward().result != 0, 10f));
+        Assert.Equal((uint)ErrorCodes.QUEST_REWARDED, reward().result);
+        ZalveLor.instance.SendMsg(new MsgGetQuestReward() { type = 3 });
+        Assert.True(PlayerLoop.RunUntil(() => reward().result == (uint)ErrorCodes.QUEST_NOT_DONE, 10f));
+        Notice.OnResponseTipCount.Release(onTip);
     }
 }

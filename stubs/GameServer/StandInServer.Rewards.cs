@@ -18,6 +18,8 @@ namespace GameServer
             public int signDays;
             public DateTime lastSignDay;
             public bool giftCodeTaken;
+            public int signTotal;
+            public readonly HashSet<int> questRewarded = new HashSet<int>();
         }
 
         /// <summary>The server's clock for daily rewards (a test may move it).</summary>
@@ -47,6 +49,9 @@ namespace GameServer
             Debug.Log("StandInServer: gift codes " + string.Join(" ", giftCodes));
             sceneHandlers[typeof(MsgDailySign)] = OnDailySign;
             sceneHandlers[typeof(MsgExchangeCode)] = OnExchangeCode;
+            sceneHandlers[typeof(MsgUpdateQuestInfo)] = OnQuestInfo;
+            sceneHandlers[typeof(MsgGetQuestReward)] = OnGetQuestReward;
+            m_onSceneLogin.Add(session => session.Send(QuestInfo(session.player)));
         }
 
         #region daily sign-in and exchange code (J7)
@@ -84,6 +89,7 @@ namespace GameServer
                     else if (row != null)
                     {
                         player.signDays++;
+                        player.signTotal++;
                         player.lastSignDay = today;
                         GiveAward(player, int.Parse(row[1]), int.Parse(row[2]));
                         changed = true;
@@ -143,6 +149,123 @@ namespace GameServer
         }
         #endregion
 
+        #region quests (J9)
+        /// <summary>What a quest of the Quest table asks (a measure of the player's state and its target) and gives (coins, experience).</summary>
+        sealed class QuestRule
+        {
+            public Func<Player, int> measure;
+            public int target;
+            public int coin;
+            public int exp;
+        }
+
+        /// <summary>The quests the server knows, by Quest.Type; the Quest table says which are offered.</summary>
+        static readonly Dictionary<int, QuestRule> QuestRules = new Dictionary<int, QuestRule>()
+        {
+            { 1, new QuestRule() { measure = p => p.signTotal, target = 1, coin = 500, exp = 100 } },
+            { 2, new QuestRule() { measure = p => p.giftCodeTaken ? 1 : 0, target = 1, coin = 500, exp = 100 } },
+            { 3, new QuestRule() { measure = p => p.signTotal, target = 3, coin = 3000, exp = 100 } },
+            { 4, new QuestRule() { measure = p => (int)p.info.level, target = 2, coin = 2000, exp = 0 } },
+        };
+
+        /// <summary>The offered quests with the progress computed from the player's state: under way (0), done (1), rewarded (2).</summary>
+        MsgUpdateQuestInfo QuestInfo(Player player)
+        {
+            MsgUpdateQuestInfo info = new MsgUpdateQuestInfo();
+            lock (m_players)
+            {
+                foreach (string[] row in RewardTable("Quest"))
+                {
+                    int type = int.Parse(row[0]);
+                    QuestRule rule;
+                    if (!QuestRules.TryGetValue(type, out rule))
+                    {
+                        continue;
+                    }
+                    int progress = Math.Min(rule.measure(player), rule.target);
+                    info.quest.Add(new QuestData()
+                    {
+                        type = type,
+                        progress = progress,
+                        target = rule.target,
+                        state = player.questRewarded.Contains(type) ? 2 : progress >= rule.target ? 1 : 0
+                    });
+                }
+            }
+            return info;
+        }
+
+        void OnQuestInfo(Session session, Msg msg)
+        {
+            if (session.player != null)
+            {
+                session.Send(QuestInfo(session.player));
+            }
+        }
+
+        /// <summary>A done quest gives its reward once; an unknown, unfinished or rewarded one is refused.</summary>
+        void OnGetQuestReward(Session session, Msg msg)
+        {
+            MsgGetQuestReward request = (MsgGetQuestReward)msg;
+            Player player = session.player;
+            if (player == null)
+            {
+                return;
+            }
+            MsgGetQuestReward answer = new MsgGetQuestReward() { type = request.type };
+            lock (m_players)
+            {
+                QuestData quest = QuestInfo(player).quest.Find(q => q.type == request.type);
+                if (quest == null)
+                {
+                    answer.result = (uint)ErrorCodes.QUEST_UNKNOWN;
+                }
+                else if (quest.state == 2)
+                {
+                    answer.result = (uint)ErrorCodes.QUEST_REWARDED;
+                }
+                else if (quest.state == 0)
+                {
+                    answer.result = (uint)ErrorCodes.QUEST_NOT_DONE;
+                }
+                else
+                {
+                    QuestRule rule = QuestRules[request.type];
+                    player.questRewarded.Add(request.type);
+                    player.info.coinnum += (uint)rule.coin;
+                    AddExp(player, rule.exp);
+                    answer.coin = rule.coin;
+                    answer.exp = rule.exp;
+                }
+            }
+            session.Send(answer);
+            if (answer.result == 0)
+            {
+                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+            }
+        }
+        #endregion
+
+        #region level (J26)
+        /// <summary>Experience is added; each full UpgrateExp of the PlayerLevel table raises the level while a next level exists.</summary>
+        static void AddExp(Player player, int exp)
+        {
+            player.info.experience += exp;
+            List<string[]> levels = RewardTable("PlayerLevel");
+            while (true)
+            {
+                string[] row = levels.Find(r => r[0] == player.info.level.ToString());
+                bool hasNext = levels.Exists(r => r[0] == (player.info.level + 1).ToString());
+                if (row == null || !hasNext || player.info.experience < int.Parse(row[1]))
+                {
+                    return;
+                }
+                player.info.experience -= int.Parse(row[1]);
+                player.info.level++;
+            }
+        }
+        #endregion
+
         #region rewards
         /// <summary>Adds an award of a CommonAwardType kind: 1 diamonds (goldnum), 2 score, 3 coins (coinnum), 7 energy.</summary>
         static void GiveAward(Player player, int type, int num)
@@ -164,10 +287,11 @@ namespace GameServer
             }
         }
 
-        /// <summary>After a reward: the player's new values.</summary>
+        /// <summary>After a reward: the player's new values and quests.</summary>
         void SendRewardUpdates(Session session)
         {
             session.Send(new MsgUpdatePlayer() { playerinfo = session.player.info });
+            session.Send(QuestInfo(session.player));
         }
 
         /// <summary>The data rows of a config table (Resources XML/&lt;name&gt;), after its title and column-name rows.</summary>
