@@ -30,6 +30,7 @@ public static class Scenes
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
             ("Activity", new[] { typeof(ActivityBorderLogicControl) }),
             ("Mission", new[] { typeof(MissionBorderLogicControl) }),
+            ("Guide", new[] { typeof(NewPlayerGuideManager) }),
         },
     };
 

@@ -6,13 +6,28 @@ using game_common.net_msg;
 /// <summary>
 /// The reward messages of the scene server, handed to the screens that show them: the daily
 /// sign-in and the exchange code (the activity panel, view 19), the quests (the task button's red
-/// dot through TIPLogicManager, and a claimed reward).
+/// dot through TIPLogicManager, and a claimed reward), a level reached (the level-up popup, which
+/// claims the level reward), the offline reward and the lobby guide (both on the first lobby view
+/// after a scene login).
 /// </summary>
 public partial class GameSceneManagerImpl
 {
+    // The level last seen for the player, so a higher one is a level-up.
+    uint mRewardPlayerId;
+    uint mRewardLevel;
+    // Set by each scene login: the first lobby view then starts the guide and shows the offline reward.
+    bool mRewardLobbyPending;
+    MsgOffLineReward mOffLineReward;
+
     void InitRewards()
     {
         ZalveLor net = ZalveLor.instance;
+        net.AddMessageListener<MsgUpdatePlayer>(OnRewardPlayerUpdate);
+        net.AddMessageListener<MsgGetLevelReward>(OnResponseLevelReward);
+        net.AddMessageListener<MsgOffLineReward>(OnResponseOffLineReward);
+        net.AddMessageListener<MsgPlayerGuideStep>(OnResponseGuideStep);
+        net.AddMessageListener<MsgMapURL>(OnRewardSceneLogin);
+        ViewManager.instance.OnUpdateViewCallback += OnRewardView;
         net.AddMessageListener<MsgDailySign>(OnResponseDailySign);
         net.AddMessageListener<MsgExchangeCode>(OnResponseExchangeCode);
         net.AddMessageListener<MsgUpdateQuestInfo>(OnResponseQuestInfo);
@@ -22,6 +37,12 @@ public partial class GameSceneManagerImpl
     void ReleaseRewards()
     {
         ZalveLor net = ZalveLor.instance;
+        net.RemoveMessageListener<MsgUpdatePlayer>(OnRewardPlayerUpdate);
+        net.RemoveMessageListener<MsgGetLevelReward>(OnResponseLevelReward);
+        net.RemoveMessageListener<MsgOffLineReward>(OnResponseOffLineReward);
+        net.RemoveMessageListener<MsgPlayerGuideStep>(OnResponseGuideStep);
+        net.RemoveMessageListener<MsgMapURL>(OnRewardSceneLogin);
+        ViewManager.instance.OnUpdateViewCallback -= OnRewardView;
         net.RemoveMessageListener<MsgDailySign>(OnResponseDailySign);
         net.RemoveMessageListener<MsgExchangeCode>(OnResponseExchangeCode);
         net.RemoveMessageListener<MsgUpdateQuestInfo>(OnResponseQuestInfo);
@@ -103,5 +124,68 @@ public partial class GameSceneManagerImpl
         {
             ZalveLor.instance.SendMsg(new MsgUpdateQuestInfo());
         }
+    }
+
+    /// <summary>A higher level than the one last seen for the same player shows the level-up popup.</summary>
+    void OnRewardPlayerUpdate(Msg msg, MsgRouter target)
+    {
+        MsgUpdatePlayer update = msg as MsgUpdatePlayer;
+        if (update == null || update.playerinfo == null)
+        {
+            return;
+        }
+        bool levelUp = update.playerinfo.playerid == mRewardPlayerId && update.playerinfo.level > mRewardLevel;
+        mRewardPlayerId = update.playerinfo.playerid;
+        mRewardLevel = update.playerinfo.level;
+        if (levelUp)
+        {
+            UpgradeEFController.instance.ShowLevelUpEffect();
+        }
+    }
+
+    void OnResponseLevelReward(Msg msg, MsgRouter target)
+    {
+        MsgGetLevelReward reward = msg as MsgGetLevelReward;
+        if (reward != null && reward.result != (uint)game_common.ErrorCodes.NO_ERROR)
+        {
+            Dialog.AlertServerErrorCode(reward.result);
+        }
+    }
+
+    void OnResponseOffLineReward(Msg msg, MsgRouter target)
+    {
+        mOffLineReward = msg as MsgOffLineReward;
+    }
+
+    void OnResponseGuideStep(Msg msg, MsgRouter target)
+    {
+        // NewPlayerGuideManager.OnRequestStartStep waits for the first step.
+        Dialog.CloseWaiting();
+    }
+
+    void OnRewardSceneLogin(Msg msg, MsgRouter target)
+    {
+        MsgMapURL mapUrl = msg as MsgMapURL;
+        mRewardLobbyPending = mapUrl != null && string.IsNullOrEmpty(mapUrl.failreason);
+    }
+
+    /// <summary>The first lobby view after a scene login: the offline reward is shown and the guide asks for its step.</summary>
+    void OnRewardView(int view)
+    {
+        if (!mRewardLobbyPending || view != ViewManager.MAIN_VIEW || Application.loadedLevelName != GameUtil.SCENE_MAIN)
+        {
+            return;
+        }
+        mRewardLobbyPending = false;
+        if (mOffLineReward != null)
+        {
+            GameObject window = Instantiate(PrefabPool.instance.GetPrefabByKeyName("CommonUI/OffLineReward")) as GameObject;
+            Dialog.ShowWindow(window, true, true);
+            OffLineReward reward = window.GetComponent<OffLineReward>();
+            reward.IsShow = true;
+            reward.Set(mOffLineReward);
+            mOffLineReward = null;
+        }
+        NewPlayerGuideManager.instance.OnRequestStartStep();
     }
 }

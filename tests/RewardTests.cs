@@ -19,6 +19,10 @@ public class RewardTests : GameTest
     {
         if (DailySignIn.Size == 0) DailySignIn.ReadConfig();
         if (GameText.ReadConfigItem(510) == null) GameText.ReadConfig();
+        if (Quest.Size == 0) Quest.ReadConfig();
+        if (PlayerLevel.ReadConfigItem(1) == null) PlayerLevel.ReadConfig();
+        if (NewPlayerGuideInfo.ReadConfigItem(1) == null) NewPlayerGuideInfo.ReadConfig();
+        if (OffLine.ReadConfigItem(1) == null) OffLine.ReadConfig();
     }
 
     /// <summary>Logs in and waits for the lobby scene, where the screens are made.</summary>
@@ -107,7 +111,6 @@ public class RewardTests : GameTest
     public void QuestProgressFromThePlayerAndRewardOnce()
     {
         LoadTables();
-        if (Quest.Size == 0) Quest.ReadConfig();
         LogInToLobby("quester");
         int tip = -1;
         Notice.NoticeFun<TipType, int> onTip = (type, count) => { if (type == TipType.Task) tip = count; };
@@ -139,5 +142,59 @@ public class RewardTests : GameTest
         ZalveLor.instance.SendMsg(new MsgGetQuestReward() { type = 3 });
         Assert.True(PlayerLoop.RunUntil(() => reward().result == (uint)ErrorCodes.QUEST_NOT_DONE, 10f));
         Notice.OnResponseTipCount.Release(onTip);
+    }
+
+    [Fact]
+    public void LobbyGuideThenLevelUpRewardOnceThenOfflineReward()
+    {
+        LoadTables();
+        LogInToLobby("climber");
+        GameObject guide = PlayerLoop.CreatePlaceholder("Guide", typeof(NewPlayerGuideManager));
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        PlayerLoop.Run(0.5f);
+
+        // The first lobby view starts the guide: step 1's dialog, a click on the modal ends it,
+        // step 2 follows, and after the last step the guide is done.
+        Transform dialog = null;
+        Assert.True(PlayerLoop.RunUntil(() => (dialog = Made(guide, "GuideMessageDialog(Clone)")) != null, 10f), "no guide");
+        Assert.Equal("新手指引", dialog.Find("Title").GetComponent<UILabel>().text);
+        Transform modal = guide.transform.Find("mModal");
+        Click(modal);
+        Assert.True(PlayerLoop.RunUntil(() => modal.GetComponent<UIEventListener>().onClick != null, 10f), "no step 2");
+        Click(modal);
+        Assert.True(PlayerLoop.RunUntil(() => LocalData.instance.GetBoolValue("New_Guide_Player"), 10f));
+
+        // A rename ends quest 3, whose experience reaches level 2: the level-up popup claims the
+        // level's reward when its clip shows the award button (AnimationEvent2), once.
+        Func<MsgGetLevelReward> levelReward = Last<MsgGetLevelReward>();
+        ZalveLor.instance.SendMsg(new MsgChangeName() { newname = "climber2" });
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.name == "climber2", 10f));
+        ZalveLor.instance.SendMsg(new MsgGetQuestReward() { type = 3 });
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.level == 2, 10f));
+        LevelUpAnimtiaon popup = null;
+        Assert.True(PlayerLoop.RunUntil(() => (popup = UnityEngine.Object.FindObjectOfType<LevelUpAnimtiaon>()) != null, 10f), "no level-up popup");
+        uint coins = PlayerData.instance.playerInfo.coinnum;
+        int energy = PlayerData.instance.playerInfo.energy;
+        popup.AnimationEvent2();
+        Assert.True(PlayerLoop.RunUntil(() => levelReward() != null && PlayerData.instance.playerInfo.coinnum != coins, 10f));
+        Assert.Equal(coins + StandInServer.LevelRewardCoin, PlayerData.instance.playerInfo.coinnum);
+        Assert.Equal(energy + PlayerLevel.ReadConfigItem(2).RecoverEnergy, PlayerData.instance.playerInfo.energy);
+        ZalveLor.instance.SendMsg(new MsgGetLevelReward());
+        Assert.True(PlayerLoop.RunUntil(() => levelReward().result != 0, 10f));
+        Assert.Equal((uint)ErrorCodes.LEVEL_REWARD_TAKEN, levelReward().result);
+
+        // Three hours away earn three hours of the OffLine table's coins and score, shown in the lobby.
+        coins = PlayerData.instance.playerInfo.coinnum;
+        TestGame.Restart();
+        PlayerLoop.Run(2f);
+        m_server.rewardClock = () => DateTime.Now.AddHours(3.5);
+        // The text names the player's tank: the tank list is made (the garage's start, not joined yet).
+        TankManager.instance.Initialize();
+        LogInToLobby("climber");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        OffLineReward shown = null;
+        Assert.True(PlayerLoop.RunUntil(() => (shown = UnityEngine.Object.FindObjectOfType<OffLineReward>()) != null, 10f), "no offline reward");
+        Assert.Equal(coins + 3 * (uint)OffLine.ReadConfigItem(1).Coin, PlayerData.instance.playerInfo.coinnum);
+        Assert.Equal("x" + 3 * OffLine.ReadConfigItem(1).Coin, shown.transform.Find("Coin/Num").GetComponent<UILabel>().text);
     }
 }

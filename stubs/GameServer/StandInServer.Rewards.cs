@@ -20,6 +20,10 @@ namespace GameServer
             public bool giftCodeTaken;
             public int signTotal;
             public readonly HashSet<int> questRewarded = new HashSet<int>();
+            // the level whose reward was taken; a new player starts at level 1 with nothing to take
+            public uint levelRewarded = 1;
+            public DateTime lastSeen;
+            public int guideStep = -1;
         }
 
         /// <summary>The server's clock for daily rewards (a test may move it).</summary>
@@ -52,6 +56,10 @@ namespace GameServer
             sceneHandlers[typeof(MsgUpdateQuestInfo)] = OnQuestInfo;
             sceneHandlers[typeof(MsgGetQuestReward)] = OnGetQuestReward;
             m_onSceneLogin.Add(session => session.Send(QuestInfo(session.player)));
+            sceneHandlers[typeof(MsgGetLevelReward)] = OnGetLevelReward;
+            sceneHandlers[typeof(MsgPlayerGuideStep)] = OnPlayerGuideStep;
+            m_onSceneLogin.Add(SendOffLineReward);
+            m_seenTimer = new System.Threading.Timer(state => MarkSeen(), null, 0, 1000);
         }
 
         #region daily sign-in and exchange code (J7)
@@ -164,7 +172,7 @@ namespace GameServer
         {
             { 1, new QuestRule() { measure = p => p.signTotal, target = 1, coin = 500, exp = 100 } },
             { 2, new QuestRule() { measure = p => p.giftCodeTaken ? 1 : 0, target = 1, coin = 500, exp = 100 } },
-            { 3, new QuestRule() { measure = p => p.signTotal, target = 3, coin = 3000, exp = 100 } },
+            { 3, new QuestRule() { measure = p => p.renames, target = 1, coin = 1000, exp = 150 } },
             { 4, new QuestRule() { measure = p => (int)p.info.level, target = 2, coin = 2000, exp = 0 } },
         };
 
@@ -263,6 +271,136 @@ namespace GameServer
                 player.info.experience -= int.Parse(row[1]);
                 player.info.level++;
             }
+        }
+
+        /// <summary>What the level-up popup shows besides the level's RecoverEnergy: this many coins.</summary>
+        public const int LevelRewardCoin = 10;
+
+        /// <summary>The reward of the level reached (coins, and the PlayerLevel table's RecoverEnergy as energy), once per level.</summary>
+        void OnGetLevelReward(Session session, Msg msg)
+        {
+            Player player = session.player;
+            if (player == null)
+            {
+                return;
+            }
+            MsgGetLevelReward answer = new MsgGetLevelReward();
+            lock (m_players)
+            {
+                answer.level = (int)player.info.level;
+                string[] row = RewardTable("PlayerLevel").Find(r => r[0] == player.info.level.ToString());
+                if (player.levelRewarded >= player.info.level || row == null)
+                {
+                    answer.result = (uint)ErrorCodes.LEVEL_REWARD_TAKEN;
+                }
+                else
+                {
+                    player.levelRewarded = player.info.level;
+                    answer.coin = LevelRewardCoin;
+                    answer.energy = int.Parse(row[4]);
+                    player.info.coinnum += (uint)answer.coin;
+                    player.info.energy += answer.energy;
+                }
+            }
+            session.Send(answer);
+            if (answer.result == 0)
+            {
+                SendRewardUpdates(session);
+            }
+        }
+        #endregion
+
+        #region offline reward (J26)
+        System.Threading.Timer m_seenTimer;
+
+        /// <summary>Every second, the players online are seen now.</summary>
+        void MarkSeen()
+        {
+            if (m_stopped)
+            {
+                m_seenTimer.Dispose();
+                return;
+            }
+            DateTime now = rewardClock();
+            lock (m_players)
+            {
+                foreach (Session s in SceneSessions())
+                {
+                    s.player.lastSeen = now;
+                }
+            }
+        }
+
+        /// <summary>
+        /// At scene login: each full hour away, up to the ExpType table's Time1 hours of the
+        /// player's level, earns the OffLine table's Coin and Score of the player's tank (row 1 when
+        /// the tank has none).
+        /// </summary>
+        void SendOffLineReward(Session session)
+        {
+            Player player = session.player;
+            MsgOffLineReward reward = null;
+            lock (m_players)
+            {
+                DateTime now = rewardClock();
+                if (player.lastSeen != default(DateTime))
+                {
+                    string[] cap = RewardTable("ExpType").Find(r => r[0] == player.info.level.ToString());
+                    int hours = (int)Math.Min((now - player.lastSeen).TotalHours, cap != null ? int.Parse(cap[1]) : 0);
+                    List<string[]> rows = RewardTable("OffLine");
+                    string[] row = rows.Find(r => r[0] == player.info.curtanktype.ToString()) ?? rows.Find(r => r[0] == "1");
+                    if (hours > 0 && row != null)
+                    {
+                        reward = new MsgOffLineReward() { score = int.Parse(row[1]) * hours, coin = int.Parse(row[2]) * hours };
+                        player.info.score += reward.score;
+                        player.info.coinnum += (uint)reward.coin;
+                    }
+                }
+                player.lastSeen = now;
+            }
+            if (reward != null)
+            {
+                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+                session.Send(reward);
+            }
+        }
+        #endregion
+
+        #region lobby guide (J26)
+        /// <summary>Step ids above this end the guide (GuideCommon.MAX_STEP).</summary>
+        public const int GuideMaxStep = 26;
+
+        /// <summary>
+        /// Action 0 asks the player's step: the first step of the NewPlayerGuideInfo table for a new
+        /// player, 0 once the guide is done. Action 1 ends the step given: the next step of the
+        /// table follows, or GuideMaxStep + 1 when it was the last.
+        /// </summary>
+        void OnPlayerGuideStep(Session session, Msg msg)
+        {
+            MsgPlayerGuideStep request = (MsgPlayerGuideStep)msg;
+            Player player = session.player;
+            if (player == null)
+            {
+                return;
+            }
+            MsgPlayerGuideStep answer = new MsgPlayerGuideStep();
+            lock (m_players)
+            {
+                List<int> steps = RewardTable("NewPlayerGuideInfo").ConvertAll(r => int.Parse(r[0]));
+                steps.Sort();
+                if (player.guideStep < 0)
+                {
+                    player.guideStep = steps.Count > 0 ? steps[0] : 0;
+                }
+                answer.step = player.guideStep;
+                if (request.action == 1 && request.step == player.guideStep && player.guideStep > 0)
+                {
+                    int next = steps.Find(s => s > request.step);
+                    player.guideStep = next;
+                    answer.step = next > 0 ? next : GuideMaxStep + 1;
+                }
+            }
+            session.Send(answer);
         }
         #endregion
 
