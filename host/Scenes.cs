@@ -31,6 +31,7 @@ public static class Scenes
             ("Activity", new[] { typeof(ActivityBorderLogicControl) }),
             ("Mission", new[] { typeof(MissionBorderLogicControl) }),
             ("Guide", new[] { typeof(NewPlayerGuideManager) }),
+            ("CommonActivity", new[] { typeof(CommonActivityBorderLogic) }),
         },
     };
 

@@ -18,6 +18,9 @@ public class ActivityDynamicLogic : MonoBehaviour
     public const int SIGN_CHECK = 1;
     public const int SIGN_CLAIM = 2;
 
+    /// <summary>Whether today is signed, as the server last said.</summary>
+    public static bool SignedToday = false;
+
     GameObject mDailySign;
     ExchangeCode mExchange;
     UILabel mTimeReset;

@@ -8,7 +8,7 @@ using game_common.net_msg;
 /// sign-in and the exchange code (the activity panel, view 19), the quests (the task button's red
 /// dot through TIPLogicManager, and a claimed reward), a level reached (the level-up popup, which
 /// claims the level reward), the offline reward and the lobby guide (both on the first lobby view
-/// after a scene login).
+/// after a scene login), the seven-day quests (the bottom bar's and the activities' red dot).
 /// </summary>
 public partial class GameSceneManagerImpl
 {
@@ -18,6 +18,8 @@ public partial class GameSceneManagerImpl
     // Set by each scene login: the first lobby view then starts the guide and shows the offline reward.
     bool mRewardLobbyPending;
     MsgOffLineReward mOffLineReward;
+    // Seven-day quests whose reward can be taken, as last said (it comes before the lobby is made).
+    int mSevenQuestCount;
 
     void InitRewards()
     {
@@ -27,6 +29,8 @@ public partial class GameSceneManagerImpl
         net.AddMessageListener<MsgOffLineReward>(OnResponseOffLineReward);
         net.AddMessageListener<MsgPlayerGuideStep>(OnResponseGuideStep);
         net.AddMessageListener<MsgMapURL>(OnRewardSceneLogin);
+        net.AddMessageListener<MsgSevenQuestState>(OnResponseSevenQuestState);
+        net.AddMessageListener<MsgGetSevenQuestReward>(OnResponseSevenQuestReward);
         ViewManager.instance.OnUpdateViewCallback += OnRewardView;
         net.AddMessageListener<MsgDailySign>(OnResponseDailySign);
         net.AddMessageListener<MsgExchangeCode>(OnResponseExchangeCode);
@@ -42,6 +46,8 @@ public partial class GameSceneManagerImpl
         net.RemoveMessageListener<MsgOffLineReward>(OnResponseOffLineReward);
         net.RemoveMessageListener<MsgPlayerGuideStep>(OnResponseGuideStep);
         net.RemoveMessageListener<MsgMapURL>(OnRewardSceneLogin);
+        net.RemoveMessageListener<MsgSevenQuestState>(OnResponseSevenQuestState);
+        net.RemoveMessageListener<MsgGetSevenQuestReward>(OnResponseSevenQuestReward);
         ViewManager.instance.OnUpdateViewCallback -= OnRewardView;
         net.RemoveMessageListener<MsgDailySign>(OnResponseDailySign);
         net.RemoveMessageListener<MsgExchangeCode>(OnResponseExchangeCode);
@@ -68,6 +74,10 @@ public partial class GameSceneManagerImpl
             {
                 Notice.OnSwitchToView.Fire(ViewManager.ACTIVITY_VIEW);
             }
+        }
+        if (sign.result == (uint)game_common.ErrorCodes.NO_ERROR)
+        {
+            ActivityDynamicLogic.SignedToday = sign.signed != 0;
         }
         ActivityBorderLogicControl activity = FindObjectOfType<ActivityBorderLogicControl>();
         if (activity != null)
@@ -177,6 +187,7 @@ public partial class GameSceneManagerImpl
             return;
         }
         mRewardLobbyPending = false;
+        ShowSevenQuestCount();
         if (mOffLineReward != null)
         {
             GameObject window = Instantiate(PrefabPool.instance.GetPrefabByKeyName("CommonUI/OffLineReward")) as GameObject;
@@ -187,5 +198,47 @@ public partial class GameSceneManagerImpl
             mOffLineReward = null;
         }
         NewPlayerGuideManager.instance.OnRequestStartStep();
+    }
+
+    /// <summary>The count of seven-day quests whose reward can be taken goes to the bottom bar and the activities (view 20).</summary>
+    void OnResponseSevenQuestState(Msg msg, MsgRouter target)
+    {
+        MsgSevenQuestState state = msg as MsgSevenQuestState;
+        if (state == null)
+        {
+            return;
+        }
+        mSevenQuestCount = state.quest.FindAll(q => q.state == MissionDynamicLogic.QUEST_DONE).Count;
+        ShowSevenQuestCount();
+    }
+
+    void ShowSevenQuestCount()
+    {
+        int count = mSevenQuestCount;
+        SlicedBottomLogicControl bottom = FindObjectOfType<SlicedBottomLogicControl>();
+        if (bottom != null)
+        {
+            bottom.UpdateSevenQuestState(count);
+        }
+        CommonActivityBorderLogic activities = FindObjectOfType<CommonActivityBorderLogic>();
+        if (activities != null)
+        {
+            activities.UpdateSevenQuestState(count);
+        }
+    }
+
+    void OnResponseSevenQuestReward(Msg msg, MsgRouter target)
+    {
+        MsgGetSevenQuestReward reward = msg as MsgGetSevenQuestReward;
+        if (reward == null)
+        {
+            return;
+        }
+        if (reward.result != (uint)game_common.ErrorCodes.NO_ERROR)
+        {
+            Dialog.AlertServerErrorCode(reward.result);
+            return;
+        }
+        Dialog.ShowCommonAward(new object[] { CommonAwardType.Gold, reward.gold, 0 });
     }
 }

@@ -15,6 +15,9 @@ public class WWWManagerImpl : WWWManager
     {
         new string[] { GameUtil.CONFIG_BUNDLE, "XML" },
         new string[] { GameUtil.SOUND_UI_ASSET, "Sounds" },
+        // the activity views (CommonActivityLoader): blank where no bundle ships
+        new string[] { "activitybase", "Activity" },
+        new string[] { "activity1", "Activity" },
     };
 
     bool mLoading = false;

@@ -197,4 +197,32 @@ public class RewardTests : GameTest
         Assert.Equal(coins + 3 * (uint)OffLine.ReadConfigItem(1).Coin, PlayerData.instance.playerInfo.coinnum);
         Assert.Equal("x" + 3 * OffLine.ReadConfigItem(1).Coin, shown.transform.Find("Coin/Num").GetComponent<UILabel>().text);
     }
+
+    [Fact]
+    public void SevenDayQuestsShowOnTheBottomBarAndRewardOnce()
+    {
+        LoadTables();
+        WWWManager.Instance.OnInit();
+        LogInToLobby("weekly");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        GameObject bottom = PlayerLoop.CreatePlaceholder("SlicedBottom", typeof(SlicedBottomLogicControl));
+        GameObject activities = PlayerLoop.CreatePlaceholder("CommonActivity", typeof(CommonActivityBorderLogic));
+        Assert.True(PlayerLoop.RunUntil(() => Made(bottom, "SevenDay") != null && Made(bottom, "SevenDay").Find("Tip").gameObject.activeSelf, 10f), "no seven-day red dot");
+
+        // Day 1's quest is done by this login: its reward is taken once; day 2's is not done.
+        Func<MsgGetSevenQuestReward> reward = Last<MsgGetSevenQuestReward>();
+        uint gold = PlayerData.instance.playerInfo.goldnum;
+        ZalveLor.instance.SendMsg(new MsgGetSevenQuestReward() { type = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.goldnum == gold + StandInServer.SevenQuestGold, 10f));
+        Assert.True(PlayerLoop.RunUntil(() => !Made(bottom, "SevenDay").Find("Tip").gameObject.activeSelf, 10f));
+        ZalveLor.instance.SendMsg(new MsgGetSevenQuestReward() { type = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => reward().result != 0, 10f));
+        Assert.Equal((uint)ErrorCodes.SEVEN_QUEST_REWARDED, reward().result);
+        ZalveLor.instance.SendMsg(new MsgGetSevenQuestReward() { type = 2 });
+        Assert.True(PlayerLoop.RunUntil(() => reward().result == (uint)ErrorCodes.SEVEN_QUEST_NOT_DONE, 10f));
+
+        // The bottom bar opens the activities (view 20): the base view of its bundle, blank here.
+        Click(Made(bottom, "SevenDay"));
+        Assert.True(PlayerLoop.RunUntil(() => Made(activities, "ActivityBase_prefab(Clone)") != null, 10f), "no activity view");
+    }
 }

@@ -24,6 +24,8 @@ namespace GameServer
             public uint levelRewarded = 1;
             public DateTime lastSeen;
             public int guideStep = -1;
+            public readonly HashSet<DateTime> loginDays = new HashSet<DateTime>();
+            public readonly HashSet<int> sevenRewarded = new HashSet<int>();
         }
 
         /// <summary>The server's clock for daily rewards (a test may move it).</summary>
@@ -59,6 +61,15 @@ namespace GameServer
             sceneHandlers[typeof(MsgGetLevelReward)] = OnGetLevelReward;
             sceneHandlers[typeof(MsgPlayerGuideStep)] = OnPlayerGuideStep;
             m_onSceneLogin.Add(SendOffLineReward);
+            sceneHandlers[typeof(MsgGetSevenQuestReward)] = OnGetSevenQuestReward;
+            m_onSceneLogin.Add(session =>
+            {
+                lock (m_players)
+                {
+                    session.player.loginDays.Add(rewardClock().Date);
+                }
+                session.Send(SevenQuestState(session.player));
+            });
             m_seenTimer = new System.Threading.Timer(state => MarkSeen(), null, 0, 1000);
         }
 
@@ -401,6 +412,65 @@ namespace GameServer
                 }
             }
             session.Send(answer);
+        }
+        #endregion
+
+        #region seven-day quests (J8)
+        /// <summary>What each seven-day quest gives, in diamonds (goldnum).</summary>
+        public const int SevenQuestGold = 20;
+
+        /// <summary>The SevenActivityInfo quests: quest N is done once the player has logged in on N days; rewarded (2), done (1) or not yet (0).</summary>
+        MsgSevenQuestState SevenQuestState(Player player)
+        {
+            MsgSevenQuestState state = new MsgSevenQuestState();
+            lock (m_players)
+            {
+                foreach (string[] row in RewardTable("SevenActivityInfo"))
+                {
+                    int type = int.Parse(row[0]);
+                    state.quest.Add(new SevenQuestData()
+                    {
+                        type = type,
+                        state = player.sevenRewarded.Contains(type) ? 2 : player.loginDays.Count >= type ? 1 : 0
+                    });
+                }
+            }
+            return state;
+        }
+
+        void OnGetSevenQuestReward(Session session, Msg msg)
+        {
+            MsgGetSevenQuestReward request = (MsgGetSevenQuestReward)msg;
+            Player player = session.player;
+            if (player == null)
+            {
+                return;
+            }
+            MsgGetSevenQuestReward answer = new MsgGetSevenQuestReward() { type = request.type };
+            lock (m_players)
+            {
+                SevenQuestData quest = SevenQuestState(player).quest.Find(q => q.type == request.type);
+                if (quest != null && quest.state == 2)
+                {
+                    answer.result = (uint)ErrorCodes.SEVEN_QUEST_REWARDED;
+                }
+                else if (quest == null || quest.state == 0)
+                {
+                    answer.result = (uint)ErrorCodes.SEVEN_QUEST_NOT_DONE;
+                }
+                else
+                {
+                    player.sevenRewarded.Add(request.type);
+                    player.info.goldnum += SevenQuestGold;
+                    answer.gold = SevenQuestGold;
+                }
+            }
+            session.Send(answer);
+            if (answer.result == 0)
+            {
+                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+                session.Send(SevenQuestState(player));
+            }
         }
         #endregion
 

@@ -1602,17 +1602,46 @@ namespace game_common.net_msg
             _MsgId = 306127982;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"type", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int type = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"state", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int state = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        type = reader.ReadInt32();
+                        break;
+                    case 2:
+                        state = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (type != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(type, writer);
+            }
+            if (state != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(state, writer);
+            }
         }
     }
 
@@ -1624,17 +1653,45 @@ namespace game_common.net_msg
             _MsgId = 2013737162;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [ProtoBuf.ProtoMember(1, Name = @"quest", DataFormat = ProtoBuf.DataFormat.Default)]
+        public readonly List<SevenQuestData> quest = new List<SevenQuestData>();
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        {
+                            int fieldNumber = reader.FieldNumber;
+                            do
+                            {
+                                SubItemToken token = ProtoReader.StartSubItem(reader);
+                                SevenQuestData item = new SevenQuestData();
+                                item.Read(reader);
+                                quest.Add(item);
+                                ProtoReader.EndSubItem(token, reader);
+                            } while (reader.TryReadFieldHeader(fieldNumber));
+                            break;
+                        }
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            foreach (SevenQuestData item in quest)
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+                item.Write(writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
         }
     }
 
@@ -1646,17 +1703,58 @@ namespace game_common.net_msg
             _MsgId = 1492359185;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"type", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int type = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint result = default(uint);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"gold", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int gold = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        type = reader.ReadInt32();
+                        break;
+                    case 2:
+                        result = reader.ReadUInt32();
+                        break;
+                    case 3:
+                        gold = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (type != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(type, writer);
+            }
+            if (result != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(result, writer);
+            }
+            if (gold != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(gold, writer);
+            }
         }
     }
 
