@@ -183,7 +183,7 @@ public class RewardTests : GameTest
         Assert.True(PlayerLoop.RunUntil(() => levelReward().result != 0, 10f));
         Assert.Equal((uint)ErrorCodes.LEVEL_REWARD_TAKEN, levelReward().result);
 
-        // Three hours away earn three hours of the OffLine table's coins and score, shown in the lobby.
+        // Away for three hours and more: three hours of the OffLine table's coins and score, shown in the lobby.
         coins = PlayerData.instance.playerInfo.coinnum;
         TestGame.Restart();
         PlayerLoop.Run(2f);
@@ -196,6 +196,10 @@ public class RewardTests : GameTest
         Assert.True(PlayerLoop.RunUntil(() => (shown = UnityEngine.Object.FindObjectOfType<OffLineReward>()) != null, 10f), "no offline reward");
         Assert.Equal(coins + 3 * (uint)OffLine.ReadConfigItem(1).Coin, PlayerData.instance.playerInfo.coinnum);
         Assert.Equal("x" + 3 * OffLine.ReadConfigItem(1).Coin, shown.transform.Find("Coin/Num").GetComponent<UILabel>().text);
+        // With the guide done, the day's first login asks for the sign-in state, which opens the
+        // activity panel while today is not signed.
+        Assert.True(PlayerLoop.RunUntil(() => ViewManager.instance.ViewState == ViewManager.ACTIVITY_VIEW, 10f), "no daily sign-in check");
+        Assert.True(LocalData.instance.GetDaylyValue(LocalData.DAILY_SIGN));
     }
 
     [Fact]

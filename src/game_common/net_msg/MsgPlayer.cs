@@ -558,6 +558,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>The quests with the progress the server computed; sent empty by the client to ask for them.</summary>
     [Serializable, ProtoContract(Name = @"MsgUpdateQuestInfo")]
     public partial class MsgUpdateQuestInfo : Msg
     {
@@ -608,6 +609,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>Claims a done quest's reward (type); the answer has the result (0 or an ErrorCodes value) and the reward.</summary>
     [Serializable, ProtoContract(Name = @"MsgGetQuestReward")]
     public partial class MsgGetQuestReward : Msg
     {
@@ -932,6 +934,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>Claims the reward of the level reached; the answer has the level, the result and the reward.</summary>
     [Serializable, ProtoContract(Name = @"MsgGetLevelReward")]
     public partial class MsgGetLevelReward : Msg
     {
@@ -1194,6 +1197,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>Daily sign-in: action 0 asks the state, 1 is the once-a-day check, 2 signs today; the answer has the result, the days signed in this round and whether today is signed.</summary>
     [Serializable, ProtoContract(Name = @"MsgDailySign")]
     public partial class MsgDailySign : Msg
     {
@@ -1594,6 +1598,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>One seven-day quest (SevenActivityInfo type): under way (0), done (1) or rewarded (2).</summary>
     [Serializable, ProtoContract(Name = @"SevenQuestData")]
     public partial class SevenQuestData : Msg
     {
@@ -1645,6 +1650,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>The seven-day quests of the player.</summary>
     [Serializable, ProtoContract(Name = @"MsgSevenQuestState")]
     public partial class MsgSevenQuestState : Msg
     {
@@ -1695,6 +1701,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>Claims a done seven-day quest's reward; the answer has the result and the diamonds given.</summary>
     [Serializable, ProtoContract(Name = @"MsgGetSevenQuestReward")]
     public partial class MsgGetSevenQuestReward : Msg
     {
