@@ -23,6 +23,8 @@ public class ActivityDynamicLogic : MonoBehaviour
 
     GameObject mDailySign;
     ExchangeCode mExchange;
+    UIToggle mToggleSign;
+    UIToggle mToggleExchange;
     UILabel mTimeReset;
     UITable mTable;
     DailySignIn[] mDays = new DailySignIn[0];
@@ -35,8 +37,8 @@ public class ActivityDynamicLogic : MonoBehaviour
         {
             mInit = true;
             BindingParams pars = GetComponent<BindingParams>();
-            UIToggle toggleSign = pars.GetFieldByName("ToggleDailySign") as UIToggle;
-            UIToggle toggleExchange = pars.GetFieldByName("ToggleExchange") as UIToggle;
+            UIToggle toggleSign = mToggleSign = pars.GetFieldByName("ToggleDailySign") as UIToggle;
+            UIToggle toggleExchange = mToggleExchange = pars.GetFieldByName("ToggleExchange") as UIToggle;
             mDailySign = pars.GetFieldByName("DailySign") as GameObject;
             mExchange = pars.GetFieldByName("Exchange") as ExchangeCode;
             if (toggleSign != null)
@@ -55,6 +57,11 @@ public class ActivityDynamicLogic : MonoBehaviour
 
     void ShowTab(bool dailySign)
     {
+        if (mToggleSign != null && mToggleExchange != null)
+        {
+            mToggleSign.value = dailySign;
+            mToggleExchange.value = !dailySign;
+        }
         if (mDailySign != null)
         {
             NGUITools.SetActive(mDailySign, dailySign);
