@@ -38,6 +38,10 @@ public static class Scenes
             ("Rank", new[] { typeof(RankLogicController) }),
             ("Military", new[] { typeof(MilitaryBorderLogicControl) }),
             ("Hegemony", new[] { typeof(HegemonyBorderLogicControl) }),
+            ("Activity", new[] { typeof(ActivityBorderLogicControl) }),
+            ("Mission", new[] { typeof(MissionBorderLogicControl) }),
+            ("Guide", new[] { typeof(NewPlayerGuideManager) }),
+            ("CommonActivity", new[] { typeof(CommonActivityBorderLogic) }),
         },
     };
 

@@ -83,6 +83,7 @@ public partial class GameSceneManagerImpl : GameSceneManager
         net.AddMessageListener<MsgMonthCardState>(OnResponseMonthCardState);
         net.AddMessageListener<MsgRequestGoldLock>(OnResponseGoldLock);
         ListenRanks(net, true);
+        InitRewards();
     }
 
     void Update()
@@ -143,6 +144,7 @@ public partial class GameSceneManagerImpl : GameSceneManager
         net.RemoveMessageListener<MsgMonthCardState>(OnResponseMonthCardState);
         net.RemoveMessageListener<MsgRequestGoldLock>(OnResponseGoldLock);
         ListenRanks(net, false);
+        ReleaseRewards();
         net.Close();
     }
 

@@ -80,7 +80,7 @@ public class RankTests : GameTest
         Assert.Equal("Lv1 列兵", Widget<UILabel>(military, "Rank1/MainProperty/PropertyLevel").text);
         Assert.True(Widget<UISprite>(military, "Rank1/MainProperty/PropertyBorder").gameObject.activeSelf);
         Assert.False(Widget<UISprite>(military, "Rank2/MainProperty/PropertyBorder").gameObject.activeSelf);
-        Assert.Equal("32", Widget<UILabel>(military, "Rank2/Sub1/ProperrtValue").text);
+        Assert.Equal(PlayerLevel.ReadConfigItem(2).Energy.ToString(), Widget<UILabel>(military, "Rank2/Sub1/ProperrtValue").text);
 
         // A medal's click opens its tooltip from MedalConfig.
         GameObject medal = Widget<AccountMedalBinding>(military, "Medals/Medal2").gameObject;

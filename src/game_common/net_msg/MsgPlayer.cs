@@ -558,6 +558,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>The quests with the progress the server computed; sent empty by the client to ask for them.</summary>
     [Serializable, ProtoContract(Name = @"MsgUpdateQuestInfo")]
     public partial class MsgUpdateQuestInfo : Msg
     {
@@ -566,20 +567,49 @@ namespace game_common.net_msg
             _MsgId = 444618378;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [ProtoBuf.ProtoMember(1, Name = @"quest", DataFormat = ProtoBuf.DataFormat.Default)]
+        public readonly List<QuestData> quest = new List<QuestData>();
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        {
+                            int fieldNumber = reader.FieldNumber;
+                            do
+                            {
+                                SubItemToken token = ProtoReader.StartSubItem(reader);
+                                QuestData item = new QuestData();
+                                item.Read(reader);
+                                quest.Add(item);
+                                ProtoReader.EndSubItem(token, reader);
+                            } while (reader.TryReadFieldHeader(fieldNumber));
+                            break;
+                        }
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            foreach (QuestData item in quest)
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+                item.Write(writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
         }
     }
 
+    /// <summary>Claims a done quest's reward (type); the answer has the result (0 or an ErrorCodes value) and the reward.</summary>
     [Serializable, ProtoContract(Name = @"MsgGetQuestReward")]
     public partial class MsgGetQuestReward : Msg
     {
@@ -588,17 +618,70 @@ namespace game_common.net_msg
             _MsgId = 2009405668;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"type", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int type = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint result = default(uint);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"coin", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int coin = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"exp", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int exp = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        type = reader.ReadInt32();
+                        break;
+                    case 2:
+                        result = reader.ReadUInt32();
+                        break;
+                    case 3:
+                        coin = reader.ReadInt32();
+                        break;
+                    case 4:
+                        exp = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (type != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(type, writer);
+            }
+            if (result != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(result, writer);
+            }
+            if (coin != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(coin, writer);
+            }
+            if (exp != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(exp, writer);
+            }
         }
     }
 
@@ -851,6 +934,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>Claims the reward of the level reached; the answer has the level, the result and the reward.</summary>
     [Serializable, ProtoContract(Name = @"MsgGetLevelReward")]
     public partial class MsgGetLevelReward : Msg
     {
@@ -859,17 +943,70 @@ namespace game_common.net_msg
             _MsgId = 1319208049;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"level", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int level = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint result = default(uint);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"coin", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int coin = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"energy", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int energy = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        level = reader.ReadInt32();
+                        break;
+                    case 2:
+                        result = reader.ReadUInt32();
+                        break;
+                    case 3:
+                        coin = reader.ReadInt32();
+                        break;
+                    case 4:
+                        energy = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (level != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(level, writer);
+            }
+            if (result != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(result, writer);
+            }
+            if (coin != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(coin, writer);
+            }
+            if (energy != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(energy, writer);
+            }
         }
     }
 
@@ -1060,6 +1197,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>Daily sign-in: action 0 asks the state, 1 is the once-a-day check, 2 signs today; the answer has the result, the days signed in this round and whether today is signed.</summary>
     [Serializable, ProtoContract(Name = @"MsgDailySign")]
     public partial class MsgDailySign : Msg
     {
@@ -1072,6 +1210,18 @@ namespace game_common.net_msg
         [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"action", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         public int action = default(int);
 
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint result = default(uint);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"days", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int days = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"signed", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int signed = default(int);
+
         public override void Read(ProtoReader reader)
         {
             int field;
@@ -1081,6 +1231,15 @@ namespace game_common.net_msg
                 {
                     case 1:
                         action = reader.ReadInt32();
+                        break;
+                    case 2:
+                        result = reader.ReadUInt32();
+                        break;
+                    case 3:
+                        days = reader.ReadInt32();
+                        break;
+                    case 4:
+                        signed = reader.ReadInt32();
                         break;
                     default:
                         reader.SkipField();
@@ -1095,6 +1254,21 @@ namespace game_common.net_msg
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(action, writer);
+            }
+            if (result != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(result, writer);
+            }
+            if (days != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(days, writer);
+            }
+            if (signed != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(signed, writer);
             }
         }
     }
@@ -1563,6 +1737,7 @@ namespace game_common.net_msg
         }
     }
 
+    /// <summary>One seven-day quest (SevenActivityInfo type): under way (0), done (1) or rewarded (2).</summary>
     [Serializable, ProtoContract(Name = @"SevenQuestData")]
     public partial class SevenQuestData : Msg
     {
@@ -1571,20 +1746,50 @@ namespace game_common.net_msg
             _MsgId = 306127982;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"type", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int type = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"state", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int state = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        type = reader.ReadInt32();
+                        break;
+                    case 2:
+                        state = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (type != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(type, writer);
+            }
+            if (state != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(state, writer);
+            }
         }
     }
 
+    /// <summary>The seven-day quests of the player.</summary>
     [Serializable, ProtoContract(Name = @"MsgSevenQuestState")]
     public partial class MsgSevenQuestState : Msg
     {
@@ -1593,20 +1798,49 @@ namespace game_common.net_msg
             _MsgId = 2013737162;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [ProtoBuf.ProtoMember(1, Name = @"quest", DataFormat = ProtoBuf.DataFormat.Default)]
+        public readonly List<SevenQuestData> quest = new List<SevenQuestData>();
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        {
+                            int fieldNumber = reader.FieldNumber;
+                            do
+                            {
+                                SubItemToken token = ProtoReader.StartSubItem(reader);
+                                SevenQuestData item = new SevenQuestData();
+                                item.Read(reader);
+                                quest.Add(item);
+                                ProtoReader.EndSubItem(token, reader);
+                            } while (reader.TryReadFieldHeader(fieldNumber));
+                            break;
+                        }
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            foreach (SevenQuestData item in quest)
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+                item.Write(writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
         }
     }
 
+    /// <summary>Claims a done seven-day quest's reward; the answer has the result and the diamonds given.</summary>
     [Serializable, ProtoContract(Name = @"MsgGetSevenQuestReward")]
     public partial class MsgGetSevenQuestReward : Msg
     {
@@ -1615,17 +1849,58 @@ namespace game_common.net_msg
             _MsgId = 1492359185;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"type", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int type = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint result = default(uint);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"gold", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int gold = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        type = reader.ReadInt32();
+                        break;
+                    case 2:
+                        result = reader.ReadUInt32();
+                        break;
+                    case 3:
+                        gold = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (type != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(type, writer);
+            }
+            if (result != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(result, writer);
+            }
+            if (gold != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(gold, writer);
+            }
         }
     }
 
@@ -1801,17 +2076,70 @@ namespace game_common.net_msg
             _MsgId = 2119020093;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"type", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int type = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"progress", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int progress = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"target", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int target = default(int);
+
+        [DefaultValue(0)]
+        [ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"state", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int state = default(int);
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                        type = reader.ReadInt32();
+                        break;
+                    case 2:
+                        progress = reader.ReadInt32();
+                        break;
+                    case 3:
+                        target = reader.ReadInt32();
+                        break;
+                    case 4:
+                        state = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (type != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(type, writer);
+            }
+            if (progress != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(progress, writer);
+            }
+            if (target != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(target, writer);
+            }
+            if (state != default(int))
+            {
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+                ProtoWriter.WriteInt32(state, writer);
+            }
         }
     }
 

@@ -1,0 +1,228 @@
+using System;
+using game_common;
+using game_common.net_msg;
+using GameServer;
+using ProtoBuf.Net;
+using SelvaVik.Client;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The reward jobs through the real classes, the stand-in server on loopback: daily sign-in and
+/// exchange code (J7), tasks (J9), level-up, offline reward and lobby guide (J26), seven-day
+/// quests (J8).
+/// </summary>
+[Collection("PlayerLoop")]
+public class RewardTests : GameTest
+{
+    static void LoadTables()
+    {
+        TestGame.ReadTables();
+    }
+
+    /// <summary>Logs in and waits for the lobby scene, where the screens are made.</summary>
+    void LogInToLobby(string account)
+    {
+        LogIn(account);
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
+        PlayerLoop.Run(0.5f);
+    }
+
+    /// <summary>The last message of type T the client receives from now on.</summary>
+    static Func<T> Last<T>() where T : Msg
+    {
+        T last = null;
+        ZalveLor.instance.AddMessageListener<T>((m, r) => last = (T)m);
+        return () => last;
+    }
+
+    /// <summary>An object made under root, by name (Find on a placeholder scene object would make a blank one).</summary>
+    static Transform Made(GameObject root, string name)
+    {
+        foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+        {
+            if (t.name == name) return t;
+        }
+        return null;
+    }
+
+    static void Click(Transform t)
+    {
+        UIEventListener.Get(t.gameObject).onClick(t.gameObject);
+    }
+
+    [Fact]
+    public void DailySignInOncePerDayAndExchangeCodeOnce()
+    {
+        LoadTables();
+        LogInToLobby("signer");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        GameObject activity = PlayerLoop.CreatePlaceholder("Activity", typeof(ActivityBorderLogicControl));
+        PlayerLoop.Run(0.5f);
+        Func<MsgDailySign> sign = Last<MsgDailySign>();
+        Notice.OnSwitchToView.Fire(ViewManager.ACTIVITY_VIEW);
+        Assert.True(PlayerLoop.RunUntil(() => sign() != null, 10f), "no sign-in state");
+        Transform panel = activity.transform.Find("Offset/ActivityDynamic(Clone)");
+        Transform day1 = panel.Find("DailySign/ScrollView/Table/Day1");
+        Assert.True(day1.Find("SelectLight").gameObject.activeSelf);
+
+        uint coins = PlayerData.instance.playerInfo.coinnum;
+        Click(day1.Find("RewardButton"));
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.coinnum == coins + (uint)DailySignIn.ReadConfigItem(1).Num, 10f));
+        Assert.Equal(1, sign().days);
+        Assert.True(day1.Find("Extra").gameObject.activeSelf);
+        Assert.False(day1.Find("RewardButton").GetComponent<UIButton>().isEnabled);
+
+        // A second claim the same day is refused; the next day signs day 2.
+        ZalveLor.instance.SendMsg(new MsgDailySign() { action = ActivityDynamicLogic.SIGN_CLAIM });
+        Assert.True(PlayerLoop.RunUntil(() => sign().result != 0, 10f));
+        Assert.Equal((uint)ErrorCodes.SIGN_ALREADY_TODAY, sign().result);
+        m_server.rewardClock = () => DateTime.Now.AddDays(1);
+        ZalveLor.instance.SendMsg(new MsgDailySign() { action = ActivityDynamicLogic.SIGN_CLAIM });
+        Assert.True(PlayerLoop.RunUntil(() => sign().result == 0 && sign().days == 2, 10f));
+
+        // Exchange codes: a wrong one is refused, a gift code of the server gives its reward once.
+        Func<MsgExchangeCode> exchange = Last<MsgExchangeCode>();
+        ExchangeCode tab = panel.Find("Exchange").GetComponent<ExchangeCode>();
+        UIInput input = panel.Find("Exchange/CodeInput").GetComponent<UIInput>();
+        input.value = "WRONG12";
+        tab.ExchangeAction();
+        Assert.True(PlayerLoop.RunUntil(() => exchange() != null, 10f));
+        Assert.Equal((int)ErrorCodes.EXCHANGE_CODE_WRONG, exchange().ret);
+        Assert.True(panel.Find("Exchange/ExceptInfo").gameObject.activeSelf);
+
+        uint gold = PlayerData.instance.playerInfo.goldnum;
+        input.value = m_server.giftCodes[0];
+        tab.ExchangeAction();
+        Assert.True(PlayerLoop.RunUntil(() => exchange().ret == 1 && PlayerData.instance.playerInfo.goldnum == gold + StandInServer.GiftCodeGold, 10f));
+        Assert.Equal("", input.value);
+        input.value = m_server.giftCodes[0];
+        tab.ExchangeAction();
+        Assert.True(PlayerLoop.RunUntil(() => exchange().ret != 1, 10f));
+        Assert.Equal((int)ErrorCodes.EXCHANGE_CODE_USED, exchange().ret);
+    }
+
+    [Fact]
+    public void QuestProgressFromThePlayerAndRewardOnce()
+    {
+        LoadTables();
+        LogInToLobby("quester");
+        int tip = -1;
+        Notice.NoticeFun<TipType, int> onTip = (type, count) => { if (type == TipType.Task) tip = count; };
+        Notice.OnResponseTipCount.Listen(onTip);
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        GameObject mission = PlayerLoop.CreatePlaceholder("Mission", typeof(MissionBorderLogicControl));
+        PlayerLoop.Run(0.5f);
+        Notice.OnSwitchToView.Fire(ViewManager.TASK_VIEW);
+        Transform quest1 = null;
+        Assert.True(PlayerLoop.RunUntil(() => (quest1 = Made(mission, "Quest1")) != null, 10f), "no quests");
+        Assert.Equal("0/1", quest1.Find("Progress").GetComponent<UILabel>().text);
+        Assert.False(quest1.Find("Button").gameObject.activeSelf);
+
+        // Signing in today finishes quest 1: its reward can be taken, once.
+        ZalveLor.instance.SendMsg(new MsgDailySign() { action = ActivityDynamicLogic.SIGN_CLAIM });
+        Assert.True(PlayerLoop.RunUntil(() => quest1.Find("Button").gameObject.activeSelf, 10f));
+        Assert.Equal(1, tip);
+        Func<MsgGetQuestReward> reward = Last<MsgGetQuestReward>();
+        uint coins = PlayerData.instance.playerInfo.coinnum;
+        Click(quest1.Find("Button"));
+        Assert.True(PlayerLoop.RunUntil(() => quest1.Find("Progress").GetComponent<UILabel>().text == "已领取", 10f));
+        Assert.Equal(0u, reward().result);
+        Assert.Equal(coins + (uint)reward().coin, PlayerData.instance.playerInfo.coinnum);
+        Assert.Equal(0, tip);
+
+        ZalveLor.instance.SendMsg(new MsgGetQuestReward() { type = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => reward().result != 0, 10f));
+        Assert.Equal((uint)ErrorCodes.QUEST_REWARDED, reward().result);
+        ZalveLor.instance.SendMsg(new MsgGetQuestReward() { type = 3 });
+        Assert.True(PlayerLoop.RunUntil(() => reward().result == (uint)ErrorCodes.QUEST_NOT_DONE, 10f));
+        Notice.OnResponseTipCount.Release(onTip);
+    }
+
+    [Fact]
+    public void LobbyGuideThenLevelUpRewardOnceThenOfflineReward()
+    {
+        LoadTables();
+        LogInToLobby("climber");
+        GameObject guide = PlayerLoop.CreatePlaceholder("Guide", typeof(NewPlayerGuideManager));
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        PlayerLoop.Run(0.5f);
+
+        // The first lobby view starts the guide: step 1's dialog, a click on the modal ends it,
+        // step 2 follows, and after the last step the guide is done.
+        Transform dialog = null;
+        Assert.True(PlayerLoop.RunUntil(() => (dialog = Made(guide, "GuideMessageDialog(Clone)")) != null, 10f), "no guide");
+        Assert.Equal("新手指引", dialog.Find("Title").GetComponent<UILabel>().text);
+        Transform modal = guide.transform.Find("mModal");
+        Click(modal);
+        Assert.True(PlayerLoop.RunUntil(() => modal.GetComponent<UIEventListener>().onClick != null, 10f), "no step 2");
+        Click(modal);
+        Assert.True(PlayerLoop.RunUntil(() => LocalData.instance.GetBoolValue("New_Guide_Player"), 10f));
+
+        // A rename ends quest 3, whose experience reaches level 2: the level-up popup claims the
+        // level's reward when its clip shows the award button (AnimationEvent2), once.
+        Func<MsgGetLevelReward> levelReward = Last<MsgGetLevelReward>();
+        Func<MsgChangeName> renamed = Last<MsgChangeName>();
+        ZalveLor.instance.SendMsg(new MsgChangeName() { newname = "climber2" });
+        Assert.True(PlayerLoop.RunUntil(() => renamed() != null && renamed().result == 0, 10f));
+        ZalveLor.instance.SendMsg(new MsgGetQuestReward() { type = 3 });
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.level == 2, 10f));
+        LevelUpAnimtiaon popup = null;
+        Assert.True(PlayerLoop.RunUntil(() => (popup = UnityEngine.Object.FindObjectOfType<LevelUpAnimtiaon>()) != null, 10f), "no level-up popup");
+        uint coins = PlayerData.instance.playerInfo.coinnum;
+        int energy = PlayerData.instance.playerInfo.energy;
+        popup.AnimationEvent2();
+        Assert.True(PlayerLoop.RunUntil(() => levelReward() != null && PlayerData.instance.playerInfo.coinnum != coins, 10f));
+        Assert.Equal(coins + StandInServer.LevelRewardCoin, PlayerData.instance.playerInfo.coinnum);
+        Assert.Equal(energy + PlayerLevel.ReadConfigItem(2).RecoverEnergy, PlayerData.instance.playerInfo.energy);
+        ZalveLor.instance.SendMsg(new MsgGetLevelReward());
+        Assert.True(PlayerLoop.RunUntil(() => levelReward().result != 0, 10f));
+        Assert.Equal((uint)ErrorCodes.LEVEL_REWARD_TAKEN, levelReward().result);
+
+        // Away for three hours and more: three hours of the OffLine table's coins and score, shown in the lobby.
+        coins = PlayerData.instance.playerInfo.coinnum;
+        TestGame.Restart();
+        PlayerLoop.Run(2f);
+        m_server.rewardClock = () => DateTime.Now.AddHours(3.5);
+        // The text names the player's tank: the tank list is made (the garage's start, not joined yet).
+        TankManager.instance.Initialize();
+        LogInToLobby("climber");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        OffLineReward shown = null;
+        Assert.True(PlayerLoop.RunUntil(() => (shown = UnityEngine.Object.FindObjectOfType<OffLineReward>()) != null, 10f), "no offline reward");
+        Assert.Equal(coins + 3 * (uint)OffLine.ReadConfigItem(1).Coin, PlayerData.instance.playerInfo.coinnum);
+        Assert.Equal("x" + 3 * OffLine.ReadConfigItem(1).Coin, shown.transform.Find("Coin/Num").GetComponent<UILabel>().text);
+        // With the guide done, the day's first login asks for the sign-in state, which opens the
+        // activity panel while today is not signed.
+        Assert.True(PlayerLoop.RunUntil(() => ViewManager.instance.ViewState == ViewManager.ACTIVITY_VIEW, 10f), "no daily sign-in check");
+        Assert.True(LocalData.instance.GetDaylyValue(LocalData.DAILY_SIGN));
+    }
+
+    [Fact]
+    public void SevenDayQuestsShowOnTheBottomBarAndRewardOnce()
+    {
+        LoadTables();
+        WWWManager.Instance.OnInit();
+        LogInToLobby("weekly");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        GameObject bottom = PlayerLoop.CreatePlaceholder("SlicedBottom", typeof(SlicedBottomLogicControl));
+        GameObject activities = PlayerLoop.CreatePlaceholder("CommonActivity", typeof(CommonActivityBorderLogic));
+        Assert.True(PlayerLoop.RunUntil(() => Made(bottom, "SevenDay") != null && Made(bottom, "SevenDay").Find("Tip").gameObject.activeSelf, 10f), "no seven-day red dot");
+
+        // Day 1's quest is done by this login: its reward is taken once; day 2's is not done.
+        Func<MsgGetSevenQuestReward> reward = Last<MsgGetSevenQuestReward>();
+        uint gold = PlayerData.instance.playerInfo.goldnum;
+        ZalveLor.instance.SendMsg(new MsgGetSevenQuestReward() { type = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.goldnum == gold + StandInServer.SevenQuestGold, 10f));
+        Assert.True(PlayerLoop.RunUntil(() => !Made(bottom, "SevenDay").Find("Tip").gameObject.activeSelf, 10f));
+        ZalveLor.instance.SendMsg(new MsgGetSevenQuestReward() { type = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => reward().result != 0, 10f));
+        Assert.Equal((uint)ErrorCodes.SEVEN_QUEST_REWARDED, reward().result);
+        ZalveLor.instance.SendMsg(new MsgGetSevenQuestReward() { type = 2 });
+        Assert.True(PlayerLoop.RunUntil(() => reward().result == (uint)ErrorCodes.SEVEN_QUEST_NOT_DONE, 10f));
+
+        // The bottom bar opens the activities (view 20): the base view of its bundle, blank here.
+        Click(Made(bottom, "SevenDay"));
+        Assert.True(PlayerLoop.RunUntil(() => Made(activities, "ActivityBase_prefab(Clone)") != null, 10f), "no activity view");
+    }
+}
