@@ -30,8 +30,21 @@ public static class Commands
             case "type":
                 Touch(parts, go => Type(go, parts.Length > 2 ? parts[2] : ""));
                 break;
+            case "key":
+                // a key press (e.g. Delete: the GM panel); an OnGUI window's button or text field
+                PlayerLoop.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts.Length > 1 ? parts[1] : "None"));
+                PlayerLoop.Run(AfterTouch);
+                break;
+            case "guiclick":
+                PlayerLoop.ClickGUI(line.Substring(parts[0].Length).Trim());
+                PlayerLoop.Run(AfterTouch);
+                break;
+            case "guitype":
+                PlayerLoop.TypeGUI(line.Substring(parts[0].Length).Trim());
+                PlayerLoop.Run(AfterTouch);
+                break;
             default:
-                Console.WriteLine("commands: click <path> | type <path> <text> | show [path] | wait <seconds> | quit");
+                Console.WriteLine("commands: click <path> | type <path> <text> | show [path] | key <KeyCode> | guitype <text> | guiclick <label> | wait <seconds> | quit");
                 break;
         }
         return true;

@@ -39,6 +39,7 @@ public class GameSceneManagerImpl : GameSceneManager
             {
                 mLastState = mState;
                 mState = value;
+                Notice.OnGameStateChanged.Fire(value);
             }
         }
     }

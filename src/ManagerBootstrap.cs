@@ -23,6 +23,11 @@ public class ManagerBootstrap
         GameManager.Instance.Build();
         ViewManager.instance.Initalize();
         TankUpdater.Initialize();
+        // the GM panel's key (Delete) in this debug build
+        if (DebugConfig.definedZL())
+        {
+            DebugManager.Instance.Init();
+        }
 
         // Put first, so the tables are read before the login screen goes on with the same event.
         WWWManager.OnLoadBundleComplete = new EventDelegate.Callback(OnBundlesLoaded) + WWWManager.OnLoadBundleComplete;

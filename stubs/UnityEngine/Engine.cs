@@ -708,6 +708,7 @@ namespace UnityEngine
                         foreach (var c in go.m_Components.ToArray())
                             if (c is Animation an && an.m_Enabled && !an.m_Destroyed) an.Tick(Time.s_DeltaTime);
                 CallAll("LateUpdate");
+                if (GUI.HasEvent) { CallAll("OnGUI"); GUI.EndEvent(); }
                 if (s_PendingLevel != null) { var l = s_PendingLevel; s_PendingLevel = null; DoLoadLevel(l); }
                 ProcessDestroyQueue();
                 ResumeCoroutines(Phase.EndOfFrame);

@@ -81,6 +81,12 @@ namespace UnityEngine
         /// <summary>The key reads as pressed (GetKeyDown/GetKey) during the next frame, and released (GetKeyUp) the frame after.</summary>
         public static void PressKey(KeyCode key) => Input.Press(key);
 
+        /// <summary>OnGUI runs in the next frame with this text in the first text field or area it draws.</summary>
+        public static void TypeGUI(string text) => GUI.s_Text = text ?? "";
+
+        /// <summary>OnGUI runs in the next frame with the button of this label clicked.</summary>
+        public static void ClickGUI(string label) => GUI.s_Click = label;
+
         /// <summary>Queues work from any thread; it runs on the stepping thread at the start of the next Step.</summary>
         public static void Post(Action a) { if (a != null) Engine.s_Posted.Enqueue(a); }
 

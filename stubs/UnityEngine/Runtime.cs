@@ -339,9 +339,18 @@ namespace UnityEngine
 
     public sealed class GUILayoutOption { internal GUILayoutOption() { } }
 
-    /// <summary>Immediate-mode GUI draws nothing; calls return their input or false.</summary>
+    /// <summary>
+    /// Immediate-mode GUI draws nothing; calls return their input or false. OnGUI runs only for an
+    /// input event fed by PlayerLoop.TypeGUI (the next text field/area reads that text) or
+    /// PlayerLoop.ClickGUI (the button with that label reads as clicked).
+    /// </summary>
     public static class GUI
     {
+        internal static string s_Text, s_Click;
+        internal static bool HasEvent => s_Text != null || s_Click != null;
+        internal static void EndEvent() { s_Text = null; s_Click = null; }
+        internal static string Typed(string text) { if (s_Text == null) return text; string t = s_Text; s_Text = null; return t; }
+        internal static bool Clicked(string label) { if (s_Click != label) return false; s_Click = null; return true; }
         public delegate void WindowFunction(int id);
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
         public static Color color { get; set; } = Color.white;
@@ -351,23 +360,23 @@ namespace UnityEngine
         public static void DragWindow(Rect position) { }
         public static void Box(Rect position, string text) { }
         public static void Label(Rect position, string text) { }
-        public static bool Button(Rect position, string text) => false;
-        public static string TextField(Rect position, string text) => text;
+        public static bool Button(Rect position, string text) => Clicked(text);
+        public static string TextField(Rect position, string text) => Typed(text);
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) => clientRect;
     }
 
     public static class GUILayout
     {
         static readonly GUILayoutOption s_Option = new GUILayoutOption();
-        public static bool Button(string text, params GUILayoutOption[] options) => false;
-        public static bool Button(GUIContent content, params GUILayoutOption[] options) => false;
+        public static bool Button(string text, params GUILayoutOption[] options) => GUI.Clicked(text);
+        public static bool Button(GUIContent content, params GUILayoutOption[] options) => GUI.Clicked(content.text);
         public static void Label(string text, params GUILayoutOption[] options) { }
         public static void Box(string text, params GUILayoutOption[] options) { }
         public static bool Toggle(bool value, string text, params GUILayoutOption[] options) => value;
-        public static string TextField(string text, params GUILayoutOption[] options) => text;
-        public static string TextArea(string text, params GUILayoutOption[] options) => text;
+        public static string TextField(string text, params GUILayoutOption[] options) => GUI.Typed(text);
+        public static string TextArea(string text, params GUILayoutOption[] options) => GUI.Typed(text);
         public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) => value;
-        public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options) => screenRect;
+        public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options) { func(id); return screenRect; }
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
         public static void BeginVertical(params GUILayoutOption[] options) { }

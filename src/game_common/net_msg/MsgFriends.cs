@@ -276,7 +276,7 @@ namespace game_common.net_msg
         }
     }
 
-    /// <summary>One entry of the friend, blacklist or recent-contact list.</summary>
+    /// <summary>One entry of the friend, blacklist or recent-contact list: the player and whether it is online.</summary>
     [Serializable, ProtoContract(Name = @"FriendData")]
     public partial class FriendData : Msg
     {
@@ -289,6 +289,10 @@ namespace game_common.net_msg
         [ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"playerid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         public uint playerid = default(uint);
 
+        [DefaultValue(0L)]
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"online", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint online = default(uint);
+
         public override void Read(ProtoReader reader)
         {
             int field;
@@ -298,6 +302,9 @@ namespace game_common.net_msg
                 {
                     case 1:
                         playerid = reader.ReadUInt32();
+                        break;
+                    case 2:
+                        online = reader.ReadUInt32();
                         break;
                     default:
                         reader.SkipField();
@@ -313,10 +320,18 @@ namespace game_common.net_msg
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(playerid, writer);
             }
+            if (online != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(online, writer);
+            }
         }
     }
 
-    /// <summary>The friends block of the player data.</summary>
+    /// <summary>
+    /// The friends block of the player data: the players it follows, the players following it and its
+    /// blacklist. Sent empty by the client to ask for its lists, and answered filled by the server.
+    /// </summary>
     [Serializable, ProtoContract(Name = @"PlayerFriends")]
     public partial class PlayerFriends : Msg
     {
@@ -325,17 +340,62 @@ namespace game_common.net_msg
             _MsgId = 2069087202;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        [ProtoBuf.ProtoMember(1, Name = @"follows", DataFormat = ProtoBuf.DataFormat.Default)]
+        public readonly List<FriendData> follows = new List<FriendData>();
+
+        [ProtoBuf.ProtoMember(2, Name = @"listeners", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public readonly List<uint> listeners = new List<uint>();
+
+        [ProtoBuf.ProtoMember(3, Name = @"blacklists", DataFormat = ProtoBuf.DataFormat.Default)]
+        public readonly List<FriendData> blacklists = new List<FriendData>();
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
             {
-                reader.SkipField();
+                switch (field)
+                {
+                    case 1:
+                    case 3:
+                        {
+                            SubItemToken token = ProtoReader.StartSubItem(reader);
+                            FriendData data = new FriendData();
+                            data.Read(reader);
+                            ProtoReader.EndSubItem(token, reader);
+                            (field == 1 ? follows : blacklists).Add(data);
+                            break;
+                        }
+                    case 2:
+                        listeners.Add(reader.ReadUInt32());
+                        break;
+                    default:
+                        reader.SkipField();
+                        break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            WriteList(1, follows, writer);
+            foreach (uint id in listeners)
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(id, writer);
+            }
+            WriteList(3, blacklists, writer);
+        }
+
+        static void WriteList(int field, List<FriendData> list, ProtoWriter writer)
+        {
+            foreach (FriendData data in list)
+            {
+                ProtoWriter.WriteFieldHeader(field, WireType.String, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(data, writer);
+                data.Write(writer);
+                ProtoWriter.EndSubItem(token, writer);
+            }
         }
     }
 }

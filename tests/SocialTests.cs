@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Sockets;
+using game_common.net_msg;
+using ProtoBuf.Net;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Friends, chat and the GM panel, and the legion, through the real managers (FriendsManagerImpl and
+/// ChatManagerImpl, started by ManagerBootstrap once the game state is GAME) against the stand-in
+/// server on loopback; the second player is a plain client logged in to the scene server.
+/// </summary>
+[Collection("PlayerLoop")]
+public class SocialTests : GameTest
+{
+    /// <summary>Another player in the game: logged in through the login server and the scene server.</summary>
+    sealed class OtherClient : IDisposable
+    {
+        readonly TcpClient m_scene;
+        readonly MsgFactory m_factory = new MsgFactory();
+        public readonly uint id;
+
+        public OtherClient(GameTest test, int loginPort, int scenePort, string account)
+        {
+            SelvaVik.Common.OzFactoryRegistor.Register(m_factory);
+            m_factory.RegCreator<MsgChat>();
+            uint verify;
+            using (TcpClient login = new TcpClient("127.0.0.1", loginPort))
+            {
+                NetworkStream stream = login.GetStream();
+                Connector.WriteFrame(stream, new MsgRequestLogin() { suid = account });
+                MsgResponseLogin response = (MsgResponseLogin)Connector.ReadMsg(stream, m_factory);
+                Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = account });
+                Connector.ReadMsg(stream, m_factory);
+                id = response.playerid;
+                verify = response.verifycode;
+            }
+            m_scene = new TcpClient("127.0.0.1", scenePort);
+            m_scene.GetStream().ReadTimeout = 5000;
+            Send(new MsgSceneLogin() { playerid = id, verifycode = verify });
+            Next<MsgMapURL>();
+        }
+
+        public void Send(Msg msg)
+        {
+            Connector.WriteFrame(m_scene.GetStream(), msg);
+        }
+
+        /// <summary>The next message of that type, skipping others.</summary>
+        public T Next<T>() where T : Msg
+        {
+            for (;;)
+            {
+                Msg msg = Connector.ReadMsg(m_scene.GetStream(), m_factory);
+                if (msg is T t)
+                {
+                    return t;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            m_scene.Close();
+        }
+    }
+
+    OtherClient LogInOther(string account)
+    {
+        return new OtherClient(this, m_server.LoginPort, m_server.ScenePort, account);
+    }
+
+    /// <summary>Logs in as the program does it, with ManagerBootstrap starting friends and chat at GAME.</summary>
+    void LogInWithManagers(string account)
+    {
+        new ManagerBootstrap();
+        LogIn(account);
+        PlayerLoop.Run(0.5f);
+    }
+
+    [Fact]
+    public void FriendsAreRecommendedAddedToldBlacklistedAndRemoved()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            LogInWithManagers("tester");
+            FriendsManager friends = FriendsManager.instance;
+            Assert.IsType<FriendsManagerImpl>(friends);
+
+            FriendsManager.OnRequestRecommendFriends();
+            Assert.True(PlayerLoop.RunUntil(() => friends.Foundlists.Any(f => f.playerid == rival.id), 10f), "not recommended");
+
+            FriendsManager.OnRequestAddFriend(rival.id);
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f), "not added");
+            Assert.Equal("tester", rival.Next<MsgNotifyFollowed>().summary.name);
+            Assert.True(PlayerLoop.RunUntil(() => friends.GetFriendSummary(rival.id) != null, 10f));
+            Assert.Equal("rival", friends.GetFriendSummary(rival.id).name);
+            Assert.Empty(friends.Foundlists);
+
+            // refused: oneself is no friend
+            FriendsManager.OnRequestAddFriend(PlayerData.instance.playerId);
+            PlayerLoop.Run(1f);
+            Assert.Single(friends.Follows);
+
+            FriendsManager.OnRequestAddBlacklist(rival.id);
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsBlackList(rival.id) != null, 10f), "not blacklisted");
+            Assert.Null(friends.IsFollow(rival.id));
+            FriendsManager.OnRequestRemoveBlacklist(rival.id);
+            Assert.True(PlayerLoop.RunUntil(() => friends.Blacklists.Length == 0, 10f));
+
+            // the lists are the server's: a new start reads them back
+            FriendsManager.OnRequestAddFriend(rival.id);
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f));
+            friends.Reset();
+            friends.OnInit();
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f), "list not from the server");
+            FriendsManager.OnRequestRemoveFriend(rival.id);
+            Assert.True(PlayerLoop.RunUntil(() => friends.Follows.Length == 0, 10f), "not removed");
+        }
+    }
+
+    [Fact]
+    public void ChatIsRelayedByChannelAndTheGmPanelSendsTypedCommands()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            LogInWithManagers("tester");
+            List<MsgChat> received = new List<MsgChat>();
+            Notice.NoticeFun<MsgChat> listen = chat => received.Add(chat);
+            Notice.OnReciveChatMessage.Listen(listen);
+            try
+            {
+                rival.Send(new MsgChat() { chatdata = "hello world", chattype = ChatManagerImpl.CHAT_WORLD });
+                Assert.True(PlayerLoop.RunUntil(() => received.Count > 0, 10f), "world line not relayed");
+                Assert.Equal("rival", received[0].playername);
+                Assert.Same(received[0], ChatManager.instance.GetCacheChatList()[0]);
+
+                rival.Send(new MsgChat() { chatdata = "psst", friend_id = (int)PlayerData.instance.playerId });
+                Assert.True(PlayerLoop.RunUntil(() => received.Count > 1, 10f), "private line not relayed");
+                Assert.Equal("psst", ChatManager.instance.GetCachePrivateList(rival.id)[0].chatdata);
+                Assert.Equal(1u, FriendsManager.instance.RecentlyNotifyCount(rival.id));
+
+                // the GM panel: the Delete key opens it; an empty line is refused, a typed one sent
+                PlayerLoop.PressKey(KeyCode.Delete);
+                PlayerLoop.Run(0.2f);
+                Assert.NotNull(UnityEngine.Object.FindObjectOfType<GMPanel>());
+                PlayerLoop.ClickGUI("执行");
+                PlayerLoop.Run(0.5f);
+                Assert.Equal(2, received.Count);
+                PlayerLoop.TypeGUI("@GanDie 1");
+                PlayerLoop.Run(0.1f);
+                PlayerLoop.ClickGUI("执行");
+                Assert.True(PlayerLoop.RunUntil(() => received.Count > 2, 10f), "GM command not sent");
+                Assert.Equal("@GanDie 1", received[2].chatdata);
+                Assert.Equal(ChatManagerImpl.CHAT_SYSTEM, received[2].chattype);
+            }
+            finally
+            {
+                Notice.OnReciveChatMessage.Release(listen);
+            }
+        }
+    }
+}
