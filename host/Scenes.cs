@@ -28,6 +28,8 @@ public static class Scenes
             ("Task", new[] { typeof(TaskBorderLogicControl) }),
             ("PlayerInfo", new[] { typeof(PlayerInfoLogicController) }),
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
+            ("Legion", new[] { typeof(LegionBorderLogicControl) }),
+            ("LegionDetail", new[] { typeof(LegionDetailLogicControl) }),
         },
     };
 

@@ -78,6 +78,7 @@ public class GameSceneManagerImpl : GameSceneManager
         net.AddMessageListener<MsgKickPlayer>(OnResponseKickByServe);
         net.AddMessageListener<MsgKickByServer>(OnResponseKickByServe);
         net.AddMessageListener<MsgServerTime>(OnResponseMsgServerTime);
+        net.AddMessageListener<MsgResponseGuildData>(OnResponseGuildData);
     }
 
     void Update()
@@ -131,6 +132,7 @@ public class GameSceneManagerImpl : GameSceneManager
         net.RemoveMessageListener<MsgKickPlayer>(OnResponseKickByServe);
         net.RemoveMessageListener<MsgKickByServer>(OnResponseKickByServe);
         net.RemoveMessageListener<MsgServerTime>(OnResponseMsgServerTime);
+        net.RemoveMessageListener<MsgResponseGuildData>(OnResponseGuildData);
         net.Close();
     }
 
@@ -389,7 +391,24 @@ public class GameSceneManagerImpl : GameSceneManager
             return;
         }
         PlayerData.instance.playerInfo = update.playerinfo;
+        if (string.IsNullOrEmpty(update.playerinfo.guild_name) && LocalGuildInfo.instance.LocalGuildData != null)
+        {
+            LocalGuildInfo.instance.SetGuildData(null);
+            Notice.OnRefreshGuildData.Fire();
+        }
         Notice.OnPlayerInfoUpdate.Fire(update.playerinfo);
+    }
+
+    // The data of the player's own legion (sent at login and on each change) is kept in LocalGuildInfo.
+    void OnResponseGuildData(Msg msg, MsgRouter target)
+    {
+        MsgResponseGuildData response = msg as MsgResponseGuildData;
+        PlayerInfo info = PlayerData.instance.playerInfo;
+        if (response != null && response.guild != null && info != null && response.guild.name == info.guild_name)
+        {
+            LocalGuildInfo.instance.SetGuildData(response.guild);
+            Notice.OnRefreshGuildData.Fire();
+        }
     }
 
     void OnResponseNewbieGuild(Msg msg, MsgRouter target)

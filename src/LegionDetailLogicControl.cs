@@ -29,7 +29,7 @@ public class LegionDetailLogicControl : BaseUIControl
 		ZalveLor.instance.RemoveMessageListener<MsgResponseGuildData>(OnResponseGuildData);
 	}
 
-	new public void UpdateView (int view)
+	public override void UpdateView (int view)
 	{
 		if(view == 21)
 		{

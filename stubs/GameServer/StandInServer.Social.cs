@@ -42,10 +42,22 @@ namespace GameServer
             m_extraMessages.Add(f => f.RegCreator<MsgRecommendFriends>());
             m_extraMessages.Add(f => f.RegCreator<MsgChat>());
             m_extraMessages.Add(f => f.RegCreator<MsgClientChatLog>());
+            sceneHandlers[typeof(MsgRequestSetGuild)] = OnRequestSetGuild;
+            sceneHandlers[typeof(MsgRequestGuildData)] = OnRequestGuildData;
+            sceneHandlers[typeof(MsgRequestJoinGuild)] = OnRequestJoinGuild;
+            sceneHandlers[typeof(MsgRequestSetGuildMember)] = OnRequestSetGuildMember;
+            m_onSceneLogin.Add(session =>
+            {
+                GuildData data = GuildDataOf(session.player);
+                if (data != null)
+                {
+                    session.Send(new MsgResponseGuildData() { guild = data });
+                }
+            });
         }
 
         /// <summary>A created player by id, or null.</summary>
-        Player PlayerById(uint playerId)
+        public Player PlayerById(uint playerId)
         {
             lock (m_players)
             {
@@ -371,6 +383,7 @@ namespace GameServer
             public string name;
             public string info = "";
             public uint flag;
+            public int freeJoin;
             public uint level = 1;
             public uint president;
             public readonly List<uint> members = new List<uint>();
@@ -385,6 +398,369 @@ namespace GameServer
             lock (guilds)
             {
                 return string.IsNullOrEmpty(player.info.guild_name) ? null : guilds.Find(g => g.name == player.info.guild_name);
+            }
+        }
+
+        /// <summary>Level a player needs to create a legion (as LegionOperatorControl checks), and the ranks of a legion's posts (LegionPosts).</summary>
+        public const uint CreateGuildLevel = 10;
+        public const int President = 100, Deputy = 99, Deputies = 2;
+
+        /// <summary>Seconds a player who left (or was put out of) a legion waits before joining one (as LegionOperatorControl counts).</summary>
+        public const uint JoinCoolDown = 24 * 3600;
+
+        static uint Now()
+        {
+            return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+
+        /// <summary>The legion with its members' rows (online ones with offline_time 0), or null without one.</summary>
+        GuildData GuildDataOf(Player player)
+        {
+            return player == null ? null : MakeGuildData(GuildOf(player));
+        }
+
+        GuildData MakeGuildData(Guild guild)
+        {
+            if (guild == null)
+            {
+                return null;
+            }
+            lock (guilds)
+            {
+                GuildData data = new GuildData() { name = guild.name, info = guild.info, rank = guild.level, flag = guild.flag, free_join = guild.freeJoin, president = guild.president };
+                foreach (uint id in guild.members)
+                {
+                    Player p = PlayerById(id);
+                    if (p == null)
+                    {
+                        continue;
+                    }
+                    data.member.Add(new GuildMember()
+                    {
+                        playerid = id,
+                        name = p.info.name,
+                        level = p.info.level,
+                        viplevel = p.info.viplevel,
+                        headtype = p.info.headtype,
+                        guild_level = guild.ranks[id],
+                        offline_time = SessionOf(id) != null ? 0 : 1,
+                        score = (uint)Math.Max(0, p.info.score),
+                        tank_type = (uint)p.info.curtanktype,
+                    });
+                    data.score += (uint)Math.Max(0, p.info.score);
+                }
+                return data;
+            }
+        }
+
+        /// <summary>Sends the legion's data to its online members, and each changed player its own data first.</summary>
+        void SendGuild(Guild guild, params Player[] changed)
+        {
+            foreach (Player p in changed)
+            {
+                Session s = SessionOf(p.id);
+                if (s != null)
+                {
+                    s.Send(new MsgUpdatePlayer() { playerinfo = p.info });
+                }
+            }
+            GuildData data = MakeGuildData(guild);
+            List<uint> members;
+            lock (guilds)
+            {
+                members = new List<uint>(guild.members);
+            }
+            foreach (uint id in members)
+            {
+                Session s = SessionOf(id);
+                if (s != null)
+                {
+                    s.Send(new MsgResponseGuildData() { guild = data });
+                }
+            }
+        }
+
+        /// <summary>Most members of a legion of that level: MaxPlayerNum of the GuildConfig table (by Rank), else of its last row.</summary>
+        static int MaxMembers(uint level)
+        {
+            int max = 0;
+            foreach (string[] row in ReadTable("GuildConfig", 2))
+            {
+                if (row.Length > 3 && uint.Parse(row[0]) <= level)
+                {
+                    max = int.Parse(row[3]);
+                }
+            }
+            return max;
+        }
+
+        /// <summary>The rows of a config table (Resources XML/&lt;name&gt;) after its head lines.</summary>
+        static List<string[]> ReadTable(string name, int headLines)
+        {
+            List<string[]> rows = new List<string[]>();
+            string dir = System.IO.Path.Combine(UnityEngine.PlayerLoop.ResourcesPath, "XML");
+            string[] files = System.IO.Directory.Exists(dir) ? System.IO.Directory.GetFiles(dir, name + ".*") : new string[0];
+            if (files.Length == 0)
+            {
+                return rows;
+            }
+            ByteReader reader = new ByteReader(System.IO.File.ReadAllBytes(files[0]));
+            for (int i = 0; i < headLines; i++)
+            {
+                reader.ReadCSV();
+            }
+            for (BetterList<string> row = reader.ReadCSV(); row != null; row = reader.ReadCSV())
+            {
+                rows.Add(row.ToArray());
+            }
+            return rows;
+        }
+
+        /// <summary>
+        /// Without a legion: creates one with the asked name, notice, flag and free join, the sender
+        /// its president; refused below CreateGuildLevel, for an empty or taken name, answered then
+        /// with MsgResponseJoinGuild's fail_reason. With a legion: its president sets the notice, flag
+        /// and free join.
+        /// </summary>
+        void OnRequestSetGuild(Session session, Msg msg)
+        {
+            GuildData asked = ((MsgRequestSetGuild)msg).guild;
+            Player player = session.player;
+            if (player == null || asked == null)
+            {
+                return;
+            }
+            Guild guild = GuildOf(player);
+            if (guild != null)
+            {
+                lock (guilds)
+                {
+                    if (guild.ranks[player.id] != President)
+                    {
+                        return;
+                    }
+                    guild.info = asked.info ?? "";
+                    guild.flag = asked.flag;
+                    guild.freeJoin = asked.free_join;
+                }
+                SendGuild(guild);
+                return;
+            }
+            string name = (asked.name ?? "").Trim();
+            string fail = "";
+            lock (guilds)
+            {
+                if (player.info.level < CreateGuildLevel)
+                {
+                    fail = "指挥官等级达到" + CreateGuildLevel + "级才能创建军团";
+                }
+                else if (name.Length == 0)
+                {
+                    fail = "军团名字不能为空";
+                }
+                else if (guilds.Exists(g => g.name == name))
+                {
+                    fail = "军团名字已被使用";
+                }
+                else
+                {
+                    guild = new Guild() { name = name, info = asked.info ?? "", flag = asked.flag, freeJoin = asked.free_join, president = player.id };
+                    guild.members.Add(player.id);
+                    guild.ranks[player.id] = President;
+                    guilds.Add(guild);
+                    player.info.guild_name = name;
+                    player.info.apply_guild = "";
+                    player.info.joinguild = Now();
+                }
+            }
+            if (fail.Length > 0)
+            {
+                session.Send(new MsgResponseJoinGuild() { fail_reason = fail });
+                return;
+            }
+            SendGuild(guild, player);
+        }
+
+        /// <summary>A legion's data by its name (the sender's own with no name); an unknown name is refused with MsgResponseJoinGuild's fail_reason.</summary>
+        void OnRequestGuildData(Session session, Msg msg)
+        {
+            string name = ((MsgRequestGuildData)msg).name;
+            if (session.player == null)
+            {
+                return;
+            }
+            Guild guild;
+            lock (guilds)
+            {
+                guild = string.IsNullOrEmpty(name) ? GuildOf(session.player) : guilds.Find(g => g.name == name);
+            }
+            if (guild == null && !string.IsNullOrEmpty(name))
+            {
+                session.Send(new MsgResponseJoinGuild() { fail_reason = "没有这个军团" });
+                return;
+            }
+            session.Send(new MsgResponseGuildData() { guild = MakeGuildData(guild) });
+        }
+
+        /// <summary>
+        /// Joins a legion that takes members freely; for one that does not, the request is kept
+        /// (apply_guild) until its president or a deputy takes the player in. Refused in a legion
+        /// already, within JoinCoolDown of leaving one, and when it is full (GuildConfig).
+        /// </summary>
+        void OnRequestJoinGuild(Session session, Msg msg)
+        {
+            string name = ((MsgRequestJoinGuild)msg).name;
+            Player player = session.player;
+            if (player == null)
+            {
+                return;
+            }
+            string fail = "";
+            Guild guild;
+            bool joined = false;
+            lock (guilds)
+            {
+                guild = guilds.Find(g => g.name == name);
+                if (guild == null)
+                {
+                    fail = "没有这个军团";
+                }
+                else if (!string.IsNullOrEmpty(player.info.guild_name))
+                {
+                    fail = "已经加入军团";
+                }
+                else if (player.info.canjoinguildtime != 0 && Now() < player.info.canjoinguildtime + JoinCoolDown)
+                {
+                    fail = "退出军团后需要等待一天才能加入军团";
+                }
+                else if (guild.members.Count >= MaxMembers(guild.level))
+                {
+                    fail = "军团人数已满";
+                }
+                else if (guild.freeJoin > 0)
+                {
+                    AddMember(guild, player);
+                    joined = true;
+                }
+                else
+                {
+                    player.info.apply_guild = name;
+                }
+            }
+            session.Send(new MsgResponseJoinGuild() { fail_reason = fail });
+            if (joined)
+            {
+                SendGuild(guild, player);
+            }
+            else if (fail.Length == 0)
+            {
+                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+            }
+        }
+
+        void AddMember(Guild guild, Player player)
+        {
+            guild.members.Add(player.id);
+            guild.ranks[player.id] = 0;
+            player.info.guild_name = guild.name;
+            player.info.apply_guild = "";
+            player.info.joinguild = Now();
+            player.info.canjoinguildtime = 0;
+        }
+
+        /// <summary>
+        /// The president or a deputy puts out (kick) a member of a lower post, or takes in a player
+        /// who asked to join; the president appoints (guild_level 99, at most Deputies) or relieves a
+        /// deputy. A player put out waits JoinCoolDown before joining a legion again.
+        /// </summary>
+        void OnRequestSetGuildMember(Session session, Msg msg)
+        {
+            MsgRequestSetGuildMember request = (MsgRequestSetGuildMember)msg;
+            Player player = session.player;
+            Guild guild = player == null ? null : GuildOf(player);
+            if (guild == null || request.member == null)
+            {
+                return;
+            }
+            Player target = PlayerById(request.member.playerid);
+            string fail = "";
+            lock (guilds)
+            {
+                int own = guild.ranks[player.id];
+                bool member = target != null && guild.members.Contains(target.id);
+                int rank = member ? guild.ranks[target.id] : 0;
+                if (own < Deputy || target == null || target == player)
+                {
+                    fail = "没有权限";
+                }
+                else if (!member)
+                {
+                    if (request.kick != 0 || target.info.apply_guild != guild.name || !string.IsNullOrEmpty(target.info.guild_name))
+                    {
+                        fail = "不是军团成员";
+                    }
+                    else if (guild.members.Count >= MaxMembers(guild.level))
+                    {
+                        fail = "军团人数已满";
+                    }
+                    else
+                    {
+                        AddMember(guild, target);
+                    }
+                }
+                else if (request.kick != 0)
+                {
+                    if (rank >= own)
+                    {
+                        fail = "没有权限";
+                    }
+                    else
+                    {
+                        guild.members.Remove(target.id);
+                        guild.ranks.Remove(target.id);
+                        target.info.guild_name = "";
+                        target.info.canjoinguildtime = Now();
+                    }
+                }
+                else if (own != President)
+                {
+                    fail = "没有权限";
+                }
+                else if (request.member.guild_level == Deputy && rank != Deputy)
+                {
+                    int deputies = 0;
+                    foreach (int r in guild.ranks.Values)
+                    {
+                        deputies += r == Deputy ? 1 : 0;
+                    }
+                    if (deputies >= Deputies)
+                    {
+                        fail = "副团长已满";
+                    }
+                    else
+                    {
+                        guild.ranks[target.id] = Deputy;
+                    }
+                }
+                else if (request.member.guild_level == 0)
+                {
+                    guild.ranks[target.id] = 0;
+                }
+            }
+            GuildMember answer = request.member;
+            if (fail.Length == 0)
+            {
+                answer = MakeGuildData(guild).member.Find(m => m.playerid == target.id) ?? request.member;
+            }
+            session.Send(new MsgResponseSetGuildMember() { member = answer, fail_reason = fail });
+            if (fail.Length == 0)
+            {
+                SendGuild(guild, target);
+                Session out_ = request.kick != 0 ? SessionOf(target.id) : null;
+                if (out_ != null)
+                {
+                    out_.Send(new MsgResponseGuildData());
+                }
             }
         }
 

@@ -110,6 +110,19 @@ public class UIEventListener : MonoBehaviour
     }
 }
 
+/// <summary>NGUI's inspector-set button message: a click sends functionName to the target (this object when none).</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    public void OnClick()
+    {
+        if (string.IsNullOrEmpty(functionName)) return;
+        (target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+    }
+}
+
 /// <summary>
 /// The UI camera. There are no input devices here: whoever stands for the player's finger calls
 /// Notify(go, "OnClick", null), which sends the message to the object's components.
