@@ -162,4 +162,67 @@ public class SocialTests : GameTest
             }
         }
     }
+
+    static GameObject Active(string name)
+    {
+        return PlayerLoop.RootObjects.SelectMany(r => r.GetComponentsInChildren<Transform>(false)).Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+    }
+
+    static void Click(string name)
+    {
+        GameObject go = Active(name);
+        Assert.True(go != null, "no active " + name);
+        UICamera.Notify(go, "OnClick", null);
+        PlayerLoop.Run(0.5f);
+    }
+
+    [Fact]
+    public void LegionIsCreatedFromLevelTenJoinedAndItsMembersAppointedAndPutOut()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            LogInWithManagers("tester");
+            Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
+            PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+            PlayerLoop.CreatePlaceholder("Legion", typeof(LegionBorderLogicControl));
+            PlayerLoop.CreatePlaceholder("LegionDetail", typeof(LegionDetailLogicControl));
+            PlayerLoop.Run(0.1f);
+
+            // level 1: the level tip covers the create button, which does nothing
+            Notice.OnSwitchToView.Fire(ViewManager.LEGION_VIEW);
+            PlayerLoop.Run(0.2f);
+            Assert.NotNull(Active("ModalLevelTip"));
+            Click("ButtonCreate");
+            Assert.Null(Active("LegionCreator(Clone)"));
+
+            // level 10 (as a level-up would bring): created through the creator
+            m_server.PlayerById(PlayerData.instance.playerId).info.level = 10;
+            PlayerData.instance.playerInfo.level = 10;
+            Notice.OnSwitchToView.Fire(ViewManager.LEGION_VIEW);
+            PlayerLoop.Run(0.2f);
+            Assert.Null(Active("ModalLevelTip"));
+            Click("ButtonCreate");
+            Active("LegionCreator(Clone)").GetComponentsInChildren<UIInput>().First(i => i.name == "InputName").value = "Iron";
+            Click("ButtonCreate");
+            Assert.True(PlayerLoop.RunUntil(() => Active("LegionShower(Clone)") != null, 10f), "legion not shown");
+            Assert.Equal("Iron", PlayerData.instance.playerInfo.guild_name);
+            Assert.Equal("Iron", Active("GuildName").GetComponent<UILabel>().text);
+
+            // another player joins: the legion shows two members
+            rival.Send(new MsgRequestJoinGuild() { name = "Iron" });
+            Assert.Equal("", rival.Next<MsgResponseJoinGuild>().fail_reason);
+            Assert.True(PlayerLoop.RunUntil(() => Active("Member1") != null, 10f), "member not shown");
+
+            // appointed deputy, then put out after the confirmation; no join again within a day
+            Click("Member1");
+            Click("Button4");
+            Assert.True(PlayerLoop.RunUntil(() => LocalGuildInfo.instance.Deputy1 != null, 10f), "not appointed");
+            Click("Member1");
+            Click("Button3");
+            Click("mButtonOk");
+            Assert.True(PlayerLoop.RunUntil(() => LocalGuildInfo.instance.LocalGuildData.member.Count == 1, 10f), "not put out");
+            rival.Send(new MsgRequestJoinGuild() { name = "Iron" });
+            Assert.Contains("等待", rival.Next<MsgResponseJoinGuild>().fail_reason);
+        }
+    }
 }
