@@ -30,6 +30,7 @@ public static class Scenes
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
             ("Legion", new[] { typeof(LegionBorderLogicControl) }),
             ("LegionDetail", new[] { typeof(LegionDetailLogicControl) }),
+            ("LegionWar", new[] { typeof(LegionWarBorderCtrl) }),
         },
     };
 

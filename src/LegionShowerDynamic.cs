@@ -5,7 +5,7 @@ using game_common.net_msg;
 /// <summary>
 /// Logic of the player's own legion (prefab CommonUI/LegionShower, shown by LegionBorderLogicControl
 /// when LocalGuildInfo holds a legion): its name, level and members online, its notice
-/// (LegionNotice), and one row a member with the post; a click on another member's row opens
+/// (LegionNotice), a button to the legion war screen, and one row a member with the post; a click on another member's row opens
 /// the member actions (CommonUI/LegionMemberOperate: profile, friend, put out, appoint). Shown, it
 /// asks the server for the legion again (MsgRequestGuildData with no name) and redraws on each
 /// change (Notice.OnRefreshGuildData).
@@ -30,6 +30,7 @@ public class LegionShowerDynamic : MonoBehaviour
         mNotice = binding.Get<LegionNotice>("Notice");
         mMemberItem = binding.GetGameObject("MemberItem");
         NGUITools.SetActive(mMemberItem, false);
+        EventDelegate.Add(binding.Get<UIButton>("ButtonWar").onClick, OnClickWar);
         Notice.OnRefreshGuildData.Listen(Refresh);
     }
 
@@ -46,6 +47,12 @@ public class LegionShowerDynamic : MonoBehaviour
 
     public void UnVisiable()
     {
+    }
+
+    /// <summary>The legion war screen (view 22, LegionWarBorderCtrl).</summary>
+    void OnClickWar()
+    {
+        Notice.OnSwitchToView.Fire(ViewManager.LEGION_WAR_VIEW);
     }
 
     public void OnRequestBackView()

@@ -46,5 +46,10 @@ public class MainUILogicControl : MonoBehaviour
                 ui.UpdateView(view);
             }
         }
+        // the legion war screen is no BaseUIControl: it takes the switch through its own OnUpdateView
+        if (LegionWarBorderCtrl.Instance != null)
+        {
+            LegionWarBorderCtrl.Instance.OnUpdateView(view);
+        }
     }
 }

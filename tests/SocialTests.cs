@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Friends, chat and the GM panel, and the legion, through the real managers (FriendsManagerImpl and
+/// Friends, chat and the GM panel, the legion and the legion war screen, through the real managers (FriendsManagerImpl and
 /// ChatManagerImpl, started by ManagerBootstrap once the game state is GAME) against the stand-in
 /// server on loopback; the second player is a plain client logged in to the scene server.
 /// </summary>
@@ -212,6 +212,8 @@ public class SocialTests : GameTest
             rival.Send(new MsgRequestJoinGuild() { name = "Iron" });
             Assert.Equal("", rival.Next<MsgResponseJoinGuild>().fail_reason);
             Assert.True(PlayerLoop.RunUntil(() => Active("Member1") != null, 10f), "member not shown");
+            rival.Send(new MsgChat() { chatdata = "for Iron", chattype = ChatManagerImpl.CHAT_LEGION });
+            Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheLegionList().size == 1, 10f), "legion line not relayed");
 
             // appointed deputy, then put out after the confirmation; no join again within a day
             Click("Member1");
@@ -223,6 +225,28 @@ public class SocialTests : GameTest
             Assert.True(PlayerLoop.RunUntil(() => LocalGuildInfo.instance.LocalGuildData.member.Count == 1, 10f), "not put out");
             rival.Send(new MsgRequestJoinGuild() { name = "Iron" });
             Assert.Contains("等待", rival.Next<MsgResponseJoinGuild>().fail_reason);
+
+            // the legion war button switches to the war screen
+            Click("ButtonWar");
+            Assert.Equal(ViewManager.LEGION_WAR_VIEW, ViewManager.instance.ViewState);
         }
+    }
+
+    [Fact]
+    public void LegionWarScreenFollowsTheViewAndAStrongPointAlertIsASystemLine()
+    {
+        LogInWithManagers("tester");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        PlayerLoop.CreatePlaceholder("LegionWar", typeof(LegionWarBorderCtrl));
+        PlayerLoop.Run(0.1f);
+        Notice.OnSwitchToView.Fire(ViewManager.LEGION_WAR_VIEW);
+        Assert.True(PlayerLoop.RunUntil(() => Active("LegionWar(Clone)") != null, 5f), "war screen not shown");
+        Notice.OnSwitchToView.Fire(ViewManager.MAIN_VIEW);
+        PlayerLoop.Run(0.1f);
+        Assert.Null(Active("LegionWar(Clone)"));
+
+        // the debug build's B key fakes an alert of the strong point
+        PlayerLoop.PressKey(KeyCode.B);
+        Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheSystemList().size == 1, 5f), "no alert line");
     }
 }
