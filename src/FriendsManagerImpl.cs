@@ -125,7 +125,7 @@ public class FriendsManagerImpl : FriendsManager
     {
         Dialog.CloseWaiting();
         MsgResponseAddFriend response = (MsgResponseAddFriend)msg;
-        if (response.data == null)
+        if (response.fail_id != 0 || response.data == null)
         {
             Dialog.AlertServerErrorCode((uint)response.fail_id);
             return;

@@ -79,6 +79,7 @@ public class GameSceneManagerImpl : GameSceneManager
         net.AddMessageListener<MsgKickByServer>(OnResponseKickByServe);
         net.AddMessageListener<MsgServerTime>(OnResponseMsgServerTime);
         net.AddMessageListener<MsgResponseGuildData>(OnResponseGuildData);
+        net.AddMessageListener<MsgResponseJoinGuild>(OnResponseJoinGuild);
     }
 
     void Update()
@@ -133,6 +134,7 @@ public class GameSceneManagerImpl : GameSceneManager
         net.RemoveMessageListener<MsgKickByServer>(OnResponseKickByServe);
         net.RemoveMessageListener<MsgServerTime>(OnResponseMsgServerTime);
         net.RemoveMessageListener<MsgResponseGuildData>(OnResponseGuildData);
+        net.RemoveMessageListener<MsgResponseJoinGuild>(OnResponseJoinGuild);
         net.Close();
     }
 
@@ -408,6 +410,17 @@ public class GameSceneManagerImpl : GameSceneManager
         {
             LocalGuildInfo.instance.SetGuildData(response.guild);
             Notice.OnRefreshGuildData.Fire();
+        }
+    }
+
+    // The answer to a legion join (or creation, or search): a refusal is told.
+    void OnResponseJoinGuild(Msg msg, MsgRouter target)
+    {
+        MsgResponseJoinGuild response = msg as MsgResponseJoinGuild;
+        Dialog.CloseWaiting();
+        if (response != null && !string.IsNullOrEmpty(response.fail_reason))
+        {
+            Dialog.Alert(response.fail_reason);
         }
     }
 

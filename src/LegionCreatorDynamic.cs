@@ -7,8 +7,8 @@ using game_common.net_msg;
 /// Logic of the legion creator (prefab CommonUI/LegionCreator, shown by LegionBorderLogicControl
 /// to a player of level 10 or more without a legion): the typed name and notice, and whether anyone
 /// may join freely, are sent as the new legion (MsgRequestSetGuild). The server answers a refusal
-/// with MsgResponseJoinGuild's fail_reason, or the legion's data, which LocalGuildInfo keeps; the
-/// legion screen then shows the legion.
+/// with MsgResponseJoinGuild's fail_reason (told by the scene manager), or the legion's data, which
+/// LocalGuildInfo keeps; the legion screen then shows the legion.
 /// </summary>
 public class LegionCreatorDynamic : MonoBehaviour
 {
@@ -57,11 +57,9 @@ public class LegionCreatorDynamic : MonoBehaviour
     void OnResponseJoinGuild(Msg msg, MsgRouter target)
     {
         MsgResponseJoinGuild response = (MsgResponseJoinGuild)msg;
-        if (mWaiting && !string.IsNullOrEmpty(response.fail_reason))
+        if (!string.IsNullOrEmpty(response.fail_reason))
         {
             mWaiting = false;
-            Dialog.CloseWaiting();
-            Dialog.Alert(response.fail_reason);
         }
     }
 

@@ -7,7 +7,8 @@ using game_common.net_msg;
 /// Logic of the legion searcher (prefab CommonUI/LegionSearcher, shown by LegionBorderLogicControl
 /// to a player who may join a legion): the typed name is looked up as a rank item is
 /// (LegionDetailLogicControl.onClickLegionRankItem), which shows the legion's detail with its join
-/// button; an unknown name is refused by the server (MsgResponseJoinGuild's fail_reason), which is told.
+/// button; an unknown name is refused by the server (MsgResponseJoinGuild's fail_reason, told by the
+/// scene manager), and the detail view is then not awaited.
 /// </summary>
 public class LegionSearcherDynamic : MonoBehaviour
 {
@@ -48,9 +49,7 @@ public class LegionSearcherDynamic : MonoBehaviour
         if (mSearching && !string.IsNullOrEmpty(response.fail_reason))
         {
             mSearching = false;
-            Dialog.CloseWaiting();
             ViewManager.instance.ViewNextState = ViewManager.MAIN_VIEW;
-            Dialog.Alert(response.fail_reason);
         }
     }
 

@@ -1,12 +1,14 @@
 using UnityEngine;
 using SelvaVik.Client;
+using ProtoBuf.Net;
 using game_common.net_msg;
 
 /// <summary>
 /// Logic of the player's own legion (prefab CommonUI/LegionShower, shown by LegionBorderLogicControl
 /// when LocalGuildInfo holds a legion): its name, level and members online, its notice
 /// (LegionNotice), a button to the legion war screen, and one row a member with the post; a click on another member's row opens
-/// the member actions (CommonUI/LegionMemberOperate: profile, friend, put out, appoint). Shown, it
+/// the member actions (CommonUI/LegionMemberOperate: profile, friend, put out, appoint), whose
+/// refusals it tells. Shown, it
 /// asks the server for the legion again (MsgRequestGuildData with no name) and redraws on each
 /// change (Notice.OnRefreshGuildData).
 /// </summary>
@@ -32,11 +34,24 @@ public class LegionShowerDynamic : MonoBehaviour
         NGUITools.SetActive(mMemberItem, false);
         EventDelegate.Add(binding.Get<UIButton>("ButtonWar").onClick, OnClickWar);
         Notice.OnRefreshGuildData.Listen(Refresh);
+        ZalveLor.instance.AddMessageListener<MsgResponseSetGuildMember>(OnResponseSetGuildMember);
     }
 
     void OnDestroy()
     {
         Notice.OnRefreshGuildData.Release(Refresh);
+        ZalveLor.instance.RemoveMessageListener<MsgResponseSetGuildMember>(OnResponseSetGuildMember);
+    }
+
+    /// <summary>The answer to a member action (put out, appoint): a refusal is told.</summary>
+    void OnResponseSetGuildMember(Msg msg, MsgRouter target)
+    {
+        Dialog.CloseWaiting();
+        string fail = ((MsgResponseSetGuildMember)msg).fail_reason;
+        if (!string.IsNullOrEmpty(fail))
+        {
+            Dialog.Alert(fail);
+        }
     }
 
     public void Visiable()

@@ -109,9 +109,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Follows another created player (leaving the blacklist); refused for oneself, an unknown
-        /// player, a friend already, or a full list. The followed player, if online, is told with
-        /// MsgNotifyFollowed.
+        /// Follows another created player (leaving the blacklist); refused (fail_id, an error code,
+        /// with the asked player in data) for oneself, an unknown player, a friend already, or a full
+        /// list. The followed player, if online, is told with MsgNotifyFollowed.
         /// </summary>
         void OnRequestAddFriend(Session session, Msg msg)
         {
@@ -144,7 +144,7 @@ namespace GameServer
             }
             if (result != ErrorCodes.NO_ERROR)
             {
-                session.Send(new MsgResponseAddFriend() { fail_id = (int)result });
+                session.Send(new MsgResponseAddFriend() { data = new FriendData() { playerid = id }, fail_id = (int)result });
                 return;
             }
             session.Send(new MsgResponseAddFriend() { data = FriendEntry(id) });
