@@ -249,4 +249,34 @@ public class SocialTests : GameTest
         PlayerLoop.PressKey(KeyCode.B);
         Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheSystemList().size == 1, 5f), "no alert line");
     }
+
+    [Fact]
+    public void LegionIsSearchedShownInDetailAndJoinedThroughItsButton()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            m_server.PlayerById(rival.id).info.level = 10;
+            rival.Send(new MsgRequestSetGuild() { guild = new GuildData() { name = "Iron", free_join = 1 } });
+            rival.Next<MsgResponseGuildData>();
+            LogInWithManagers("tester");
+            Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
+            PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+            PlayerLoop.CreatePlaceholder("Legion", typeof(LegionBorderLogicControl));
+            PlayerLoop.CreatePlaceholder("LegionDetail", typeof(LegionDetailLogicControl));
+            PlayerLoop.Run(0.1f);
+
+            Notice.OnSwitchToView.Fire(ViewManager.LEGION_VIEW);
+            PlayerLoop.Run(0.2f);
+            Click("ButtonJoin");
+            Active("LegionSearcher(Clone)").GetComponentInChildren<UIInput>().value = "Iron";
+            Click("ButtonSearch");
+            Assert.True(PlayerLoop.RunUntil(() => ViewManager.instance.ViewState == ViewManager.LEGION_DETAIL_VIEW, 10f), "no detail");
+            Assert.Equal("Iron", Active("guildName").GetComponent<UILabel>().text);
+            Click("JoinGuildButton");
+            Assert.True(PlayerLoop.RunUntil(() => LocalGuildInfo.instance.LocalGuildData != null, 10f), "not joined");
+            Assert.False(Active("LegionDetail(Clone)").transform.Find("JoinGuildButton").gameObject.activeSelf);
+            Assert.Equal("Iron", PlayerData.instance.playerInfo.guild_name);
+            Assert.Equal(2, LocalGuildInfo.instance.LocalGuildData.member.Count);
+        }
+    }
 }
