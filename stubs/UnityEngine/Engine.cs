@@ -774,6 +774,7 @@ namespace UnityEngine
             s_Filling.Clear();
             Time.ResetClock();
             Input.Reset();
+            GUI.EndEvent();
             Screen.Reset();
             Application.ResetState();
             Resources.ClearCache();
