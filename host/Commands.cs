@@ -1,4 +1,4 @@
-// The host's typed commands: click, type, show, wait, gui, stopserver, quit.
+// The host's typed commands: click, type, show, wait, key, gui, guitype, stopserver, quit.
 using System;
 using System.Linq;
 using System.Text;
@@ -41,8 +41,18 @@ public static class Commands
             case "stopserver":
                 StopServer();
                 break;
+            case "key":
+                // a key press (e.g. Delete: the GM panel); an OnGUI window's button or text field
+                PlayerLoop.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts.Length > 1 ? parts[1] : "None"));
+                PlayerLoop.Run(AfterTouch);
+                break;
+            case "guitype":
+                // types into an OnGUI window's first text field before any label (the GM panel's input)
+                PlayerLoop.TypeGuiField("", line.Substring(parts[0].Length).Trim());
+                PlayerLoop.Run(AfterTouch);
+                break;
             default:
-                Console.WriteLine("commands: click <path> | type <path> <text> | show [path] | wait <seconds> | gui <button text> | stopserver | quit");
+                Console.WriteLine("commands: click <path> | type <path> <text> | show [path] | key <KeyCode> | gui <button text> | guitype <text> | wait <seconds> | stopserver | quit");
                 break;
         }
         return true;

@@ -42,6 +42,9 @@ public static class Scenes
             ("Mission", new[] { typeof(MissionBorderLogicControl) }),
             ("Guide", new[] { typeof(NewPlayerGuideManager) }),
             ("CommonActivity", new[] { typeof(CommonActivityBorderLogic) }),
+            ("Legion", new[] { typeof(LegionBorderLogicControl) }),
+            ("LegionDetail", new[] { typeof(LegionDetailLogicControl) }),
+            ("LegionWar", new[] { typeof(LegionWarBorderCtrl) }),
         },
     };
 

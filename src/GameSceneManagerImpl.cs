@@ -39,6 +39,7 @@ public partial class GameSceneManagerImpl : GameSceneManager
             {
                 mLastState = mState;
                 mState = value;
+                Notice.OnGameStateChanged.Fire(value);
             }
         }
     }
@@ -84,6 +85,8 @@ public partial class GameSceneManagerImpl : GameSceneManager
         net.AddMessageListener<MsgRequestGoldLock>(OnResponseGoldLock);
         ListenRanks(net, true);
         InitRewards();
+        net.AddMessageListener<MsgResponseGuildData>(OnResponseGuildData);
+        net.AddMessageListener<MsgResponseJoinGuild>(OnResponseJoinGuild);
     }
 
     void Update()
@@ -145,6 +148,8 @@ public partial class GameSceneManagerImpl : GameSceneManager
         net.RemoveMessageListener<MsgRequestGoldLock>(OnResponseGoldLock);
         ListenRanks(net, false);
         ReleaseRewards();
+        net.RemoveMessageListener<MsgResponseGuildData>(OnResponseGuildData);
+        net.RemoveMessageListener<MsgResponseJoinGuild>(OnResponseJoinGuild);
         net.Close();
     }
 
@@ -403,6 +408,11 @@ public partial class GameSceneManagerImpl : GameSceneManager
             return;
         }
         PlayerData.instance.playerInfo = update.playerinfo;
+        if (string.IsNullOrEmpty(update.playerinfo.guild_name) && LocalGuildInfo.instance.LocalGuildData != null)
+        {
+            LocalGuildInfo.instance.SetGuildData(null);
+            Notice.OnRefreshGuildData.Fire();
+        }
         Notice.OnPlayerInfoUpdate.Fire(update.playerinfo);
     }
 
@@ -413,6 +423,29 @@ public partial class GameSceneManagerImpl : GameSceneManager
         if (update != null && PlayerData.instance.playerInfo != null)
         {
             PlayerData.instance.UpdateData(update);
+        }
+    }
+
+    // The data of the player's own legion (sent at login and on each change) is kept in LocalGuildInfo.
+    void OnResponseGuildData(Msg msg, MsgRouter target)
+    {
+        MsgResponseGuildData response = msg as MsgResponseGuildData;
+        PlayerInfo info = PlayerData.instance.playerInfo;
+        if (response != null && response.guild != null && info != null && response.guild.name == info.guild_name)
+        {
+            LocalGuildInfo.instance.SetGuildData(response.guild);
+            Notice.OnRefreshGuildData.Fire();
+        }
+    }
+
+    // The answer to a legion join (or creation, or search): a refusal is told.
+    void OnResponseJoinGuild(Msg msg, MsgRouter target)
+    {
+        MsgResponseJoinGuild response = msg as MsgResponseJoinGuild;
+        Dialog.CloseWaiting();
+        if (response != null && !string.IsNullOrEmpty(response.fail_reason))
+        {
+            Dialog.Alert(response.fail_reason);
         }
     }
 

@@ -97,5 +97,10 @@ public partial class MainUILogicControl : MonoBehaviour
         {
             if (view == ViewManager.HEGEMONY_VIEW) hegemony.Visiable(); else hegemony.UnVisiable();
         }
+        // the legion war screen is no BaseUIControl: it takes the switch through its own OnUpdateView
+        if (LegionWarBorderCtrl.Instance != null)
+        {
+            LegionWarBorderCtrl.Instance.OnUpdateView(view);
+        }
     }
 }

@@ -29,6 +29,10 @@ namespace game_common
         LEVEL_REWARD_TAKEN = 530,
         SEVEN_QUEST_NOT_DONE = 540,
         SEVEN_QUEST_REWARDED = 541,
+        FRIEND_NOT_FOUND = 701,
+        FRIEND_ALREADY = 702,
+        FRIEND_LIST_FULL = 703,
+        FRIEND_NOT_FOLLOWED = 704,
         // Each job adds its codes in its own range (also GameText ids): lobby 110-199, garage 300-399,
         // shop and bag 400-499, rewards 500-599, ranks 600-699, social 700-799, battle 800-899,
         // tutorial and update 900-999.

@@ -342,7 +342,8 @@ namespace UnityEngine
     /// <summary>
     /// Immediate-mode GUI draws nothing. A window calls its function; a button answers true when the
     /// player pressed a button of that text for this frame's OnGUI pass (PlayerLoop.PressGuiButton), a
-    /// text field answers what the player typed into the field after that label (PlayerLoop.TypeGuiField);
+    /// text field answers what the player typed into the field after that label, or into the first
+    /// field before any label for the label "" (PlayerLoop.TypeGuiField);
     /// every other call returns its input.
     /// </summary>
     public static class GUI
@@ -365,7 +366,8 @@ namespace UnityEngine
         internal static void Labelled(string text) => s_LastLabel = text;
         internal static string Typed(string text)
         {
-            if (s_LastLabel != null && s_Fields.TryGetValue(s_LastLabel, out var typed)) { s_Fields.Remove(s_LastLabel); return typed; }
+            string label = s_LastLabel ?? "";
+            if (s_Fields.TryGetValue(label, out var typed)) { s_Fields.Remove(label); return typed; }
             return text;
         }
 

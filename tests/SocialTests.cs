@@ -1,0 +1,282 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Sockets;
+using game_common.net_msg;
+using ProtoBuf.Net;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Friends, chat and the GM panel, the legion and the legion war screen, through the real managers (FriendsManagerImpl and
+/// ChatManagerImpl, started by ManagerBootstrap once the game state is GAME) against the stand-in
+/// server on loopback; the second player is a plain client logged in to the scene server.
+/// </summary>
+[Collection("PlayerLoop")]
+public class SocialTests : GameTest
+{
+    /// <summary>Another player in the game: logged in through the login server and the scene server.</summary>
+    sealed class OtherClient : IDisposable
+    {
+        readonly TcpClient m_scene;
+        readonly MsgFactory m_factory = new MsgFactory();
+        public readonly uint id;
+
+        public OtherClient(GameTest test, int loginPort, int scenePort, string account)
+        {
+            SelvaVik.Common.OzFactoryRegistor.Register(m_factory);
+            m_factory.RegCreator<MsgChat>();
+            uint verify;
+            using (TcpClient login = new TcpClient("127.0.0.1", loginPort))
+            {
+                NetworkStream stream = login.GetStream();
+                Connector.WriteFrame(stream, new MsgRequestLogin() { suid = account });
+                MsgResponseLogin response = (MsgResponseLogin)Connector.ReadMsg(stream, m_factory);
+                Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = account });
+                Connector.ReadMsg(stream, m_factory);
+                id = response.playerid;
+                verify = response.verifycode;
+            }
+            m_scene = new TcpClient("127.0.0.1", scenePort);
+            m_scene.GetStream().ReadTimeout = 5000;
+            Send(new MsgSceneLogin() { playerid = id, verifycode = verify });
+            Next<MsgMapURL>();
+        }
+
+        public void Send(Msg msg)
+        {
+            Connector.WriteFrame(m_scene.GetStream(), msg);
+        }
+
+        /// <summary>The next message of that type, skipping others.</summary>
+        public T Next<T>() where T : Msg
+        {
+            for (;;)
+            {
+                Msg msg = Connector.ReadMsg(m_scene.GetStream(), m_factory);
+                if (msg is T t)
+                {
+                    return t;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            m_scene.Close();
+        }
+    }
+
+    OtherClient LogInOther(string account)
+    {
+        return new OtherClient(this, m_server.LoginPort, m_server.ScenePort, account);
+    }
+
+    /// <summary>Logs in as the program does it, with ManagerBootstrap starting friends and chat at GAME.</summary>
+    void LogInWithManagers(string account)
+    {
+        new ManagerBootstrap();
+        LogIn(account);
+        PlayerLoop.Run(0.5f);
+    }
+
+    [Fact]
+    public void FriendsAreRecommendedAddedToldBlacklistedAndRemoved()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            LogInWithManagers("tester");
+            FriendsManager friends = FriendsManager.instance;
+            Assert.IsType<FriendsManagerImpl>(friends);
+
+            FriendsManager.OnRequestRecommendFriends();
+            Assert.True(PlayerLoop.RunUntil(() => friends.Foundlists.Any(f => f.playerid == rival.id), 10f), "not recommended");
+
+            FriendsManager.OnRequestAddFriend(rival.id);
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f), "not added");
+            Assert.Equal("tester", rival.Next<MsgNotifyFollowed>().summary.name);
+            Assert.True(PlayerLoop.RunUntil(() => friends.GetFriendSummary(rival.id) != null, 10f));
+            Assert.Equal("rival", friends.GetFriendSummary(rival.id).name);
+            Assert.Empty(friends.Foundlists);
+
+            // refused: oneself is no friend
+            FriendsManager.OnRequestAddFriend(PlayerData.instance.playerId);
+            PlayerLoop.Run(1f);
+            Assert.Single(friends.Follows);
+
+            FriendsManager.OnRequestAddBlacklist(rival.id);
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsBlackList(rival.id) != null, 10f), "not blacklisted");
+            Assert.Null(friends.IsFollow(rival.id));
+            FriendsManager.OnRequestRemoveBlacklist(rival.id);
+            Assert.True(PlayerLoop.RunUntil(() => friends.Blacklists.Length == 0, 10f));
+
+            // the lists are the server's: a new start reads them back
+            FriendsManager.OnRequestAddFriend(rival.id);
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f));
+            friends.Reset();
+            friends.OnInit();
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f), "list not from the server");
+            FriendsManager.OnRequestRemoveFriend(rival.id);
+            Assert.True(PlayerLoop.RunUntil(() => friends.Follows.Length == 0, 10f), "not removed");
+        }
+    }
+
+    [Fact]
+    public void ChatIsRelayedByChannelAndTheGmPanelSendsTypedCommands()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            LogInWithManagers("tester");
+            List<MsgChat> received = new List<MsgChat>();
+            Notice.NoticeFun<MsgChat> listen = chat => received.Add(chat);
+            Notice.OnReciveChatMessage.Listen(listen);
+            try
+            {
+                rival.Send(new MsgChat() { chatdata = "hello world", chattype = ChatManagerImpl.CHAT_WORLD });
+                Assert.True(PlayerLoop.RunUntil(() => received.Count > 0, 10f), "world line not relayed");
+                Assert.Equal("rival", received[0].playername);
+                Assert.Same(received[0], ChatManager.instance.GetCacheChatList()[0]);
+
+                rival.Send(new MsgChat() { chatdata = "psst", friend_id = (int)PlayerData.instance.playerId });
+                Assert.True(PlayerLoop.RunUntil(() => received.Count > 1, 10f), "private line not relayed");
+                Assert.Equal("psst", ChatManager.instance.GetCachePrivateList(rival.id)[0].chatdata);
+                Assert.Equal(1u, FriendsManager.instance.RecentlyNotifyCount(rival.id));
+
+                // the GM panel: the Delete key opens it; an empty line is refused, a typed one sent
+                PlayerLoop.PressKey(KeyCode.Delete);
+                PlayerLoop.Run(0.2f);
+                Assert.NotNull(UnityEngine.Object.FindObjectOfType<GMPanel>());
+                PlayerLoop.PressGuiButton("执行");
+                PlayerLoop.Run(0.5f);
+                Assert.Equal(2, received.Count);
+                PlayerLoop.TypeGuiField("", "@GanDie 1");
+                PlayerLoop.Run(0.1f);
+                PlayerLoop.PressGuiButton("执行");
+                Assert.True(PlayerLoop.RunUntil(() => received.Count > 2, 10f), "GM command not sent");
+                Assert.Equal("@GanDie 1", received[2].chatdata);
+                Assert.Equal(ChatManagerImpl.CHAT_SYSTEM, received[2].chattype);
+            }
+            finally
+            {
+                Notice.OnReciveChatMessage.Release(listen);
+            }
+        }
+    }
+
+    static GameObject Active(string name)
+    {
+        return PlayerLoop.RootObjects.SelectMany(r => r.GetComponentsInChildren<Transform>(false)).Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+    }
+
+    static void Click(string name)
+    {
+        GameObject go = Active(name);
+        Assert.True(go != null, "no active " + name);
+        UICamera.Notify(go, "OnClick", null);
+        PlayerLoop.Run(0.5f);
+    }
+
+    [Fact]
+    public void LegionIsCreatedFromLevelTenJoinedAndItsMembersAppointedAndPutOut()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            LogInWithManagers("tester");
+            Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
+            PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+            PlayerLoop.CreatePlaceholder("Legion", typeof(LegionBorderLogicControl));
+            PlayerLoop.CreatePlaceholder("LegionDetail", typeof(LegionDetailLogicControl));
+            PlayerLoop.Run(0.1f);
+
+            // level 1: the level tip covers the create button, which does nothing
+            Notice.OnSwitchToView.Fire(ViewManager.LEGION_VIEW);
+            PlayerLoop.Run(0.2f);
+            Assert.NotNull(Active("ModalLevelTip"));
+            Click("ButtonCreate");
+            Assert.Null(Active("LegionCreator(Clone)"));
+
+            // level 10 (as a level-up would bring): created through the creator
+            m_server.PlayerById(PlayerData.instance.playerId).info.level = 10;
+            PlayerData.instance.playerInfo.level = 10;
+            Notice.OnSwitchToView.Fire(ViewManager.LEGION_VIEW);
+            PlayerLoop.Run(0.2f);
+            Assert.Null(Active("ModalLevelTip"));
+            Click("ButtonCreate");
+            Active("LegionCreator(Clone)").GetComponentsInChildren<UIInput>().First(i => i.name == "InputName").value = "Iron";
+            Click("ButtonCreate");
+            Assert.True(PlayerLoop.RunUntil(() => Active("LegionShower(Clone)") != null, 10f), "legion not shown");
+            Assert.Equal("Iron", PlayerData.instance.playerInfo.guild_name);
+            Assert.Equal("Iron", Active("GuildName").GetComponent<UILabel>().text);
+
+            // another player joins: the legion shows two members
+            rival.Send(new MsgRequestJoinGuild() { name = "Iron" });
+            Assert.Equal("", rival.Next<MsgResponseJoinGuild>().fail_reason);
+            Assert.True(PlayerLoop.RunUntil(() => Active("Member1") != null, 10f), "member not shown");
+            rival.Send(new MsgChat() { chatdata = "for Iron", chattype = ChatManagerImpl.CHAT_LEGION });
+            Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheLegionList().size == 1, 10f), "legion line not relayed");
+
+            // appointed deputy, then put out after the confirmation; no join again within a day
+            Click("Member1");
+            Click("Button4");
+            Assert.True(PlayerLoop.RunUntil(() => LocalGuildInfo.instance.Deputy1 != null, 10f), "not appointed");
+            Click("Member1");
+            Click("Button3");
+            Click("mButtonOk");
+            Assert.True(PlayerLoop.RunUntil(() => LocalGuildInfo.instance.LocalGuildData.member.Count == 1, 10f), "not put out");
+            rival.Send(new MsgRequestJoinGuild() { name = "Iron" });
+            Assert.Contains("等待", rival.Next<MsgResponseJoinGuild>().fail_reason);
+
+            // the legion war button switches to the war screen
+            Click("ButtonWar");
+            Assert.Equal(ViewManager.LEGION_WAR_VIEW, ViewManager.instance.ViewState);
+        }
+    }
+
+    [Fact]
+    public void LegionWarScreenFollowsTheViewAndAStrongPointAlertIsASystemLine()
+    {
+        LogInWithManagers("tester");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        PlayerLoop.CreatePlaceholder("LegionWar", typeof(LegionWarBorderCtrl));
+        PlayerLoop.Run(0.1f);
+        Notice.OnSwitchToView.Fire(ViewManager.LEGION_WAR_VIEW);
+        Assert.True(PlayerLoop.RunUntil(() => Active("LegionWar(Clone)") != null, 5f), "war screen not shown");
+        Notice.OnSwitchToView.Fire(ViewManager.MAIN_VIEW);
+        PlayerLoop.Run(0.1f);
+        Assert.Null(Active("LegionWar(Clone)"));
+
+        // the debug build's B key fakes an alert of the strong point
+        PlayerLoop.PressKey(KeyCode.B);
+        Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheSystemList().size == 1, 5f), "no alert line");
+    }
+
+    [Fact]
+    public void LegionIsSearchedShownInDetailAndJoinedThroughItsButton()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            m_server.PlayerById(rival.id).info.level = 10;
+            rival.Send(new MsgRequestSetGuild() { guild = new GuildData() { name = "Iron", free_join = 1 } });
+            rival.Next<MsgResponseGuildData>();
+            LogInWithManagers("tester");
+            Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
+            PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+            PlayerLoop.CreatePlaceholder("Legion", typeof(LegionBorderLogicControl));
+            PlayerLoop.CreatePlaceholder("LegionDetail", typeof(LegionDetailLogicControl));
+            PlayerLoop.Run(0.1f);
+
+            Notice.OnSwitchToView.Fire(ViewManager.LEGION_VIEW);
+            PlayerLoop.Run(0.2f);
+            Click("ButtonJoin");
+            Active("LegionSearcher(Clone)").GetComponentInChildren<UIInput>().value = "Iron";
+            Click("ButtonSearch");
+            Assert.True(PlayerLoop.RunUntil(() => ViewManager.instance.ViewState == ViewManager.LEGION_DETAIL_VIEW, 10f), "no detail");
+            Assert.Equal("Iron", Active("guildName").GetComponent<UILabel>().text);
+            Click("JoinGuildButton");
+            Assert.True(PlayerLoop.RunUntil(() => LocalGuildInfo.instance.LocalGuildData != null, 10f), "not joined");
+            Assert.False(Active("LegionDetail(Clone)").transform.Find("JoinGuildButton").gameObject.activeSelf);
+            Assert.Equal("Iron", PlayerData.instance.playerInfo.guild_name);
+            Assert.Equal(2, LocalGuildInfo.instance.LocalGuildData.member.Count);
+        }
+    }
+}
