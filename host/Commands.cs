@@ -27,14 +27,34 @@ public static class Commands
                 // the path is the rest of the line: object names may hold spaces
                 Touch(new[] { parts[0], line.Substring(parts[0].Length).Trim() }, go => UICamera.Notify(go, "OnClick", null));
                 break;
+            case "key":
+                // key <KeyCode> [seconds]: the key is held that long (one frame when no time is given)
+                Hold(parts.Length > 1 ? parts[1] : "", parts.Length > 2 ? float.Parse(parts[2]) : 0f);
+                break;
             case "type":
                 Touch(parts, go => Type(go, parts.Length > 2 ? parts[2] : ""));
                 break;
             default:
-                Console.WriteLine("commands: click <path> | type <path> <text> | show [path] | wait <seconds> | quit");
+                Console.WriteLine("commands: click <path> | type <path> <text> | key <key> [seconds] | show [path] | wait <seconds> | quit");
                 break;
         }
         return true;
+    }
+
+    static void Hold(string name, float seconds)
+    {
+        if (!Enum.TryParse(name, true, out KeyCode key))
+        {
+            Console.WriteLine("no key " + name);
+            return;
+        }
+        float until = Time.realtimeSinceStartup + seconds;
+        do
+        {
+            PlayerLoop.PressKey(key);
+            PlayerLoop.Step();
+        } while (Time.realtimeSinceStartup < until);
+        PlayerLoop.Run(AfterTouch);
     }
 
     static void Touch(string[] parts, Action<GameObject> act)
@@ -102,6 +122,9 @@ public static class Commands
         if (toggle != null) sb.Append(toggle.value ? " [on]" : " [off]");
         UIProgressBar bar = t.GetComponent<UIProgressBar>();
         if (bar != null) sb.Append(" [").Append(bar.value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)).Append(']');
+        HPBarController hp = t.GetComponent<HPBarController>();
+        UISprite fill = hp == null ? null : typeof(HPBarController).GetField("mSprite", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(hp) as UISprite;
+        if (fill != null) sb.Append(" [hp ").Append(fill.fillAmount.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)).Append(']');
         sb.AppendLine();
         for (int i = 0; i < t.childCount; i++)
             if (t.GetChild(i).gameObject.activeSelf) Append(sb, t.GetChild(i), depth + 1);

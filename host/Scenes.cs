@@ -28,11 +28,27 @@ public static class Scenes
             ("Task", new[] { typeof(TaskBorderLogicControl) }),
             ("PlayerInfo", new[] { typeof(PlayerInfoLogicController) }),
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
+            ("Battle", new[] { typeof(BattleBorderLogicControl) }),
+            ("Accout", new[] { typeof(AccoutBorderLogicControl) }),
         },
+    };
+
+    // every battle map (GameUtil.SCENE_GAME_*) holds the HUD, the battle controller, the camera rig, the fire button, the sight and the joystick
+    static readonly (string root, Type[] components)[] BattleMap =
+    {
+        ("UI Root", new[] { typeof(UIRoot), typeof(UICamera) }),
+        ("GameUI", new[] { typeof(GameUIController) }),
+        ("GameController", new[] { typeof(GameController) }),
+        ("Main Camera", new[] { typeof(Camera), typeof(CameraSmoothFollow) }),
+        ("Fire", new[] { typeof(OnFireClick) }),
+        ("Sight", new[] { typeof(TankSightController) }),
+        ("MoveJoystick", new[] { typeof(OzJoystick) }),
     };
 
     public static void Install()
     {
+        for (int i = 0; i <= 9; i++)
+            Roots[(string)typeof(GameUtil).GetField("SCENE_GAME_" + i).GetValue(null)] = BattleMap;
         PlayerLoop.SceneBuilder = Build;
     }
 

@@ -11,7 +11,7 @@ using game_common.net_msg;
 /// MsgRequestSelectLine) -> scene server (MsgSceneLogin; MsgUpdatePlayer, MsgNewbieGuild ...,
 /// then MsgMapURL) -> the lobby scene.
 /// </summary>
-public class GameSceneManagerImpl : GameSceneManager
+public partial class GameSceneManagerImpl : GameSceneManager
 {
     // Which server the current link goes to, so its connect result reaches the right step.
     enum NetPhase { NONE, AREA, LOGIN, GAME }
@@ -77,6 +77,7 @@ public class GameSceneManagerImpl : GameSceneManager
         net.AddMessageListener<MsgKickPlayer>(OnResponseKickByServe);
         net.AddMessageListener<MsgKickByServer>(OnResponseKickByServe);
         net.AddMessageListener<MsgServerTime>(OnResponseMsgServerTime);
+        InitBattle();
     }
 
     void Update()
@@ -130,6 +131,7 @@ public class GameSceneManagerImpl : GameSceneManager
         net.RemoveMessageListener<MsgKickPlayer>(OnResponseKickByServe);
         net.RemoveMessageListener<MsgKickByServer>(OnResponseKickByServe);
         net.RemoveMessageListener<MsgServerTime>(OnResponseMsgServerTime);
+        ReleaseBattle();
         net.Close();
     }
 

@@ -17,7 +17,8 @@ public class MainUILogicControl : MonoBehaviour
 
     void Start()
     {
-        Notice.OnSwitchToView.Fire(ViewManager.MAIN_VIEW);
+        // back from a battle, its result is shown first
+        Notice.OnSwitchToView.Fire(PlayerData.instance.dungeonPlayerInfo != null ? ViewManager.ACCOUT_VIEW : ViewManager.MAIN_VIEW);
     }
 
     void OnDestroy()

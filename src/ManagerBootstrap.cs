@@ -32,6 +32,8 @@ public class ManagerBootstrap
     void OnBundlesLoaded()
     {
         ConfigManager.instance.OnInit();
+        // the player's tanks by type, from the tables just read (the battle HUD reads the battling tank)
+        TankManager.instance.Initialize();
         AudioManager.instance.OnInit();
         // the random names and the filtered words of the name dialogs (TextAssets/Name)
         NameSelector.instance.OnInit();

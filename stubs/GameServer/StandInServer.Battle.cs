@@ -1,0 +1,512 @@
+// Stand-in game server, battle part (J16-J19): a plain melee dungeon on the scene server.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using game_common.net_msg;
+using ProtoBuf.Net;
+using UnityEngine;
+
+namespace GameServer
+{
+    /// <summary>
+    /// MsgRequestEnterDungeon puts the player, for one fuel (energy), in the open melee dungeon, or in
+    /// a new one with a dummy tank that the server drives to and fro; MsgRequestFrameSync is relayed
+    /// to the dungeon's other players, and a shot (fire = 1) at a living tank within reach takes the
+    /// shooter's tank Damage from the target's HP; MsgRequestLeaveDungeon takes the player out. The
+    /// match ends when one tank is left alive or the time runs out: each player gets its totals and
+    /// coins (damage dealt times its tank's MoneyIncRate, TankBaseInfo) in MsgNotifyDungeonPlayerInfo,
+    /// then MsgNotifyRankList and MsgNotifyGameOver (1 won, 2 lost). MsgRequestFindDungeon finds the
+    /// dungeon a player is in, which MsgRequestEnterDungeon.view_dungeonid then watches.
+    /// </summary>
+    public sealed partial class StandInServer
+    {
+        public sealed partial class Player
+        {
+            public Dungeon dungeon;
+        }
+
+        /// <summary>How long a melee lasts.</summary>
+        public static int BattleSeconds = 180;
+        /// <summary>The dungeon's logic frames a second (DungeonManager.GameLogicFrame).</summary>
+        const int LogicFrames = 60;
+        const int MaxPlayers = 8;
+        /// <summary>Server positions are world units times this (GameController.POS_SCALE).</summary>
+        const float PosScale = 100f;
+        /// <summary>How far a shot reaches, in world units (TankSightControllerImpl).</summary>
+        const float ShotRange = 150f;
+        /// <summary>The dummy's id: below every player id.</summary>
+        public const uint DummyId = 1;
+        const float DummySpeed = 2f;
+
+        public sealed class Dungeon
+        {
+            public uint id;
+            public uint battleType;
+            public DateTime start;
+            public bool over;
+            public Timer timer;
+            public float dummyDir = 1f;
+            public readonly Dictionary<uint, DungeonPlayerInfo> players = new Dictionary<uint, DungeonPlayerInfo>();
+            public readonly List<Session> sessions = new List<Session>();
+            public readonly List<Session> viewers = new List<Session>();
+        }
+
+        readonly List<Dungeon> m_dungeons = new List<Dungeon>();
+        uint m_nextDungeonId = 1;
+
+        partial void RegisterBattle()
+        {
+            sceneHandlers[typeof(MsgRequestEnterDungeon)] = OnRequestEnterDungeon;
+            sceneHandlers[typeof(MsgRequestFrameSync)] = OnRequestFrameSync;
+            sceneHandlers[typeof(MsgRequestLeaveDungeon)] = OnRequestLeaveDungeon;
+            sceneHandlers[typeof(MsgRequestFindDungeon)] = OnRequestFindDungeon;
+        }
+
+        void OnRequestEnterDungeon(Session session, Msg msg)
+        {
+            MsgRequestEnterDungeon request = (MsgRequestEnterDungeon)msg;
+            Player player = session.player;
+            if (player == null)
+            {
+                return;
+            }
+            if (request.view_dungeonid != 0)
+            {
+                WatchDungeon(session, request.view_dungeonid);
+                return;
+            }
+            string fail = null;
+            Dungeon dungeon = null;
+            DungeonPlayerInfo me = null;
+            lock (m_dungeons)
+            {
+                if (player.dungeon != null)
+                {
+                    fail = "已在战斗中";
+                }
+                else if (request.battletype != (uint)BattleType.MELEE && request.battletype != (uint)BattleType.NORMAL)
+                {
+                    fail = "该战场暂未开放";
+                }
+                else if (player.info.tankdata == null)
+                {
+                    fail = "没有可以出战的坦克";
+                }
+                else if (player.info.energy < 1)
+                {
+                    fail = "燃料不足";
+                }
+                else
+                {
+                    dungeon = m_dungeons.Find(d => !d.over && d.battleType == request.battletype && d.sessions.Count < MaxPlayers);
+                    if (dungeon == null)
+                    {
+                        dungeon = NewDungeon(request.battletype, player.info.tankdata);
+                    }
+                    lock (dungeon)
+                    {
+                        int place = dungeon.sessions.Count;
+                        me = NewTank(player.id, player.info.name, player.info.level, player.info.tankdata, 20f + 10f * place, 20f, 1f);
+                        me.controll_id = player.id;
+                        me.head_type = player.info.headtype;
+                        dungeon.players[player.id] = me;
+                        dungeon.sessions.Add(session);
+                    }
+                    player.dungeon = dungeon;
+                    player.info.energy -= 1;
+                }
+            }
+            if (fail != null)
+            {
+                session.Send(new MsgResponseEnterDungeon() { failreason = fail, battletype = request.battletype });
+                return;
+            }
+            session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+            SendDungeon(session, dungeon);
+            MsgNotifyPlayerAdd added = new MsgNotifyPlayerAdd();
+            added.data.Add(me);
+            SendToDungeon(dungeon, added, session);
+        }
+
+        Dungeon NewDungeon(uint battleType, TankData tank)
+        {
+            Dungeon dungeon = new Dungeon() { id = m_nextDungeonId++, battleType = battleType, start = DateTime.UtcNow };
+            dungeon.players[DummyId] = NewTank(DummyId, "陪练坦克", 1, tank, 20f, 40f, -1f);
+            m_dungeons.Add(dungeon);
+            dungeon.timer = new Timer(_ => Tick(dungeon), null, 200, 200);
+            return dungeon;
+        }
+
+        static DungeonPlayerInfo NewTank(uint id, string name, uint level, TankData tank, float x, float z, float faceZ)
+        {
+            TankData data = CopyTank(tank);
+            data.lefthp = data.maxhp;
+            return new DungeonPlayerInfo()
+            {
+                player_id = id,
+                name = name,
+                level = level,
+                tankdata = data,
+                hp = data.maxhp,
+                state = TankController.StateNormal,
+                pos_x = x * PosScale,
+                pos_z = z * PosScale,
+                face_x = 0f,
+                face_z = faceZ,
+                gold = 0,
+                score = 0,
+                coin = 0,
+                energy = 0,
+            };
+        }
+
+        /// <summary>The enter answer with the dungeon's clock, then every tank in it.</summary>
+        void SendDungeon(Session session, Dungeon dungeon)
+        {
+            MsgNotifyPlayerAdd all = new MsgNotifyPlayerAdd();
+            uint frame;
+            lock (dungeon)
+            {
+                frame = (uint)((DateTime.UtcNow - dungeon.start).TotalSeconds * LogicFrames);
+                all.data.AddRange(dungeon.players.Values);
+            }
+            uint total = (uint)(BattleSeconds * LogicFrames);
+            session.Send(new MsgResponseEnterDungeon()
+            {
+                dungeonid = dungeon.id,
+                battletype = dungeon.battleType,
+                sceneid = 0,
+                framestart = frame,
+                frameleft = frame < total ? total - frame : 0,
+                view_dungeon = session.player.dungeon == dungeon ? 0u : dungeon.id,
+            });
+            session.Send(all);
+        }
+
+        static void SendToDungeon(Dungeon dungeon, Msg msg, Session except)
+        {
+            List<Session> sessions;
+            lock (dungeon)
+            {
+                sessions = new List<Session>(dungeon.sessions);
+                sessions.AddRange(dungeon.viewers);
+            }
+            foreach (Session s in sessions)
+            {
+                if (s != except)
+                {
+                    try
+                    {
+                        s.Send(msg);
+                    }
+                    catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+                    {
+                    }
+                }
+            }
+        }
+
+        void OnRequestFrameSync(Session session, Msg msg)
+        {
+            MsgRequestFrameSync request = (MsgRequestFrameSync)msg;
+            Player player = session.player;
+            Dungeon dungeon = player != null ? player.dungeon : null;
+            if (dungeon == null)
+            {
+                return;
+            }
+            MsgNotifyFrameSync notify = new MsgNotifyFrameSync();
+            lock (dungeon)
+            {
+                DungeonPlayerInfo me;
+                if (dungeon.over || !dungeon.players.TryGetValue(player.id, out me) || me.state == TankController.StateDead)
+                {
+                    return;
+                }
+                foreach (PlayerFrameSyncInfo frame in request.data)
+                {
+                    frame.playerid = player.id;
+                    me.pos_x = frame.posx;
+                    me.pos_z = frame.posz;
+                    notify.data.Add(frame);
+                    if (frame.fire == 1)
+                    {
+                        me.fire_count++;
+                        DungeonPlayerInfo target = Shoot(dungeon, me, frame.targetid);
+                        if (target != null)
+                        {
+                            notify.player_update.Add(target);
+                            notify.player_update.Add(me);
+                        }
+                    }
+                }
+            }
+            // a move goes to the others; a hit to everyone, the shooter included
+            SendToDungeon(dungeon, notify, notify.player_update.Count > 0 ? null : session);
+            CheckEnd(dungeon);
+        }
+
+        /// <summary>The target loses the shooter's tank Damage when it lives and is within reach; null when missed.</summary>
+        static DungeonPlayerInfo Shoot(Dungeon dungeon, DungeonPlayerInfo shooter, uint targetId)
+        {
+            DungeonPlayerInfo target;
+            if (targetId == shooter.player_id || !dungeon.players.TryGetValue(targetId, out target) || target.state == TankController.StateDead)
+            {
+                return null;
+            }
+            float dx = (target.pos_x - shooter.pos_x) / PosScale, dz = (target.pos_z - shooter.pos_z) / PosScale;
+            if (dx * dx + dz * dz > ShotRange * ShotRange)
+            {
+                return null;
+            }
+            int damage = Math.Min(target.hp, Math.Max(0, shooter.tankdata.damage));
+            target.hp -= damage;
+            target.tankdata.lefthp = target.hp;
+            target.hitman_id = shooter.player_id;
+            shooter.hit_count++;
+            shooter.damagesum += (uint)damage;
+            shooter.hit_rate = shooter.hit_count * 100 / Math.Max(1u, shooter.fire_count);
+            if (target.hp <= 0)
+            {
+                target.state = TankController.StateDead;
+                target.dead_count++;
+                shooter.destroy_count++;
+            }
+            return target;
+        }
+
+        /// <summary>Every 0.2 s: the dummy drives to and fro between z 40 and 60 and tells the dungeon; the time is checked.</summary>
+        void Tick(Dungeon dungeon)
+        {
+            MsgNotifyFrameSync notify = null;
+            lock (dungeon)
+            {
+                DungeonPlayerInfo dummy;
+                if (!dungeon.over && dungeon.players.TryGetValue(DummyId, out dummy) && dummy.state != TankController.StateDead)
+                {
+                    float z = dummy.pos_z / PosScale + dungeon.dummyDir * DummySpeed * 0.2f;
+                    if (z > 60f || z < 40f)
+                    {
+                        dungeon.dummyDir = -dungeon.dummyDir;
+                    }
+                    dummy.pos_z = Mathf.Clamp(z, 40f, 60f) * PosScale;
+                    notify = new MsgNotifyFrameSync();
+                    notify.data.Add(new PlayerFrameSyncInfo()
+                    {
+                        frameid = (uint)((DateTime.UtcNow - dungeon.start).TotalSeconds * LogicFrames),
+                        playerid = DummyId,
+                        posx = (uint)dummy.pos_x,
+                        posz = (uint)dummy.pos_z,
+                        facex = (uint)PosScale,
+                        facez = (uint)((dungeon.dummyDir + 1f) * PosScale),
+                    });
+                }
+            }
+            if (notify != null)
+            {
+                SendToDungeon(dungeon, notify, null);
+            }
+            CheckEnd(dungeon);
+        }
+
+        /// <summary>Ends the match when at most one tank lives or the time is up.</summary>
+        void CheckEnd(Dungeon dungeon)
+        {
+            List<DungeonPlayerInfo> ranked;
+            List<Session> sessions;
+            lock (dungeon)
+            {
+                if (dungeon.over)
+                {
+                    return;
+                }
+                int alive = 0;
+                foreach (DungeonPlayerInfo p in dungeon.players.Values)
+                {
+                    if (p.state != TankController.StateDead)
+                    {
+                        alive++;
+                    }
+                }
+                if (alive > 1 && (DateTime.UtcNow - dungeon.start).TotalSeconds < BattleSeconds)
+                {
+                    return;
+                }
+                dungeon.over = true;
+                dungeon.timer.Dispose();
+                ranked = new List<DungeonPlayerInfo>(dungeon.players.Values);
+                // the living first, then by tanks destroyed, by damage dealt, by fewest deaths
+                ranked.Sort((a, b) =>
+                {
+                    int c = (a.state == TankController.StateDead).CompareTo(b.state == TankController.StateDead);
+                    if (c == 0) c = b.destroy_count.CompareTo(a.destroy_count);
+                    if (c == 0) c = b.damagesum.CompareTo(a.damagesum);
+                    return c != 0 ? c : a.dead_count.CompareTo(b.dead_count);
+                });
+                sessions = new List<Session>(dungeon.sessions);
+            }
+            MsgNotifyRankList rank = new MsgNotifyRankList();
+            foreach (DungeonPlayerInfo p in ranked)
+            {
+                rank.rank_list.Add(p.player_id);
+            }
+            foreach (Session s in sessions)
+            {
+                Player player = s.player;
+                DungeonPlayerInfo me = ranked.Find(p => p.player_id == player.id);
+                if (me == null)
+                {
+                    continue;
+                }
+                lock (m_players)
+                {
+                    me.add_coin = (uint)(me.damagesum * MoneyIncRate(me.tankdata.type));
+                    me.add_score = me.destroy_count;
+                    me.exp = me.add_score;
+                    player.info.coinnum += me.add_coin;
+                    player.info.score += (int)me.add_score;
+                }
+                try
+                {
+                    s.Send(new MsgNotifyDungeonPlayerInfo() { data = me });
+                    s.Send(rank);
+                    s.Send(new MsgNotifyGameOver() { result = ranked[0] == me ? 1 : 2 });
+                    s.Send(new MsgUpdatePlayer() { playerinfo = player.info });
+                }
+                catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+                {
+                }
+            }
+            SendToViewers(dungeon, rank);
+        }
+
+        void SendToViewers(Dungeon dungeon, Msg msg)
+        {
+            List<Session> viewers;
+            lock (dungeon)
+            {
+                viewers = new List<Session>(dungeon.viewers);
+            }
+            foreach (Session s in viewers)
+            {
+                s.Send(msg);
+                s.Send(new MsgNotifyGameOver() { result = 0 });
+            }
+        }
+
+        void OnRequestLeaveDungeon(Session session, Msg msg)
+        {
+            Player player = session.player;
+            if (player == null)
+            {
+                return;
+            }
+            Dungeon dungeon;
+            bool watched = false;
+            lock (m_dungeons)
+            {
+                dungeon = player.dungeon;
+                player.dungeon = null;
+                foreach (Dungeon d in m_dungeons)
+                {
+                    lock (d)
+                    {
+                        watched |= d.viewers.Remove(session);
+                    }
+                }
+            }
+            if (dungeon == null)
+            {
+                session.Send(new MsgResponseLeaveDungeon() { failreason = watched ? "" : "不在战斗中" });
+                return;
+            }
+            bool empty;
+            lock (dungeon)
+            {
+                dungeon.sessions.Remove(session);
+                dungeon.players.Remove(player.id);
+                empty = dungeon.sessions.Count == 0;
+            }
+            session.Send(new MsgResponseLeaveDungeon());
+            SendToDungeon(dungeon, new MsgNotifyPlayerLeave() { playerid = player.id }, null);
+            if (empty)
+            {
+                lock (m_dungeons)
+                {
+                    m_dungeons.Remove(dungeon);
+                }
+                lock (dungeon)
+                {
+                    dungeon.over = true;
+                    dungeon.timer.Dispose();
+                }
+                return;
+            }
+            CheckEnd(dungeon);
+        }
+
+        /// <summary>The dungeon the asked player fights in (dungeonid 0 when none).</summary>
+        void OnRequestFindDungeon(Session session, Msg msg)
+        {
+            MsgRequestFindDungeon request = (MsgRequestFindDungeon)msg;
+            Session other = SessionOf(request.playerid);
+            Dungeon dungeon = other != null ? other.player.dungeon : null;
+            session.Send(new MsgResponseFindDungeon() { playerid = request.playerid, dungeonid = dungeon != null && !dungeon.over ? dungeon.id : 0 });
+        }
+
+        /// <summary>A viewer gets the dungeon and its frames, and the dungeon's players learn its name (MsgNotifyViewer).</summary>
+        void WatchDungeon(Session session, uint dungeonId)
+        {
+            Dungeon dungeon;
+            lock (m_dungeons)
+            {
+                dungeon = m_dungeons.Find(d => d.id == dungeonId && !d.over);
+            }
+            if (dungeon == null || session.player.dungeon != null)
+            {
+                session.Send(new MsgResponseEnterDungeon() { failreason = "该战斗已结束" });
+                return;
+            }
+            MsgNotifyViewer viewer = new MsgNotifyViewer() { add_name = session.player.info.name };
+            lock (dungeon)
+            {
+                dungeon.viewers.Add(session);
+                foreach (Session s in dungeon.viewers)
+                {
+                    viewer.view_names.Add(s.player.info.name);
+                }
+            }
+            SendDungeon(session, dungeon);
+            SendToDungeon(dungeon, viewer, null);
+        }
+
+        /// <summary>The MoneyIncRate of a tank type from TankBaseInfo (column 17), 1 when it has no row.</summary>
+        static float MoneyIncRate(int type)
+        {
+            try
+            {
+                string dir = Path.Combine(PlayerLoop.ResourcesPath, "XML");
+                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, "TankBaseInfo.*") : new string[0];
+                if (files.Length > 0)
+                {
+                    ByteReader reader = new ByteReader(File.ReadAllBytes(files[0]));
+                    reader.ReadCSV();   // names
+                    reader.ReadCSV();   // attributes
+                    for (BetterList<string> row = reader.ReadCSV(); row != null; row = reader.ReadCSV())
+                    {
+                        if (row.size > 17 && row[0] == type.ToString())
+                        {
+                            return float.Parse(row[17], System.Globalization.CultureInfo.InvariantCulture);
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogWarning("StandInServer: TankBaseInfo not read: " + e.Message);
+            }
+            return 1f;
+        }
+    }
+}
