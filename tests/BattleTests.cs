@@ -1,0 +1,222 @@
+using System;
+using System.Net.Sockets;
+using game_common.net_msg;
+using GameServer;
+using ProtoBuf.Net;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The battle jobs through the real classes: selection and entry (J16), the fight (J17), the result
+/// (J18) and spectating (J19), against the stand-in scene server's melee dungeon on loopback. The
+/// scenes hold the roots the host gives them: the lobby's screens and each battle map's HUD,
+/// GameController, fire button and sight.
+/// </summary>
+[Collection("PlayerLoop")]
+public class BattleTests : GameTest, IDisposable
+{
+    public BattleTests()
+    {
+        PlayerLoop.SceneBuilder = BuildScene;
+    }
+
+    void IDisposable.Dispose()
+    {
+        PlayerLoop.SceneBuilder = null;
+        Dispose();
+    }
+
+    static void BuildScene(string scene)
+    {
+        if (scene == GameUtil.SCENE_MAIN)
+        {
+            PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+            PlayerLoop.CreatePlaceholder("Battle", typeof(BattleBorderLogicControl));
+            PlayerLoop.CreatePlaceholder("Accout", typeof(AccoutBorderLogicControl));
+        }
+        else if (scene == GameUtil.SCENE_GAME_0)
+        {
+            PlayerLoop.CreatePlaceholder("UI Root", typeof(UIRoot));
+            PlayerLoop.CreatePlaceholder("GameUI", typeof(GameUIController));
+            PlayerLoop.CreatePlaceholder("GameController", typeof(GameController));
+            PlayerLoop.CreatePlaceholder("Fire", typeof(OnFireClick));
+            PlayerLoop.CreatePlaceholder("Sight", typeof(TankSightController));
+        }
+    }
+
+    static TankBaseInfo StartTank()
+    {
+        if (TankBaseInfo.Size == 0)
+        {
+            TankBaseInfo.ReadConfig();
+        }
+        return TankBaseInfo.ReadConfigItem(1);
+    }
+
+    /// <summary>Logs in, opens the battle selection and chooses the melee, until the map holds both tanks.</summary>
+    void EnterMelee(string account)
+    {
+        LogIn(account);
+        TankManager.instance.Initialize();
+        Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Battle") != null, 30f), "no lobby");
+        Notice.OnSwitchToView.Fire(ViewManager.BATTLE_SEL_VIEW);
+        PlayerLoop.Run(0.5f);
+        Transform melee = GameObject.Find("Battle").transform.Find("Offset/BattleSelector(Clone)/Normalview/ButtonMelee");
+        Assert.NotNull(melee);
+        Assert.NotNull(melee.parent.parent.GetComponent<BattleSelectorControl>());
+        UIEventListener.Get(melee.gameObject).onClick(melee.gameObject);
+        Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 2, 60f), "not in the battle");
+        PlayerLoop.Run(0.5f);
+    }
+
+    static void Fire()
+    {
+        GameObject.Find("Fire").GetComponent<OnFireClick>().OnClick();
+    }
+
+    [Fact]
+    public void MeleeIsEnteredForOneFuelOnTheFirstMap()
+    {
+        EnterMelee("fighter");
+
+        Assert.Equal(GameUtil.SCENE_GAME_0, Application.loadedLevelName);
+        Assert.Equal(BattleType.MELEE, DungeonManager.instance.BattleType);
+        Assert.Equal(StandInServer.InitialPlayer.Energy - 1, PlayerData.instance.playerInfo.energy);
+        GameObject me = GameController.instance.FindMainRole();
+        Assert.NotNull(me.GetComponent<PlayerTankController>());
+        Assert.NotNull(me.GetComponent<PlayerControllerImpl>());
+        Assert.Equal(StartTank().MaxHp, DungeonManager.instance.GetPlayer(PlayerData.instance.playerId).hp);
+        Assert.True(DungeonManager.instance.GetRemainTime() > StandInServer.BattleSeconds - 10);
+    }
+
+    [Fact]
+    public void MovesReachTheOtherPlayersAndAShotTakesTheTanksDamage()
+    {
+        EnterMelee("fighter");
+        uint me = PlayerData.instance.playerId;
+        using (RawClient other = new RawClient(m_server, "other"))
+        {
+            other.Send(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.MELEE });
+            other.Read<MsgResponseEnterDungeon>(m => true);
+            Assert.True(PlayerLoop.RunUntil(() => GameController.instance.mMapTank.Count == 3, 30f));
+
+            // W drives the tank forward (+z) at its SpeedMove; the other player gets the frames.
+            Vector3 start = GameController.instance.FindMainRole().transform.position;
+            for (int i = 0; i < 30; i++)
+            {
+                PlayerLoop.PressKey(KeyCode.W);
+                PlayerLoop.Step();
+            }
+            PlayerLoop.Run(0.5f);
+            float moved = GameController.instance.FindMainRole().transform.position.z - start.z;
+            Assert.InRange(moved, 0.5f * StartTank().SpeedMove / 100f, 1.5f * StartTank().SpeedMove / 100f);
+            MsgNotifyFrameSync frame = other.Read<MsgNotifyFrameSync>(m => m.data.Exists(f => f.playerid == me && f.posz >= (start.z + moved) * GameController.POS_SCALE - 1));
+            Assert.Equal(0u, frame.data[0].fire);
+        }
+
+        // The dummy ahead loses the tank's Damage; its HP bar follows. The gun then reloads: a
+        // second click at once fires nothing.
+        DungeonPlayerInfo dummy = DungeonManager.instance.GetPlayer(StandInServer.DummyId);
+        Fire();
+        Fire();
+        Assert.True(PlayerLoop.RunUntil(() => DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp < dummy.hp, 30f), "no hit");
+        Assert.Equal(dummy.hp - StartTank().Damage, DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
+        PlayerLoop.Run(2f);
+        HPBarController bar = GameObject.Find("GameUI").GetComponentInChildren<HPBarController>();
+        UISprite fill = bar.transform.Find("mSprite").GetComponent<UISprite>();
+        Assert.Equal(1f - (float)StartTank().Damage / StartTank().MaxHp, fill.fillAmount, 2);
+        Assert.Equal(dummy.hp - StartTank().Damage, DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
+    }
+
+    [Fact]
+    public void DestroyingTheLastEnemyEndsTheMatchWithTheResultInTheLobby()
+    {
+        EnterMelee("fighter");
+        uint coins = PlayerData.instance.playerInfo.coinnum;
+        int shots = (StartTank().MaxHp + StartTank().Damage - 1) / StartTank().Damage;
+        for (int i = 0; i < shots; i++)
+        {
+            Fire();
+            PlayerLoop.Run(StartTank().ReloadCd / 1000f + 0.2f);
+        }
+        // the result dialog comes 3 s after the game over; closing it leaves the dungeon
+        Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("GameOverDialogPfb(Clone)") != null, 30f), "no game over");
+        Transform ok = GameObject.Find("GameOverDialogPfb(Clone)").transform.Find("mButtonOk");
+        UIEventListener.Get(ok.gameObject).onClick(ok.gameObject);
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN && ViewManager.instance.ViewState == ViewManager.ACCOUT_VIEW, 60f), "no result");
+
+        Transform account = GameObject.Find("Accout").transform.Find("Offset/AccountDynamic(Clone)");
+        Assert.Equal("1", account.Find("AccoutList/Item2/Value").GetComponent<UILabel>().text);
+        Assert.Equal(shots.ToString(), account.Find("AccoutList/Item1/Value").GetComponent<UILabel>().text);
+        Assert.Equal("第1名", account.Find("Rank").GetComponent<UILabel>().text);
+        // coins: the damage dealt times the tank's MoneyIncRate
+        uint earned = (uint)(StartTank().MaxHp * StartTank().MoneyIncRate);
+        Assert.Equal(earned.ToString(), account.Find("BaseAward/Item1/Value").GetComponent<UILabel>().text);
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.coinnum == coins + earned, 10f));
+
+        Transform back = account.Find("ButtonBack");
+        UIEventListener.Get(back.gameObject).onClick(back.gameObject);
+        PlayerLoop.Run(0.5f);
+        Assert.Equal(ViewManager.MAIN_VIEW, ViewManager.instance.ViewState);
+        Assert.Null(PlayerData.instance.dungeonPlayerInfo);
+    }
+
+    /// <summary>A client on the raw protocol: a player of its own in the scene server.</summary>
+    sealed class RawClient : IDisposable
+    {
+        readonly TcpClient mScene;
+        readonly NetworkStream mStream;
+        readonly MsgFactory mFactory = new MsgFactory();
+
+        public RawClient(StandInServer server, string account)
+        {
+            SelvaVik.Common.OzFactoryRegistor.Register(mFactory);
+            uint id, code;
+            using (TcpClient login = new TcpClient("127.0.0.1", server.LoginPort))
+            {
+                NetworkStream stream = login.GetStream();
+                stream.ReadTimeout = 5000;
+                Connector.WriteFrame(stream, new MsgRequestLogin() { suid = account });
+                MsgResponseLogin response = Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, mFactory));
+                id = response.playerid;
+                code = response.verifycode;
+                Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = account });
+                Connector.ReadMsg(stream, mFactory);
+            }
+            mScene = new TcpClient("127.0.0.1", server.ScenePort);
+            mStream = mScene.GetStream();
+            mStream.ReadTimeout = 5000;
+            Send(new MsgSceneLogin() { playerid = id, verifycode = code });
+            Read<MsgMapURL>(m => true);
+        }
+
+        public void Send(Msg msg)
+        {
+            Connector.WriteFrame(mStream, msg);
+        }
+
+        /// <summary>The first message of that type that matches; the game runs meanwhile.</summary>
+        public T Read<T>(Predicate<T> match) where T : Msg
+        {
+            DateTime until = DateTime.UtcNow.AddSeconds(20);
+            while (DateTime.UtcNow < until)
+            {
+                PlayerLoop.Step();
+                while (mStream.DataAvailable)
+                {
+                    T msg = Connector.ReadMsg(mStream, mFactory) as T;
+                    if (msg != null && match(msg))
+                    {
+                        return msg;
+                    }
+                }
+            }
+            throw new TimeoutException(typeof(T).Name);
+        }
+
+        public void Dispose()
+        {
+            mScene.Close();
+        }
+    }
+}
