@@ -9,7 +9,9 @@ using game_common.net_msg;
 /// MsgNotifyFrameSync) handed to DungeonManager and the map's GameController, the end
 /// (MsgNotifyDungeonPlayerInfo, MsgNotifyRankList, MsgNotifyGameOver through
 /// DungeonManager.GameOverHandler) and leaving (MsgResponseLeaveDungeon back to the lobby, which
-/// then shows the result, view 7).
+/// then shows the result, view 7). Spectating: the dungeon found for a friend
+/// (FriendsManager.OnRequestBattleView -> MsgResponseFindDungeon) is entered as its viewer, who
+/// watches that friend's tank (PlayerData.watchPlayerID); MsgNotifyViewer counts the viewers.
 /// </summary>
 public partial class GameSceneManagerImpl
 {
@@ -31,6 +33,8 @@ public partial class GameSceneManagerImpl
         net.AddMessageListener<MsgNotifyRankList>(OnNotifyRankList);
         net.AddMessageListener<MsgNotifyGameOver>(OnNotifyGameOver);
         net.AddMessageListener<MsgResponseLeaveDungeon>(OnResponseLeaveDungeon);
+        net.AddMessageListener<MsgResponseFindDungeon>(OnResponseFindDungeon);
+        net.AddMessageListener<MsgNotifyViewer>(OnNotifyViewer);
     }
 
     void ReleaseBattle()
@@ -44,6 +48,8 @@ public partial class GameSceneManagerImpl
         net.RemoveMessageListener<MsgNotifyRankList>(OnNotifyRankList);
         net.RemoveMessageListener<MsgNotifyGameOver>(OnNotifyGameOver);
         net.RemoveMessageListener<MsgResponseLeaveDungeon>(OnResponseLeaveDungeon);
+        net.RemoveMessageListener<MsgResponseFindDungeon>(OnResponseFindDungeon);
+        net.RemoveMessageListener<MsgNotifyViewer>(OnNotifyViewer);
     }
 
     public override void OnResponseEnterDungeon(Msg msg, MsgRouter target)
@@ -55,6 +61,7 @@ public partial class GameSceneManagerImpl
         }
         if (!string.IsNullOrEmpty(response.failreason) || response.sceneid >= BattleScenes.Length)
         {
+            PlayerData.instance.dungeonInfo.ResetWatch();
             BattleSelectorControl selector = FindObjectOfType<BattleSelectorControl>();
             if (selector != null)
             {
@@ -233,5 +240,24 @@ public partial class GameSceneManagerImpl
         DungeonManager.instance.Clear();
         PlayerData.instance.dungeonInfo.Reset();
         LoadingScene.Instance.FadeAndLoadLevel(GameUtil.SCENE_MAIN);
+    }
+
+    void OnResponseFindDungeon(Msg msg, MsgRouter target)
+    {
+        MsgResponseFindDungeon response = (MsgResponseFindDungeon)msg;
+        Dialog.CloseWaiting();
+        if (response.dungeonid == 0)
+        {
+            Dialog.ShowMessage("该玩家不在战斗中");
+            return;
+        }
+        PlayerData.instance.dungeonInfo.IsWatch = true;
+        PlayerData.instance.dungeonInfo.PlayerID = response.playerid;
+        ZalveLor.instance.SendMsg(new MsgRequestEnterDungeon() { view_dungeonid = response.dungeonid });
+    }
+
+    void OnNotifyViewer(Msg msg, MsgRouter target)
+    {
+        DungeonManager.instance.UpdateViewer(((MsgNotifyViewer)msg).view_names.Count);
     }
 }

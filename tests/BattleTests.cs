@@ -161,12 +161,46 @@ public class BattleTests : GameTest, IDisposable
         Assert.Null(PlayerData.instance.dungeonPlayerInfo);
     }
 
+    [Fact]
+    public void AFriendsBattleIsWatchedFromItsTank()
+    {
+        using (RawClient friend = new RawClient(m_server, "friend"))
+        {
+            friend.Send(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.MELEE });
+            friend.Read<MsgResponseEnterDungeon>(m => m.dungeonid != 0);
+            LogIn("viewer");
+            TankManager.instance.Initialize();
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Battle") != null, 30f), "no lobby");
+
+            FriendsManager.OnRequestBattleView(friend.Id);
+            Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 2, 60f), "not watching");
+            Assert.True(PlayerData.instance.dungeonInfo.IsWatch);
+            GameObject watched = GameController.instance.FindMainRole();
+            Assert.Equal("Tank_" + friend.Id, watched.name);
+            Assert.Null(GameController.instance.FindTankObject(PlayerData.instance.playerId));
+            friend.Read<MsgNotifyViewer>(m => m.add_name == "viewer" && m.view_names.Contains("viewer"));
+
+            // the friend's moves move the watched tank
+            PlayerFrameSyncInfo move = new PlayerFrameSyncInfo() { posx = 2000, posz = 3000, facex = 100, facez = 200 };
+            MsgRequestFrameSync sync = new MsgRequestFrameSync();
+            sync.data.Add(move);
+            friend.Send(sync);
+            Assert.True(PlayerLoop.RunUntil(() => watched.transform.position.z > 29f, 30f), "the watched tank stands");
+
+            SelvaVik.Client.ZalveLor.instance.SendMsg(new MsgRequestLeaveDungeon());
+            Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN && ViewManager.instance.ViewState == ViewManager.MAIN_VIEW, 60f), "not back");
+            Assert.False(PlayerData.instance.dungeonInfo.IsWatch);
+            friend.Read<MsgNotifyViewer>(m => m.remove_name == "viewer" && m.view_names.Count == 0);
+        }
+    }
+
     /// <summary>A client on the raw protocol: a player of its own in the scene server.</summary>
     sealed class RawClient : IDisposable
     {
         readonly TcpClient mScene;
         readonly NetworkStream mStream;
         readonly MsgFactory mFactory = new MsgFactory();
+        public readonly uint Id;
 
         public RawClient(StandInServer server, string account)
         {
@@ -178,7 +212,7 @@ public class BattleTests : GameTest, IDisposable
                 stream.ReadTimeout = 5000;
                 Connector.WriteFrame(stream, new MsgRequestLogin() { suid = account });
                 MsgResponseLogin response = Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, mFactory));
-                id = response.playerid;
+                Id = id = response.playerid;
                 code = response.verifycode;
                 Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = account });
                 Connector.ReadMsg(stream, mFactory);

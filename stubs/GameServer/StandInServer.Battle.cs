@@ -403,7 +403,7 @@ namespace GameServer
                 return;
             }
             Dungeon dungeon;
-            bool watched = false;
+            Dungeon watched = null;
             lock (m_dungeons)
             {
                 dungeon = player.dungeon;
@@ -412,13 +412,20 @@ namespace GameServer
                 {
                     lock (d)
                     {
-                        watched |= d.viewers.Remove(session);
+                        if (d.viewers.Remove(session))
+                        {
+                            watched = d;
+                        }
                     }
                 }
             }
             if (dungeon == null)
             {
-                session.Send(new MsgResponseLeaveDungeon() { failreason = watched ? "" : "不在战斗中" });
+                session.Send(new MsgResponseLeaveDungeon() { failreason = watched != null ? "" : "不在战斗中" });
+                if (watched != null)
+                {
+                    SendToDungeon(watched, Viewers(watched, "", player.info.name), null);
+                }
                 return;
             }
             bool empty;
@@ -468,17 +475,25 @@ namespace GameServer
                 session.Send(new MsgResponseEnterDungeon() { failreason = "该战斗已结束" });
                 return;
             }
-            MsgNotifyViewer viewer = new MsgNotifyViewer() { add_name = session.player.info.name };
             lock (dungeon)
             {
                 dungeon.viewers.Add(session);
+            }
+            SendDungeon(session, dungeon);
+            SendToDungeon(dungeon, Viewers(dungeon, session.player.info.name, ""), null);
+        }
+
+        static MsgNotifyViewer Viewers(Dungeon dungeon, string added, string removed)
+        {
+            MsgNotifyViewer viewer = new MsgNotifyViewer() { add_name = added, remove_name = removed };
+            lock (dungeon)
+            {
                 foreach (Session s in dungeon.viewers)
                 {
                     viewer.view_names.Add(s.player.info.name);
                 }
             }
-            SendDungeon(session, dungeon);
-            SendToDungeon(dungeon, viewer, null);
+            return viewer;
         }
 
         /// <summary>The MoneyIncRate of a tank type from TankBaseInfo (column 17), 1 when it has no row.</summary>
