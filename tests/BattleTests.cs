@@ -162,6 +162,53 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void WhenTheTimeRunsOutTheMostDamageWins()
+    {
+        int seconds = StandInServer.BattleSeconds;
+        StandInServer.BattleSeconds = 4;
+        try
+        {
+            EnterMelee("fighter");
+            int result = 0;
+            SelvaVik.Client.ZalveLor.instance.AddOrRemoveListener<MsgNotifyGameOver>((m, t) => result = ((MsgNotifyGameOver)m).result, true);
+            Fire();
+            // the server's clock is the real one
+            DateTime until = DateTime.UtcNow.AddSeconds(20);
+            while (result == 0 && DateTime.UtcNow < until)
+            {
+                PlayerLoop.Step();
+            }
+            Assert.Equal(1, result);
+            Assert.Equal(PlayerData.instance.playerId, DungeonManager.instance.rank_list[0]);
+            Assert.True(DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp > 0);
+        }
+        finally
+        {
+            StandInServer.BattleSeconds = seconds;
+        }
+    }
+
+    [Fact]
+    public void LeavingABattleGoesBackToTheLobbyWithoutAResult()
+    {
+        EnterMelee("fighter");
+        GameObject.Find("GameUI").GetComponent<GameUIController>().ShowExitBattleDialog();
+        PlayerLoop.Run(0.5f);
+        Transform ok = GameObject.Find("ExitBattleDialogPfb(Clone)").transform.Find("mButtonOk");
+        UIEventListener.Get(ok.gameObject).onClick(ok.gameObject);
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN && ViewManager.instance.ViewState == ViewManager.MAIN_VIEW, 60f), "not back");
+        Assert.Equal(BattleType.NONE, DungeonManager.instance.BattleType);
+
+        // the player is out of the dungeon: another melee can be entered
+        Notice.OnSwitchToView.Fire(ViewManager.BATTLE_SEL_VIEW);
+        PlayerLoop.Run(0.5f);
+        Transform melee = GameObject.Find("Battle").transform.Find("Offset/BattleSelector(Clone)/Normalview/ButtonMelee");
+        UIEventListener.Get(melee.gameObject).onClick(melee.gameObject);
+        Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 2, 60f), "not in the battle again");
+        Assert.Equal(StandInServer.InitialPlayer.Energy - 2, PlayerData.instance.playerInfo.energy);
+    }
+
+    [Fact]
     public void AFriendsBattleIsWatchedFromItsTank()
     {
         using (RawClient friend = new RawClient(m_server, "friend"))
