@@ -61,6 +61,7 @@ namespace GameServer
             sceneHandlers[typeof(MsgRequestFrameSync)] = OnRequestFrameSync;
             sceneHandlers[typeof(MsgRequestLeaveDungeon)] = OnRequestLeaveDungeon;
             sceneHandlers[typeof(MsgRequestFindDungeon)] = OnRequestFindDungeon;
+            m_onSceneLogin.Add(session => LeaveDungeon(session.player));
         }
 
         void OnRequestEnterDungeon(Session session, Msg msg)
@@ -395,15 +396,25 @@ namespace GameServer
             }
         }
 
+        /// <summary>Out of the dungeon (or the watch); a player in none is out already.</summary>
         void OnRequestLeaveDungeon(Session session, Msg msg)
         {
-            Player player = session.player;
-            if (player == null)
+            if (session.player == null)
             {
                 return;
             }
+            LeaveDungeon(session.player);
+            session.Send(new MsgResponseLeaveDungeon());
+        }
+
+        /// <summary>
+        /// Takes the player out of its dungeon, telling the others, and out of any dungeon it watches;
+        /// a dungeon left with no player ends. Also at scene login: a new link starts out of battle.
+        /// </summary>
+        void LeaveDungeon(Player player)
+        {
             Dungeon dungeon;
-            Dungeon watched = null;
+            List<Dungeon> watched = new List<Dungeon>();
             lock (m_dungeons)
             {
                 dungeon = player.dungeon;
@@ -412,30 +423,28 @@ namespace GameServer
                 {
                     lock (d)
                     {
-                        if (d.viewers.Remove(session))
+                        if (d.viewers.RemoveAll(v => v.player == player) > 0)
                         {
-                            watched = d;
+                            watched.Add(d);
                         }
                     }
                 }
             }
+            foreach (Dungeon d in watched)
+            {
+                SendToDungeon(d, Viewers(d, "", player.info.name), null);
+            }
             if (dungeon == null)
             {
-                session.Send(new MsgResponseLeaveDungeon() { failreason = watched != null ? "" : "不在战斗中" });
-                if (watched != null)
-                {
-                    SendToDungeon(watched, Viewers(watched, "", player.info.name), null);
-                }
                 return;
             }
             bool empty;
             lock (dungeon)
             {
-                dungeon.sessions.Remove(session);
+                dungeon.sessions.RemoveAll(s => s.player == player);
                 dungeon.players.Remove(player.id);
                 empty = dungeon.sessions.Count == 0;
             }
-            session.Send(new MsgResponseLeaveDungeon());
             SendToDungeon(dungeon, new MsgNotifyPlayerLeave() { playerid = player.id }, null);
             if (empty)
             {
