@@ -17,7 +17,9 @@ namespace GameServer
     /// match ends when one tank is left alive or the time runs out: each player gets its totals and
     /// coins (damage dealt times its tank's MoneyIncRate, TankBaseInfo) in MsgNotifyDungeonPlayerInfo,
     /// then MsgNotifyRankList and MsgNotifyGameOver (1 won, 2 lost). MsgRequestFindDungeon finds the
-    /// dungeon a player is in, which MsgRequestEnterDungeon.view_dungeonid then watches.
+    /// dungeon a player is in, which MsgRequestEnterDungeon.view_dungeonid then watches. A garage test
+    /// drive (battle type 3) is a dungeon of its own with the asked tank (prac_tanktype), for no fuel
+    /// and no reward.
     /// </summary>
     public sealed partial class StandInServer
     {
@@ -77,6 +79,9 @@ namespace GameServer
                 WatchDungeon(session, request.view_dungeonid);
                 return;
             }
+            // a test drive (PRACTICE) takes the asked tank and no fuel, and earns nothing
+            bool practice = request.battletype == (uint)BattleType.PRACTICE;
+            TankData tank = practice ? ConfigTank((int)request.prac_tanktype) : player.info.tankdata;
             string fail = null;
             Dungeon dungeon = null;
             DungeonPlayerInfo me = null;
@@ -86,36 +91,40 @@ namespace GameServer
                 {
                     fail = "已在战斗中";
                 }
-                else if (request.battletype != (uint)BattleType.MELEE && request.battletype != (uint)BattleType.NORMAL)
+                else if (request.battletype != (uint)BattleType.MELEE && request.battletype != (uint)BattleType.NORMAL && !practice)
                 {
                     fail = "该战场暂未开放";
                 }
-                else if (player.info.tankdata == null)
+                else if (tank == null)
                 {
                     fail = "没有可以出战的坦克";
                 }
-                else if (player.info.energy < 1)
+                else if (!practice && player.info.energy < 1)
                 {
                     fail = "燃料不足";
                 }
                 else
                 {
-                    dungeon = m_dungeons.Find(d => !d.over && d.battleType == request.battletype && d.sessions.Count < MaxPlayers);
+                    // a test drive has a dungeon of its own
+                    dungeon = practice ? null : m_dungeons.Find(d => !d.over && d.battleType == request.battletype && d.sessions.Count < MaxPlayers);
                     if (dungeon == null)
                     {
-                        dungeon = NewDungeon(request.battletype, player.info.tankdata);
+                        dungeon = NewDungeon(request.battletype, tank);
                     }
                     lock (dungeon)
                     {
                         int place = dungeon.sessions.Count;
-                        me = NewTank(player.id, player.info.name, player.info.level, player.info.tankdata, 20f + 10f * place, 20f, 1f);
+                        me = NewTank(player.id, player.info.name, player.info.level, tank, 20f + 10f * place, 20f, 1f);
                         me.controll_id = player.id;
                         me.head_type = player.info.headtype;
                         dungeon.players[player.id] = me;
                         dungeon.sessions.Add(session);
                     }
                     player.dungeon = dungeon;
-                    player.info.energy -= 1;
+                    if (!practice)
+                    {
+                        player.info.energy -= 1;
+                    }
                 }
             }
             if (fail != null)
@@ -362,8 +371,9 @@ namespace GameServer
                 }
                 lock (m_players)
                 {
-                    me.add_coin = (uint)(me.damagesum * MoneyIncRate(me.tankdata.type));
-                    me.add_score = me.destroy_count;
+                    bool practice = dungeon.battleType == (uint)BattleType.PRACTICE;
+                    me.add_coin = practice ? 0 : (uint)(me.damagesum * MoneyIncRate(me.tankdata.type));
+                    me.add_score = practice ? 0 : me.destroy_count;
                     me.exp = me.add_score;
                     player.info.coinnum += me.add_coin;
                     player.info.score += (int)me.add_score;
@@ -508,6 +518,35 @@ namespace GameServer
         /// <summary>The MoneyIncRate of a tank type from TankBaseInfo (column 17), 1 when it has no row.</summary>
         static float MoneyIncRate(int type)
         {
+            string[] row = TankRow(type);
+            return row != null ? float.Parse(row[17], System.Globalization.CultureInfo.InvariantCulture) : 1f;
+        }
+
+        /// <summary>A tank of that type at full HP from its TankBaseInfo row, null when it has none.</summary>
+        static TankData ConfigTank(int type)
+        {
+            string[] row = TankRow(type);
+            if (row == null)
+            {
+                return null;
+            }
+            int hp = int.Parse(row[1]);
+            return new TankData()
+            {
+                type = type,
+                maxhp = hp,
+                lefthp = hp,
+                damage = int.Parse(row[2]),
+                reload_cd = int.Parse(row[3]),
+                speed_move = int.Parse(row[4]),
+                rotation_body = int.Parse(row[5]),
+                rotation_turret = int.Parse(row[6]),
+            };
+        }
+
+        /// <summary>The TankBaseInfo row of a tank type (Resources XML/TankBaseInfo), null when it has none.</summary>
+        static string[] TankRow(int type)
+        {
             try
             {
                 string dir = Path.Combine(PlayerLoop.ResourcesPath, "XML");
@@ -521,7 +560,7 @@ namespace GameServer
                     {
                         if (row.size > 17 && row[0] == type.ToString())
                         {
-                            return float.Parse(row[17], System.Globalization.CultureInfo.InvariantCulture);
+                            return row.ToArray();
                         }
                     }
                 }
@@ -530,7 +569,7 @@ namespace GameServer
             {
                 Debug.LogWarning("StandInServer: TankBaseInfo not read: " + e.Message);
             }
-            return 1f;
+            return null;
         }
     }
 }
