@@ -6,6 +6,18 @@ using UnityEngine;
 
 public static class Scenes
 {
+    // every battle map (GameUtil.SCENE_GAME_*) holds the HUD, the battle controller, the camera rig, the fire button, the sight and the joystick
+    static readonly (string root, Type[] components)[] BattleMap =
+    {
+        ("UI Root", new[] { typeof(UIRoot), typeof(UICamera) }),
+        ("GameUI", new[] { typeof(GameUIController) }),
+        ("GameController", new[] { typeof(GameController) }),
+        ("Main Camera", new[] { typeof(Camera), typeof(CameraSmoothFollow) }),
+        ("Fire", new[] { typeof(OnFireClick) }),
+        ("Sight", new[] { typeof(TankSightController) }),
+        ("MoveJoystick", new[] { typeof(OzJoystick) }),
+    };
+
     static readonly Dictionary<string, (string root, Type[] components)[]> Roots = new Dictionary<string, (string, Type[])[]>
     {
         ["Login"] = new[]
@@ -31,24 +43,14 @@ public static class Scenes
             ("Battle", new[] { typeof(BattleBorderLogicControl) }),
             ("Accout", new[] { typeof(AccoutBorderLogicControl) }),
         },
-    };
-
-    // every battle map (GameUtil.SCENE_GAME_*) holds the HUD, the battle controller, the camera rig, the fire button, the sight and the joystick
-    static readonly (string root, Type[] components)[] BattleMap =
-    {
-        ("UI Root", new[] { typeof(UIRoot), typeof(UICamera) }),
-        ("GameUI", new[] { typeof(GameUIController) }),
-        ("GameController", new[] { typeof(GameController) }),
-        ("Main Camera", new[] { typeof(Camera), typeof(CameraSmoothFollow) }),
-        ("Fire", new[] { typeof(OnFireClick) }),
-        ("Sight", new[] { typeof(TankSightController) }),
-        ("MoveJoystick", new[] { typeof(OzJoystick) }),
+        [GameUtil.SCENE_GAME_0] = BattleMap, [GameUtil.SCENE_GAME_1] = BattleMap, [GameUtil.SCENE_GAME_2] = BattleMap,
+        [GameUtil.SCENE_GAME_3] = BattleMap, [GameUtil.SCENE_GAME_4] = BattleMap, [GameUtil.SCENE_GAME_5] = BattleMap,
+        [GameUtil.SCENE_GAME_6] = BattleMap, [GameUtil.SCENE_GAME_7] = BattleMap, [GameUtil.SCENE_GAME_8] = BattleMap,
+        [GameUtil.SCENE_GAME_9] = BattleMap,
     };
 
     public static void Install()
     {
-        for (int i = 0; i <= 9; i++)
-            Roots[(string)typeof(GameUtil).GetField("SCENE_GAME_" + i).GetValue(null)] = BattleMap;
         PlayerLoop.SceneBuilder = Build;
     }
 

@@ -289,6 +289,11 @@ namespace GameServer
         /// <summary>Every 0.2 s: the dummy drives to and fro between z 40 and 60 and tells the dungeon; the time is checked.</summary>
         void Tick(Dungeon dungeon)
         {
+            if (m_stopped)
+            {
+                dungeon.timer.Dispose();
+                return;
+            }
             MsgNotifyFrameSync notify = null;
             lock (dungeon)
             {
