@@ -11,15 +11,15 @@ namespace GameServer
 {
     /// <summary>
     /// MsgRequestEnterDungeon puts the player, for one fuel (energy), in the open melee dungeon, or in
-    /// a new one with a dummy tank that the server drives to and fro; MsgRequestFrameSync is relayed
-    /// to the dungeon's other players, and a shot (fire = 1) at a living tank within reach takes the
-    /// shooter's tank Damage from the target's HP; MsgRequestLeaveDungeon takes the player out. The
-    /// match ends when one tank is left alive or the time runs out: each player gets its totals and
-    /// coins (damage dealt times its tank's MoneyIncRate, TankBaseInfo) in MsgNotifyDungeonPlayerInfo,
-    /// then MsgNotifyRankList and MsgNotifyGameOver (1 won, 2 lost). MsgRequestFindDungeon finds the
-    /// dungeon a player is in, which MsgRequestEnterDungeon.view_dungeonid then watches. A garage test
-    /// drive (battle type 3) is a dungeon of its own with the asked tank (prac_tanktype), for no fuel
-    /// and no reward.
+    /// a new one (always, for a single-player battle, NORMAL) with a dummy tank that the server
+    /// drives to and fro; MsgRequestFrameSync is relayed to the dungeon's other players, and a shot
+    /// (fire = 1) at a living tank within reach takes the shooter's tank Damage from the target's HP;
+    /// MsgRequestLeaveDungeon takes the player out. The match ends when one tank is left alive or
+    /// the time runs out: each player gets its totals and coins (damage dealt times its tank's
+    /// MoneyIncRate, TankBaseInfo) in MsgNotifyDungeonPlayerInfo, then MsgNotifyRankList and
+    /// MsgNotifyGameOver (1 won, 2 lost). MsgRequestFindDungeon finds the dungeon a player is in,
+    /// which MsgRequestEnterDungeon.view_dungeonid then watches. A garage test drive (battle type 3)
+    /// is a dungeon of its own with the asked tank (prac_tanktype), for no fuel and no reward.
     /// </summary>
     public sealed partial class StandInServer
     {
@@ -105,8 +105,9 @@ namespace GameServer
                 }
                 else
                 {
-                    // a test drive has a dungeon of its own
-                    dungeon = practice ? null : m_dungeons.Find(d => !d.over && d.battleType == request.battletype && d.sessions.Count < MaxPlayers);
+                    // a test drive and a single-player battle (NORMAL, after the tutorial) have a dungeon of their own
+                    bool single = practice || request.battletype == (uint)BattleType.NORMAL;
+                    dungeon = single ? null : m_dungeons.Find(d => !d.over && d.battleType == request.battletype && d.sessions.Count < MaxPlayers);
                     if (dungeon == null)
                     {
                         dungeon = NewDungeon(request.battletype, tank);
