@@ -87,6 +87,7 @@ public partial class GameSceneManagerImpl : GameSceneManager
         InitRewards();
         net.AddMessageListener<MsgResponseGuildData>(OnResponseGuildData);
         net.AddMessageListener<MsgResponseJoinGuild>(OnResponseJoinGuild);
+        InitBattle();
     }
 
     void Update()
@@ -150,6 +151,7 @@ public partial class GameSceneManagerImpl : GameSceneManager
         ReleaseRewards();
         net.RemoveMessageListener<MsgResponseGuildData>(OnResponseGuildData);
         net.RemoveMessageListener<MsgResponseJoinGuild>(OnResponseJoinGuild);
+        ReleaseBattle();
         net.Close();
     }
 
