@@ -378,11 +378,11 @@ namespace GameServer
         public readonly List<Guild> guilds = new List<Guild>();
 
         /// <summary>A row for each legion, for the guild rank list: its score is the sum of its members' scores.</summary>
-        partial void ListGuildsForRank(List<GuildSummary> rows)
+        partial void ListGuildsForRank(List<GuildSummary> guilds)
         {
-            lock (guilds)
+            lock (this.guilds)
             {
-                foreach (Guild guild in guilds)
+                foreach (Guild guild in this.guilds)
                 {
                     GuildSummary row = new GuildSummary() { name = guild.name, flag = guild.flag, all_member = (uint)guild.members.Count };
                     foreach (uint id in guild.members)
@@ -400,7 +400,7 @@ namespace GameServer
                             row.president_level = member.info.level;
                         }
                     }
-                    rows.Add(row);
+                    guilds.Add(row);
                 }
             }
         }
