@@ -8,7 +8,7 @@ using game_common.net_msg;
 /// called by it through reflection. It shows the player's name, portrait, level, gold (coinnum),
 /// diamonds (goldnum) and unread mail count, and refreshes them whenever the server updates the
 /// player (MsgUpdatePlayer, or PlayerData's update notice). Children it fills: Name, Head, Level,
-/// Gold, Diamond, Mail (with its count label MailNum), the Return button, and the Setting button.
+/// Gold, Diamond, Energy (the fuel out of the level's most), Mail (with its count label MailNum), the Return button, and the Setting button.
 /// It keeps the player's mailbox (asked for with an empty MsgMailInfo, again on MsgNewMail): Mail
 /// shows the unclaimed mails and opens the CommonUI/MailSystemDialog; the VIP label shows the VIP
 /// level and opens the VIP screen (view C_VIEW_1).
@@ -23,6 +23,7 @@ public class PlayerInfoDynamicControl : MonoBehaviour
     GameObject mMail;
     UILabel mMailNum;
     UILabel mVip;
+    UIEnergyProgress mEnergy;
     MsgMailInfo mMailInfo;
     MailSystemDialog mMailDialog;
     GameObject mReturn;
@@ -40,6 +41,7 @@ public class PlayerInfoDynamicControl : MonoBehaviour
         Transform mail = transform.Find("Mail");
         mMail = mail != null ? mail.gameObject : null;
         mVip = FindChild<UILabel>("VIP");
+        mEnergy = FindChild<UIEnergyProgress>("Energy");
         Transform back = transform.Find("Return");
         mReturn = back != null ? back.gameObject : null;
 
@@ -117,6 +119,13 @@ public class PlayerInfoDynamicControl : MonoBehaviour
         if (mGold != null) mGold.text = MoneyText(playerInfo.coinnum);
         if (mDiamond != null) mDiamond.text = MoneyText(playerInfo.goldnum);
         if (mVip != null) mVip.text = "VIP" + playerInfo.viplevel;
+        // the fuel the player has out of the most its level holds
+        PlayerLevel level = PlayerLevel.ReadConfigItem((int)playerInfo.level);
+        if (mEnergy != null && level != null)
+        {
+            mEnergy.Step = level.Energy;
+            mEnergy.Value = (int)playerInfo.energy;
+        }
     }
 
     void UpdateData(MsgResponCriticalEle responCriticalEle)

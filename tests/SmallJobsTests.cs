@@ -1,0 +1,104 @@
+using System.Linq;
+using game_common.net_msg;
+using GameServer;
+using SelvaVik.Client;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The small jobs (J28): the award popup (Dialog.ShowCommonAward), a notice's link (UIURLTriger), the
+/// top bar's fuel (UIEnergyProgress) and the shop's tooltips, through the real classes.
+/// </summary>
+[Collection("PlayerLoop")]
+public class SmallJobsTests : GameTest
+{
+    GameObject LogInToLobby()
+    {
+        TestGame.ReadTables();
+        LogIn("tester");
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
+        PlayerLoop.Run(0.5f);
+        return PlayerLoop.CreatePlaceholder("Info", typeof(InfoBorderLogicControl));
+    }
+
+    static GameObject Child(GameObject root, string name)
+    {
+        return root.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
+    }
+
+    static void Tap(GameObject go)
+    {
+        UIEventListener listener = go.GetComponent<UIEventListener>();
+        if (listener != null && listener.onClick != null) listener.onClick(go);
+        UIButton button = go.GetComponent<UIButton>();
+        if (button != null) EventDelegate.Execute(button.onClick);
+        PlayerLoop.Run(0.2f);
+    }
+
+    [Fact]
+    public void ClaimedMailShowsItsAttachmentInTheAwardPopupWhichHidesAfterIt()
+    {
+        GameObject info = LogInToLobby();
+        Assert.True(PlayerLoop.RunUntil(() => Child(info, "MailNum").GetComponent<UILabel>().text == "1", 10f), "no mail");
+        Tap(Child(info, "Mail"));
+        Tap(Child(Object.FindObjectOfType<MailContentItem>().gameObject, "Recieve"));
+
+        CommonAward award = null;
+        Assert.True(PlayerLoop.RunUntil(() => (award = Object.FindObjectOfType<CommonAward>()) != null, 10f), "no award popup");
+        Assert.True(PlayerLoop.RunUntil(() => !award.gameObject.activeSelf, 5f), "popup not hidden");
+        Assert.Equal("+" + StandInServer.MailContent.WelcomeItemNum, Child(award.gameObject, "ItemNum").GetComponent<UILabel>().text);
+        string icon = ConsumeItemConfig.ReadConfigItem(StandInServer.MailContent.WelcomeItemId).ItemIcon;
+        Assert.Equal("Icon/" + icon, Child(award.gameObject, "ItemIcon").GetComponent<UISprite>().spriteName);
+        Assert.False(award.IsShow);
+    }
+
+    [Fact]
+    public void ClickOnANoticesLinkHandsItsUrlToTheNoticesCallback()
+    {
+        LogInToLobby();
+        PlayerLoop.CreatePlaceholder("Popup", new System.Type[0]).tag = "Popup";
+        object clicked = null;
+        OverallNoticeControl.instance.Notice("新版本公告 [url=http://127.0.0.1/notice]详情[/url]", url => clicked = url);
+        PlayerLoop.Run(0.5f);
+        GameObject content = GameObject.Find("NoticeOverall(Clone)").transform.Find("Content").gameObject;
+        UICamera.Notify(content, "OnClick", null);
+        Assert.Equal("http://127.0.0.1/notice", clicked);
+    }
+
+    [Fact]
+    public void TopBarShowsTheFuelOutOfTheLevelsMostAndFollowsItsChange()
+    {
+        GameObject info = LogInToLobby();
+        UILabel fuel = Child(info, "Energy").transform.Find("Content").GetComponent<UILabel>();
+        int most = PlayerLevel.ReadConfigItem(1).Energy;
+        Assert.Equal("[ffa629]" + StandInServer.InitialPlayer.Energy + "[-]/[c4c1be]" + most + "[-]", fuel.text);
+
+        // pouring fuel into the VIP exp takes it: the server's update redraws the gauge
+        ZalveLor.instance.SendMsg(new MsgEnergyPourInto());
+        int left = StandInServer.InitialPlayer.Energy - StandInServer.EnergyPerPour;
+        Assert.True(PlayerLoop.RunUntil(() => fuel.text == "[ffa629]" + left + "[-]/[c4c1be]" + most + "[-]", 10f), fuel.text);
+    }
+
+    [Fact]
+    public void HoldingTheMonthCardTileShowsItsTooltipAndReleasingClosesIt()
+    {
+        LogInToLobby();
+        ShopInfo month = new ShopDataPool().GoldData.First(s => s.Month);
+        GoldStoreConfig row = GoldStoreConfig.ReadConfigItem(month.Id + 1);
+        month.Num = row.Gold;
+        ShopItem tile = PlayerLoop.CreatePlaceholder("GoldItem", typeof(ShopItem)).GetComponent<ShopItem>();
+        tile.Set(month);
+        GameObject border = Child(tile.gameObject, "SlicedBorder");
+
+        UIEventListener.Get(border).onPress(border, true);
+        PlayerLoop.Run(0.7f);
+        GameObject tip = GameObject.Find("ShopMonthToolTip(Clone)");
+        Assert.True(tip != null && tip.activeInHierarchy, "no tooltip");
+        Assert.Equal(string.Format(StringUtil.SHOP_MONTH, row.Gold), Child(tip, "Name").GetComponent<UILabel>().text);
+        Assert.Equal(row.Money.ToString(), Child(tip, "Description1").GetComponent<UILabel>().text);
+
+        UIEventListener.Get(border).onPress(border, false);
+        PlayerLoop.Run(0.7f);
+        Assert.False(TooltipLogicControl.instance.IsShowTip);
+    }
+}
