@@ -110,7 +110,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void APartUpgradeCostsItsTableCoinsAndRaisesTheLevel()
+    public void APartUpgradeCostsItsTableCoinsAndMaterialsAndRaisesTheLevel()
     {
         Transform garage = EnterGarage("builder");
         Click(garage.Find("mGarageview/ButtonToPart").gameObject);
@@ -124,9 +124,50 @@ public class GarageTests : GameTest
         Assert.Equal(2, TankManager.instance.GetTankByType(1).BlueprintData.level_damage);
         Assert.Equal(300 + UpDamageConfig.ReadConfigItem(101).UpAttribute, TankManager.instance.GetTankDataByType(1).damage);
 
-        // The next level asks for a part the player does not hold: refused on the client's own check.
+        // The next level takes its gun part from the bag.
+        UpDamageConfig next = UpDamageConfig.ReadConfigItem(102);
+        int parts = PlayerData.instance.HasBagItemNum(next.RequireItem);
+        Assert.True(next.ItemNum > 0 && parts >= next.ItemNum);
         Click(garage.Find("mMakeview/ButtonUpgrade").gameObject);
-        Assert.Equal(2, TankManager.instance.GetTankByType(1).BlueprintData.level_damage);
+        Assert.True(PlayerLoop.RunUntil(() => TankManager.instance.GetTankByType(1).BlueprintData.level_damage == 3, 10f));
+        PlayerLoop.Run(0.5f);
+        Assert.Equal(parts - next.ItemNum, PlayerData.instance.HasBagItemNum(next.RequireItem));
+
+        // The level after asks for more parts than the bag holds: the client's short-material dialog, nothing sent.
+        Click(garage.Find("mMakeview/ButtonUpgrade").gameObject);
+        Assert.NotNull(Active("DialogMessage(Clone)"));
+        Assert.Equal(3, TankManager.instance.GetTankByType(1).BlueprintData.level_damage);
+
+        // Asked directly, the server refuses as well and takes nothing.
+        int ret = -1;
+        ZalveLor.instance.AddOrRemoveListener<MsgUpBlueprintQuality>((m, r) => ret = ((MsgUpBlueprintQuality)m).ret, true);
+        uint coins = PlayerData.instance.playerInfo.coinnum;
+        ZalveLor.instance.SendMsg(new MsgUpBlueprintQuality() { type = 1, pos = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => ret >= 0, 10f));
+        Assert.Equal((int)game_common.ErrorCodes.GARAGE_NOT_ENOUGH_MATERIAL, ret);
+        Assert.Equal(coins, PlayerData.instance.playerInfo.coinnum);
+    }
+
+    [Fact]
+    public void TheTopBarsReturnStepsBackInsideTheGarageBeforeTheLobby()
+    {
+        Transform garage = EnterGarage("walker");
+        GameObject info = PlayerLoop.CreatePlaceholder("Info", typeof(InfoBorderLogicControl));
+        PlayerLoop.Run(0.5f);
+        Click(garage.Find("mGarageview/ButtonToPart").gameObject);
+        Click(garage.Find("mUnlockview/ButtonStrenght").gameObject);
+        GameObject back = info.transform.Find("Offset/InfoDynamic(Clone)/Return").gameObject;
+
+        // from the upgrade view back to the parts, still in the garage
+        UIEventListener.Get(back).onClick(back);
+        PlayerLoop.Run(0.5f);
+        Assert.Equal(ViewManager.PART_VIEW, ViewManager.instance.ViewState);
+        Assert.False(garage.Find("mMakeview/Offset").gameObject.activeSelf);
+
+        UIEventListener.Get(back).onClick(back);
+        PlayerLoop.Run(0.5f);
+        Assert.Equal(ViewManager.MAIN_VIEW, ViewManager.instance.ViewState);
+        Assert.False(back.activeSelf);
     }
 
     [Fact]

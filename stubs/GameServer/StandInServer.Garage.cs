@@ -441,8 +441,8 @@ namespace GameServer
 
         /// <summary>
         /// Raises a part of an owned tank one level: the row tank*100+level of the part's Up*Config
-        /// costs MakeCoin coins and ItemNum of RequireItem (the garage keeps no bag, so a row asking
-        /// for items is refused), adds UpAttribute to the part's stat (takes it off the reload time).
+        /// costs MakeCoin coins and ItemNum of RequireItem from the bag, adds UpAttribute to the part's
+        /// stat (takes it off the reload time).
         /// </summary>
         void OnUpBlueprintQuality(Session session, Msg msg)
         {
@@ -464,7 +464,7 @@ namespace GameServer
                 {
                     result = ErrorCodes.PART_AT_MAX;
                 }
-                else if (Int(row, "ItemNum") > 0)
+                else if (Count(p, Int(row, "RequireItem")) < Int(row, "ItemNum"))
                 {
                     result = ErrorCodes.GARAGE_NOT_ENOUGH_MATERIAL;
                 }
@@ -478,6 +478,11 @@ namespace GameServer
                     return;
                 }
                 p.info.coinnum -= (uint)Int(row, "MakeCoin");
+                if (Int(row, "ItemNum") > 0)
+                {
+                    TakeItem(p, Int(row, "RequireItem"), Int(row, "ItemNum"));
+                    SendBag(session);
+                }
                 int up = Int(row, "UpAttribute");
                 switch (request.pos)
                 {

@@ -26,8 +26,8 @@ namespace GameServer
             public readonly Dictionary<string, int> storeBuys = new Dictionary<string, int>();
         }
 
-        /// <summary>A new player's bag: items of ConsumeItemConfig (item id, count).</summary>
-        public static readonly int[,] InitialBag = { { 1001, 12 }, { 2001, 2 }, { 3001, 5 } };
+        /// <summary>A new player's bag: items of ConsumeItemConfig (item id, count); one of each tank part material.</summary>
+        public static readonly int[,] InitialBag = { { 1001, 12 }, { 2001, 2 }, { 3001, 5 }, { 4001, 1 }, { 4002, 1 }, { 4003, 1 }, { 4004, 1 } };
 
         // MoneyType / RewardType of the store tables, as CommonAwardType.
         const int MoneyGold = 1;
