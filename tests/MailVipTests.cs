@@ -57,8 +57,11 @@ public class MailVipTests : GameTest
         MailContentItem row = Object.FindObjectOfType<MailContentItem>();
         Assert.Equal("MailItem0_1", row.name);
         Assert.Equal(StandInServer.MailContent.WelcomeLabel, Child(row.gameObject, "Header").GetComponent<UILabel>().text);
+        int held = PlayerData.instance.HasBagItemNum(StandInServer.MailContent.WelcomeItemId);
         Click(Child(row.gameObject, "Recieve"));
         Assert.True(PlayerLoop.RunUntil(() => row.name == "MailItem1_1", 10f), "not claimed");
+        held += StandInServer.MailContent.WelcomeItemNum;
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.HasBagItemNum(StandInServer.MailContent.WelcomeItemId) == held, 10f), "not in the bag");
         Assert.False(Child(info, "Mail").activeSelf);
 
         // A second claim of the same mail gives nothing.
@@ -67,7 +70,8 @@ public class MailVipTests : GameTest
         ZalveLor.instance.AddOrRemoveListener<MsgMailInfo>((m, t) => answered = true, true);
         ZalveLor.instance.SendMsg(new MsgGetMailReward() { id = player.mails[0].id });
         Assert.True(PlayerLoop.RunUntil(() => answered, 10f));
-        Assert.Equal(StandInServer.MailContent.WelcomeItemNum, player.mailItems[StandInServer.MailContent.WelcomeItemId]);
+        PlayerLoop.Run(0.5f);
+        Assert.Equal(held, PlayerData.instance.HasBagItemNum(StandInServer.MailContent.WelcomeItemId));
     }
 
     [Fact]
