@@ -190,8 +190,11 @@ public class PlayerInfoDynamicControl : MonoBehaviour
     /// <summary>The view first takes one step back itself (Notice.OnRequestBack); a view that stays returns to the main view.</summary>
     void OnClickReturn(GameObject go)
     {
+        // the garage's views (ArsenalBorderLogicControl) step back inside themselves, the last step to the main view
+        int view = ViewManager.instance.ViewState;
+        bool garage = view == StateMgr.STATE_ARSENAL || view == StateMgr.SATE_TANK_COAT || view == StateMgr.STATE_TANK_UPDATE || view == StateMgr.STATE_ARSENAL1;
         Notice.OnRequestBack.Fire();
-        if (ViewManager.instance.ViewState == mReturnView)
+        if (!garage && ViewManager.instance.ViewState == mReturnView)
         {
             Notice.OnSwitchToView.Fire(ViewManager.MAIN_VIEW);
         }
