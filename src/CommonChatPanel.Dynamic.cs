@@ -8,7 +8,8 @@ using game_common.net_msg;
 /// of that channel, one ChatItemBinding copy of PreChatItem a line (name, time, text), and a line
 /// received on the shown channel is added (Notice.OnReciveChatMessage). The typed line is sent to
 /// the shown channel as MsgChat; the legion tab of a player without a legion shows the join prompt
-/// (LegionJion).
+/// (LegionJion). A red packet line of another player (chattype POPUP_REDBREAD, playerid the sender)
+/// shows its ExtendFunc button, which takes a share of the packet (RedBreadUpdater.RecvRedBread).
 /// </summary>
 public class CommonChatPanel : DynamicComponent
 {
@@ -107,6 +108,17 @@ public class CommonChatPanel : DynamicComponent
         ((UILabel)binding.GetFieldByName("Name")).text = chat.playername;
         ((UILabel)binding.GetFieldByName("Times")).text = new System.DateTime(1970, 1, 1).AddSeconds(chat.time).ToString("HH:mm");
         ((UILabel)binding.GetFieldByName("Content")).text = chat.chatdata;
+        GameObject take = binding.GetFieldByName("ExtendFunc") as GameObject;
+        bool packet = chat.chattype == (int)ConstInt.PopupType.POPUP_REDBREAD && chat.playerid != 0 && chat.playerid != PlayerData.instance.playerId;
+        NGUITools.SetActive(take, packet);
+        if (packet)
+        {
+            UIEventListener.Get(take).onClick = go =>
+            {
+                NGUITools.SetActive(take, false);
+                RedBreadUpdater.instance.RecvRedBread((int)chat.playerid);
+            };
+        }
         mItems.Add(item);
         dynamic_TableUpdate.repositionNow = true;
     }

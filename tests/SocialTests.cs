@@ -279,4 +279,38 @@ public class SocialTests : GameTest
             Assert.Equal(2, LocalGuildInfo.instance.LocalGuildData.member.Count);
         }
     }
+    [Fact]
+    public void RedPacketLineOfTheChatTakesAShareAndTheSenderIsToldInTheChat()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            rival.Send(new MsgEnergyPourInto());
+            rival.Next<MsgEnergyPourInto>();
+            LogInWithManagers("tester");
+            PlayerLoop.CreatePlaceholder("Task", typeof(TaskBorderLogicControl));
+            PlayerLoop.Run(0.1f);
+            Click("ToggleSystem");
+
+            // the rival's packet is a line of the system tab; its button takes one share, once
+            rival.Send(new MsgSendRedBread());
+            Assert.True(PlayerLoop.RunUntil(() => Active("ExtendFunc") != null, 10f), "no red packet line to take");
+            uint gold = PlayerData.instance.playerInfo.goldnum;
+            Click("ExtendFunc");
+            Assert.True(PlayerLoop.RunUntil(() => RedBreadManager.instance.RecvNum == 1, 10f), "no share taken");
+            Assert.Equal(gold + GameServer.StandInServer.RedBreadGold / GameServer.StandInServer.RedBreadShares, PlayerData.instance.playerInfo.goldnum);
+            Assert.Null(Active("ExtendFunc"));
+            Assert.Equal("tester", rival.Next<MsgSendRedBreadRecved>().data.playername);
+
+            // the tester's own packet has no button; the rival's take is told as a system line
+            m_server.PlayerById(PlayerData.instance.playerId).info.viplevel = 1;
+            RedBreadManager.instance.GoldNum = PlayerData.instance.playerInfo.goldnum;
+            RedBreadUpdater.instance.SendRedBread();
+            Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheSystemList().size == 2, 10f), "own packet not announced");
+            Assert.Null(Active("ExtendFunc"));
+            rival.Send(new MsgRecvRedBread() { data = new RedBreadData() { playerid = PlayerData.instance.playerId } });
+            Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheSystemList().size == 3, 10f), "take not told");
+            Assert.Equal(string.Format(StringUtil.RED_BREAD_SEND_RECVED, "rival", GameServer.StandInServer.RedBreadGold / GameServer.StandInServer.RedBreadShares),
+                Active("ChatItem2").transform.Find("Content").GetComponent<UILabel>().text);
+        }
+    }
 }
