@@ -313,4 +313,32 @@ public class SocialTests : GameTest
                 Active("ChatItem2").transform.Find("Content").GetComponent<UILabel>().text);
         }
     }
+    [Fact]
+    public void FriendsPanelRecommendsAddsBlacklistsAndRemovesByItsRows()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            LogInWithManagers("tester");
+            PlayerLoop.CreatePlaceholder("Task", typeof(TaskBorderLogicControl));
+            PlayerLoop.Run(0.1f);
+            FriendsManager friends = FriendsManager.instance;
+
+            Click("ToggleN");
+            Assert.True(PlayerLoop.RunUntil(() => Active("ButtonAdd") != null, 10f), "no player recommended");
+            Assert.Equal("rival", Active("Player0").transform.Find("Name").GetComponent<UILabel>().text);
+            Click("ButtonAdd");
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f), "not added");
+
+            Click("ToggleF");
+            Assert.True(PlayerLoop.RunUntil(() => Active("ButtonBlack") != null, 10f), "friend not listed");
+            Click("ButtonBlack");
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsBlackList(rival.id) != null, 10f), "not blacklisted");
+            Assert.Null(Active("Player0"));
+
+            Click("ToggleL");
+            Assert.Null(Active("ButtonBlack"));
+            Click("ButtonRemove");
+            Assert.True(PlayerLoop.RunUntil(() => friends.Blacklists.Length == 0 && Active("Player0") == null, 10f), "not taken off");
+        }
+    }
 }
