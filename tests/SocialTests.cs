@@ -282,6 +282,28 @@ public class SocialTests : GameTest
     [Fact]
     public void RedPacketLineOfTheChatTakesAShareAndTheSenderIsToldInTheChat()
     {
+        ForgetRedPackets();
+        try
+        {
+            RedPacketLineOfTheChat();
+        }
+        finally
+        {
+            ForgetRedPackets();
+        }
+    }
+
+    /// <summary>The red packet singletons keep the connection of the test that made them: this test starts and ends without them.</summary>
+    static void ForgetRedPackets()
+    {
+        foreach (Type type in new[] { typeof(RedBreadUpdater), typeof(RedBreadManager) })
+        {
+            type.GetField("m_kInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+    }
+
+    void RedPacketLineOfTheChat()
+    {
         using (OtherClient rival = LogInOther("rival"))
         {
             rival.Send(new MsgEnergyPourInto());
@@ -296,8 +318,8 @@ public class SocialTests : GameTest
             Assert.True(PlayerLoop.RunUntil(() => Active("ExtendFunc") != null, 10f), "no red packet line to take");
             uint gold = PlayerData.instance.playerInfo.goldnum;
             Click("ExtendFunc");
-            Assert.True(PlayerLoop.RunUntil(() => RedBreadManager.instance.RecvNum == 1, 10f), "no share taken");
-            Assert.Equal(gold + GameServer.StandInServer.RedBreadGold / GameServer.StandInServer.RedBreadShares, PlayerData.instance.playerInfo.goldnum);
+            uint share = GameServer.StandInServer.RedBreadGold / GameServer.StandInServer.RedBreadShares;
+            Assert.True(PlayerLoop.RunUntil(() => RedBreadManager.instance.RecvNum == 1 && PlayerData.instance.playerInfo.goldnum == gold + share, 10f), "no share taken");
             Assert.Null(Active("ExtendFunc"));
             Assert.Equal("tester", rival.Next<MsgSendRedBreadRecved>().data.playername);
 
@@ -309,7 +331,7 @@ public class SocialTests : GameTest
             Assert.Null(Active("ExtendFunc"));
             rival.Send(new MsgRecvRedBread() { data = new RedBreadData() { playerid = PlayerData.instance.playerId } });
             Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheSystemList().size == 3, 10f), "take not told");
-            Assert.Equal(string.Format(StringUtil.RED_BREAD_SEND_RECVED, "rival", GameServer.StandInServer.RedBreadGold / GameServer.StandInServer.RedBreadShares),
+            Assert.Equal(string.Format(StringUtil.RED_BREAD_SEND_RECVED, "rival", share),
                 Active("ChatItem2").transform.Find("Content").GetComponent<UILabel>().text);
         }
     }
