@@ -279,4 +279,88 @@ public class SocialTests : GameTest
             Assert.Equal(2, LocalGuildInfo.instance.LocalGuildData.member.Count);
         }
     }
+    [Fact]
+    public void RedPacketLineOfTheChatTakesAShareAndTheSenderIsToldInTheChat()
+    {
+        ForgetRedPackets();
+        try
+        {
+            RedPacketLineOfTheChat();
+        }
+        finally
+        {
+            ForgetRedPackets();
+        }
+    }
+
+    /// <summary>The red packet singletons keep the connection of the test that made them: this test starts and ends without them.</summary>
+    static void ForgetRedPackets()
+    {
+        foreach (Type type in new[] { typeof(RedBreadUpdater), typeof(RedBreadManager) })
+        {
+            type.GetField("m_kInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+    }
+
+    void RedPacketLineOfTheChat()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            rival.Send(new MsgEnergyPourInto());
+            rival.Next<MsgEnergyPourInto>();
+            LogInWithManagers("tester");
+            PlayerLoop.CreatePlaceholder("Task", typeof(TaskBorderLogicControl));
+            PlayerLoop.Run(0.1f);
+            Click("ToggleSystem");
+
+            // the rival's packet is a line of the system tab; its button takes one share, once
+            rival.Send(new MsgSendRedBread());
+            Assert.True(PlayerLoop.RunUntil(() => Active("ExtendFunc") != null, 10f), "no red packet line to take");
+            uint gold = PlayerData.instance.playerInfo.goldnum;
+            Click("ExtendFunc");
+            uint share = GameServer.StandInServer.RedBreadGold / GameServer.StandInServer.RedBreadShares;
+            Assert.True(PlayerLoop.RunUntil(() => RedBreadManager.instance.RecvNum == 1 && PlayerData.instance.playerInfo.goldnum == gold + share, 10f), "no share taken");
+            Assert.Null(Active("ExtendFunc"));
+            Assert.Equal("tester", rival.Next<MsgSendRedBreadRecved>().data.playername);
+
+            // the tester's own packet has no button; the rival's take is told as a system line
+            m_server.PlayerById(PlayerData.instance.playerId).info.viplevel = 1;
+            RedBreadManager.instance.GoldNum = PlayerData.instance.playerInfo.goldnum;
+            RedBreadUpdater.instance.SendRedBread();
+            Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheSystemList().size == 2, 10f), "own packet not announced");
+            Assert.Null(Active("ExtendFunc"));
+            rival.Send(new MsgRecvRedBread() { data = new RedBreadData() { playerid = PlayerData.instance.playerId } });
+            Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheSystemList().size == 3, 10f), "take not told");
+            Assert.Equal(string.Format(StringUtil.RED_BREAD_SEND_RECVED, "rival", share),
+                Active("ChatItem2").transform.Find("Content").GetComponent<UILabel>().text);
+        }
+    }
+    [Fact]
+    public void FriendsPanelRecommendsAddsBlacklistsAndRemovesByItsRows()
+    {
+        using (OtherClient rival = LogInOther("rival"))
+        {
+            LogInWithManagers("tester");
+            PlayerLoop.CreatePlaceholder("Task", typeof(TaskBorderLogicControl));
+            PlayerLoop.Run(0.1f);
+            FriendsManager friends = FriendsManager.instance;
+
+            Click("ToggleN");
+            Assert.True(PlayerLoop.RunUntil(() => Active("ButtonAdd") != null, 10f), "no player recommended");
+            Assert.Equal("rival", Active("Player0").transform.Find("Name").GetComponent<UILabel>().text);
+            Click("ButtonAdd");
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f), "not added");
+
+            Click("ToggleF");
+            Assert.True(PlayerLoop.RunUntil(() => Active("ButtonBlack") != null, 10f), "friend not listed");
+            Click("ButtonBlack");
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsBlackList(rival.id) != null, 10f), "not blacklisted");
+            Assert.Null(Active("Player0"));
+
+            Click("ToggleL");
+            Assert.Null(Active("ButtonBlack"));
+            Click("ButtonRemove");
+            Assert.True(PlayerLoop.RunUntil(() => friends.Blacklists.Length == 0 && Active("Player0") == null, 10f), "not taken off");
+        }
+    }
 }
