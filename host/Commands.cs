@@ -1,4 +1,4 @@
-// The host's typed commands: click, type, show, wait, key, gui, guitype, stopserver, quit.
+// The host's typed commands: click, type, trigger, show, wait, key, gui, guitype, stopserver, quit.
 using System;
 using System.Linq;
 using System.Text;
@@ -37,6 +37,10 @@ public static class Commands
             case "type":
                 Touch(parts, go => Type(go, parts.Length > 2 ? parts[2] : ""));
                 break;
+            case "trigger":
+                // trigger <path>: the engine has no physics; what it does when the player's tank enters that trigger volume
+                Touch(parts, go => go.SendMessage("OnTriggerEnter", MainTankCollider(), SendMessageOptions.DontRequireReceiver));
+                break;
             case "gui":
                 // an OnGUI button (or toggle) of the developer tools, by its text
                 PlayerLoop.PressGuiButton(line.Substring(parts[0].Length).Trim());
@@ -51,10 +55,16 @@ public static class Commands
                 PlayerLoop.Run(AfterTouch);
                 break;
             default:
-                Console.WriteLine("commands: click <path> | type <path> <text> | key <KeyCode> [seconds] | show [path] | gui <button text> | guitype <text> | wait <seconds> | stopserver | quit");
+                Console.WriteLine("commands: click <path> | type <path> <text> | trigger <path> | key <KeyCode> [seconds] | show [path] | gui <button text> | guitype <text> | wait <seconds> | stopserver | quit");
                 break;
         }
         return true;
+    }
+
+    static Collider MainTankCollider()
+    {
+        GameObject tank = GameController.instance != null ? GameController.instance.FindMainRole() : null;
+        return tank != null ? tank.GetComponentInChildren<Collider>() : null;
     }
 
     static void Hold(string name, float seconds)

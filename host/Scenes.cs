@@ -18,6 +18,21 @@ public static class Scenes
         ("MoveJoystick", new[] { typeof(OzJoystick) }),
     };
 
+    // the tutorial's map: a battle map whose fire button and joystick follow the lesson, its controller (the scripted
+    // server and the move targets) and the lesson's voice
+    static readonly (string root, Type[] components)[] TutorialMap =
+    {
+        ("UI Root", new[] { typeof(UIRoot), typeof(UICamera) }),
+        ("GameUI", new[] { typeof(GameUIController) }),
+        ("GameController", new[] { typeof(GameController) }),
+        ("Main Camera", new[] { typeof(Camera), typeof(CameraSmoothFollow) }),
+        ("Fire", new[] { typeof(OnFireClick), typeof(TutorialFireController) }),
+        ("Sight", new[] { typeof(TankSightController) }),
+        ("MoveJoystick", new[] { typeof(OzJoystick), typeof(TutorialJoystickController), typeof(BlinkController) }),
+        ("TutorialSceneController", new[] { typeof(TutorialSceneController) }),
+        ("TutorialAudioPlayer", new[] { typeof(TutorialAudioPlayer) }),
+    };
+
     static readonly Dictionary<string, (string root, Type[] components)[]> Roots = new Dictionary<string, (string, Type[])[]>
     {
         ["Login"] = new[]
@@ -64,6 +79,7 @@ public static class Scenes
         [GameUtil.SCENE_GAME_3] = BattleMap, [GameUtil.SCENE_GAME_4] = BattleMap, [GameUtil.SCENE_GAME_5] = BattleMap,
         [GameUtil.SCENE_GAME_6] = BattleMap, [GameUtil.SCENE_GAME_7] = BattleMap, [GameUtil.SCENE_GAME_8] = BattleMap,
         [GameUtil.SCENE_GAME_9] = BattleMap,
+        [GameUtil.SCENE_TUTORIAL] = TutorialMap,
     };
 
     /// <summary>The tags of the scene objects that the code finds by tag.</summary>

@@ -479,13 +479,27 @@ public partial class GameSceneManagerImpl : GameSceneManager
         mInLobby = true;
         SceneState = GameState.GAME;
         Dialog.CloseWaiting();
-        if (mNewbieGuild != null)
-        {
-            // action 1 asks for the tutorial; its start dialog (TutorialManager.ShowTutorialBegin)
-            // belongs to the tutorial job, so for now every account goes to the lobby.
-            TutorialManager.Instance.InitTutorial(mNewbieGuild);
-        }
+        // the tutorial, when MsgNewbieGuild offers it, is offered in the lobby (OfferTutorial)
         LoadingScene.Instance.FadeAndLoadLevel(GameUtil.SCENE_MAIN);
+    }
+
+    /// <summary>
+    /// Called by the lobby's hub once the player is there (after a new account's name): the login's
+    /// MsgNewbieGuild sets the tutorial state, and action 1 shows its start dialog (ok: the tutorial
+    /// scene, cancel: skipped). Once a login.
+    /// </summary>
+    public void OfferTutorial()
+    {
+        if (mNewbieGuild == null)
+        {
+            return;
+        }
+        TutorialManager.Instance.InitTutorial(mNewbieGuild);
+        mNewbieGuild = null;
+        if (TutorialManager.Instance.IsPlayTutorial)
+        {
+            TutorialManager.Instance.ShowTutorialBegin();
+        }
     }
 
     public override void OnResponseKickByServe(Msg msg, MsgRouter target)

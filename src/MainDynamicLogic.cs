@@ -76,13 +76,25 @@ public class MainDynamicLogic : MonoBehaviour
     /// <summary>A new account chooses its name and portrait once, on its first time in the lobby.</summary>
     void ShowNameSelect()
     {
+        GameSceneManagerImpl manager = GameSceneManager.instance as GameSceneManagerImpl;
         if (!ViewManager.NeedShowNameSelect)
         {
+            if (manager != null)
+            {
+                manager.OfferTutorial();
+            }
             return;
         }
         ViewManager.NeedShowNameSelect = false;
         GameObject prefab = PrefabPool.instance.GetPrefabByKeyName("CommonUI/DialogChangeNameAndHead");
         GameObject dialog = Instantiate(prefab) as GameObject;
-        Dialog.ShowWindow(dialog, true, true);
+        // the tutorial is offered once the name is chosen (the dialog closes itself with Cancel)
+        Dialog.ShowWindow(dialog, true, true, DialogFadeType.FromCenter, state =>
+        {
+            if (state != DialogState.Close && manager != null)
+            {
+                manager.OfferTutorial();
+            }
+        });
     }
 }

@@ -44,10 +44,11 @@ public class ViewManager
     public const int C_VIEW_5           = 29;
     public const int C_CIEW_6           = 30;
 
-    // The create (first name) screen comes before any numbered screen.
+    // The create (first name) screen: no screen here, the name is chosen in a lobby dialog
+    // (MainDynamicLogic), so no ViewState is ever this one.
     public static class SelectState
     {
-        public const int SELECT_CREATE_VIEW = NONE;
+        public const int SELECT_CREATE_VIEW = -1;
     }
     
     /// <summary>

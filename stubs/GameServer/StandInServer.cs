@@ -59,8 +59,8 @@ namespace GameServer
             public const uint Coin = 20000;     // coinnum
             public const int Energy = 30;
             public const uint HeadType = 1;
-            // MsgNewbieGuild action for a new player: 1 would offer the tutorial (a later job).
-            public const int NewbieGuild = 0;
+            // MsgNewbieGuild action for a new player: 1 offers the tutorial (StandInServer.Tutorial.cs).
+            public const int NewbieGuild = 1;
         }
 
         public int AreaPort { get; private set; }
