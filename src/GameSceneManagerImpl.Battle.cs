@@ -35,6 +35,8 @@ public partial class GameSceneManagerImpl
         net.AddMessageListener<MsgResponseLeaveDungeon>(OnResponseLeaveDungeon);
         net.AddMessageListener<MsgResponseFindDungeon>(OnResponseFindDungeon);
         net.AddMessageListener<MsgNotifyViewer>(OnNotifyViewer);
+        net.AddMessageListener<MsgNotifyAddPickItem>(OnNotifyAddPickItem);
+        net.AddMessageListener<MsgNotifyPickItemPrepared>(OnNotifyPickItemPrepared);
     }
 
     void ReleaseBattle()
@@ -50,6 +52,8 @@ public partial class GameSceneManagerImpl
         net.RemoveMessageListener<MsgResponseLeaveDungeon>(OnResponseLeaveDungeon);
         net.RemoveMessageListener<MsgResponseFindDungeon>(OnResponseFindDungeon);
         net.RemoveMessageListener<MsgNotifyViewer>(OnNotifyViewer);
+        net.RemoveMessageListener<MsgNotifyAddPickItem>(OnNotifyAddPickItem);
+        net.RemoveMessageListener<MsgNotifyPickItemPrepared>(OnNotifyPickItemPrepared);
     }
 
     public override void OnResponseEnterDungeon(Msg msg, MsgRouter target)
@@ -259,5 +263,30 @@ public partial class GameSceneManagerImpl
     void OnNotifyViewer(Msg msg, MsgRouter target)
     {
         DungeonManager.instance.UpdateViewer(((MsgNotifyViewer)msg).view_names.Count);
+    }
+
+    /// <summary>An item dropped in the dungeon (a destroyed tank's coin, a supply plane's load): kept, and laid on the map.</summary>
+    void OnNotifyAddPickItem(Msg msg, MsgRouter target)
+    {
+        PickItemInfo item = ((MsgNotifyAddPickItem)msg).data;
+        if (item == null)
+        {
+            return;
+        }
+        DungeonManager.instance.mPickItems[item.id] = item;
+        if (GameController.instance != null)
+        {
+            GameController.instance.AddPickItem(item);
+        }
+    }
+
+    /// <summary>The supply plane flies over before its load drops.</summary>
+    void OnNotifyPickItemPrepared(Msg msg, MsgRouter target)
+    {
+        DropItemController drops = FindObjectOfType<DropItemController>();
+        if (drops != null)
+        {
+            drops.AddAirPlane();
+        }
     }
 }

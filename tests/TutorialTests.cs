@@ -1,0 +1,109 @@
+using System;
+using game_common.net_msg;
+using SelvaVik.Client;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The new-player tutorial (J27) through the real classes: the login's MsgNewbieGuild offers it, the
+/// tutorial scene's controller plays the server from the client's own frames, and its end is kept by
+/// the stand-in server, so the next login is not offered it again.
+/// </summary>
+[Collection("PlayerLoop")]
+public class TutorialTests : GameTest, IDisposable
+{
+    public TutorialTests()
+    {
+        PlayerLoop.SceneBuilder = BuildScene;
+    }
+
+    void IDisposable.Dispose()
+    {
+        PlayerLoop.SceneBuilder = null;
+        Dispose();
+    }
+
+    // the roots the host gives the tutorial's map (host/Scenes.cs), and a normal battle map
+    static void BuildScene(string scene)
+    {
+        if (scene == GameUtil.SCENE_TUTORIAL || scene == GameUtil.SCENE_GAME_0)
+        {
+            PlayerLoop.CreatePlaceholder("UI Root", typeof(UIRoot));
+            PlayerLoop.CreatePlaceholder("GameUI", typeof(GameUIController));
+            PlayerLoop.CreatePlaceholder("GameController", typeof(GameController));
+            PlayerLoop.CreatePlaceholder("Main Camera", typeof(Camera), typeof(CameraSmoothFollow)).tag = "MainCamera";
+            PlayerLoop.CreatePlaceholder("Fire", typeof(OnFireClick), typeof(TutorialFireController));
+            PlayerLoop.CreatePlaceholder("Sight", typeof(TankSightController));
+        }
+        if (scene == GameUtil.SCENE_TUTORIAL)
+        {
+            PlayerLoop.CreatePlaceholder("TutorialSceneController", typeof(TutorialSceneController));
+        }
+    }
+
+    static TutorialManager.TutorialState State
+    {
+        get { return TutorialManager.Instance.tutorialState; }
+    }
+
+    static void Click(string window, string button)
+    {
+        GameObject go = GameObject.Find(window).transform.Find(button).gameObject;
+        UIEventListener.Get(go).onClick(go);
+    }
+
+    // what the fire button sends when the sight holds that tank
+    static void Shoot(uint target)
+    {
+        MsgRequestFrameSync sync = new MsgRequestFrameSync();
+        sync.data.Add(new PlayerFrameSyncInfo() { fire = 1, targetid = target });
+        ZalveLor.instance.SendMsg(sync);
+    }
+
+    [Fact]
+    public void NewPlayerPlaysTheLessonsToTheEndAndIsNotOfferedThemAgain()
+    {
+        GameSceneManagerImpl manager = (GameSceneManagerImpl)LogIn("rookie");
+        TankManager.instance.Initialize();
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 30f), "no lobby");
+        manager.OfferTutorial();
+        Assert.True(TutorialManager.Instance.IsPlayTutorial);
+        Click("beginDialog(Clone)", "mButtonOk");
+        Assert.True(PlayerLoop.RunUntil(() => State == TutorialManager.TutorialState.Move, 30f), "no move lesson " + State + " " + Application.loadedLevelName);
+
+        // the tank enters each move target
+        TutorialSceneController tutorial = TutorialSceneController.instance;
+        tutorial.moveTarget.SendMessage("OnTriggerEnter", null, SendMessageOptions.DontRequireReceiver);
+        Assert.True(PlayerLoop.RunUntil(() => State == TutorialManager.TutorialState.Move2, 30f), "no second target");
+        tutorial.moveTarget2.SendMessage("OnTriggerEnter", null, SendMessageOptions.DontRequireReceiver);
+        Assert.True(PlayerLoop.RunUntil(() => State == TutorialManager.TutorialState.Fire && GameController.instance.FindTankObject(100) != null, 30f), "no practice tank");
+
+        // the first hit brings the second practice tank; the first cannot die before it
+        Shoot(100);
+        Assert.True(PlayerLoop.RunUntil(() => State == TutorialManager.TutorialState.Choise && GameController.instance.FindTankObject(101) != null, 10f), "no choice");
+        Shoot(100);
+        Shoot(101);
+        Assert.True(PlayerLoop.RunUntil(() => GameController.instance.FindTankObject(101) == null, 10f), "the second tank stays");
+        Assert.Equal(150, DungeonManager.instance.GetPlayer(100).hp);
+        Shoot(100);
+        // its coin, dropped where it was hit, is picked up; then the plane and the AI tank come
+        Assert.True(PlayerLoop.RunUntil(() => GameController.instance.FindTankObject(200) != null, 60f), "no AI tank " + State + " " + (GameController.instance.FindTankObject(100) != null) + " " + UnityEngine.Object.FindObjectOfType<DropItemController>().DropItems.Count + " " + GameController.instance.FindMainRole().transform.position);
+        Assert.True(State == TutorialManager.TutorialState.AirPlane);
+        Shoot(200);
+        Shoot(200);
+        // the end is sent to the server, and the choice after it enters the first battle
+        Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("tutorialFinishDialogPfb(Clone)") != null, 30f), "no end");
+        Assert.Equal(2, m_server.PlayerById(PlayerData.instance.playerId).newbieGuild);
+        Click("tutorialFinishDialogPfb(Clone)", "mButtonOk");
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_GAME_0, 30f), "no battle");
+        Assert.False(TutorialManager.Instance.IsPlayTutorial);
+
+        // a second login is not offered the tutorial
+        TestGame.Restart();
+        PlayerData.instance.ClearData();
+        manager = (GameSceneManagerImpl)LogIn("rookie");
+        manager.OfferTutorial();
+        Assert.False(TutorialManager.Instance.IsPlayTutorial);
+        Assert.Null(GameObject.Find("beginDialog(Clone)"));
+    }
+}
