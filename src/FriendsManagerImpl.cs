@@ -10,7 +10,7 @@ using game_common.net_msg;
 /// the friend messages and asks the server for the lists (an empty PlayerFriends) and then for the
 /// summaries of the players on them (MsgRequestSummaryList).
 /// </summary>
-public class FriendsManagerImpl : FriendsManager
+public partial class FriendsManagerImpl : FriendsManager
 {
     public override void OnInit()
     {
@@ -46,6 +46,7 @@ public class FriendsManagerImpl : FriendsManager
         net.AddOrRemoveListener<MsgRequestRemoveBlacklist>(OnResponseRemoveBlacklist, listen);
         net.AddOrRemoveListener<MsgResponseSummaryList>(OnResponseSummaryList, listen);
         net.AddOrRemoveListener<MsgResponseFriendSummary>(OnResponseFriendSummary, listen);
+        ListenTeam(listen);
     }
 
     void OnDestroy()

@@ -35,6 +35,7 @@ public partial class GameSceneManagerImpl
         net.AddMessageListener<MsgResponseLeaveDungeon>(OnResponseLeaveDungeon);
         net.AddMessageListener<MsgResponseFindDungeon>(OnResponseFindDungeon);
         net.AddMessageListener<MsgNotifyViewer>(OnNotifyViewer);
+        net.AddMessageListener<MsgBuyEnergy>(OnBuyEnergy);
     }
 
     void ReleaseBattle()
@@ -50,6 +51,7 @@ public partial class GameSceneManagerImpl
         net.RemoveMessageListener<MsgResponseLeaveDungeon>(OnResponseLeaveDungeon);
         net.RemoveMessageListener<MsgResponseFindDungeon>(OnResponseFindDungeon);
         net.RemoveMessageListener<MsgNotifyViewer>(OnNotifyViewer);
+        net.RemoveMessageListener<MsgBuyEnergy>(OnBuyEnergy);
     }
 
     public override void OnResponseEnterDungeon(Msg msg, MsgRouter target)
@@ -254,6 +256,16 @@ public partial class GameSceneManagerImpl
         PlayerData.instance.dungeonInfo.IsWatch = true;
         PlayerData.instance.dungeonInfo.PlayerID = response.playerid;
         ZalveLor.instance.SendMsg(new MsgRequestEnterDungeon() { view_dungeonid = response.dungeonid });
+    }
+
+    /// <summary>The answer to a fuel purchase: its action is the result code; the fuel comes with the player's info.</summary>
+    void OnBuyEnergy(Msg msg, MsgRouter target)
+    {
+        int result = ((MsgBuyEnergy)msg).action;
+        if (result != 0)
+        {
+            Dialog.AlertServerErrorCode((uint)result);
+        }
     }
 
     void OnNotifyViewer(Msg msg, MsgRouter target)

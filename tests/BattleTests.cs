@@ -72,13 +72,13 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void MeleeIsEnteredForOneFuelOnTheFirstMap()
+    public void MeleeIsEnteredForItsFuelOnTheFirstMap()
     {
         EnterMelee("fighter");
 
         Assert.Equal(GameUtil.SCENE_GAME_0, Application.loadedLevelName);
         Assert.Equal(BattleType.MELEE, DungeonManager.instance.BattleType);
-        Assert.Equal(StandInServer.InitialPlayer.Energy - 1, PlayerData.instance.playerInfo.energy);
+        Assert.Equal(StandInServer.InitialPlayer.Energy - GameUtil.BATTLE_ENERGY, PlayerData.instance.playerInfo.energy);
         GameObject me = GameController.instance.FindMainRole();
         Assert.NotNull(me.GetComponent<PlayerTankController>());
         Assert.NotNull(me.GetComponent<PlayerControllerImpl>());
@@ -219,7 +219,7 @@ public class BattleTests : GameTest, IDisposable
         Transform melee = GameObject.Find("Battle").transform.Find("Offset/BattleSelector(Clone)/Normalview/ButtonMelee");
         UIEventListener.Get(melee.gameObject).onClick(melee.gameObject);
         Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 2, 60f), "not in the battle again");
-        Assert.Equal(StandInServer.InitialPlayer.Energy - 2, PlayerData.instance.playerInfo.energy);
+        Assert.Equal(StandInServer.InitialPlayer.Energy - 2 * GameUtil.BATTLE_ENERGY, PlayerData.instance.playerInfo.energy);
     }
 
     [Fact]
@@ -253,6 +253,89 @@ public class BattleTests : GameTest, IDisposable
             Assert.False(PlayerData.instance.dungeonInfo.IsWatch);
             friend.Read<MsgNotifyViewer>(m => m.remove_name == "viewer" && m.view_names.Count == 0);
         }
+    }
+
+    static void Click(Transform t)
+    {
+        UIEventListener.Get(t.gameObject).onClick(t.gameObject);
+    }
+
+    /// <summary>Checks the friend's row in the team view and invites it; the friend accepts.</summary>
+    static void InviteAndAccept(Transform selector, RawClient mate)
+    {
+        Transform row = selector.Find("TeamView/InviteGrid/InviteRow0");
+        Assert.NotNull(row);
+        Assert.Equal("mate", row.Find("PlayerName").GetComponent<UILabel>().text);
+        PlayerLoop.Run(0.2f);
+        row.Find("ToggleSelect").GetComponent<UIToggle>().OnClick();
+        Click(selector.Find("TeamView/ButtonInviteTeamer"));
+        MsgNotifyInviteTeamMember invite = mate.Read<MsgNotifyInviteTeamMember>(m => true);
+        Assert.Equal(PlayerData.instance.playerId, invite.host_id);
+        mate.Send(new MsgRequestAnswerInviteTeamMember() { host_id = invite.host_id, answer = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => FriendsManager.instance.BatterTeamerList.size == 2, 30f), "no team");
+    }
+
+    [Fact]
+    public void AnInvitedFriendJoinsTheTeamIsKickedAndTheTeamEntersTogether()
+    {
+        using (RawClient mate = new RawClient(m_server, "mate"))
+        {
+            new ManagerBootstrap();
+            LogIn("leader");
+            TankManager.instance.Initialize();
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Battle") != null, 30f), "no lobby");
+            FriendsManager.OnRequestAddFriend(mate.Id);
+            Assert.True(PlayerLoop.RunUntil(() => FriendsManager.instance.GetFriendSummary(mate.Id) != null && FriendsManager.instance.GetOnlineFriends().Count == 1, 30f), "no friend");
+            Notice.OnSwitchToView.Fire(ViewManager.BATTLE_SEL_VIEW);
+            PlayerLoop.Run(0.5f);
+            Transform selector = GameObject.Find("Battle").transform.Find("Offset/BattleSelector(Clone)");
+            Click(selector.Find("Normalview/ButtonTeam"));
+            InviteAndAccept(selector, mate);
+            Assert.Equal(PlayerData.instance.playerId, FriendsManager.instance.BattleTeamHeader);
+            Assert.Equal("mate", selector.Find("TeamView/Teamer1/UserName").GetComponent<UILabel>().text);
+
+            // the leader clicks the member's slot: it is kicked out
+            selector.Find("TeamView/Teamer1").GetComponent<UIButton>().OnClick();
+            mate.Read<MsgNotifyKickTeamMember>(m => true);
+            Assert.True(PlayerLoop.RunUntil(() => FriendsManager.instance.BatterTeamerList.size == 0, 30f), "still a team");
+            Assert.Equal("--", selector.Find("TeamView/Teamer1/UserName").GetComponent<UILabel>().text);
+
+            // invited again after the cool-down, the team enters a team battle, the member by its invitation
+            PlayerLoop.Run(61f);
+            InviteAndAccept(selector, mate);
+            Click(selector.Find("TeamView/ButtonEnterDungeon"));
+            MsgNotifyInviteEnterDungeon follow = mate.Read<MsgNotifyInviteEnterDungeon>(m => true);
+            mate.Send(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.TEAM, invite_dungeonid = follow.dungeonid });
+            Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 3, 60f), "not in together");
+            Assert.Equal(BattleType.TEAM, DungeonManager.instance.BattleType);
+            Assert.Equal(DungeonManager.instance.GetPlayer(mate.Id).camp, DungeonManager.instance.GetPlayer(PlayerData.instance.playerId).camp);
+        }
+    }
+
+    [Fact]
+    public void FuelIsRefusedWithoutDiamondsAndBoughtUpToTheLevelsCapWhenAMeleeLacksIt()
+    {
+        LogIn("buyer");
+        Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Battle") != null, 30f), "no lobby");
+        PlayerInfo onServer = m_server.SessionOf(PlayerData.instance.playerId).player.info;
+        onServer.energy = 0;
+        onServer.goldnum = StandInServer.EnergyPrice - 1;
+        Notice.OnSwitchToView.Fire(ViewManager.BATTLE_SEL_VIEW);
+        PlayerLoop.Run(0.5f);
+        Transform selector = GameObject.Find("Battle").transform.Find("Offset/BattleSelector(Clone)");
+        Click(selector.Find("Normalview/ButtonFuel"));
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.energy == 0, 30f), "no answer");
+        Assert.Equal(StandInServer.EnergyPrice - 1, PlayerData.instance.playerInfo.goldnum);
+
+        // a melee without fuel buys it instead of entering
+        onServer.goldnum = StandInServer.EnergyPrice;
+        TestGame.ReadTables();
+        int cap = PlayerLevel.ReadConfigItem((int)onServer.level).Energy;
+        Click(selector.Find("Normalview/ButtonMelee"));
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.energy == cap, 30f), "no fuel bought");
+        Assert.Equal(0u, PlayerData.instance.playerInfo.goldnum);
+        Assert.Equal(cap.ToString(), selector.Find("Normalview/FuleNum").GetComponent<UILabel>().text);
+        Assert.Null(GameController.instance);
     }
 
     /// <summary>A client on the raw protocol: a player of its own in the scene server.</summary>

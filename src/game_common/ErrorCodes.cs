@@ -58,6 +58,9 @@ namespace game_common
         RANK_REWARD_TAKEN = 600,
         RANK_REWARD_NONE = 601,
         MATCH_NOT_ENOUGH_ENERGY = 602,
+        // battle (800-899)
+        ENERGY_FULL = 800,
+        BUY_ENERGY_NO_TIMES = 801,
     }
 
     /// <summary>

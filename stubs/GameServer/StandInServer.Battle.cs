@@ -26,6 +26,8 @@ namespace GameServer
         public sealed partial class Player
         {
             public Dungeon dungeon;
+            public DateTime energyDay;
+            public int energyBuysToday;
         }
 
         /// <summary>How long a melee lasts.</summary>
@@ -40,6 +42,13 @@ namespace GameServer
         /// <summary>The dummy's id: below every player id.</summary>
         public const uint DummyId = 1;
         const float DummySpeed = 2f;
+        /// <summary>The camps of a team battle: the team's and the dummy's; in a melee every tank is camp 0, a side of its own.</summary>
+        const uint TeamCamp = 1, DummyCamp = 2;
+
+        static uint Side(DungeonPlayerInfo p)
+        {
+            return p.camp != 0 ? p.camp : 100 + p.player_id;
+        }
 
         public sealed class Dungeon
         {
@@ -49,6 +58,8 @@ namespace GameServer
             public bool over;
             public Timer timer;
             public float dummyDir = 1f;
+            /// <summary>A team battle's members, who may come in by its invitation.</summary>
+            public List<uint> team;
             public readonly Dictionary<uint, DungeonPlayerInfo> players = new Dictionary<uint, DungeonPlayerInfo>();
             public readonly List<Session> sessions = new List<Session>();
             public readonly List<Session> viewers = new List<Session>();
@@ -63,6 +74,8 @@ namespace GameServer
             sceneHandlers[typeof(MsgRequestFrameSync)] = OnRequestFrameSync;
             sceneHandlers[typeof(MsgRequestLeaveDungeon)] = OnRequestLeaveDungeon;
             sceneHandlers[typeof(MsgRequestFindDungeon)] = OnRequestFindDungeon;
+            sceneHandlers[typeof(MsgBuyEnergy)] = OnBuyEnergy;
+            RegisterTeam();
             m_onSceneLogin.Add(session => LeaveDungeon(session.player));
         }
 
@@ -84,6 +97,7 @@ namespace GameServer
             TankData tank = practice ? ConfigTank((int)request.prac_tanktype) : player.info.tankdata;
             string fail = null;
             Dungeon dungeon = null;
+            Dungeon invited = null;
             DungeonPlayerInfo me = null;
             lock (m_dungeons)
             {
@@ -91,15 +105,25 @@ namespace GameServer
                 {
                     fail = "已在战斗中";
                 }
-                else if (request.battletype != (uint)BattleType.MELEE && request.battletype != (uint)BattleType.NORMAL && !practice)
+                else if (request.battletype != (uint)BattleType.MELEE && request.battletype != (uint)BattleType.NORMAL
+                    && request.battletype != (uint)BattleType.TEAM && !practice)
                 {
                     fail = "该战场暂未开放";
+                }
+                else if (request.invite_dungeonid != 0 && (invited = m_dungeons.Find(d => d.id == request.invite_dungeonid && !d.over
+                    && d.team != null && d.team.Contains(player.id))) == null)
+                {
+                    fail = "该战斗已结束";
+                }
+                else if (request.invite_dungeonid == 0 && request.battletype == (uint)BattleType.TEAM && player.team != null && player.team[0] != player.id)
+                {
+                    fail = "只有队长可以开始战斗";
                 }
                 else if (tank == null)
                 {
                     fail = "没有可以出战的坦克";
                 }
-                else if (!practice && player.info.energy < 1)
+                else if (!practice && player.info.energy < GameUtil.BATTLE_ENERGY)
                 {
                     fail = "燃料不足";
                 }
@@ -107,16 +131,25 @@ namespace GameServer
                 {
                     // a test drive and a single-player battle (NORMAL, after the tutorial) have a dungeon of their own
                     bool single = practice || request.battletype == (uint)BattleType.NORMAL;
-                    dungeon = single ? null : m_dungeons.Find(d => !d.over && d.battleType == request.battletype && d.sessions.Count < MaxPlayers);
+                    bool team = request.battletype == (uint)BattleType.TEAM;
+                    dungeon = single || team ? invited : m_dungeons.Find(d => !d.over && d.battleType == request.battletype && d.sessions.Count < MaxPlayers);
                     if (dungeon == null)
                     {
                         dungeon = NewDungeon(request.battletype, tank);
+                        if (team)
+                        {
+                            lock (m_teamLock)
+                            {
+                                dungeon.team = new List<uint>(player.team ?? new List<uint>() { player.id });
+                            }
+                        }
                     }
                     lock (dungeon)
                     {
                         int place = dungeon.sessions.Count;
                         me = NewTank(player.id, player.info.name, player.info.level, tank, 20f + 10f * place, 20f, 1f);
                         me.controll_id = player.id;
+                        me.camp = dungeon.team != null ? TeamCamp : 0;
                         me.head_type = player.info.headtype;
                         dungeon.players[player.id] = me;
                         dungeon.sessions.Add(session);
@@ -124,7 +157,7 @@ namespace GameServer
                     player.dungeon = dungeon;
                     if (!practice)
                     {
-                        player.info.energy -= 1;
+                        player.info.energy -= GameUtil.BATTLE_ENERGY;
                     }
                 }
             }
@@ -138,12 +171,25 @@ namespace GameServer
             MsgNotifyPlayerAdd added = new MsgNotifyPlayerAdd();
             added.data.Add(me);
             SendToDungeon(dungeon, added, session);
+            if (dungeon.team != null && request.invite_dungeonid == 0)
+            {
+                // the leader's team follows it in
+                foreach (uint id in dungeon.team)
+                {
+                    Session member = id != player.id ? SessionOf(id) : null;
+                    if (member != null)
+                    {
+                        member.Send(new MsgNotifyInviteEnterDungeon() { dungeonid = dungeon.id });
+                    }
+                }
+            }
         }
 
         Dungeon NewDungeon(uint battleType, TankData tank)
         {
             Dungeon dungeon = new Dungeon() { id = m_nextDungeonId++, battleType = battleType, start = DateTime.UtcNow };
             dungeon.players[DummyId] = NewTank(DummyId, "陪练坦克", 1, tank, 20f, 40f, -1f);
+            dungeon.players[DummyId].camp = battleType == (uint)BattleType.TEAM ? DummyCamp : 0;
             m_dungeons.Add(dungeon);
             dungeon.timer = new Timer(_ => Tick(dungeon), null, 200, 200);
             return dungeon;
@@ -262,7 +308,8 @@ namespace GameServer
         static DungeonPlayerInfo Shoot(Dungeon dungeon, DungeonPlayerInfo shooter, uint targetId)
         {
             DungeonPlayerInfo target;
-            if (targetId == shooter.player_id || !dungeon.players.TryGetValue(targetId, out target) || target.state == TankController.StateDead)
+            if (targetId == shooter.player_id || !dungeon.players.TryGetValue(targetId, out target) || target.state == TankController.StateDead
+                || Side(target) == Side(shooter))
             {
                 return null;
             }
@@ -337,15 +384,15 @@ namespace GameServer
                 {
                     return;
                 }
-                int alive = 0;
+                HashSet<uint> alive = new HashSet<uint>();
                 foreach (DungeonPlayerInfo p in dungeon.players.Values)
                 {
                     if (p.state != TankController.StateDead)
                     {
-                        alive++;
+                        alive.Add(Side(p));
                     }
                 }
-                if (alive > 1 && (DateTime.UtcNow - dungeon.start).TotalSeconds < BattleSeconds)
+                if (alive.Count > 1 && (DateTime.UtcNow - dungeon.start).TotalSeconds < BattleSeconds)
                 {
                     return;
                 }
@@ -388,7 +435,7 @@ namespace GameServer
                 {
                     s.Send(new MsgNotifyDungeonPlayerInfo() { data = me });
                     s.Send(rank);
-                    s.Send(new MsgNotifyGameOver() { result = ranked[0] == me ? 1 : 2 });
+                    s.Send(new MsgNotifyGameOver() { result = Side(ranked[0]) == Side(me) ? 1 : 2 });
                     s.Send(new MsgUpdatePlayer() { playerinfo = player.info });
                 }
                 catch (Exception e) when (e is IOException || e is ObjectDisposedException)
@@ -519,6 +566,55 @@ namespace GameServer
                 }
             }
             return viewer;
+        }
+
+        /// <summary>Diamonds (goldnum) one purchase of fuel costs: no table of the client names a price.</summary>
+        public const uint EnergyPrice = 20;
+
+        /// <summary>
+        /// MsgBuyEnergy (action 1) fills the fuel up to the level's Energy (PlayerLevel) for EnergyPrice
+        /// diamonds, BuyEnergyTimes (VipLevel) times a day; the answer is MsgBuyEnergy with action the
+        /// result code (0 done), then the player's info.
+        /// </summary>
+        void OnBuyEnergy(Session session, Msg msg)
+        {
+            Player player = session.player;
+            if (player == null || ((MsgBuyEnergy)msg).action != 1)
+            {
+                return;
+            }
+            game_common.ErrorCodes result = game_common.ErrorCodes.NO_ERROR;
+            lock (m_players)
+            {
+                if (player.energyDay != DateTime.UtcNow.Date)
+                {
+                    player.energyDay = DateTime.UtcNow.Date;
+                    player.energyBuysToday = 0;
+                }
+                string[] level = RewardTable("PlayerLevel").Find(r => r[0] == player.info.level.ToString());
+                BetterList<string> vip = VipRow(player.info.viplevel);
+                int cap = level != null ? int.Parse(level[3]) : 0;
+                if (player.info.energy >= cap)
+                {
+                    result = game_common.ErrorCodes.ENERGY_FULL;
+                }
+                else if (vip == null || player.energyBuysToday >= int.Parse(vip[4]))
+                {
+                    result = game_common.ErrorCodes.BUY_ENERGY_NO_TIMES;
+                }
+                else if (player.info.goldnum < EnergyPrice)
+                {
+                    result = game_common.ErrorCodes.NOT_ENOUGH_DIAMOND;
+                }
+                else
+                {
+                    player.info.goldnum -= EnergyPrice;
+                    player.info.energy = cap;
+                    player.energyBuysToday++;
+                }
+            }
+            session.Send(new MsgBuyEnergy() { action = (int)result });
+            session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
         }
 
         /// <summary>The MoneyIncRate of a tank type from TankBaseInfo (column 17), 1 when it has no row.</summary>

@@ -617,7 +617,7 @@ namespace GameServer
             };
             foreach (TankData tank in p.tanks)
             {
-                TankSummary t = new TankSummary() { type = tank.type };
+                TankSummary t = new TankSummary() { type = tank.type, quality = tank.quality < 0 ? 1 : tank.quality, realfighting_value = tank.realfighting_value };
                 summary.tanks.Add(t);
                 if (tank.type == p.info.curtanktype)
                 {
