@@ -10,7 +10,7 @@ public static class Scenes
     static readonly (string root, Type[] components)[] BattleMap =
     {
         ("UI Root", new[] { typeof(UIRoot), typeof(UICamera) }),
-        ("GameUI", new[] { typeof(GameUIController) }),
+        ("GameUI", new[] { typeof(GameUIController), typeof(GameUIBuffController) }),
         ("GameController", new[] { typeof(GameController) }),
         ("Main Camera", new[] { typeof(Camera), typeof(CameraSmoothFollow) }),
         ("Fire", new[] { typeof(OnFireClick) }),

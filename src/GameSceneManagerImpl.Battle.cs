@@ -36,6 +36,8 @@ public partial class GameSceneManagerImpl
         net.AddMessageListener<MsgResponseFindDungeon>(OnResponseFindDungeon);
         net.AddMessageListener<MsgNotifyViewer>(OnNotifyViewer);
         net.AddMessageListener<MsgBuyEnergy>(OnBuyEnergy);
+        net.AddMessageListener<MsgNotifyAddPickItem>(OnNotifyAddPickItem);
+        net.AddMessageListener<MsgNotifyClearPickItem>(OnNotifyClearPickItem);
     }
 
     void ReleaseBattle()
@@ -52,6 +54,8 @@ public partial class GameSceneManagerImpl
         net.RemoveMessageListener<MsgResponseFindDungeon>(OnResponseFindDungeon);
         net.RemoveMessageListener<MsgNotifyViewer>(OnNotifyViewer);
         net.RemoveMessageListener<MsgBuyEnergy>(OnBuyEnergy);
+        net.RemoveMessageListener<MsgNotifyAddPickItem>(OnNotifyAddPickItem);
+        net.RemoveMessageListener<MsgNotifyClearPickItem>(OnNotifyClearPickItem);
     }
 
     public override void OnResponseEnterDungeon(Msg msg, MsgRouter target)
@@ -90,10 +94,25 @@ public partial class GameSceneManagerImpl
         return data;
     }
 
-    /// <summary>Keeps the player's info; its tank is made, or updated, once the map's GameController runs.</summary>
+    /// <summary>
+    /// Keeps the player's info, updating the one kept before in place (the HUD's buffs read it); its
+    /// tank is made, or updated, once the map's GameController runs.
+    /// </summary>
     void SetDungeonPlayer(DungeonPlayerInfo info)
     {
-        DungeonPlayerData data = CopyPlayer(info);
+        DungeonPlayerData data;
+        if (DungeonManager.instance.mMapPlayer.TryGetValue(info.player_id, out data))
+        {
+            data.buf_type.Clear();
+            data.bagdata.Clear();
+            data.medal.Clear();
+            data.rewardtype.Clear();
+            Connector.ReadBody(data, Connector.WriteBody(info));
+        }
+        else
+        {
+            data = CopyPlayer(info);
+        }
         DungeonManager.instance.mMapPlayer[data.player_id] = data;
         if (data.player_id == PlayerData.instance.playerId)
         {
@@ -256,6 +275,39 @@ public partial class GameSceneManagerImpl
         PlayerData.instance.dungeonInfo.IsWatch = true;
         PlayerData.instance.dungeonInfo.PlayerID = response.playerid;
         ZalveLor.instance.SendMsg(new MsgRequestEnterDungeon() { view_dungeonid = response.dungeonid });
+    }
+
+    /// <summary>A drop falls on the map: DungeonManager keeps it, the map's DropItemController shows it.</summary>
+    void OnNotifyAddPickItem(Msg msg, MsgRouter target)
+    {
+        PickItemInfo item = ((MsgNotifyAddPickItem)msg).data;
+        if (item == null)
+        {
+            return;
+        }
+        DungeonManager.instance.mPickItems[item.id] = item;
+        if (GameController.instance != null)
+        {
+            GameController.instance.AddPickItem(item);
+        }
+    }
+
+    /// <summary>Drops picked up or gone: off the map.</summary>
+    void OnNotifyClearPickItem(Msg msg, MsgRouter target)
+    {
+        DropItemController drops = FindObjectOfType<DropItemController>();
+        foreach (uint id in ((MsgNotifyClearPickItem)msg).id)
+        {
+            PickItemInfo item = DungeonManager.instance.GetItem(id);
+            if (item != null)
+            {
+                DungeonManager.instance.RemovePickItem(item);
+            }
+            if (drops != null)
+            {
+                drops.SyncPickItem(id);
+            }
+        }
     }
 
     /// <summary>The answer to a fuel purchase: its action is the result code; the fuel comes with the player's info.</summary>

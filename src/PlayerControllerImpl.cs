@@ -48,12 +48,14 @@ public class PlayerControllerImpl : MonoBehaviour
         mPlayer.InitTankDataCallback = InitTankData;
         OzJoystick.On_JoystickMove += OnJoystickMove;
         OzJoystick.On_JoystickMoveEnd += OnJoystickMoveEnd;
+        PlayerTankController.OnMainPlayerPickupDropItem += OnPickup;
     }
 
     void OnDestroy()
     {
         OzJoystick.On_JoystickMove -= OnJoystickMove;
         OzJoystick.On_JoystickMoveEnd -= OnJoystickMoveEnd;
+        PlayerTankController.OnMainPlayerPickupDropItem -= OnPickup;
         if (mHpBar != null)
         {
             Destroy(mHpBar.gameObject);
@@ -96,6 +98,17 @@ public class PlayerControllerImpl : MonoBehaviour
         if (mTank != null && mTank.SyncPlayerInfo != null)
         {
             mHpBar.InitPlayerInfo(mTank.SyncPlayerInfo);
+        }
+    }
+
+    /// <summary>The local tank drove over a drop: the server gets its place at once, and gives the drop.</summary>
+    void OnPickup(uint itemType)
+    {
+        if (mPlayer.isMainRole && !PlayerData.instance.dungeonInfo.IsWatch && Info != null)
+        {
+            MsgRequestFrameSync sync = new MsgRequestFrameSync();
+            sync.data.Add(MakeFrame());
+            ZalveLor.instance.SendMsg(sync);
         }
     }
 

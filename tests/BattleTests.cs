@@ -37,8 +37,9 @@ public class BattleTests : GameTest, IDisposable
         else if (scene == GameUtil.SCENE_GAME_0)
         {
             PlayerLoop.CreatePlaceholder("UI Root", typeof(UIRoot));
-            PlayerLoop.CreatePlaceholder("GameUI", typeof(GameUIController));
+            PlayerLoop.CreatePlaceholder("GameUI", typeof(GameUIController), typeof(GameUIBuffController));
             PlayerLoop.CreatePlaceholder("GameController", typeof(GameController));
+            PlayerLoop.CreatePlaceholder("Main Camera", typeof(Camera), typeof(CameraSmoothFollow));
             PlayerLoop.CreatePlaceholder("Fire", typeof(OnFireClick));
             PlayerLoop.CreatePlaceholder("Sight", typeof(TankSightController));
         }
@@ -130,16 +131,16 @@ public class BattleTests : GameTest, IDisposable
 
         // The dummy ahead loses the tank's Damage; its HP bar follows. The gun then reloads: a
         // second click at once fires nothing.
-        DungeonPlayerInfo dummy = DungeonManager.instance.GetPlayer(StandInServer.DummyId);
+        int dummyHp = DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp;
         Fire();
         Fire();
-        Assert.True(PlayerLoop.RunUntil(() => DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp < dummy.hp, 30f), "no hit");
-        Assert.Equal(dummy.hp - StartTank().Damage, DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
+        Assert.True(PlayerLoop.RunUntil(() => DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp < dummyHp, 30f), "no hit");
+        Assert.Equal(dummyHp - StartTank().Damage, DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
         PlayerLoop.Run(2f);
         HPBarController bar = GameObject.Find("GameUI").GetComponentInChildren<HPBarController>();
         UISprite fill = bar.transform.Find("mSprite").GetComponent<UISprite>();
         Assert.Equal(1f - (float)StartTank().Damage / StartTank().MaxHp, fill.fillAmount, 2);
-        Assert.Equal(dummy.hp - StartTank().Damage, DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
+        Assert.Equal(dummyHp - StartTank().Damage, DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
     }
 
     [Fact]
@@ -173,6 +174,34 @@ public class BattleTests : GameTest, IDisposable
         PlayerLoop.Run(0.5f);
         Assert.Equal(ViewManager.MAIN_VIEW, ViewManager.instance.ViewState);
         Assert.Null(PlayerData.instance.dungeonPlayerInfo);
+    }
+
+    [Fact]
+    public void TheSecondHitDropsABuffThatThePickerGetsAndThatRaisesItsDamage()
+    {
+        EnterMelee("picker");
+        for (int i = 0; i < 2; i++)
+        {
+            Fire();
+            PlayerLoop.Run(StartTank().ReloadCd / 1000f + 0.2f);
+        }
+        Assert.True(PlayerLoop.RunUntil(() => DungeonManager.instance.mPickItems.Count == 1, 30f), "no drop");
+        PickItemInfo item = new System.Collections.Generic.List<PickItemInfo>(DungeonManager.instance.mPickItems.Values)[0];
+        Assert.Equal((uint)PickItemType.Buff, item.type);
+        DropItem drop = GameObject.FindObjectOfType<DropItemController>().DropItems[0];
+        Assert.True(PlayerLoop.RunUntil(() => drop.gameObject.activeSelf, 30f), "still falling");
+
+        // the tank on the drop picks it up: the server gives the attack buff, the HUD shows it
+        GameController.instance.FindMainRole().transform.position = drop.transform.position;
+        DungeonPlayerInfo me = DungeonManager.instance.GetPlayer(PlayerData.instance.playerId);
+        Assert.True(PlayerLoop.RunUntil(() => me.buf_type.Contains((uint)BuffType.AddAttack), 30f), "no buff");
+        Assert.Empty(DungeonManager.instance.mPickItems);
+        Assert.Equal("攻击力", GameObject.Find("GameUI").transform.Find("BuffIcon(Clone)/desLabel").GetComponent<UILabel>().text);
+
+        int hp = DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp;
+        Fire();
+        Assert.True(PlayerLoop.RunUntil(() => DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp < hp, 30f), "no hit");
+        Assert.Equal(hp - (int)(StartTank().Damage * StandInServer.AttackBuffRate), DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
     }
 
     [Fact]

@@ -60,6 +60,11 @@ namespace GameServer
             public float dummyDir = 1f;
             /// <summary>A team battle's members, who may come in by its invitation.</summary>
             public List<uint> team;
+            public readonly Dictionary<uint, PickItemInfo> items = new Dictionary<uint, PickItemInfo>();
+            public readonly Dictionary<uint, DateTime> itemEnds = new Dictionary<uint, DateTime>();
+            public readonly Dictionary<uint, DateTime> attackBuffEnds = new Dictionary<uint, DateTime>();
+            public uint nextItemId = 1;
+            public int hits;
             public readonly Dictionary<uint, DungeonPlayerInfo> players = new Dictionary<uint, DungeonPlayerInfo>();
             public readonly List<Session> sessions = new List<Session>();
             public readonly List<Session> viewers = new List<Session>();
@@ -195,6 +200,74 @@ namespace GameServer
             return dungeon;
         }
 
+        /// <summary>Every DropHits-th hit of the dungeon drops a buff; a drop lies ItemSeconds.</summary>
+        const int DropHits = 2, ItemSeconds = 30;
+        /// <summary>How near a tank picks a drop up (PlayerTankController.pickupRange).</summary>
+        const float PickRange = 3f;
+        /// <summary>An attack buff lasts this long and multiplies the tank's Damage by AttackBuffRate, as the HUD's BuffDefine shows it.</summary>
+        const int BuffSeconds = 30;
+        public const float AttackBuffRate = 1.3f;
+        /// <summary>Coins a coin drop gives.</summary>
+        public const uint PickCoins = 1000;
+
+        /// <summary>
+        /// A drop now and then: an attack buff (PickItemType.Buff) midway between a shooter and the tank
+        /// it hit, every DropHits-th hit while none lies on the ground, and a coin box (PickItemType.Coin)
+        /// where a tank was destroyed; both are told to the dungeon.
+        /// </summary>
+        static MsgNotifyAddPickItem Drop(Dungeon dungeon, PickItemType type, float x, float z)
+        {
+            PickItemInfo item = new PickItemInfo()
+            {
+                id = dungeon.nextItemId++,
+                type = (uint)type,
+                born_place = 0,
+                pos_x = (uint)Math.Max(0f, x),
+                pos_z = (uint)Math.Max(0f, z),
+                count = 1,
+                time = ItemSeconds,
+            };
+            dungeon.items[item.id] = item;
+            dungeon.itemEnds[item.id] = DateTime.UtcNow.AddSeconds(ItemSeconds);
+            return new MsgNotifyAddPickItem() { data = item };
+        }
+
+        /// <summary>
+        /// The drops within PickRange of the tank are picked up: a buff gives AddAttack for BuffSeconds,
+        /// a coin box PickCoins; the dungeon is told which drops went (MsgNotifyClearPickItem).
+        /// </summary>
+        MsgNotifyClearPickItem PickUp(Dungeon dungeon, Player player, DungeonPlayerInfo me)
+        {
+            MsgNotifyClearPickItem cleared = new MsgNotifyClearPickItem();
+            foreach (PickItemInfo item in new List<PickItemInfo>(dungeon.items.Values))
+            {
+                float dx = ((float)item.pos_x - me.pos_x) / PosScale, dz = ((float)item.pos_z - me.pos_z) / PosScale;
+                if (dx * dx + dz * dz > PickRange * PickRange)
+                {
+                    continue;
+                }
+                dungeon.items.Remove(item.id);
+                dungeon.itemEnds.Remove(item.id);
+                cleared.id.Add(item.id);
+                if (item.type == (uint)PickItemType.Buff)
+                {
+                    if (!me.buf_type.Contains((uint)BuffType.AddAttack))
+                    {
+                        me.buf_type.Add((uint)BuffType.AddAttack);
+                    }
+                    dungeon.attackBuffEnds[me.player_id] = DateTime.UtcNow.AddSeconds(BuffSeconds);
+                }
+                else if (item.type == (uint)PickItemType.Coin && player != null)
+                {
+                    lock (m_players)
+                    {
+                        player.info.coinnum += PickCoins;
+                    }
+                }
+            }
+            return cleared.id.Count > 0 ? cleared : null;
+        }
+
         static DungeonPlayerInfo NewTank(uint id, string name, uint level, TankData tank, float x, float z, float faceZ)
         {
             TankData data = CopyTank(tank);
@@ -227,6 +300,7 @@ namespace GameServer
             {
                 frame = (uint)((DateTime.UtcNow - dungeon.start).TotalSeconds * LogicFrames);
                 all.data.AddRange(dungeon.players.Values);
+                all.pick_items.AddRange(dungeon.items.Values);
             }
             uint total = (uint)(BattleSeconds * LogicFrames);
             session.Send(new MsgResponseEnterDungeon()
@@ -274,6 +348,8 @@ namespace GameServer
                 return;
             }
             MsgNotifyFrameSync notify = new MsgNotifyFrameSync();
+            MsgNotifyClearPickItem picked = null;
+            MsgNotifyAddPickItem dropped = null;
             lock (dungeon)
             {
                 DungeonPlayerInfo me;
@@ -295,13 +371,35 @@ namespace GameServer
                         {
                             notify.player_update.Add(target);
                             notify.player_update.Add(me);
+                            if (target.state == TankController.StateDead)
+                            {
+                                dropped = Drop(dungeon, PickItemType.Coin, target.pos_x, target.pos_z);
+                            }
+                            else if (++dungeon.hits % DropHits == 0 && dungeon.items.Count == 0)
+                            {
+                                dropped = Drop(dungeon, PickItemType.Buff, (me.pos_x + target.pos_x) / 2f, (me.pos_z + target.pos_z) / 2f);
+                            }
                         }
                     }
                 }
+                picked = PickUp(dungeon, player, me);
+                if (picked != null && !notify.player_update.Contains(me))
+                {
+                    notify.player_update.Add(me);
+                }
+            }
+            if (picked != null)
+            {
+                SendToDungeon(dungeon, picked, null);
+                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
             }
             // a move goes to the others; a hit to everyone, the shooter included
             SendToDungeon(dungeon, notify, notify.player_update.Count > 0 ? null : session);
             CheckEnd(dungeon);
+            if (dropped != null && !dungeon.over)
+            {
+                SendToDungeon(dungeon, dropped, null);
+            }
         }
 
         /// <summary>The target loses the shooter's tank Damage when it lives and is within reach; null when missed.</summary>
@@ -318,7 +416,12 @@ namespace GameServer
             {
                 return null;
             }
-            int damage = Math.Min(target.hp, Math.Max(0, shooter.tankdata.damage));
+            int damage = Math.Max(0, shooter.tankdata.damage);
+            if (shooter.buf_type.Contains((uint)BuffType.AddAttack))
+            {
+                damage = (int)(damage * AttackBuffRate);
+            }
+            damage = Math.Min(target.hp, damage);
             target.hp -= damage;
             target.tankdata.lefthp = target.hp;
             target.hitman_id = shooter.player_id;
@@ -343,8 +446,39 @@ namespace GameServer
                 return;
             }
             MsgNotifyFrameSync notify = null;
+            List<Msg> told = new List<Msg>();
             lock (dungeon)
             {
+                DateTime now = DateTime.UtcNow;
+                MsgNotifyClearPickItem gone = new MsgNotifyClearPickItem();
+                foreach (KeyValuePair<uint, DateTime> end in new List<KeyValuePair<uint, DateTime>>(dungeon.itemEnds))
+                {
+                    if (now >= end.Value)
+                    {
+                        dungeon.items.Remove(end.Key);
+                        dungeon.itemEnds.Remove(end.Key);
+                        gone.id.Add(end.Key);
+                    }
+                }
+                if (gone.id.Count > 0)
+                {
+                    told.Add(gone);
+                }
+                MsgNotifyFrameSync buffs = new MsgNotifyFrameSync();
+                foreach (KeyValuePair<uint, DateTime> end in new List<KeyValuePair<uint, DateTime>>(dungeon.attackBuffEnds))
+                {
+                    DungeonPlayerInfo p;
+                    if (now >= end.Value && dungeon.players.TryGetValue(end.Key, out p))
+                    {
+                        dungeon.attackBuffEnds.Remove(end.Key);
+                        p.buf_type.Remove((uint)BuffType.AddAttack);
+                        buffs.player_update.Add(p);
+                    }
+                }
+                if (buffs.player_update.Count > 0)
+                {
+                    told.Add(buffs);
+                }
                 DungeonPlayerInfo dummy;
                 if (!dungeon.over && dungeon.players.TryGetValue(DummyId, out dummy) && dummy.state != TankController.StateDead)
                 {
@@ -368,7 +502,11 @@ namespace GameServer
             }
             if (notify != null)
             {
-                SendToDungeon(dungeon, notify, null);
+                told.Add(notify);
+            }
+            foreach (Msg m in told)
+            {
+                SendToDungeon(dungeon, m, null);
             }
             CheckEnd(dungeon);
         }
