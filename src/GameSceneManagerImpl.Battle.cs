@@ -197,6 +197,15 @@ public partial class GameSceneManagerImpl
         {
             GameUIController.ShowHittedEffect(tank.transform.position, shot.hit_type, damage, true, shot.hit_position, shot.uesgoldammo == 1);
         }
+        PlayerAnimationController anim = tank != null ? tank.GetComponent<PlayerAnimationController>() : null;
+        if (anim != null)
+        {
+            anim.OnHit(shot.playerid, shot.hit_type);
+            if (hurt.state == TankController.StateDead && damage > 0)
+            {
+                anim.OnDead(true);
+            }
+        }
         if (hurt.player_id == PlayerData.instance.playerId && GameUIController.OnMainPlayerReceive != null)
         {
             GameUIController.OnMainPlayerReceive(shot.playerid);

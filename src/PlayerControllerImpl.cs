@@ -43,7 +43,15 @@ public class PlayerControllerImpl : MonoBehaviour
         mPlayer.tankFirePointCallback = () => mFirePoint;
         mPlayer.tankCameraTagCallback = () => mCameraTag;
         mPlayer.SetVisibleCallback = visible => { if (mTank != null) mTank.Visible = visible; };
-        mPlayer.PlayFireCallback = () => { };
+        // a shot plays the tank's fire animation (PlayerAnimationController, on the tank prefab)
+        mPlayer.PlayFireCallback = () =>
+        {
+            PlayerAnimationController anim = GetComponent<PlayerAnimationController>();
+            if (anim != null)
+            {
+                anim.OnFire();
+            }
+        };
         mPlayer.CalculatePlayerUIPositionCallback = () => transform.position + Vector3.up * 3f;
         mPlayer.InitTankDataCallback = InitTankData;
         OzJoystick.On_JoystickMove += OnJoystickMove;

@@ -205,6 +205,22 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void TanksComeFromTheirPrefabWithTheirAnimationAndBuffs()
+    {
+        EnterMelee("prefab");
+        GameObject me = GameController.instance.FindMainRole();
+        Assert.Equal(StartTank().Type, me.GetComponent<TankTypeController>().type);
+        Assert.Single(me.GetComponents<PlayerControllerImpl>());
+        Assert.Single(me.GetComponents<PlayerAnimationControllerImpl>());
+        PlayerBuffController buffs = me.GetComponent<PlayerBuffController>();
+        Assert.Single(me.GetComponents<PlayerBuffControllerImpl>());
+        Assert.False(buffs.IsOnFire);
+        me.GetComponent<TankController>().SyncPlayerInfo.buf_type.Add((uint)BuffType.OnFire);
+        Assert.True(buffs.IsOnFire);
+        Assert.False(buffs.IsTrackDestroyed);
+    }
+
+    [Fact]
     public void WhenTheTimeRunsOutTheMostDamageWins()
     {
         int seconds = StandInServer.BattleSeconds;
