@@ -40,6 +40,8 @@ public class BattleTests : GameTest, IDisposable
             PlayerLoop.CreatePlaceholder("GameUI", typeof(GameUIController), typeof(GameUIBuffController));
             PlayerLoop.CreatePlaceholder("GameController", typeof(GameController));
             PlayerLoop.CreatePlaceholder("Main Camera", typeof(Camera), typeof(CameraSmoothFollow));
+            // the base's circle, which the map holds under CenterFlag
+            PlayerLoop.CreatePlaceholder("CenterFlag", typeof(CenterFlag)).GetComponent<CenterFlag>().circleTransform.gameObject.AddComponent<MeshRenderer>();
             PlayerLoop.CreatePlaceholder("Fire", typeof(OnFireClick));
             PlayerLoop.CreatePlaceholder("Sight", typeof(TankSightController));
         }
@@ -218,6 +220,27 @@ public class BattleTests : GameTest, IDisposable
         me.GetComponent<TankController>().SyncPlayerInfo.buf_type.Add((uint)BuffType.OnFire);
         Assert.True(buffs.IsOnFire);
         Assert.False(buffs.IsTrackDestroyed);
+    }
+
+    [Fact]
+    public void ATeamBattlesBaseShowsWhoHoldsIt()
+    {
+        LogIn("holder");
+        TankManager.instance.Initialize();
+        Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Battle") != null, 30f), "no lobby");
+        SelvaVik.Client.ZalveLor.instance.SendMsg(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.TEAM });
+        Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 2, 60f), "not in the team battle");
+        Material circle = CenterFlag.Instance.circleTransform.GetComponent<MeshRenderer>().material;
+        // the team's tank and the dummy both in the base: a tie shows the ally colour
+        Assert.True(PlayerLoop.RunUntil(() => circle.GetColor("_Color") == GameUtil.ColorAlly, 30f), "no base info");
+
+        // out of the base, the dummy holds it
+        GameObject me = GameController.instance.FindMainRole();
+        me.transform.position = new Vector3(100f, 0f, 100f);
+        MsgRequestFrameSync sync = new MsgRequestFrameSync();
+        sync.data.Add(me.GetComponent<PlayerControllerImpl>().MakeFrame());
+        SelvaVik.Client.ZalveLor.instance.SendMsg(sync);
+        Assert.True(PlayerLoop.RunUntil(() => circle.GetColor("_Color") == GameUtil.ColorEnemy, 30f), "the base is not lost");
     }
 
     [Fact]

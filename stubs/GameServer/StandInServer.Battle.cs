@@ -268,6 +268,33 @@ namespace GameServer
             return cleared.id.Count > 0 ? cleared : null;
         }
 
+        /// <summary>
+        /// A team battle's base (the map's CenterFlag): midway between the team's place and the
+        /// dummy's round, with CenterFlag's radius.
+        /// </summary>
+        const float BaseX = 20f, BaseZ = 35f, BaseRadius = 30f;
+
+        /// <summary>A team battle's living tanks within the base by camp (tanknum[1] the team, [2] the dummy's), sent every tick; null in other battles.</summary>
+        static MsgUpdateBaseRangeInfo BaseRange(Dungeon dungeon)
+        {
+            if (dungeon.team == null)
+            {
+                return null;
+            }
+            int[] count = new int[3];
+            foreach (DungeonPlayerInfo p in dungeon.players.Values)
+            {
+                float dx = p.pos_x / PosScale - BaseX, dz = p.pos_z / PosScale - BaseZ;
+                if (p.state != TankController.StateDead && p.camp < count.Length && dx * dx + dz * dz < BaseRadius * BaseRadius)
+                {
+                    count[p.camp]++;
+                }
+            }
+            MsgUpdateBaseRangeInfo info = new MsgUpdateBaseRangeInfo();
+            info.tanknum.AddRange(count);
+            return info;
+        }
+
         static DungeonPlayerInfo NewTank(uint id, string name, uint level, TankData tank, float x, float z, float faceZ)
         {
             TankData data = CopyTank(tank);
@@ -350,6 +377,7 @@ namespace GameServer
             MsgNotifyFrameSync notify = new MsgNotifyFrameSync();
             MsgNotifyClearPickItem picked = null;
             MsgNotifyAddPickItem dropped = null;
+
             lock (dungeon)
             {
                 DungeonPlayerInfo me;
@@ -383,6 +411,7 @@ namespace GameServer
                     }
                 }
                 picked = PickUp(dungeon, player, me);
+
                 if (picked != null && !notify.player_update.Contains(me))
                 {
                     notify.player_update.Add(me);
@@ -503,6 +532,14 @@ namespace GameServer
             if (notify != null)
             {
                 told.Add(notify);
+            }
+            lock (dungeon)
+            {
+                MsgUpdateBaseRangeInfo range = BaseRange(dungeon);
+                if (range != null)
+                {
+                    told.Add(range);
+                }
             }
             foreach (Msg m in told)
             {
