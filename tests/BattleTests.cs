@@ -40,6 +40,8 @@ public class BattleTests : GameTest, IDisposable
             PlayerLoop.CreatePlaceholder("GameUI", typeof(GameUIController), typeof(GameUIBuffController));
             PlayerLoop.CreatePlaceholder("GameController", typeof(GameController));
             PlayerLoop.CreatePlaceholder("Main Camera", typeof(Camera), typeof(CameraSmoothFollow));
+            // the minimap, which the map holds under the HUD (GameUIController.mMiniMap)
+            PlayerLoop.CreatePlaceholder("MiniMap", typeof(MeshFilter), typeof(MeshRenderer), typeof(UIAtlas), typeof(MiniMapController));
             // the base's circle, which the map holds under CenterFlag
             PlayerLoop.CreatePlaceholder("CenterFlag", typeof(CenterFlag)).GetComponent<CenterFlag>().circleTransform.gameObject.AddComponent<MeshRenderer>();
             PlayerLoop.CreatePlaceholder("Fire", typeof(OnFireClick));
@@ -241,6 +243,15 @@ public class BattleTests : GameTest, IDisposable
         sync.data.Add(me.GetComponent<PlayerControllerImpl>().MakeFrame());
         SelvaVik.Client.ZalveLor.instance.SendMsg(sync);
         Assert.True(PlayerLoop.RunUntil(() => circle.GetColor("_Color") == GameUtil.ColorEnemy, 30f), "the base is not lost");
+    }
+
+    [Fact]
+    public void TheMinimapDrawsEachTankOfTheBattle()
+    {
+        EnterMelee("mapper");
+        Mesh mesh = GameObject.Find("MiniMap").GetComponent<MeshFilter>().mesh;
+        // one quad each: the paper, the four compass marks and the two tanks
+        Assert.True(PlayerLoop.RunUntil(() => mesh.vertices.Length == 4 * 7, 10f), "tanks not drawn");
     }
 
     [Fact]
