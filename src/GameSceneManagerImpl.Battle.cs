@@ -12,6 +12,8 @@ using game_common.net_msg;
 /// then shows the result, view 7). Spectating: the dungeon found for a friend
 /// (FriendsManager.OnRequestBattleView -> MsgResponseFindDungeon) is entered as its viewer, who
 /// watches that friend's tank (PlayerData.watchPlayerID); MsgNotifyViewer counts the viewers.
+/// Drops (MsgNotifyAddPickItem, MsgNotifyClearPickItem) go to the map's DropItemController; a refused
+/// fuel purchase (MsgBuyEnergy) is told.
 /// </summary>
 public partial class GameSceneManagerImpl
 {

@@ -4,14 +4,14 @@ using UnityEngine;
 /// Added by name by PlayerAnimationController (on the tank prefab): the tank's effects, from the pool
 /// at its parts (PlayerController's fire point and body): the muzzle flash of a shot, the spark where
 /// a shell or a hit reaches it, the wreck of its destruction when it is to be shown. A dead tank
-/// shows no more flashes or sparks until it is reborn; the tracks run while it drives.
+/// shows no more flashes or sparks until it is reborn. The tracks' run (start, stop, speed) is the
+/// model's animation, which has nothing to play here.
 /// </summary>
 public class PlayerAnimationControllerImpl : MonoBehaviour
 {
     PlayerController mPlayer;
     GameObject mModel;
     bool mDead;
-    bool mMoving;
 
     void Awake()
     {
@@ -19,9 +19,9 @@ public class PlayerAnimationControllerImpl : MonoBehaviour
         mModel = gameObject;
         PlayerAnimationController anim = GetComponent<PlayerAnimationController>();
         anim.InitAnimationCallback = obj => mModel = obj != null ? obj : gameObject;
-        anim.UpdateTrackAnimCallback = (forwardSpeed, moveDir) => mMoving = forwardSpeed != 0f || moveDir != 0f;
-        anim.OnStartCallback = () => mMoving = true;
-        anim.OnStopCallback = () => mMoving = false;
+        anim.UpdateTrackAnimCallback = (forwardSpeed, moveDir) => { };
+        anim.OnStartCallback = () => { };
+        anim.OnStopCallback = () => { };
         anim.OnFireCallback = () => Play(PoolObjectType.FireEffect, mPlayer != null ? mPlayer.tankFirePoint : null);
         anim.OnHitCallback = (attackerID, hitType) => Play(PoolObjectType.HitEffect, Body());
         anim.OnReceiveCallback = (attackerID, hitPosition, useGoldAmmo) => Play(PoolObjectType.HitEffect, Body());
@@ -33,7 +33,6 @@ public class PlayerAnimationControllerImpl : MonoBehaviour
                 Play(PoolObjectType.DestroyTankEffect, mModel.transform);
             }
             mDead = true;
-            mMoving = false;
         };
         anim.OnRebornCallback = () => mDead = false;
     }

@@ -19,7 +19,12 @@ namespace GameServer
     /// MoneyIncRate, TankBaseInfo) in MsgNotifyDungeonPlayerInfo, then MsgNotifyRankList and
     /// MsgNotifyGameOver (1 won, 2 lost). MsgRequestFindDungeon finds the dungeon a player is in,
     /// which MsgRequestEnterDungeon.view_dungeonid then watches. A garage test drive (battle type 3)
-    /// is a dungeon of its own with the asked tank (prac_tanktype), for no fuel and no reward.
+    /// is a dungeon of its own with the asked tank (prac_tanktype), for no fuel and no reward. A team
+    /// battle (TEAM, by the team's leader: StandInServer.Team) is a dungeon of its own where the team,
+    /// camp 1, meets the dummy, camp 2; the members follow by its invitation (MsgNotifyInviteEnterDungeon),
+    /// and each tick tells how many of each camp hold the base (MsgUpdateBaseRangeInfo). A battle costs
+    /// GameUtil.BATTLE_ENERGY fuel, which MsgBuyEnergy buys. Drops (MsgNotifyAddPickItem) fall now and
+    /// then and are picked up by driving over them (see Drop).
     /// </summary>
     public sealed partial class StandInServer
     {
