@@ -12,6 +12,8 @@ using game_common.net_msg;
 /// then shows the result, view 7). Spectating: the dungeon found for a friend
 /// (FriendsManager.OnRequestBattleView -> MsgResponseFindDungeon) is entered as its viewer, who
 /// watches that friend's tank (PlayerData.watchPlayerID); MsgNotifyViewer counts the viewers.
+/// Drops (MsgNotifyAddPickItem, MsgNotifyClearPickItem) go to the map's DropItemController; a refused
+/// fuel purchase (MsgBuyEnergy) is told.
 /// </summary>
 public partial class GameSceneManagerImpl
 {
@@ -35,7 +37,9 @@ public partial class GameSceneManagerImpl
         net.AddMessageListener<MsgResponseLeaveDungeon>(OnResponseLeaveDungeon);
         net.AddMessageListener<MsgResponseFindDungeon>(OnResponseFindDungeon);
         net.AddMessageListener<MsgNotifyViewer>(OnNotifyViewer);
+        net.AddMessageListener<MsgBuyEnergy>(OnBuyEnergy);
         net.AddMessageListener<MsgNotifyAddPickItem>(OnNotifyAddPickItem);
+        net.AddMessageListener<MsgNotifyClearPickItem>(OnNotifyClearPickItem);
         net.AddMessageListener<MsgNotifyPickItemPrepared>(OnNotifyPickItemPrepared);
     }
 
@@ -52,7 +56,9 @@ public partial class GameSceneManagerImpl
         net.RemoveMessageListener<MsgResponseLeaveDungeon>(OnResponseLeaveDungeon);
         net.RemoveMessageListener<MsgResponseFindDungeon>(OnResponseFindDungeon);
         net.RemoveMessageListener<MsgNotifyViewer>(OnNotifyViewer);
+        net.RemoveMessageListener<MsgBuyEnergy>(OnBuyEnergy);
         net.RemoveMessageListener<MsgNotifyAddPickItem>(OnNotifyAddPickItem);
+        net.RemoveMessageListener<MsgNotifyClearPickItem>(OnNotifyClearPickItem);
         net.RemoveMessageListener<MsgNotifyPickItemPrepared>(OnNotifyPickItemPrepared);
     }
 
@@ -92,10 +98,25 @@ public partial class GameSceneManagerImpl
         return data;
     }
 
-    /// <summary>Keeps the player's info; its tank is made, or updated, once the map's GameController runs.</summary>
+    /// <summary>
+    /// Keeps the player's info, updating the one kept before in place (the HUD's buffs read it); its
+    /// tank is made, or updated, once the map's GameController runs.
+    /// </summary>
     void SetDungeonPlayer(DungeonPlayerInfo info)
     {
-        DungeonPlayerData data = CopyPlayer(info);
+        DungeonPlayerData data;
+        if (DungeonManager.instance.mMapPlayer.TryGetValue(info.player_id, out data))
+        {
+            data.buf_type.Clear();
+            data.bagdata.Clear();
+            data.medal.Clear();
+            data.rewardtype.Clear();
+            Connector.ReadBody(data, Connector.WriteBody(info));
+        }
+        else
+        {
+            data = CopyPlayer(info);
+        }
         DungeonManager.instance.mMapPlayer[data.player_id] = data;
         if (data.player_id == PlayerData.instance.playerId)
         {
@@ -180,6 +201,15 @@ public partial class GameSceneManagerImpl
         {
             GameUIController.ShowHittedEffect(tank.transform.position, shot.hit_type, damage, true, shot.hit_position, shot.uesgoldammo == 1);
         }
+        PlayerAnimationController anim = tank != null ? tank.GetComponent<PlayerAnimationController>() : null;
+        if (anim != null)
+        {
+            anim.OnHit(shot.playerid, shot.hit_type);
+            if (hurt.state == TankController.StateDead && damage > 0)
+            {
+                anim.OnDead(true);
+            }
+        }
         if (hurt.player_id == PlayerData.instance.playerId && GameUIController.OnMainPlayerReceive != null)
         {
             GameUIController.OnMainPlayerReceive(shot.playerid);
@@ -260,12 +290,7 @@ public partial class GameSceneManagerImpl
         ZalveLor.instance.SendMsg(new MsgRequestEnterDungeon() { view_dungeonid = response.dungeonid });
     }
 
-    void OnNotifyViewer(Msg msg, MsgRouter target)
-    {
-        DungeonManager.instance.UpdateViewer(((MsgNotifyViewer)msg).view_names.Count);
-    }
-
-    /// <summary>An item dropped in the dungeon (a destroyed tank's coin, a supply plane's load): kept, and laid on the map.</summary>
+    /// <summary>A drop falls on the map (a hit's buff, a destroyed tank's coin, a supply plane's load): DungeonManager keeps it, the map's DropItemController shows it.</summary>
     void OnNotifyAddPickItem(Msg msg, MsgRouter target)
     {
         PickItemInfo item = ((MsgNotifyAddPickItem)msg).data;
@@ -278,6 +303,39 @@ public partial class GameSceneManagerImpl
         {
             GameController.instance.AddPickItem(item);
         }
+    }
+
+    /// <summary>Drops picked up or gone: off the map.</summary>
+    void OnNotifyClearPickItem(Msg msg, MsgRouter target)
+    {
+        DropItemController drops = FindObjectOfType<DropItemController>();
+        foreach (uint id in ((MsgNotifyClearPickItem)msg).id)
+        {
+            PickItemInfo item = DungeonManager.instance.GetItem(id);
+            if (item != null)
+            {
+                DungeonManager.instance.RemovePickItem(item);
+            }
+            if (drops != null)
+            {
+                drops.SyncPickItem(id);
+            }
+        }
+    }
+
+    /// <summary>The answer to a fuel purchase: its action is the result code; the fuel comes with the player's info.</summary>
+    void OnBuyEnergy(Msg msg, MsgRouter target)
+    {
+        int result = ((MsgBuyEnergy)msg).action;
+        if (result != 0)
+        {
+            Dialog.AlertServerErrorCode((uint)result);
+        }
+    }
+
+    void OnNotifyViewer(Msg msg, MsgRouter target)
+    {
+        DungeonManager.instance.UpdateViewer(((MsgNotifyViewer)msg).view_names.Count);
     }
 
     /// <summary>The supply plane flies over before its load drops.</summary>

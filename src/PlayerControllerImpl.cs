@@ -43,17 +43,27 @@ public class PlayerControllerImpl : MonoBehaviour
         mPlayer.tankFirePointCallback = () => mFirePoint;
         mPlayer.tankCameraTagCallback = () => mCameraTag;
         mPlayer.SetVisibleCallback = visible => { if (mTank != null) mTank.Visible = visible; };
-        mPlayer.PlayFireCallback = () => { };
+        // a shot plays the tank's fire animation (PlayerAnimationController, on the tank prefab)
+        mPlayer.PlayFireCallback = () =>
+        {
+            PlayerAnimationController anim = GetComponent<PlayerAnimationController>();
+            if (anim != null)
+            {
+                anim.OnFire();
+            }
+        };
         mPlayer.CalculatePlayerUIPositionCallback = () => transform.position + Vector3.up * 3f;
         mPlayer.InitTankDataCallback = InitTankData;
         OzJoystick.On_JoystickMove += OnJoystickMove;
         OzJoystick.On_JoystickMoveEnd += OnJoystickMoveEnd;
+        PlayerTankController.OnMainPlayerPickupDropItem += OnPickup;
     }
 
     void OnDestroy()
     {
         OzJoystick.On_JoystickMove -= OnJoystickMove;
         OzJoystick.On_JoystickMoveEnd -= OnJoystickMoveEnd;
+        PlayerTankController.OnMainPlayerPickupDropItem -= OnPickup;
         if (mHpBar != null)
         {
             Destroy(mHpBar.gameObject);
@@ -96,6 +106,17 @@ public class PlayerControllerImpl : MonoBehaviour
         if (mTank != null && mTank.SyncPlayerInfo != null)
         {
             mHpBar.InitPlayerInfo(mTank.SyncPlayerInfo);
+        }
+    }
+
+    /// <summary>The local tank drove over a drop: the server gets its place at once, and gives the drop.</summary>
+    void OnPickup(uint itemType)
+    {
+        if (mPlayer.isMainRole && !PlayerData.instance.dungeonInfo.IsWatch && Info != null)
+        {
+            MsgRequestFrameSync sync = new MsgRequestFrameSync();
+            sync.data.Add(MakeFrame());
+            ZalveLor.instance.SendMsg(sync);
         }
     }
 

@@ -37,8 +37,13 @@ public class BattleTests : GameTest, IDisposable
         else if (scene == GameUtil.SCENE_GAME_0)
         {
             PlayerLoop.CreatePlaceholder("UI Root", typeof(UIRoot));
-            PlayerLoop.CreatePlaceholder("GameUI", typeof(GameUIController));
+            PlayerLoop.CreatePlaceholder("GameUI", typeof(GameUIController), typeof(GameUIBuffController));
             PlayerLoop.CreatePlaceholder("GameController", typeof(GameController));
+            PlayerLoop.CreatePlaceholder("Main Camera", typeof(Camera), typeof(CameraSmoothFollow));
+            // the minimap, which the map holds under the HUD (GameUIController.mMiniMap)
+            PlayerLoop.CreatePlaceholder("MiniMap", typeof(MeshFilter), typeof(MeshRenderer), typeof(UIAtlas), typeof(MiniMapController));
+            // the base's circle, which the map holds under CenterFlag
+            PlayerLoop.CreatePlaceholder("CenterFlag", typeof(CenterFlag)).GetComponent<CenterFlag>().circleTransform.gameObject.AddComponent<MeshRenderer>();
             PlayerLoop.CreatePlaceholder("Fire", typeof(OnFireClick));
             PlayerLoop.CreatePlaceholder("Sight", typeof(TankSightController));
         }
@@ -72,13 +77,13 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void MeleeIsEnteredForOneFuelOnTheFirstMap()
+    public void MeleeIsEnteredForItsFuelOnTheFirstMap()
     {
         EnterMelee("fighter");
 
         Assert.Equal(GameUtil.SCENE_GAME_0, Application.loadedLevelName);
         Assert.Equal(BattleType.MELEE, DungeonManager.instance.BattleType);
-        Assert.Equal(StandInServer.InitialPlayer.Energy - 1, PlayerData.instance.playerInfo.energy);
+        Assert.Equal(StandInServer.InitialPlayer.Energy - GameUtil.BATTLE_ENERGY, PlayerData.instance.playerInfo.energy);
         GameObject me = GameController.instance.FindMainRole();
         Assert.NotNull(me.GetComponent<PlayerTankController>());
         Assert.NotNull(me.GetComponent<PlayerControllerImpl>());
@@ -130,16 +135,16 @@ public class BattleTests : GameTest, IDisposable
 
         // The dummy ahead loses the tank's Damage; its HP bar follows. The gun then reloads: a
         // second click at once fires nothing.
-        DungeonPlayerInfo dummy = DungeonManager.instance.GetPlayer(StandInServer.DummyId);
+        int dummyHp = DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp;
         Fire();
         Fire();
-        Assert.True(PlayerLoop.RunUntil(() => DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp < dummy.hp, 30f), "no hit");
-        Assert.Equal(dummy.hp - StartTank().Damage, DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
+        Assert.True(PlayerLoop.RunUntil(() => DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp < dummyHp, 30f), "no hit");
+        Assert.Equal(dummyHp - StartTank().Damage, DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
         PlayerLoop.Run(2f);
         HPBarController bar = GameObject.Find("GameUI").GetComponentInChildren<HPBarController>();
         UISprite fill = bar.transform.Find("mSprite").GetComponent<UISprite>();
         Assert.Equal(1f - (float)StartTank().Damage / StartTank().MaxHp, fill.fillAmount, 2);
-        Assert.Equal(dummy.hp - StartTank().Damage, DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
+        Assert.Equal(dummyHp - StartTank().Damage, DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
     }
 
     [Fact]
@@ -173,6 +178,80 @@ public class BattleTests : GameTest, IDisposable
         PlayerLoop.Run(0.5f);
         Assert.Equal(ViewManager.MAIN_VIEW, ViewManager.instance.ViewState);
         Assert.Null(PlayerData.instance.dungeonPlayerInfo);
+    }
+
+    [Fact]
+    public void TheSecondHitDropsABuffThatThePickerGetsAndThatRaisesItsDamage()
+    {
+        EnterMelee("picker");
+        for (int i = 0; i < 2; i++)
+        {
+            Fire();
+            PlayerLoop.Run(StartTank().ReloadCd / 1000f + 0.2f);
+        }
+        Assert.True(PlayerLoop.RunUntil(() => DungeonManager.instance.mPickItems.Count == 1, 30f), "no drop");
+        PickItemInfo item = new System.Collections.Generic.List<PickItemInfo>(DungeonManager.instance.mPickItems.Values)[0];
+        Assert.Equal((uint)PickItemType.Buff, item.type);
+        DropItem drop = GameObject.FindObjectOfType<DropItemController>().DropItems[0];
+        Assert.True(PlayerLoop.RunUntil(() => drop.gameObject.activeSelf, 30f), "still falling");
+
+        // the tank on the drop picks it up: the server gives the attack buff, the HUD shows it
+        GameController.instance.FindMainRole().transform.position = drop.transform.position;
+        DungeonPlayerInfo me = DungeonManager.instance.GetPlayer(PlayerData.instance.playerId);
+        Assert.True(PlayerLoop.RunUntil(() => me.buf_type.Contains((uint)BuffType.AddAttack), 30f), "no buff");
+        Assert.Empty(DungeonManager.instance.mPickItems);
+        Assert.Equal("攻击力", GameObject.Find("GameUI").transform.Find("BuffIcon(Clone)/desLabel").GetComponent<UILabel>().text);
+
+        int hp = DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp;
+        Fire();
+        Assert.True(PlayerLoop.RunUntil(() => DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp < hp, 30f), "no hit");
+        Assert.Equal(hp - (int)(StartTank().Damage * StandInServer.AttackBuffRate), DungeonManager.instance.GetPlayer(StandInServer.DummyId).hp);
+    }
+
+    [Fact]
+    public void TanksComeFromTheirPrefabWithTheirAnimationAndBuffs()
+    {
+        EnterMelee("prefab");
+        GameObject me = GameController.instance.FindMainRole();
+        Assert.Equal(StartTank().Type, me.GetComponent<TankTypeController>().type);
+        Assert.Single(me.GetComponents<PlayerControllerImpl>());
+        Assert.Single(me.GetComponents<PlayerAnimationControllerImpl>());
+        PlayerBuffController buffs = me.GetComponent<PlayerBuffController>();
+        Assert.Single(me.GetComponents<PlayerBuffControllerImpl>());
+        Assert.False(buffs.IsOnFire);
+        me.GetComponent<TankController>().SyncPlayerInfo.buf_type.Add((uint)BuffType.OnFire);
+        Assert.True(buffs.IsOnFire);
+        Assert.False(buffs.IsTrackDestroyed);
+    }
+
+    [Fact]
+    public void ATeamBattlesBaseShowsWhoHoldsIt()
+    {
+        LogIn("holder");
+        TankManager.instance.Initialize();
+        Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Battle") != null, 30f), "no lobby");
+        SelvaVik.Client.ZalveLor.instance.SendMsg(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.TEAM });
+        Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 2, 60f), "not in the team battle");
+        Material circle = CenterFlag.Instance.circleTransform.GetComponent<MeshRenderer>().material;
+        // the team's tank and the dummy both in the base: a tie shows the ally colour
+        Assert.True(PlayerLoop.RunUntil(() => circle.GetColor("_Color") == GameUtil.ColorAlly, 30f), "no base info");
+
+        // out of the base, the dummy holds it
+        GameObject me = GameController.instance.FindMainRole();
+        me.transform.position = new Vector3(100f, 0f, 100f);
+        MsgRequestFrameSync sync = new MsgRequestFrameSync();
+        sync.data.Add(me.GetComponent<PlayerControllerImpl>().MakeFrame());
+        SelvaVik.Client.ZalveLor.instance.SendMsg(sync);
+        Assert.True(PlayerLoop.RunUntil(() => circle.GetColor("_Color") == GameUtil.ColorEnemy, 30f), "the base is not lost");
+    }
+
+    [Fact]
+    public void TheMinimapDrawsEachTankOfTheBattle()
+    {
+        EnterMelee("mapper");
+        Mesh mesh = GameObject.Find("MiniMap").GetComponent<MeshFilter>().mesh;
+        // one quad each: the paper, the four compass marks and the two tanks
+        Assert.True(PlayerLoop.RunUntil(() => mesh.vertices.Length == 4 * 7, 10f), "tanks not drawn");
     }
 
     [Fact]
@@ -219,7 +298,7 @@ public class BattleTests : GameTest, IDisposable
         Transform melee = GameObject.Find("Battle").transform.Find("Offset/BattleSelector(Clone)/Normalview/ButtonMelee");
         UIEventListener.Get(melee.gameObject).onClick(melee.gameObject);
         Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 2, 60f), "not in the battle again");
-        Assert.Equal(StandInServer.InitialPlayer.Energy - 2, PlayerData.instance.playerInfo.energy);
+        Assert.Equal(StandInServer.InitialPlayer.Energy - 2 * GameUtil.BATTLE_ENERGY, PlayerData.instance.playerInfo.energy);
     }
 
     [Fact]
@@ -253,6 +332,89 @@ public class BattleTests : GameTest, IDisposable
             Assert.False(PlayerData.instance.dungeonInfo.IsWatch);
             friend.Read<MsgNotifyViewer>(m => m.remove_name == "viewer" && m.view_names.Count == 0);
         }
+    }
+
+    static void Click(Transform t)
+    {
+        UIEventListener.Get(t.gameObject).onClick(t.gameObject);
+    }
+
+    /// <summary>Checks the friend's row in the team view and invites it; the friend accepts.</summary>
+    static void InviteAndAccept(Transform selector, RawClient mate)
+    {
+        Transform row = selector.Find("TeamView/InviteGrid/InviteRow0");
+        Assert.NotNull(row);
+        Assert.Equal("mate", row.Find("PlayerName").GetComponent<UILabel>().text);
+        PlayerLoop.Run(0.2f);
+        row.Find("ToggleSelect").GetComponent<UIToggle>().OnClick();
+        Click(selector.Find("TeamView/ButtonInviteTeamer"));
+        MsgNotifyInviteTeamMember invite = mate.Read<MsgNotifyInviteTeamMember>(m => true);
+        Assert.Equal(PlayerData.instance.playerId, invite.host_id);
+        mate.Send(new MsgRequestAnswerInviteTeamMember() { host_id = invite.host_id, answer = 1 });
+        Assert.True(PlayerLoop.RunUntil(() => FriendsManager.instance.BatterTeamerList.size == 2, 30f), "no team");
+    }
+
+    [Fact]
+    public void AnInvitedFriendJoinsTheTeamIsKickedAndTheTeamEntersTogether()
+    {
+        using (RawClient mate = new RawClient(m_server, "mate"))
+        {
+            new ManagerBootstrap();
+            LogIn("leader");
+            TankManager.instance.Initialize();
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Battle") != null, 30f), "no lobby");
+            FriendsManager.OnRequestAddFriend(mate.Id);
+            Assert.True(PlayerLoop.RunUntil(() => FriendsManager.instance.GetFriendSummary(mate.Id) != null && FriendsManager.instance.GetOnlineFriends().Count == 1, 30f), "no friend");
+            Notice.OnSwitchToView.Fire(ViewManager.BATTLE_SEL_VIEW);
+            PlayerLoop.Run(0.5f);
+            Transform selector = GameObject.Find("Battle").transform.Find("Offset/BattleSelector(Clone)");
+            Click(selector.Find("Normalview/ButtonTeam"));
+            InviteAndAccept(selector, mate);
+            Assert.Equal(PlayerData.instance.playerId, FriendsManager.instance.BattleTeamHeader);
+            Assert.Equal("mate", selector.Find("TeamView/Teamer1/UserName").GetComponent<UILabel>().text);
+
+            // the leader clicks the member's slot: it is kicked out
+            selector.Find("TeamView/Teamer1").GetComponent<UIButton>().OnClick();
+            mate.Read<MsgNotifyKickTeamMember>(m => true);
+            Assert.True(PlayerLoop.RunUntil(() => FriendsManager.instance.BatterTeamerList.size == 0, 30f), "still a team");
+            Assert.Equal("--", selector.Find("TeamView/Teamer1/UserName").GetComponent<UILabel>().text);
+
+            // invited again after the cool-down, the team enters a team battle, the member by its invitation
+            PlayerLoop.Run(61f);
+            InviteAndAccept(selector, mate);
+            Click(selector.Find("TeamView/ButtonEnterDungeon"));
+            MsgNotifyInviteEnterDungeon follow = mate.Read<MsgNotifyInviteEnterDungeon>(m => true);
+            mate.Send(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.TEAM, invite_dungeonid = follow.dungeonid });
+            Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 3, 60f), "not in together");
+            Assert.Equal(BattleType.TEAM, DungeonManager.instance.BattleType);
+            Assert.Equal(DungeonManager.instance.GetPlayer(mate.Id).camp, DungeonManager.instance.GetPlayer(PlayerData.instance.playerId).camp);
+        }
+    }
+
+    [Fact]
+    public void FuelIsRefusedWithoutDiamondsAndBoughtUpToTheLevelsCapWhenAMeleeLacksIt()
+    {
+        LogIn("buyer");
+        Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Battle") != null, 30f), "no lobby");
+        PlayerInfo onServer = m_server.SessionOf(PlayerData.instance.playerId).player.info;
+        onServer.energy = 0;
+        onServer.goldnum = StandInServer.EnergyPrice - 1;
+        Notice.OnSwitchToView.Fire(ViewManager.BATTLE_SEL_VIEW);
+        PlayerLoop.Run(0.5f);
+        Transform selector = GameObject.Find("Battle").transform.Find("Offset/BattleSelector(Clone)");
+        Click(selector.Find("Normalview/ButtonFuel"));
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.energy == 0, 30f), "no answer");
+        Assert.Equal(StandInServer.EnergyPrice - 1, PlayerData.instance.playerInfo.goldnum);
+
+        // a melee without fuel buys it instead of entering
+        onServer.goldnum = StandInServer.EnergyPrice;
+        TestGame.ReadTables();
+        int cap = PlayerLevel.ReadConfigItem((int)onServer.level).Energy;
+        Click(selector.Find("Normalview/ButtonMelee"));
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.energy == cap, 30f), "no fuel bought");
+        Assert.Equal(0u, PlayerData.instance.playerInfo.goldnum);
+        Assert.Equal(cap.ToString(), selector.Find("Normalview/FuleNum").GetComponent<UILabel>().text);
+        Assert.Null(GameController.instance);
     }
 
     /// <summary>A client on the raw protocol: a player of its own in the scene server.</summary>

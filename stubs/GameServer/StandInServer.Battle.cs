@@ -19,13 +19,20 @@ namespace GameServer
     /// MoneyIncRate, TankBaseInfo) in MsgNotifyDungeonPlayerInfo, then MsgNotifyRankList and
     /// MsgNotifyGameOver (1 won, 2 lost). MsgRequestFindDungeon finds the dungeon a player is in,
     /// which MsgRequestEnterDungeon.view_dungeonid then watches. A garage test drive (battle type 3)
-    /// is a dungeon of its own with the asked tank (prac_tanktype), for no fuel and no reward.
+    /// is a dungeon of its own with the asked tank (prac_tanktype), for no fuel and no reward. A team
+    /// battle (TEAM, by the team's leader: StandInServer.Team) is a dungeon of its own where the team,
+    /// camp 1, meets the dummy, camp 2; the members follow by its invitation (MsgNotifyInviteEnterDungeon),
+    /// and each tick tells how many of each camp hold the base (MsgUpdateBaseRangeInfo). A battle costs
+    /// GameUtil.BATTLE_ENERGY fuel, which MsgBuyEnergy buys. Drops (MsgNotifyAddPickItem) fall now and
+    /// then and are picked up by driving over them (see Drop).
     /// </summary>
     public sealed partial class StandInServer
     {
         public sealed partial class Player
         {
             public Dungeon dungeon;
+            public DateTime energyDay;
+            public int energyBuysToday;
         }
 
         /// <summary>How long a melee lasts.</summary>
@@ -40,6 +47,13 @@ namespace GameServer
         /// <summary>The dummy's id: below every player id.</summary>
         public const uint DummyId = 1;
         const float DummySpeed = 2f;
+        /// <summary>The camps of a team battle: the team's and the dummy's; in a melee every tank is camp 0, a side of its own.</summary>
+        const uint TeamCamp = 1, DummyCamp = 2;
+
+        static uint Side(DungeonPlayerInfo p)
+        {
+            return p.camp != 0 ? p.camp : 100 + p.player_id;
+        }
 
         public sealed class Dungeon
         {
@@ -49,6 +63,13 @@ namespace GameServer
             public bool over;
             public Timer timer;
             public float dummyDir = 1f;
+            /// <summary>A team battle's members, who may come in by its invitation.</summary>
+            public List<uint> team;
+            public readonly Dictionary<uint, PickItemInfo> items = new Dictionary<uint, PickItemInfo>();
+            public readonly Dictionary<uint, DateTime> itemEnds = new Dictionary<uint, DateTime>();
+            public readonly Dictionary<uint, DateTime> attackBuffEnds = new Dictionary<uint, DateTime>();
+            public uint nextItemId = 1;
+            public int hits;
             public readonly Dictionary<uint, DungeonPlayerInfo> players = new Dictionary<uint, DungeonPlayerInfo>();
             public readonly List<Session> sessions = new List<Session>();
             public readonly List<Session> viewers = new List<Session>();
@@ -63,6 +84,8 @@ namespace GameServer
             sceneHandlers[typeof(MsgRequestFrameSync)] = OnRequestFrameSync;
             sceneHandlers[typeof(MsgRequestLeaveDungeon)] = OnRequestLeaveDungeon;
             sceneHandlers[typeof(MsgRequestFindDungeon)] = OnRequestFindDungeon;
+            sceneHandlers[typeof(MsgBuyEnergy)] = OnBuyEnergy;
+            RegisterTeam();
             m_onSceneLogin.Add(session => LeaveDungeon(session.player));
         }
 
@@ -84,6 +107,7 @@ namespace GameServer
             TankData tank = practice ? ConfigTank((int)request.prac_tanktype) : player.info.tankdata;
             string fail = null;
             Dungeon dungeon = null;
+            Dungeon invited = null;
             DungeonPlayerInfo me = null;
             lock (m_dungeons)
             {
@@ -91,15 +115,25 @@ namespace GameServer
                 {
                     fail = "已在战斗中";
                 }
-                else if (request.battletype != (uint)BattleType.MELEE && request.battletype != (uint)BattleType.NORMAL && !practice)
+                else if (request.battletype != (uint)BattleType.MELEE && request.battletype != (uint)BattleType.NORMAL
+                    && request.battletype != (uint)BattleType.TEAM && !practice)
                 {
                     fail = "该战场暂未开放";
+                }
+                else if (request.invite_dungeonid != 0 && (invited = m_dungeons.Find(d => d.id == request.invite_dungeonid && !d.over
+                    && d.team != null && d.team.Contains(player.id))) == null)
+                {
+                    fail = "该战斗已结束";
+                }
+                else if (request.invite_dungeonid == 0 && request.battletype == (uint)BattleType.TEAM && player.team != null && player.team[0] != player.id)
+                {
+                    fail = "只有队长可以开始战斗";
                 }
                 else if (tank == null)
                 {
                     fail = "没有可以出战的坦克";
                 }
-                else if (!practice && player.info.energy < 1)
+                else if (!practice && player.info.energy < GameUtil.BATTLE_ENERGY)
                 {
                     fail = "燃料不足";
                 }
@@ -107,16 +141,25 @@ namespace GameServer
                 {
                     // a test drive and a single-player battle (NORMAL, after the tutorial) have a dungeon of their own
                     bool single = practice || request.battletype == (uint)BattleType.NORMAL;
-                    dungeon = single ? null : m_dungeons.Find(d => !d.over && d.battleType == request.battletype && d.sessions.Count < MaxPlayers);
+                    bool team = request.battletype == (uint)BattleType.TEAM;
+                    dungeon = single || team ? invited : m_dungeons.Find(d => !d.over && d.battleType == request.battletype && d.sessions.Count < MaxPlayers);
                     if (dungeon == null)
                     {
                         dungeon = NewDungeon(request.battletype, tank);
+                        if (team)
+                        {
+                            lock (m_teamLock)
+                            {
+                                dungeon.team = new List<uint>(player.team ?? new List<uint>() { player.id });
+                            }
+                        }
                     }
                     lock (dungeon)
                     {
                         int place = dungeon.sessions.Count;
                         me = NewTank(player.id, player.info.name, player.info.level, tank, 20f + 10f * place, 20f, 1f);
                         me.controll_id = player.id;
+                        me.camp = dungeon.team != null ? TeamCamp : 0;
                         me.head_type = player.info.headtype;
                         dungeon.players[player.id] = me;
                         dungeon.sessions.Add(session);
@@ -124,7 +167,7 @@ namespace GameServer
                     player.dungeon = dungeon;
                     if (!practice)
                     {
-                        player.info.energy -= 1;
+                        player.info.energy -= GameUtil.BATTLE_ENERGY;
                     }
                 }
             }
@@ -138,15 +181,123 @@ namespace GameServer
             MsgNotifyPlayerAdd added = new MsgNotifyPlayerAdd();
             added.data.Add(me);
             SendToDungeon(dungeon, added, session);
+            if (dungeon.team != null && request.invite_dungeonid == 0)
+            {
+                // the leader's team follows it in
+                foreach (uint id in dungeon.team)
+                {
+                    Session member = id != player.id ? SessionOf(id) : null;
+                    if (member != null)
+                    {
+                        member.Send(new MsgNotifyInviteEnterDungeon() { dungeonid = dungeon.id });
+                    }
+                }
+            }
         }
 
         Dungeon NewDungeon(uint battleType, TankData tank)
         {
             Dungeon dungeon = new Dungeon() { id = m_nextDungeonId++, battleType = battleType, start = DateTime.UtcNow };
             dungeon.players[DummyId] = NewTank(DummyId, "陪练坦克", 1, tank, 20f, 40f, -1f);
+            dungeon.players[DummyId].camp = battleType == (uint)BattleType.TEAM ? DummyCamp : 0;
             m_dungeons.Add(dungeon);
             dungeon.timer = new Timer(_ => Tick(dungeon), null, 200, 200);
             return dungeon;
+        }
+
+        /// <summary>Every DropHits-th hit of the dungeon drops a buff; a drop lies ItemSeconds.</summary>
+        const int DropHits = 2, ItemSeconds = 30;
+        /// <summary>How near a tank picks a drop up (PlayerTankController.pickupRange).</summary>
+        const float PickRange = 3f;
+        /// <summary>An attack buff lasts this long and multiplies the tank's Damage by AttackBuffRate, as the HUD's BuffDefine shows it.</summary>
+        const int BuffSeconds = 30;
+        public const float AttackBuffRate = 1.3f;
+        /// <summary>Coins a coin drop gives.</summary>
+        public const uint PickCoins = 1000;
+
+        /// <summary>
+        /// A drop now and then: an attack buff (PickItemType.Buff) midway between a shooter and the tank
+        /// it hit, every DropHits-th hit while none lies on the ground, and a coin box (PickItemType.Coin)
+        /// where a tank was destroyed; both are told to the dungeon.
+        /// </summary>
+        static MsgNotifyAddPickItem Drop(Dungeon dungeon, PickItemType type, float x, float z)
+        {
+            PickItemInfo item = new PickItemInfo()
+            {
+                id = dungeon.nextItemId++,
+                type = (uint)type,
+                born_place = 0,
+                pos_x = (uint)Math.Max(0f, x),
+                pos_z = (uint)Math.Max(0f, z),
+                count = 1,
+                time = ItemSeconds,
+            };
+            dungeon.items[item.id] = item;
+            dungeon.itemEnds[item.id] = DateTime.UtcNow.AddSeconds(ItemSeconds);
+            return new MsgNotifyAddPickItem() { data = item };
+        }
+
+        /// <summary>
+        /// The drops within PickRange of the tank are picked up: a buff gives AddAttack for BuffSeconds,
+        /// a coin box PickCoins; the dungeon is told which drops went (MsgNotifyClearPickItem).
+        /// </summary>
+        MsgNotifyClearPickItem PickUp(Dungeon dungeon, Player player, DungeonPlayerInfo me)
+        {
+            MsgNotifyClearPickItem cleared = new MsgNotifyClearPickItem();
+            foreach (PickItemInfo item in new List<PickItemInfo>(dungeon.items.Values))
+            {
+                float dx = ((float)item.pos_x - me.pos_x) / PosScale, dz = ((float)item.pos_z - me.pos_z) / PosScale;
+                if (dx * dx + dz * dz > PickRange * PickRange)
+                {
+                    continue;
+                }
+                dungeon.items.Remove(item.id);
+                dungeon.itemEnds.Remove(item.id);
+                cleared.id.Add(item.id);
+                if (item.type == (uint)PickItemType.Buff)
+                {
+                    if (!me.buf_type.Contains((uint)BuffType.AddAttack))
+                    {
+                        me.buf_type.Add((uint)BuffType.AddAttack);
+                    }
+                    dungeon.attackBuffEnds[me.player_id] = DateTime.UtcNow.AddSeconds(BuffSeconds);
+                }
+                else if (item.type == (uint)PickItemType.Coin && player != null)
+                {
+                    lock (m_players)
+                    {
+                        player.info.coinnum += PickCoins;
+                    }
+                }
+            }
+            return cleared.id.Count > 0 ? cleared : null;
+        }
+
+        /// <summary>
+        /// A team battle's base (the map's CenterFlag): midway between the team's place and the
+        /// dummy's round, with CenterFlag's radius.
+        /// </summary>
+        const float BaseX = 20f, BaseZ = 35f, BaseRadius = 30f;
+
+        /// <summary>A team battle's living tanks within the base by camp (tanknum[1] the team, [2] the dummy's), sent every tick; null in other battles.</summary>
+        static MsgUpdateBaseRangeInfo BaseRange(Dungeon dungeon)
+        {
+            if (dungeon.team == null)
+            {
+                return null;
+            }
+            int[] count = new int[3];
+            foreach (DungeonPlayerInfo p in dungeon.players.Values)
+            {
+                float dx = p.pos_x / PosScale - BaseX, dz = p.pos_z / PosScale - BaseZ;
+                if (p.state != TankController.StateDead && p.camp < count.Length && dx * dx + dz * dz < BaseRadius * BaseRadius)
+                {
+                    count[p.camp]++;
+                }
+            }
+            MsgUpdateBaseRangeInfo info = new MsgUpdateBaseRangeInfo();
+            info.tanknum.AddRange(count);
+            return info;
         }
 
         static DungeonPlayerInfo NewTank(uint id, string name, uint level, TankData tank, float x, float z, float faceZ)
@@ -181,6 +332,7 @@ namespace GameServer
             {
                 frame = (uint)((DateTime.UtcNow - dungeon.start).TotalSeconds * LogicFrames);
                 all.data.AddRange(dungeon.players.Values);
+                all.pick_items.AddRange(dungeon.items.Values);
             }
             uint total = (uint)(BattleSeconds * LogicFrames);
             session.Send(new MsgResponseEnterDungeon()
@@ -228,6 +380,9 @@ namespace GameServer
                 return;
             }
             MsgNotifyFrameSync notify = new MsgNotifyFrameSync();
+            MsgNotifyClearPickItem picked = null;
+            MsgNotifyAddPickItem dropped = null;
+
             lock (dungeon)
             {
                 DungeonPlayerInfo me;
@@ -249,20 +404,44 @@ namespace GameServer
                         {
                             notify.player_update.Add(target);
                             notify.player_update.Add(me);
+                            if (target.state == TankController.StateDead)
+                            {
+                                dropped = Drop(dungeon, PickItemType.Coin, target.pos_x, target.pos_z);
+                            }
+                            else if (++dungeon.hits % DropHits == 0 && dungeon.items.Count == 0)
+                            {
+                                dropped = Drop(dungeon, PickItemType.Buff, (me.pos_x + target.pos_x) / 2f, (me.pos_z + target.pos_z) / 2f);
+                            }
                         }
                     }
                 }
+                picked = PickUp(dungeon, player, me);
+
+                if (picked != null && !notify.player_update.Contains(me))
+                {
+                    notify.player_update.Add(me);
+                }
+            }
+            if (picked != null)
+            {
+                SendToDungeon(dungeon, picked, null);
+                session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
             }
             // a move goes to the others; a hit to everyone, the shooter included
             SendToDungeon(dungeon, notify, notify.player_update.Count > 0 ? null : session);
             CheckEnd(dungeon);
+            if (dropped != null && !dungeon.over)
+            {
+                SendToDungeon(dungeon, dropped, null);
+            }
         }
 
         /// <summary>The target loses the shooter's tank Damage when it lives and is within reach; null when missed.</summary>
         static DungeonPlayerInfo Shoot(Dungeon dungeon, DungeonPlayerInfo shooter, uint targetId)
         {
             DungeonPlayerInfo target;
-            if (targetId == shooter.player_id || !dungeon.players.TryGetValue(targetId, out target) || target.state == TankController.StateDead)
+            if (targetId == shooter.player_id || !dungeon.players.TryGetValue(targetId, out target) || target.state == TankController.StateDead
+                || Side(target) == Side(shooter))
             {
                 return null;
             }
@@ -271,7 +450,12 @@ namespace GameServer
             {
                 return null;
             }
-            int damage = Math.Min(target.hp, Math.Max(0, shooter.tankdata.damage));
+            int damage = Math.Max(0, shooter.tankdata.damage);
+            if (shooter.buf_type.Contains((uint)BuffType.AddAttack))
+            {
+                damage = (int)(damage * AttackBuffRate);
+            }
+            damage = Math.Min(target.hp, damage);
             target.hp -= damage;
             target.tankdata.lefthp = target.hp;
             target.hitman_id = shooter.player_id;
@@ -296,8 +480,39 @@ namespace GameServer
                 return;
             }
             MsgNotifyFrameSync notify = null;
+            List<Msg> told = new List<Msg>();
             lock (dungeon)
             {
+                DateTime now = DateTime.UtcNow;
+                MsgNotifyClearPickItem gone = new MsgNotifyClearPickItem();
+                foreach (KeyValuePair<uint, DateTime> end in new List<KeyValuePair<uint, DateTime>>(dungeon.itemEnds))
+                {
+                    if (now >= end.Value)
+                    {
+                        dungeon.items.Remove(end.Key);
+                        dungeon.itemEnds.Remove(end.Key);
+                        gone.id.Add(end.Key);
+                    }
+                }
+                if (gone.id.Count > 0)
+                {
+                    told.Add(gone);
+                }
+                MsgNotifyFrameSync buffs = new MsgNotifyFrameSync();
+                foreach (KeyValuePair<uint, DateTime> end in new List<KeyValuePair<uint, DateTime>>(dungeon.attackBuffEnds))
+                {
+                    DungeonPlayerInfo p;
+                    if (now >= end.Value && dungeon.players.TryGetValue(end.Key, out p))
+                    {
+                        dungeon.attackBuffEnds.Remove(end.Key);
+                        p.buf_type.Remove((uint)BuffType.AddAttack);
+                        buffs.player_update.Add(p);
+                    }
+                }
+                if (buffs.player_update.Count > 0)
+                {
+                    told.Add(buffs);
+                }
                 DungeonPlayerInfo dummy;
                 if (!dungeon.over && dungeon.players.TryGetValue(DummyId, out dummy) && dummy.state != TankController.StateDead)
                 {
@@ -321,7 +536,19 @@ namespace GameServer
             }
             if (notify != null)
             {
-                SendToDungeon(dungeon, notify, null);
+                told.Add(notify);
+            }
+            lock (dungeon)
+            {
+                MsgUpdateBaseRangeInfo range = BaseRange(dungeon);
+                if (range != null)
+                {
+                    told.Add(range);
+                }
+            }
+            foreach (Msg m in told)
+            {
+                SendToDungeon(dungeon, m, null);
             }
             CheckEnd(dungeon);
         }
@@ -337,15 +564,15 @@ namespace GameServer
                 {
                     return;
                 }
-                int alive = 0;
+                HashSet<uint> alive = new HashSet<uint>();
                 foreach (DungeonPlayerInfo p in dungeon.players.Values)
                 {
                     if (p.state != TankController.StateDead)
                     {
-                        alive++;
+                        alive.Add(Side(p));
                     }
                 }
-                if (alive > 1 && (DateTime.UtcNow - dungeon.start).TotalSeconds < BattleSeconds)
+                if (alive.Count > 1 && (DateTime.UtcNow - dungeon.start).TotalSeconds < BattleSeconds)
                 {
                     return;
                 }
@@ -388,7 +615,7 @@ namespace GameServer
                 {
                     s.Send(new MsgNotifyDungeonPlayerInfo() { data = me });
                     s.Send(rank);
-                    s.Send(new MsgNotifyGameOver() { result = ranked[0] == me ? 1 : 2 });
+                    s.Send(new MsgNotifyGameOver() { result = Side(ranked[0]) == Side(me) ? 1 : 2 });
                     s.Send(new MsgUpdatePlayer() { playerinfo = player.info });
                 }
                 catch (Exception e) when (e is IOException || e is ObjectDisposedException)
@@ -519,6 +746,55 @@ namespace GameServer
                 }
             }
             return viewer;
+        }
+
+        /// <summary>Diamonds (goldnum) one purchase of fuel costs: no table of the client names a price.</summary>
+        public const uint EnergyPrice = 20;
+
+        /// <summary>
+        /// MsgBuyEnergy (action 1) fills the fuel up to the level's Energy (PlayerLevel) for EnergyPrice
+        /// diamonds, BuyEnergyTimes (VipLevel) times a day; the answer is MsgBuyEnergy with action the
+        /// result code (0 done), then the player's info.
+        /// </summary>
+        void OnBuyEnergy(Session session, Msg msg)
+        {
+            Player player = session.player;
+            if (player == null || ((MsgBuyEnergy)msg).action != 1)
+            {
+                return;
+            }
+            game_common.ErrorCodes result = game_common.ErrorCodes.NO_ERROR;
+            lock (m_players)
+            {
+                if (player.energyDay != DateTime.UtcNow.Date)
+                {
+                    player.energyDay = DateTime.UtcNow.Date;
+                    player.energyBuysToday = 0;
+                }
+                string[] level = RewardTable("PlayerLevel").Find(r => r[0] == player.info.level.ToString());
+                BetterList<string> vip = VipRow(player.info.viplevel);
+                int cap = level != null ? int.Parse(level[3]) : 0;
+                if (player.info.energy >= cap)
+                {
+                    result = game_common.ErrorCodes.ENERGY_FULL;
+                }
+                else if (vip == null || player.energyBuysToday >= int.Parse(vip[4]))
+                {
+                    result = game_common.ErrorCodes.BUY_ENERGY_NO_TIMES;
+                }
+                else if (player.info.goldnum < EnergyPrice)
+                {
+                    result = game_common.ErrorCodes.NOT_ENOUGH_DIAMOND;
+                }
+                else
+                {
+                    player.info.goldnum -= EnergyPrice;
+                    player.info.energy = cap;
+                    player.energyBuysToday++;
+                }
+            }
+            session.Send(new MsgBuyEnergy() { action = (int)result });
+            session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
         }
 
         /// <summary>The MoneyIncRate of a tank type from TankBaseInfo (column 17), 1 when it has no row.</summary>
