@@ -771,8 +771,8 @@ namespace GameServer
                     player.energyDay = DateTime.UtcNow.Date;
                     player.energyBuysToday = 0;
                 }
-                string[] level = RewardTable("PlayerLevel").Find(r => r[0] == player.info.level.ToString());
-                BetterList<string> vip = VipRow(player.info.viplevel);
+                string[] level = FindRow("PlayerLevel", (int)player.info.level);
+                string[] vip = VipRow(player.info.viplevel);
                 int cap = level != null ? int.Parse(level[3]) : 0;
                 if (player.info.energy >= cap)
                 {
@@ -808,50 +808,14 @@ namespace GameServer
         static TankData ConfigTank(int type)
         {
             string[] row = TankRow(type);
-            if (row == null)
-            {
-                return null;
-            }
-            int hp = int.Parse(row[1]);
-            return new TankData()
-            {
-                type = type,
-                maxhp = hp,
-                lefthp = hp,
-                damage = int.Parse(row[2]),
-                reload_cd = int.Parse(row[3]),
-                speed_move = int.Parse(row[4]),
-                rotation_body = int.Parse(row[5]),
-                rotation_turret = int.Parse(row[6]),
-            };
+            return row == null ? null : TankFromRow(row);
         }
 
-        /// <summary>The TankBaseInfo row of a tank type (Resources XML/TankBaseInfo), null when it has none.</summary>
+        /// <summary>The TankBaseInfo row of a tank type, null when it has none.</summary>
         static string[] TankRow(int type)
         {
-            try
-            {
-                string dir = Path.Combine(PlayerLoop.ResourcesPath, "XML");
-                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, "TankBaseInfo.*") : new string[0];
-                if (files.Length > 0)
-                {
-                    ByteReader reader = new ByteReader(File.ReadAllBytes(files[0]));
-                    reader.ReadCSV();   // names
-                    reader.ReadCSV();   // attributes
-                    for (BetterList<string> row = reader.ReadCSV(); row != null; row = reader.ReadCSV())
-                    {
-                        if (row.size > 17 && row[0] == type.ToString())
-                        {
-                            return row.ToArray();
-                        }
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                Debug.LogWarning("StandInServer: TankBaseInfo not read: " + e.Message);
-            }
-            return null;
+            string[] row = FindRow("TankBaseInfo", type);
+            return row != null && row.Length > 17 ? row : null;
         }
     }
 }

@@ -65,24 +65,16 @@ namespace GameServer
                 }
                 rows = new Dictionary<int, Dictionary<string, string>>();
                 s_tables[name] = rows;
-                string dir = Path.Combine(PlayerLoop.ResourcesPath, "XML");
-                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*") : new string[0];
-                if (files.Length == 0)
-                {
-                    return rows;
-                }
-                ByteReader reader = new ByteReader(File.ReadAllBytes(files[0]));
-                reader.ReadCSV();
-                BetterList<string> names = reader.ReadCSV();
-                for (BetterList<string> row = reader.ReadCSV(); row != null; row = reader.ReadCSV())
+                string[] names;
+                foreach (string[] row in ReadTable(name, out names))
                 {
                     Dictionary<string, string> cells = new Dictionary<string, string>();
-                    for (int i = 0; i < row.size && i < names.size; i++)
+                    for (int i = 0; i < row.Length && i < names.Length; i++)
                     {
                         cells[names[i]] = row[i];
                     }
                     int key;
-                    if (row.size > 0 && int.TryParse(row[0], out key))
+                    if (row.Length > 0 && int.TryParse(row[0], out key))
                     {
                         rows[key] = cells;
                     }

@@ -91,7 +91,7 @@ namespace GameServer
             bool changed = false;
             lock (m_players)
             {
-                List<string[]> days = RewardTable("DailySignIn");
+                List<string[]> days = ReadTable("DailySignIn");
                 bool signedToday = player.lastSignDay == today;
                 // A finished round starts again on the next day.
                 if (!signedToday && player.signDays >= days.Count)
@@ -193,7 +193,7 @@ namespace GameServer
             MsgUpdateQuestInfo info = new MsgUpdateQuestInfo();
             lock (m_players)
             {
-                foreach (string[] row in RewardTable("Quest"))
+                foreach (string[] row in ReadTable("Quest"))
                 {
                     int type = int.Parse(row[0]);
                     QuestRule rule;
@@ -270,7 +270,7 @@ namespace GameServer
         static void AddExp(Player player, int exp)
         {
             player.info.experience += exp;
-            List<string[]> levels = RewardTable("PlayerLevel");
+            List<string[]> levels = ReadTable("PlayerLevel");
             while (true)
             {
                 string[] row = levels.Find(r => r[0] == player.info.level.ToString());
@@ -299,7 +299,7 @@ namespace GameServer
             lock (m_players)
             {
                 answer.level = (int)player.info.level;
-                string[] row = RewardTable("PlayerLevel").Find(r => r[0] == player.info.level.ToString());
+                string[] row = FindRow("PlayerLevel", (int)player.info.level);
                 if (player.levelRewarded >= player.info.level || row == null)
                 {
                     answer.result = (uint)ErrorCodes.LEVEL_REWARD_TAKEN;
@@ -356,9 +356,9 @@ namespace GameServer
                 DateTime now = rewardClock();
                 if (player.lastSeen != default(DateTime))
                 {
-                    string[] cap = RewardTable("ExpType").Find(r => r[0] == player.info.level.ToString());
+                    string[] cap = FindRow("ExpType", (int)player.info.level);
                     int hours = (int)Math.Min((now - player.lastSeen).TotalHours, cap != null ? int.Parse(cap[1]) : 0);
-                    List<string[]> rows = RewardTable("OffLine");
+                    List<string[]> rows = ReadTable("OffLine");
                     string[] row = rows.Find(r => r[0] == player.info.curtanktype.ToString()) ?? rows.Find(r => r[0] == "1");
                     if (hours > 0 && row != null)
                     {
@@ -397,7 +397,7 @@ namespace GameServer
             MsgPlayerGuideStep answer = new MsgPlayerGuideStep();
             lock (m_players)
             {
-                List<int> steps = RewardTable("NewPlayerGuideInfo").ConvertAll(r => int.Parse(r[0]));
+                List<int> steps = ReadTable("NewPlayerGuideInfo").ConvertAll(r => int.Parse(r[0]));
                 steps.Sort();
                 if (player.guideStep < 0)
                 {
@@ -425,7 +425,7 @@ namespace GameServer
             MsgSevenQuestState state = new MsgSevenQuestState();
             lock (m_players)
             {
-                foreach (string[] row in RewardTable("SevenActivityInfo"))
+                foreach (string[] row in ReadTable("SevenActivityInfo"))
                 {
                     int type = int.Parse(row[0]);
                     state.quest.Add(new SevenQuestData()
@@ -502,32 +502,6 @@ namespace GameServer
             session.Send(QuestInfo(session.player));
         }
 
-        /// <summary>The data rows of a config table (Resources XML/&lt;name&gt;), after its title and column-name rows.</summary>
-        static List<string[]> RewardTable(string name)
-        {
-            List<string[]> rows = new List<string[]>();
-            try
-            {
-                string dir = Path.Combine(PlayerLoop.ResourcesPath, "XML");
-                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*") : new string[0];
-                if (files.Length == 0)
-                {
-                    return rows;
-                }
-                ByteReader reader = new ByteReader(File.ReadAllBytes(files[0]));
-                reader.ReadCSV();   // title
-                reader.ReadCSV();   // column names
-                for (BetterList<string> row = reader.ReadCSV(); row != null; row = reader.ReadCSV())
-                {
-                    rows.Add(row.ToArray());
-                }
-            }
-            catch (Exception e)
-            {
-                Debug.LogWarning("StandInServer: " + name + " not read: " + e.Message);
-            }
-            return rows;
-        }
         #endregion
     }
 }

@@ -356,38 +356,5 @@ namespace GameServer
             }
         }
         #endregion
-
-        /// <summary>The data rows of a config table (Resources XML/&lt;name&gt;; a title row and a column-name row come first).</summary>
-        static List<string[]> ReadTable(string name)
-        {
-            List<string[]> rows = new List<string[]>();
-            try
-            {
-                string dir = Path.Combine(PlayerLoop.ResourcesPath, "XML");
-                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*") : new string[0];
-                if (files.Length == 0)
-                {
-                    return rows;
-                }
-                ByteReader reader = new ByteReader(File.ReadAllBytes(files[0]));
-                reader.ReadCSV();
-                reader.ReadCSV();
-                for (BetterList<string> row = reader.ReadCSV(); row != null; row = reader.ReadCSV())
-                {
-                    rows.Add(row.ToArray());
-                }
-            }
-            catch (Exception e)
-            {
-                Debug.LogWarning("StandInServer: " + name + " not read: " + e.Message);
-            }
-            return rows;
-        }
-
-        /// <summary>The row of a table whose first column is the id, or null.</summary>
-        static string[] FindRow(string table, int id)
-        {
-            return ReadTable(table).Find(r => r.Length > 0 && r[0] == id.ToString());
-        }
     }
 }

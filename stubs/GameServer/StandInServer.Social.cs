@@ -491,7 +491,7 @@ namespace GameServer
         static int MaxMembers(uint level)
         {
             int max = 0;
-            foreach (string[] row in ReadTable("GuildConfig", 2))
+            foreach (string[] row in ReadTable("GuildConfig"))
             {
                 if (row.Length > 3 && uint.Parse(row[0]) <= level)
                 {
@@ -499,28 +499,6 @@ namespace GameServer
                 }
             }
             return max;
-        }
-
-        /// <summary>The rows of a config table (Resources XML/&lt;name&gt;) after its head lines.</summary>
-        static List<string[]> ReadTable(string name, int headLines)
-        {
-            List<string[]> rows = new List<string[]>();
-            string dir = System.IO.Path.Combine(UnityEngine.PlayerLoop.ResourcesPath, "XML");
-            string[] files = System.IO.Directory.Exists(dir) ? System.IO.Directory.GetFiles(dir, name + ".*") : new string[0];
-            if (files.Length == 0)
-            {
-                return rows;
-            }
-            ByteReader reader = new ByteReader(System.IO.File.ReadAllBytes(files[0]));
-            for (int i = 0; i < headLines; i++)
-            {
-                reader.ReadCSV();
-            }
-            for (BetterList<string> row = reader.ReadCSV(); row != null; row = reader.ReadCSV())
-            {
-                rows.Add(row.ToArray());
-            }
-            return rows;
         }
 
         /// <summary>

@@ -548,33 +548,11 @@ namespace GameServer
             }
         }
 
-        /// <summary>MinLevel and Price of a portrait from the HeadTypeConfig table (Resources XML/HeadTypeConfig), null if it has no row.</summary>
+        /// <summary>MinLevel and Price of a portrait from the HeadTypeConfig table (Id,MinLevel,Price,...), null if it has no row.</summary>
         static uint[] ReadHeadType(uint headType)
         {
-            try
-            {
-                string dir = Path.Combine(PlayerLoop.ResourcesPath, "XML");
-                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, "HeadTypeConfig.*") : new string[0];
-                if (files.Length == 0)
-                {
-                    return null;
-                }
-                ByteReader reader = new ByteReader(File.ReadAllBytes(files[0]));
-                reader.ReadCSV();   // title
-                reader.ReadCSV();   // names: Id,MinLevel,Price,...
-                for (BetterList<string> row = reader.ReadCSV(); row != null; row = reader.ReadCSV())
-                {
-                    if (row.size > 2 && row[0] == headType.ToString())
-                    {
-                        return new uint[] { uint.Parse(row[1]), uint.Parse(row[2]) };
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                Debug.LogWarning("StandInServer: HeadTypeConfig not read: " + e.Message);
-            }
-            return null;
+            string[] row = FindRow("HeadTypeConfig", (int)headType);
+            return row != null && row.Length > 2 ? new uint[] { uint.Parse(row[1]), uint.Parse(row[2]) } : null;
         }
         #endregion
 
@@ -671,41 +649,73 @@ namespace GameServer
         #endregion
 
         #region config tables
-        /// <summary>The first tank of the TankBaseInfo table (Resources XML/TankBaseInfo), if it ships.</summary>
-        static List<TankData> ReadStartTanks()
+        /// <summary>The column names and the data rows of a config table (Resources XML/&lt;name&gt;: a title row, the column names, the rows); none when it does not ship.</summary>
+        static List<string[]> ReadTable(string name, out string[] names)
         {
-            List<TankData> tanks = new List<TankData>();
+            List<string[]> rows = new List<string[]>();
+            names = new string[0];
             try
             {
                 string dir = Path.Combine(PlayerLoop.ResourcesPath, "XML");
-                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, "TankBaseInfo.*") : new string[0];
+                string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*") : new string[0];
                 if (files.Length == 0)
                 {
-                    return tanks;
+                    return rows;
                 }
                 ByteReader reader = new ByteReader(File.ReadAllBytes(files[0]));
-                reader.ReadCSV();   // names
-                reader.ReadCSV();   // attributes
-                BetterList<string> row = reader.ReadCSV();
-                if (row != null && row.size > 6)
+                reader.ReadCSV();   // title
+                BetterList<string> head = reader.ReadCSV();
+                names = head != null ? head.ToArray() : names;
+                for (BetterList<string> row = reader.ReadCSV(); row != null; row = reader.ReadCSV())
                 {
-                    int hp = int.Parse(row[1]);
-                    tanks.Add(new TankData()
-                    {
-                        type = int.Parse(row[0]),
-                        maxhp = hp,
-                        lefthp = hp,
-                        damage = int.Parse(row[2]),
-                        reload_cd = int.Parse(row[3]),
-                        speed_move = int.Parse(row[4]),
-                        rotation_body = int.Parse(row[5]),
-                        rotation_turret = int.Parse(row[6])
-                    });
+                    rows.Add(row.ToArray());
                 }
             }
             catch (Exception e)
             {
-                Debug.LogWarning("StandInServer: TankBaseInfo not read: " + e.Message);
+                Debug.LogWarning("StandInServer: " + name + " not read: " + e.Message);
+            }
+            return rows;
+        }
+
+        /// <summary>The data rows of a config table (after its title and column-name rows).</summary>
+        static List<string[]> ReadTable(string name)
+        {
+            string[] names;
+            return ReadTable(name, out names);
+        }
+
+        /// <summary>The row of a table whose first column is the id, or null.</summary>
+        static string[] FindRow(string table, int id)
+        {
+            return ReadTable(table).Find(r => r.Length > 0 && r[0] == id.ToString());
+        }
+
+        /// <summary>A tank at full HP from its TankBaseInfo row (Type,MaxHp,Damage,ReloadCd,SpeedMove,RotationBody,RotationTurret,...).</summary>
+        static TankData TankFromRow(string[] row)
+        {
+            int hp = int.Parse(row[1]);
+            return new TankData()
+            {
+                type = int.Parse(row[0]),
+                maxhp = hp,
+                lefthp = hp,
+                damage = int.Parse(row[2]),
+                reload_cd = int.Parse(row[3]),
+                speed_move = int.Parse(row[4]),
+                rotation_body = int.Parse(row[5]),
+                rotation_turret = int.Parse(row[6])
+            };
+        }
+
+        /// <summary>The first tank of the TankBaseInfo table, if it ships.</summary>
+        static List<TankData> ReadStartTanks()
+        {
+            List<TankData> tanks = new List<TankData>();
+            List<string[]> rows = ReadTable("TankBaseInfo");
+            if (rows.Count > 0 && rows[0].Length > 6)
+            {
+                tanks.Add(TankFromRow(rows[0]));
             }
             return tanks;
         }
