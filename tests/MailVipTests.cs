@@ -15,13 +15,6 @@ using Xunit;
 [Collection("PlayerLoop")]
 public class MailVipTests : GameTest
 {
-    void LogInToLobby(string account)
-    {
-        LogIn(account);
-        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
-        PlayerLoop.Run(0.5f);
-    }
-
     static GameObject Child(GameObject root, string name)
     {
         return root.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;

@@ -16,14 +16,6 @@ using Xunit;
 [Collection("PlayerLoop")]
 public class ProfileSettingsTests : GameTest
 {
-    /// <summary>Logs in and waits for the lobby scene, where the screens are made.</summary>
-    void LogInToLobby(string account)
-    {
-        LogIn(account);
-        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
-        PlayerLoop.Run(0.5f);
-    }
-
     static T Widget<T>(GameObject root, string name) where T : Component
     {
         return root.GetComponentsInChildren<T>(true).First(c => c.name == name);

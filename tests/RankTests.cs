@@ -13,7 +13,7 @@ using Xunit;
 [Collection("PlayerLoop")]
 public class RankTests : GameTest
 {
-    void LogInToLobby(string account)
+    new void LogInToLobby(string account)
     {
         LogIn(account);
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");

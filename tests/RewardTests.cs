@@ -15,19 +15,6 @@ using Xunit;
 [Collection("PlayerLoop")]
 public class RewardTests : GameTest
 {
-    static void LoadTables()
-    {
-        TestGame.ReadTables();
-    }
-
-    /// <summary>Logs in and waits for the lobby scene, where the screens are made.</summary>
-    void LogInToLobby(string account)
-    {
-        LogIn(account);
-        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
-        PlayerLoop.Run(0.5f);
-    }
-
     /// <summary>The last message of type T the client receives from now on.</summary>
     static Func<T> Last<T>() where T : Msg
     {
@@ -54,7 +41,7 @@ public class RewardTests : GameTest
     [Fact]
     public void DailySignInOncePerDayAndExchangeCodeOnce()
     {
-        LoadTables();
+        TestGame.ReadTables();
         LogInToLobby("signer");
         PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
         GameObject activity = PlayerLoop.CreatePlaceholder("Activity", typeof(ActivityBorderLogicControl));
@@ -105,7 +92,7 @@ public class RewardTests : GameTest
     [Fact]
     public void QuestProgressFromThePlayerAndRewardOnce()
     {
-        LoadTables();
+        TestGame.ReadTables();
         LogInToLobby("quester");
         int tip = -1;
         Notice.NoticeFun<TipType, int> onTip = (type, count) => { if (type == TipType.Task) tip = count; };
@@ -142,7 +129,7 @@ public class RewardTests : GameTest
     [Fact]
     public void LobbyGuideThenLevelUpRewardOnceThenOfflineReward()
     {
-        LoadTables();
+        TestGame.ReadTables();
         LogInToLobby("climber");
         GameObject guide = PlayerLoop.CreatePlaceholder("Guide", typeof(NewPlayerGuideManager));
         PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
@@ -201,7 +188,7 @@ public class RewardTests : GameTest
     [Fact]
     public void SevenDayQuestsShowOnTheBottomBarAndRewardOnce()
     {
-        LoadTables();
+        TestGame.ReadTables();
         WWWManager.Instance.OnInit();
         LogInToLobby("weekly");
         PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));

@@ -39,15 +39,9 @@ public class ShopBagTests : GameTest
         return go != null && go.GetComponent<UILabel>() != null ? go.GetComponent<UILabel>().text : null;
     }
 
-    /// <summary>The shop's and the bag's tables, as the start's config bundle would give them (once: they are static).</summary>
-    static void ReadTables()
-    {
-        TestGame.ReadTables();
-    }
-
     void OpenLobby(string account)
     {
-        ReadTables();
+        TestGame.ReadTables();
         LogIn(account);
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
         PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));

@@ -88,6 +88,14 @@ public abstract class GameTest : IDisposable
         return manager;
     }
 
+    /// <summary>Logs the account in and waits for the lobby scene, where the screens are made.</summary>
+    protected void LogInToLobby(string account)
+    {
+        LogIn(account);
+        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
+        PlayerLoop.Run(0.5f);
+    }
+
     /// <summary>Creates a player with that name on the login server, as another client would; returns its id.</summary>
     protected uint CreateOtherPlayer(string account, string name)
     {
