@@ -22,8 +22,9 @@ public class ProfileSettingsTests : GameTest
     }
 
     [Fact]
-    public void ProfileShowsAnotherPlayerAndTheOwnSignatureIsSet()
+    public void ProfileShowsAnotherPlayerWithItsTanksAndTheOwnSignatureIsSet()
     {
+        TestGame.ReadTables();
         uint otherId = CreateOtherPlayer("rival", "rival");
         LogInToLobby("tester");
         PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
@@ -35,6 +36,12 @@ public class ProfileSettingsTests : GameTest
         Assert.True(PlayerLoop.RunUntil(() => ViewManager.instance.ViewState == ViewManager.PLAYER_INFO_VIEW, 10f), "profile not shown");
         Assert.True(PlayerLoop.RunUntil(() => Widget<UILabel>(profile, "PlayerName").text == "rival", 10f));
         Assert.False(Widget<UICommonEditor>(profile, "EditorInfo").gameObject.activeSelf);
+        // its tanks as the server sent them, one a slot; the slots left over hide
+        TankSummary tank = m_server.GetPlayerSummary(otherId).tanks[0];
+        GameObject slot = Widget<PlayerInfoTankItem>(profile, "Tank0").gameObject;
+        Assert.Equal(BlueprintTankBaseInfo.ReadConfigItem(tank.type).Name, Widget<UILabel>(slot, "tankName").text);
+        Assert.Equal(tank.realfighting_value.ToString(), Widget<UILabel>(slot, "tankFightingValue").text);
+        Assert.False(Widget<PlayerInfoTankItem>(profile, "Tank1").gameObject.activeSelf);
 
         // The own profile: the signature editor sends the text, the server keeps it, the profile shows it.
         PlayerInfoLogicController.onClickPlayerRankItem(PlayerData.instance.playerId);
