@@ -39,14 +39,22 @@ public partial class MainUILogicControl : MonoBehaviour
         ListenGarage(false);
     }
 
-    /// <summary>The notice text scrolls; its ext (a link), when there is one, is what its action button carries.</summary>
+    /// <summary>
+    /// The notice text scrolls; its ext (a link), when there is one, is what its action button carries.
+    /// A link clicked in the text or on the button opens in the browser.
+    /// </summary>
     void OnResponseNotice(Msg msg, MsgRouter target)
     {
         MsgNotice notice = msg as MsgNotice;
         if (notice != null)
         {
-            OverallNoticeControl.instance.Notice(notice.notice, null, notice.ext);
+            OverallNoticeControl.instance.Notice(notice.notice, OnClickNoticeUrl, notice.ext);
         }
+    }
+
+    void OnClickNoticeUrl(object url)
+    {
+        Application.OpenURL(url.ToString());
     }
 
     /// <summary>A player summary arrived for the profile: the profile view (15) is shown.</summary>

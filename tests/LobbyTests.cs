@@ -107,7 +107,7 @@ public class LobbyTests : GameTest
     }
 
     [Fact]
-    public void NewNameScrollsTheServersNoticeTheTopBarTakesTheRenameChargeAndReturns()
+    public void NewNameScrollsTheServersNoticeWhoseLinkOpensTheTopBarTakesTheRenameChargeAndReturns()
     {
         LogIn("tester");
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
@@ -122,6 +122,11 @@ public class LobbyTests : GameTest
         Func<GameObject> notice = () => GameObject.Find("NoticeOverall(Clone)");
         Assert.True(PlayerLoop.RunUntil(() => notice() != null && notice().activeInHierarchy, 30f), "no notice");
         Assert.Equal(string.Format(StandInServer.WelcomeNotice, "李铁军"), notice().transform.Find("Content").GetComponent<UILabel>().text);
+        // a click on its link opens it
+        string opened = null;
+        Application.RegisterLogCallback((text, stack, type) => opened = text.StartsWith("Application.OpenURL") ? text : opened);
+        UICamera.Notify(notice().transform.Find("Content").gameObject, "OnClick", null);
+        Assert.Equal("Application.OpenURL: " + StandInServer.WelcomeLink, opened);
 
         // A rename is charged: the top bar shows the diamonds the server's update carries.
         NameAndHeadUpdater.instance.ChangeName("张雷");

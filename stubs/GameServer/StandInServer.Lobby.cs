@@ -1,13 +1,16 @@
 // Stand-in game server, the lobby's part: the money/level update after a charge (MsgResponCriticalEle)
-// and the scrolling notice (MsgNotice) sent to every logged-in player when a new player takes a name.
+// and the scrolling notice (MsgNotice, with a link) sent to every logged-in player when a new player takes a name.
 using game_common.net_msg;
 
 namespace GameServer
 {
     public sealed partial class StandInServer
     {
-        /// <summary>The notice every logged-in player gets when a new player has chosen a name.</summary>
-        public const string WelcomeNotice = "欢迎新指挥官{0}加入战场!";
+        /// <summary>The link in the welcome notice (the new player's guide); a click on it opens it.</summary>
+        public const string WelcomeLink = "http://localhost/guide";
+
+        /// <summary>The notice every logged-in player gets when a new player has chosen a name, with its link.</summary>
+        public const string WelcomeNotice = "欢迎新指挥官{0}加入战场! [url=" + WelcomeLink + "]新手指南[/url]";
 
         /// <summary>The player's money, level, energy and VIP as they stand now.</summary>
         static MsgResponCriticalEle CriticalEle(Player player)
