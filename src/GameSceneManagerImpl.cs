@@ -69,6 +69,7 @@ public partial class GameSceneManagerImpl : GameSceneManager
         ZalveLor net = ZalveLor.instance;
         net.connectResultHandler += OnNetConnectResult;
         net.AddMessageListener<MsgResponseAreaInfo>(OnResponseAreaInfo);
+        net.AddMessageListener<MsgNotice>(OnResponseLoginNotice);
         net.AddMessageListener<MsgResponseLogin>(OnResponseLogin);
         net.AddMessageListener<MsgResponseCreatePlayer>(OnResponseCreatePlayer);
         net.AddMessageListener<MsgResponseSelectLine>(OnResponseSelectLine);
@@ -133,6 +134,7 @@ public partial class GameSceneManagerImpl : GameSceneManager
         ZalveLor net = ZalveLor.instance;
         net.connectResultHandler -= OnNetConnectResult;
         net.RemoveMessageListener<MsgResponseAreaInfo>(OnResponseAreaInfo);
+        net.RemoveMessageListener<MsgNotice>(OnResponseLoginNotice);
         net.RemoveMessageListener<MsgResponseLogin>(OnResponseLogin);
         net.RemoveMessageListener<MsgResponseCreatePlayer>(OnResponseCreatePlayer);
         net.RemoveMessageListener<MsgResponseSelectLine>(OnResponseSelectLine);
@@ -193,6 +195,25 @@ public partial class GameSceneManagerImpl : GameSceneManager
         mAreas.AddRange(info.info);
         mSelectedArea = lastLoginAreaInfo;
         FinishAreaInfo(true);
+    }
+
+    /// <summary>
+    /// A notice on the area link is the login notice (its type the notice's id): shown on the login
+    /// screen unless the player asked for that id not to be shown again (LocalData Login_Notice_Tip,
+    /// the ids joined by ','). Notices in the lobby scroll there (MainUILogicControl).
+    /// </summary>
+    void OnResponseLoginNotice(Msg msg, MsgRouter target)
+    {
+        MsgNotice notice = msg as MsgNotice;
+        if (notice == null || mPhase != NetPhase.AREA)
+        {
+            return;
+        }
+        string remembered = LocalData.instance.GetStringValue(LocalData.LOGIN_NOTICE_TIP);
+        if (System.Array.IndexOf(remembered.Split(','), notice.type.ToString()) < 0)
+        {
+            LoginNoticeControler.instance.Show(notice.notice, notice.type);
+        }
     }
 
     void FinishAreaInfo(bool result)

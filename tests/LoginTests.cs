@@ -57,6 +57,28 @@ public class LoginTests : GameTest
     }
 
     [Fact]
+    public void AreaServersLoginNoticeShowsUntilThePlayerRemembersIt()
+    {
+        GameSceneManager manager = GameSceneManager.instance;
+        manager.OnInit();
+        Func<GameObject> window = () => GameObject.Find("LoginNotice(Clone)");
+        manager.ConnectAreaServer("127.0.0.1", m_server.AreaPort, (result, count) => { });
+        Assert.True(PlayerLoop.RunUntil(() => window() != null, 10f), "no login notice");
+        PlayerLoop.Run(0.5f);
+        Assert.Equal(StandInServer.LoginNotice, window().GetComponentInChildren<UILabel>().text);
+
+        window().GetComponentInChildren<UIToggle>().value = true;
+        UICamera.Notify(window().transform.Find("mButtonOk").gameObject, "OnClick", null);
+        Assert.True(PlayerLoop.RunUntil(() => window() == null, 5f), "notice not closed");
+        Assert.Equal(StandInServer.LoginNoticeId.ToString(), LocalData.instance.GetStringValue(LocalData.LOGIN_NOTICE_TIP));
+
+        // the next start does not show it again
+        manager.ConnectAreaServer("127.0.0.1", m_server.AreaPort, (result, count) => { });
+        PlayerLoop.Run(2f);
+        Assert.Null(window());
+    }
+
+    [Fact]
     public void ServerRefusesWrongStepsOfTheLogin()
     {
         MsgFactory factory = new MsgFactory();

@@ -13,8 +13,8 @@ using UnityEngine;
 namespace GameServer
 {
     /// <summary>
-    /// Three listeners on loopback: the area server (sends MsgResponseAreaInfo as soon as a client
-    /// connects), the login server (MsgRequestLogin, MsgRequestCreatePlayer, MsgRequestSelectLine) and
+    /// Three listeners on loopback: the area server (sends the login notice and MsgResponseAreaInfo as
+    /// soon as a client connects), the login server (MsgRequestLogin, MsgRequestCreatePlayer, MsgRequestSelectLine) and
     /// the scene server (MsgSceneLogin, answered with the player's data and MsgMapURL). Every server
     /// answers MsgPingPackage with MsgPongPackage. Each connection runs on its own thread; each
     /// server has a handler table by message type, which later jobs extend.
@@ -299,8 +299,13 @@ namespace GameServer
         }
 
         #region area server
+        /// <summary>The login notice (MsgNotice, its type the id) the area server sends before its areas.</summary>
+        public const uint LoginNoticeId = 1;
+        public const string LoginNotice = "本服为本机上的替身服务器：玩家的数据只保留到服务器关闭。";
+
         void OnAreaConnected(Session session)
         {
+            session.Send(new MsgNotice() { type = LoginNoticeId, notice = LoginNotice });
             MsgResponseAreaInfo info = new MsgResponseAreaInfo();
             info.info.AddRange(areas);
             session.Send(info);
