@@ -42,7 +42,12 @@ public static class Commands
                 Touch(parts, go => go.SendMessage("OnTriggerEnter", MainTankCollider(), SendMessageOptions.DontRequireReceiver));
                 break;
             case "gui":
-                // an OnGUI button (or toggle) of the developer tools, by its text
+                // an OnGUI button (or toggle) of the developer tools, by its text; alone, what the OnGUI windows draw
+                if (parts.Length == 1)
+                {
+                    foreach (string drawn in PlayerLoop.GuiDrawn) Console.WriteLine(drawn);
+                    break;
+                }
                 PlayerLoop.PressGuiButton(line.Substring(parts[0].Length).Trim());
                 PlayerLoop.Run(AfterTouch);
                 break;
@@ -55,7 +60,7 @@ public static class Commands
                 PlayerLoop.Run(AfterTouch);
                 break;
             default:
-                Console.WriteLine("commands: click <path> | type <path> <text> | trigger <path> | key <KeyCode> [seconds] | show [path] | gui <button text> | guitype <text> | wait <seconds> | stopserver | quit");
+                Console.WriteLine("commands: click <path> | type <path> <text> | trigger <path> | key <KeyCode> [seconds] | show [path] | gui [button text] | guitype <text> | wait <seconds> | stopserver | quit");
                 break;
         }
         return true;

@@ -6,7 +6,8 @@ using UnityEngine;
 
 public static class Scenes
 {
-    // every battle map (GameUtil.SCENE_GAME_*) holds the HUD, the battle controller, the camera rig, the fire button, the sight and the joystick
+    // every battle map (GameUtil.SCENE_GAME_*) holds the HUD, the battle controller, the camera rig, the fire button, the sight, the joystick
+    // and the OnGUI switches of the minimap and the weather
     static readonly (string root, Type[] components)[] BattleMap =
     {
         ("UI Root", new[] { typeof(UIRoot), typeof(UICamera) }),
@@ -16,6 +17,7 @@ public static class Scenes
         ("Fire", new[] { typeof(OnFireClick) }),
         ("Sight", new[] { typeof(TankSightController) }),
         ("MoveJoystick", new[] { typeof(OzJoystick) }),
+        ("DebugTools", new[] { typeof(DebugMiniMap), typeof(DebugWeather) }),
     };
 
     // the tutorial's map: a battle map whose fire button and joystick follow the lesson, its controller (the scripted
@@ -57,6 +59,8 @@ public static class Scenes
             ("Setting", new[] { typeof(SettingBorderLogicControl) }),
             ("VIP", new[] { typeof(VIPBorderLogicControl) }),
             ("FPS", new[] { typeof(UILabel), typeof(ShowFPSController) }),
+            // the OnGUI developer tools (InGameLog is internal to the game)
+            ("DebugTools", new[] { typeof(OnlineEditor), typeof(ObjectViewer), typeof(ShowFPSController).Assembly.GetType("InGameLog") }),
             ("Shop", new[] { typeof(ShopBorderLogicControl) }),
             ("Bagpack", new[] { typeof(BagpackBorderLogicControl) }),
             ("Arsenal", new[] { typeof(ArsenalBorderLogicControl) }),
@@ -104,6 +108,8 @@ public static class Scenes
         foreach (var (root, components) in roots)
         {
             GameObject go = PlayerLoop.CreatePlaceholder(root, components);
+            // the object viewer shows what it is given: here the player's data
+            go.GetComponent<ObjectViewer>()?.SetTarget(PlayerData.instance);
             if (Tags.TryGetValue(root, out var tag)) go.tag = tag;
         }
     }

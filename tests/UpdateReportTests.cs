@@ -105,5 +105,16 @@ public class UpdateReportTests : GameTest
         PlayerLoop.PressGuiButton("Rain");
         PlayerLoop.Step();
         Assert.NotEqual(wasActive, rain.activeSelf);
+
+        // the object viewer lists its target's fields; a field's button opens a viewer of that value
+        PlayerData.instance.playerInfo = new game_common.net_msg.PlayerInfo() { name = "tester" };
+        tools.AddComponent<ObjectViewer>().SetTarget(PlayerData.instance);
+        PlayerLoop.Step();
+        Assert.Contains("[PlayerInfo]", PlayerLoop.GuiDrawn);
+        PlayerLoop.PressGuiButton("PlayerInfo");
+        PlayerLoop.Step();
+        PlayerLoop.Step();
+        Assert.Equal(2, tools.GetComponents<ObjectViewer>().Length);
+        Assert.Contains("name: \"tester\"", PlayerLoop.GuiDrawn);
     }
 }

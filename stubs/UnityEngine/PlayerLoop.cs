@@ -84,8 +84,11 @@ namespace UnityEngine
         /// <summary>The player presses the OnGUI button (or toggle) of that text: true to it during the next OnGUI pass.</summary>
         public static void PressGuiButton(string text) => GUI.s_PendingButtons.Add(text);
 
-        /// <summary>The player types text into the OnGUI text field that follows the label of that text ("": the first field before any label), in the next OnGUI pass.</summary>
+        /// <summary>The player types text into the OnGUI text field that follows the label of that text ("": a window's first field before any label), in the next OnGUI pass.</summary>
         public static void TypeGuiField(string label, string text) => GUI.s_PendingFields[label] = text;
+
+        /// <summary>What the last OnGUI pass drew, in order: "window <title>", labels, "[button]", "[input "<text>"]".</summary>
+        public static IReadOnlyList<string> GuiDrawn => GUI.s_Drawn.ToArray();
 
         /// <summary>Queues work from any thread; it runs on the stepping thread at the start of the next Step.</summary>
         public static void Post(Action a) { if (a != null) Engine.s_Posted.Enqueue(a); }

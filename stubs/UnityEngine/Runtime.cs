@@ -342,9 +342,10 @@ namespace UnityEngine
     /// <summary>
     /// Immediate-mode GUI draws nothing. A window calls its function; a button answers true when the
     /// player pressed a button of that text for this frame's OnGUI pass (PlayerLoop.PressGuiButton), a
-    /// text field answers what the player typed into the field after that label, or into the first
+    /// text field answers what the player typed into the field after that label, or into a window's first
     /// field before any label for the label "" (PlayerLoop.TypeGuiField);
-    /// every other call returns its input.
+    /// every other call returns its input. The pass's window titles, labels, buttons and fields are
+    /// kept (PlayerLoop.GuiDrawn).
     /// </summary>
     public static class GUI
     {
@@ -352,6 +353,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, string> s_PendingFields = new Dictionary<string, string>();
         static readonly List<string> s_Buttons = new List<string>();
         static readonly Dictionary<string, string> s_Fields = new Dictionary<string, string>();
+        internal static readonly List<string> s_Drawn = new List<string>();
         static string s_LastLabel;
 
         /// <summary>Takes the input given since the last pass; called by the engine before each OnGUI pass.</summary>
@@ -360,16 +362,19 @@ namespace UnityEngine
             s_Buttons.Clear(); s_Buttons.AddRange(s_PendingButtons); s_PendingButtons.Clear();
             s_Fields.Clear(); foreach (var kv in s_PendingFields) s_Fields[kv.Key] = kv.Value; s_PendingFields.Clear();
             s_LastLabel = null;
+            s_Drawn.Clear();
         }
 
-        internal static bool Pressed(string text) => text != null && s_Buttons.Remove(text);
-        internal static void Labelled(string text) => s_LastLabel = text;
+        internal static bool Pressed(string text) { s_Drawn.Add("[" + text + "]"); return text != null && s_Buttons.Remove(text); }
+        internal static void Labelled(string text) { s_Drawn.Add(text); s_LastLabel = text; }
         internal static string Typed(string text)
         {
             string label = s_LastLabel ?? "";
-            if (s_Fields.TryGetValue(label, out var typed)) { s_Fields.Remove(label); return typed; }
+            if (s_Fields.TryGetValue(label, out var typed)) { s_Fields.Remove(label); text = typed; }
+            s_Drawn.Add("[input \"" + text + "\"]");
             return text;
         }
+        internal static void Windowed(string title, WindowFunction func, int id) { s_Drawn.Add("window " + title); s_LastLabel = null; func?.Invoke(id); }
 
         public delegate void WindowFunction(int id);
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
@@ -382,7 +387,7 @@ namespace UnityEngine
         public static void Label(Rect position, string text) => Labelled(text);
         public static bool Button(Rect position, string text) => Pressed(text);
         public static string TextField(Rect position, string text) => Typed(text);
-        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { func?.Invoke(id); return clientRect; }
+        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { Windowed(text, func, id); return clientRect; }
     }
 
     public static class GUILayout
@@ -396,7 +401,7 @@ namespace UnityEngine
         public static string TextField(string text, params GUILayoutOption[] options) => GUI.Typed(text);
         public static string TextArea(string text, params GUILayoutOption[] options) => GUI.Typed(text);
         public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) => value;
-        public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options) { func?.Invoke(id); return screenRect; }
+        public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options) { GUI.Windowed(text, func, id); return screenRect; }
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
         public static void BeginVertical(params GUILayoutOption[] options) { }
