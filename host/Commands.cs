@@ -1,4 +1,4 @@
-// The host's typed commands: click, type, trigger, show, wait, key, gui, guitype, stopserver, quit.
+// The host's typed commands: click, type, trigger, show, wait, key, gui, guitype, stopserver, droplink, quit.
 using System;
 using System.Linq;
 using System.Text;
@@ -11,6 +11,9 @@ public static class Commands
 
     /// <summary>Stops the stand-in server (the `stopserver` command), to see the game lose its server.</summary>
     public static Action StopServer;
+
+    /// <summary>Breaks the client's links while the server keeps running (the `droplink` command), to see the game reconnect.</summary>
+    public static Action DropLinks;
 
     /// <summary>Runs one command line; false on quit.</summary>
     public static bool Run(string line)
@@ -49,13 +52,16 @@ public static class Commands
             case "stopserver":
                 StopServer();
                 break;
+            case "droplink":
+                DropLinks();
+                break;
             case "guitype":
                 // types into an OnGUI window's first text field before any label (the GM panel's input)
                 PlayerLoop.TypeGuiField("", line.Substring(parts[0].Length).Trim());
                 PlayerLoop.Run(AfterTouch);
                 break;
             default:
-                Console.WriteLine("commands: click <path> | type <path> <text> | trigger <path> | key <KeyCode> [seconds] | show [path] | gui <button text> | guitype <text> | wait <seconds> | stopserver | quit");
+                Console.WriteLine("commands: click <path> | type <path> <text> | trigger <path> | key <KeyCode> [seconds] | show [path] | gui <button text> | guitype <text> | wait <seconds> | stopserver | droplink | quit");
                 break;
         }
         return true;

@@ -15,6 +15,7 @@ public static class Program
         using (var server = GameServer.StandInServer.StartFromSettings())
         {
             Commands.StopServer = server.Dispose;
+            Commands.DropLinks = server.DropLinks;
             Scenes.Install();
             Application.LoadLevel("Login");
             PlayerLoop.Step();

@@ -198,13 +198,14 @@ public partial class GameSceneManagerImpl : GameSceneManager
     void FinishAreaInfo(bool result)
     {
         mPhase = NetPhase.NONE;
-        ZalveLor.instance.Close();
         VersionInfoDelegate callback = mAreaCallback;
         mAreaCallback = null;
         if (callback != null)
         {
             callback(result, totalAreaCount);
         }
+        // After the callback, which still sends on the area link (LoginController's GameStart event).
+        ZalveLor.instance.Close();
     }
 
     public override uint totalAreaCount

@@ -978,6 +978,8 @@ public class ReconnectController : MonoBehaviour
         StopAllCoroutines();
         Dialog.CloseReconnect();
         GameSceneManager.instance.ResotreSceneState();
+        // Done: a later loss of the link adds a new controller.
+        Destroy(this);
     }
 
     void OnDestroy()
@@ -1100,6 +1102,9 @@ public class ReconnectController : MonoBehaviour
         else if (state == DialogState.Ok)
         {
             Dialog.ShowReconnect("重连中");
+            // A new round of attempts.
+            mRetryTimes = 0;
+            StartCoroutine(ConnectGameServer());
         }
     }
 }

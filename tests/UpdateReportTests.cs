@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -45,19 +47,53 @@ public class UpdateReportTests : GameTest
     }
 
     [Fact]
-    public void LostServerIsRetriedThenThePromptOffersReconnectOrLogin()
+    public void StartWithoutNetworkAsksAgainThenTheAreaListReportsGameStart()
+    {
+        Environment.SetEnvironmentVariable("TANK_NETWORK", "NotReachable");
+        Environment.SetEnvironmentVariable("TANK_AREA_PORT", m_server.AreaPort.ToString());
+        try
+        {
+            PlayerLoop.CreatePlaceholder("Login", typeof(LoginController), typeof(StartController));
+            MessageWindow dialog = null;
+            Assert.True(PlayerLoop.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<MessageWindow>()) != null, 10f), "no network dialog");
+            Assert.StartsWith("当前无网络", dialog.Content);
+            // retried with the network back: the start goes on to the area list, whose GameStart event reaches the server
+            Environment.SetEnvironmentVariable("TANK_NETWORK", null);
+            UICamera.Notify(dialog.transform.Find("mButtonOk").gameObject, "OnClick", null);
+            Assert.True(PlayerLoop.RunUntil(() => m_server.playerEvents.Count > 0, 30f), "no play event");
+            Assert.Equal((uint)LogEventStep.GameStart, m_server.playerEvents[0].Value);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TANK_NETWORK", null);
+            Environment.SetEnvironmentVariable("TANK_AREA_PORT", null);
+        }
+    }
+
+    [Fact]
+    public void LostLinkIsRetriedAndThePromptsReconnectStartsANewRound()
     {
         PlayerLoop.CreatePlaceholder("UI Root", typeof(UIRoot), typeof(UICamera));
         GameSceneManager manager = LogIn("lost");
-        m_server.Dispose();
+        // the link breaks while the server runs: the next try logs in again
+        m_server.DropLinks();
         Assert.True(PlayerLoop.RunUntil(() => manager.SceneState == GameSceneManager.GameState.RECONNECT, 5f));
-        // five tries, each waiting 2 s and then 1.5 s for the server
+        Assert.True(PlayerLoop.RunUntil(() => manager.SceneState == GameSceneManager.GameState.GAME, 10f), "not reconnected");
+
+        // a scene server that can't be reached: five tries, each waiting 2 s and then 1.5 s, then the prompt
+        PlayerData.IPInfo address = PlayerData.instance.gameServerIP;
+        TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+        closed.Start();
+        PlayerData.instance.gameServerIP.Port = ((IPEndPoint)closed.LocalEndpoint).Port;
+        closed.Stop();
+        m_server.DropLinks();
         Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("ComfirmInTime(Clone)") != null, 30f), "no reconnect prompt");
         ComfirmWindow prompt = GameObject.Find("ComfirmInTime(Clone)").GetComponent<ComfirmWindow>();
         Assert.Contains(prompt.GetComponentsInChildren<UILabel>(), l => l.text == "断线重连");
-        // unanswered, the prompt's countdown chooses reconnect: the reconnecting sign shows
+        // reachable again; unanswered, the prompt's countdown chooses reconnect: a new round logs in
+        PlayerData.instance.gameServerIP = address;
         Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("ReconnectGame(Clone)") != null, 15f));
-        Assert.Equal(GameSceneManager.GameState.RECONNECT, manager.SceneState);
+        Assert.True(PlayerLoop.RunUntil(() => manager.SceneState == GameSceneManager.GameState.GAME && GameObject.Find("ReconnectGame(Clone)") == null, 10f), "no new round");
     }
 
     [Fact]

@@ -42,6 +42,7 @@ namespace GameServer
             {
                 playerEvents.Add(new KeyValuePair<uint, uint>(player, ((MsgLogPlayerEvent)msg).eventid));
             }
+            Debug.Log("StandInServer: play event " + (LogEventStep)((MsgLogPlayerEvent)msg).eventid + " of player " + player);
         }
     }
 }

@@ -728,6 +728,18 @@ namespace GameServer
         }
         #endregion
 
+        /// <summary>Breaks every client's link while the server keeps listening (the host's `droplink`).</summary>
+        public void DropLinks()
+        {
+            lock (m_clients)
+            {
+                foreach (TcpClient client in m_clients)
+                {
+                    client.Close();
+                }
+            }
+        }
+
         public void Dispose()
         {
             m_stopped = true;

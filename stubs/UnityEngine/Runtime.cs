@@ -27,7 +27,9 @@ namespace UnityEngine
         public static bool isEditor => false;
         public static bool isMobilePlatform => true;
         public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+        /// <summary>The setting TANK_NETWORK names the answer (NotReachable, ReachableViaCarrierDataNetwork); by default the local network.</summary>
+        public static NetworkReachability internetReachability
+            => Enum.TryParse(Environment.GetEnvironmentVariable("TANK_NETWORK"), out NetworkReachability r) ? r : NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
         public static string unityVersion => "4.6.9f1";
