@@ -147,7 +147,7 @@ public class RewardTests : GameTest
         Assert.True(PlayerLoop.RunUntil(() => LocalData.instance.GetBoolValue("New_Guide_Player"), 10f));
 
         // A rename ends quest 3, whose experience reaches level 2: the level-up popup claims the
-        // level's reward when its clip shows the award button (AnimationEvent2), once.
+        // level's reward when its clip shows the award button (AnimationEvent2), once, and goes at the clip's end.
         Func<MsgGetLevelReward> levelReward = Last<MsgGetLevelReward>();
         Func<MsgChangeName> renamed = Last<MsgChangeName>();
         ZalveLor.instance.SendMsg(new MsgChangeName() { newname = "climber2" });
@@ -158,8 +158,8 @@ public class RewardTests : GameTest
         Assert.True(PlayerLoop.RunUntil(() => (popup = UnityEngine.Object.FindObjectOfType<LevelUpAnimtiaon>()) != null, 10f), "no level-up popup");
         uint coins = PlayerData.instance.playerInfo.coinnum;
         int energy = PlayerData.instance.playerInfo.energy;
-        popup.AnimationEvent2();
         Assert.True(PlayerLoop.RunUntil(() => levelReward() != null && PlayerData.instance.playerInfo.coinnum != coins, 10f));
+        Assert.True(PlayerLoop.RunUntil(() => popup == null, 10f), "the popup stays");
         Assert.Equal(coins + StandInServer.LevelRewardCoin, PlayerData.instance.playerInfo.coinnum);
         Assert.Equal(energy + PlayerLevel.ReadConfigItem(2).RecoverEnergy, PlayerData.instance.playerInfo.energy);
         ZalveLor.instance.SendMsg(new MsgGetLevelReward());

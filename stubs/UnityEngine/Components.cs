@@ -253,12 +253,12 @@ namespace UnityEngine
             st.m_FromStart = false;
             if (ends) { st.enabled = false; if (ReferenceEquals(m_Playing, st)) m_Playing = null; }
             else if (st.time >= len && len > 0 && (mode == WrapMode.Loop || mode == WrapMode.PingPong)) { st.time %= len; st.m_FromStart = true; }
-            foreach (var e in fire) SendEvent(e);
+            foreach (var e in fire) SendEvent(m_GameObject, e);
         }
 
-        void SendEvent(AnimationEvent e)
+        internal static void SendEvent(GameObject go, AnimationEvent e)
         {
-            foreach (var c in m_GameObject.m_Components.ToArray())
+            foreach (var c in go.m_Components.ToArray())
             {
                 if (c is not MonoBehaviour mb || mb.m_Destroyed) continue;
                 var m = Engine.FindMethod(mb.GetType(), e.functionName, true, e);
@@ -276,11 +276,17 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>Keeps its parameters. Its clips' events, named by the prefab, are sent on the simulated clock (see Tick).</summary>
     public sealed class Animator : Behaviour
     {
         [NonSerialized] readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
+        // "<function> <seconds>", or "<function> <seconds> <bool parameter>": the time counted from when that parameter turns true
+        internal List<string> m_Events = new List<string>();
+        [NonSerialized] float m_Time;
+        [NonSerialized] readonly Dictionary<string, float> m_Since = new Dictionary<string, float>();
+        [NonSerialized] readonly HashSet<string> m_Sent = new HashSet<string>();
         public float speed { get; set; } = 1f;
-        public void SetBool(string name, bool value) => m_Params[name] = value;
+        public void SetBool(string name, bool value) { if (value && !GetBool(name)) m_Since[name] = m_Time; m_Params[name] = value; }
         public bool GetBool(string name) => m_Params.TryGetValue(name, out var v) && v is bool b && b;
         public void SetFloat(string name, float value) => m_Params[name] = value;
         public float GetFloat(string name) => m_Params.TryGetValue(name, out var v) && v is float f ? f : 0f;
@@ -289,6 +295,21 @@ namespace UnityEngine
         public void SetTrigger(string name) => m_Params[name] = true;
         public void ResetTrigger(string name) => m_Params.Remove(name);
         public void Play(string stateName) { }
+
+        // Sends each event once, to the scripts of this object, when its time has come.
+        internal void Tick(float dt)
+        {
+            m_Time += dt * speed;
+            foreach (var e in m_Events.ToArray())
+            {
+                var p = e.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                float from = 0f;
+                if (m_Sent.Contains(e) || (p.Length > 2 && !m_Since.TryGetValue(p[2], out from))) continue;
+                if (m_Time < from + float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture)) continue;
+                m_Sent.Add(e);
+                Animation.SendEvent(m_GameObject, new AnimationEvent { functionName = p[0] });
+            }
+        }
     }
 
     public class ParticleEmitter : Component

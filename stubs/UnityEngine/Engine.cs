@@ -716,6 +716,7 @@ namespace UnityEngine
                     if (go.IsLive)
                         foreach (var c in go.m_Components.ToArray())
                             if (c is Animation an && an.m_Enabled && !an.m_Destroyed) an.Tick(Time.s_DeltaTime);
+                            else if (c is Animator ar && ar.m_Enabled && !ar.m_Destroyed) ar.Tick(Time.s_DeltaTime);
                 CallAll("LateUpdate");
                 GUI.BeginPass();
                 CallAll("OnGUI");
