@@ -179,15 +179,22 @@ public partial class GameSceneManagerImpl
         mRewardLobbyPending = mapUrl != null && string.IsNullOrEmpty(mapUrl.failreason);
     }
 
-    /// <summary>The first lobby view after a scene login: the offline reward is shown and the guide asks for its step.</summary>
+    /// <summary>
+    /// Each lobby view shows the seven-day count (the lobby is also loaded again, after the tutorial);
+    /// the first after a scene login also shows the offline reward, and the guide asks for its step.
+    /// </summary>
     void OnRewardView(int view)
     {
-        if (!mRewardLobbyPending || view != ViewManager.MAIN_VIEW || Application.loadedLevelName != GameUtil.SCENE_MAIN)
+        if (view != ViewManager.MAIN_VIEW || Application.loadedLevelName != GameUtil.SCENE_MAIN)
+        {
+            return;
+        }
+        ShowSevenQuestCount();
+        if (!mRewardLobbyPending)
         {
             return;
         }
         mRewardLobbyPending = false;
-        ShowSevenQuestCount();
         if (mOffLineReward != null)
         {
             GameObject window = Instantiate(PrefabPool.instance.GetPrefabByKeyName("CommonUI/OffLineReward")) as GameObject;

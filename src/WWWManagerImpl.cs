@@ -15,7 +15,7 @@ public class WWWManagerImpl : WWWManager
     {
         new string[] { GameUtil.CONFIG_BUNDLE, "XML" },
         new string[] { GameUtil.SOUND_UI_ASSET, "Sounds" },
-        // the activity views (CommonActivityLoader): blank where no bundle ships
+        // the activity views (CommonActivityLoader): their prefabs
         new string[] { "activitybase", "Activity" },
         new string[] { "activity1", "Activity" },
     };
@@ -64,7 +64,7 @@ public class WWWManagerImpl : WWWManager
 
     static AssetBundle MakeBundleFromResources(string name, string folder)
     {
-        System.Type type = name == GameUtil.SOUND_UI_ASSET ? typeof(AudioClip) : typeof(TextAsset);
+        System.Type type = name == GameUtil.SOUND_UI_ASSET ? typeof(AudioClip) : typeof(Object);
         return AssetBundle.CreateFromAssets(name, Resources.LoadAll(folder, type));
     }
 

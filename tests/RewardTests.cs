@@ -196,20 +196,33 @@ public class RewardTests : GameTest
         GameObject activities = PlayerLoop.CreatePlaceholder("CommonActivity", typeof(CommonActivityBorderLogic));
         Assert.True(PlayerLoop.RunUntil(() => Made(bottom, "SevenDay") != null && Made(bottom, "SevenDay").Find("Tip").gameObject.activeSelf, 10f), "no seven-day red dot");
 
-        // Day 1's quest is done by this login: its reward is taken once; day 2's is not done.
+        // The lobby loaded again (as after the tutorial) shows the red dot too.
+        Application.LoadLevel(GameUtil.SCENE_MAIN);
+        PlayerLoop.Step();
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+        bottom = PlayerLoop.CreatePlaceholder("SlicedBottom", typeof(SlicedBottomLogicControl));
+        activities = PlayerLoop.CreatePlaceholder("CommonActivity", typeof(CommonActivityBorderLogic));
+        Assert.True(PlayerLoop.RunUntil(() => Made(bottom, "SevenDay") != null && Made(bottom, "SevenDay").Find("Tip").gameObject.activeSelf, 10f), "red dot lost");
+
+        // The bottom bar opens the activities (view 20): the seven-day view lists the quests. Day 1's
+        // is done by this login: its reward is taken once; day 2's is not done.
+        Click(Made(bottom, "SevenDay"));
+        Transform day1 = null;
+        Assert.True(PlayerLoop.RunUntil(() => (day1 = Made(activities, "Day1")) != null, 10f), "no seven-day view");
+        Assert.Equal(SevenActivityInfo.ReadConfigItem(1).Text, day1.Find("Text").GetComponent<UILabel>().text);
+        Assert.False(Made(activities, "Day2").Find("Button").gameObject.activeSelf);
+        Assert.True(Made(activities, "Tip").gameObject.activeSelf);
         Func<MsgGetSevenQuestReward> reward = Last<MsgGetSevenQuestReward>();
         uint gold = PlayerData.instance.playerInfo.goldnum;
-        ZalveLor.instance.SendMsg(new MsgGetSevenQuestReward() { type = 1 });
+        Click(day1.Find("Button"));
         Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.goldnum == gold + StandInServer.SevenQuestGold, 10f));
-        Assert.True(PlayerLoop.RunUntil(() => !Made(bottom, "SevenDay").Find("Tip").gameObject.activeSelf, 10f));
+        Assert.True(PlayerLoop.RunUntil(() => day1.Find("State").GetComponent<UILabel>().text == "已领取", 10f));
+        Assert.False(day1.Find("Button").gameObject.activeSelf);
+        Assert.True(PlayerLoop.RunUntil(() => !Made(activities, "Tip").gameObject.activeSelf, 10f));
         ZalveLor.instance.SendMsg(new MsgGetSevenQuestReward() { type = 1 });
         Assert.True(PlayerLoop.RunUntil(() => reward().result != 0, 10f));
         Assert.Equal((uint)ErrorCodes.SEVEN_QUEST_REWARDED, reward().result);
         ZalveLor.instance.SendMsg(new MsgGetSevenQuestReward() { type = 2 });
         Assert.True(PlayerLoop.RunUntil(() => reward().result == (uint)ErrorCodes.SEVEN_QUEST_NOT_DONE, 10f));
-
-        // The bottom bar opens the activities (view 20): the base view of its bundle, blank here.
-        Click(Made(bottom, "SevenDay"));
-        Assert.True(PlayerLoop.RunUntil(() => Made(activities, "ActivityBase_prefab(Clone)") != null, 10f), "no activity view");
     }
 }

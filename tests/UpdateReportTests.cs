@@ -47,25 +47,42 @@ public class UpdateReportTests : GameTest
     }
 
     [Fact]
-    public void StartWithoutNetworkAsksAgainThenTheAreaListReportsGameStart()
+    public void StartWithoutNetworkAsksToCheckAgainOrExit()
     {
         Environment.SetEnvironmentVariable("TANK_NETWORK", "NotReachable");
-        Environment.SetEnvironmentVariable("TANK_AREA_PORT", m_server.AreaPort.ToString());
         try
         {
             PlayerLoop.CreatePlaceholder("Login", typeof(LoginController), typeof(StartController));
             MessageWindow dialog = null;
             Assert.True(PlayerLoop.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<MessageWindow>()) != null, 10f), "no network dialog");
             Assert.StartsWith("当前无网络", dialog.Content);
-            // retried with the network back: the start goes on to the area list, whose GameStart event reaches the server
-            Environment.SetEnvironmentVariable("TANK_NETWORK", null);
+            // checking again with no network asks again; exit quits
             UICamera.Notify(dialog.transform.Find("mButtonOk").gameObject, "OnClick", null);
+            Assert.True(PlayerLoop.RunUntil(() => dialog == null && (dialog = UnityEngine.Object.FindObjectOfType<MessageWindow>()) != null, 10f), "not asked again");
+            UICamera.Notify(dialog.transform.Find("mButtonCancel").gameObject, "OnClick", null);
+            Assert.True(PlayerLoop.RunUntil(() => PlayerLoop.QuitRequested, 10f), "no exit");
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TANK_NETWORK", null);
+        }
+    }
+
+    [Fact]
+    public void TheAreaListReportsGameStart()
+    {
+        Environment.SetEnvironmentVariable("TANK_AREA_PORT", m_server.AreaPort.ToString());
+        try
+        {
+            LoginController login = PlayerLoop.CreatePlaceholder("Login", typeof(LoginController)).GetComponent<LoginController>();
+            PlayerLoop.Step();
+            GameSceneManager.instance.OnInit();
+            login.RequestAreaInfo();
             Assert.True(PlayerLoop.RunUntil(() => m_server.playerEvents.Count > 0, 30f), "no play event");
             Assert.Equal((uint)LogEventStep.GameStart, m_server.playerEvents[0].Value);
         }
         finally
         {
-            Environment.SetEnvironmentVariable("TANK_NETWORK", null);
             Environment.SetEnvironmentVariable("TANK_AREA_PORT", null);
         }
     }

@@ -62,6 +62,7 @@ namespace GameServer
             sceneHandlers[typeof(MsgPlayerGuideStep)] = OnPlayerGuideStep;
             m_onSceneLogin.Add(SendOffLineReward);
             sceneHandlers[typeof(MsgGetSevenQuestReward)] = OnGetSevenQuestReward;
+            sceneHandlers[typeof(MsgSevenQuestState)] = (session, msg) => session.Send(SevenQuestState(session.player));
             m_onSceneLogin.Add(session =>
             {
                 lock (m_players)
