@@ -151,9 +151,25 @@ public static class Commands
         HPBarController hp = t.GetComponent<HPBarController>();
         UISprite fill = hp == null ? null : typeof(HPBarController).GetField("mSprite", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(hp) as UISprite;
         if (fill != null) sb.Append(" [hp ").Append(fill.fillAmount.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)).Append(']');
+        MiniMapController map = t.GetComponent<MiniMapController>();
+        if (map != null) sb.Append(" [map").Append(MapMarks(map)).Append(']');
+        CenterFlag flag = t.GetComponent<CenterFlag>();
+        Color held = flag == null ? default : flag.circleTransform.GetComponent<MeshRenderer>().material.GetColor("_Color");
+        if (flag != null) sb.Append(held == GameUtil.ColorAlly ? " [base ally]" : held == GameUtil.ColorEnemy ? " [base enemy]" : " [base]");
         sb.AppendLine();
         for (int i = 0; i < t.childCount; i++)
             if (t.GetChild(i).gameObject.activeSelf) Append(sb, t.GetChild(i), depth + 1);
+    }
+
+    // the minimap's tank and base marks: their sprite and place on the map
+    static string MapMarks(MiniMapController map)
+    {
+        const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        var sb = new StringBuilder();
+        foreach (MiniMapItemData item in (BetterList<MiniMapItemData>)typeof(MiniMapController).GetField("mMapItemList", Private).GetValue(map))
+            if (item.Type == MiniMapItemType.Tank || item.Type == MiniMapItemType.Flag)
+                sb.Append(' ').Append(typeof(MiniMapItemData).GetField("mSpriteName", Private).GetValue(item)).Append(' ').Append(item.Pos.x.ToString("0")).Append(',').Append(item.Pos.y.ToString("0"));
+        return sb.ToString();
     }
 
     static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;

@@ -6,24 +6,28 @@ using UnityEngine;
 
 public static class Scenes
 {
-    // every battle map (GameUtil.SCENE_GAME_*) holds the HUD, the battle controller, the camera rig, the fire button, the sight and the joystick
+    // every battle map (GameUtil.SCENE_GAME_*) holds the HUD with its minimap, the battle controller, the camera rig, the fire
+    // button, the sight, the joystick and the team battle's base (the circle that its holder colours)
     static readonly (string root, Type[] components)[] BattleMap =
     {
         ("UI Root", new[] { typeof(UIRoot), typeof(UICamera) }),
         ("GameUI", new[] { typeof(GameUIController), typeof(GameUIBuffController) }),
+        ("GameUI/mMiniMap", new[] { typeof(MiniMapController) }),
         ("GameController", new[] { typeof(GameController) }),
         ("Main Camera", new[] { typeof(Camera), typeof(CameraSmoothFollow) }),
         ("Fire", new[] { typeof(OnFireClick) }),
         ("Sight", new[] { typeof(TankSightController) }),
         ("MoveJoystick", new[] { typeof(OzJoystick) }),
+        ("CenterFlag", new[] { typeof(CenterFlag), typeof(MeshRenderer) }),
     };
 
     // the tutorial's map: a battle map whose fire button and joystick follow the lesson, its controller (the scripted
-    // server and the move targets) and the lesson's voice
+    // server and the move targets), the lesson's voice and the spawn points of the tanks it adds
     static readonly (string root, Type[] components)[] TutorialMap =
     {
         ("UI Root", new[] { typeof(UIRoot), typeof(UICamera) }),
         ("GameUI", new[] { typeof(GameUIController) }),
+        ("GameUI/mMiniMap", new[] { typeof(MiniMapController) }),
         ("GameController", new[] { typeof(GameController) }),
         ("Main Camera", new[] { typeof(Camera), typeof(CameraSmoothFollow) }),
         ("Fire", new[] { typeof(OnFireClick), typeof(TutorialFireController) }),
@@ -31,7 +35,24 @@ public static class Scenes
         ("MoveJoystick", new[] { typeof(OzJoystick), typeof(TutorialJoystickController), typeof(BlinkController) }),
         ("TutorialSceneController", new[] { typeof(TutorialSceneController) }),
         ("TutorialAudioPlayer", new[] { typeof(TutorialAudioPlayer) }),
+        ("BornPlace", new[] { typeof(BornPlace) }),
     };
+
+    // the tutorial's spawn points by the born_place that TutorialSceneController sends (GameController.PlaceTank): 1 the
+    // player, 2 R1 ahead of it, 3 the AI tank, 4 R2 on its right; and its drop point (DropItemController.init)
+    static readonly (string place, Vector3 position)[] TutorialPlaces =
+    {
+        ("BornPlace/1", Vector3.zero), ("BornPlace/2", new Vector3(0f, 0f, 40f)),
+        ("BornPlace/3", new Vector3(0f, 0f, 100f)), ("BornPlace/4", new Vector3(40f, 0f, 0f)),
+        ("GameController/DropPlace/1", new Vector3(0f, 0f, 60f)),
+    };
+
+    // the battle maps' base, where the stand-in server counts the tanks that hold it
+    static readonly (string place, Vector3 position)[] BattlePlaces = { ("CenterFlag", new Vector3(20f, 0f, 35f)) };
+
+    // the HUD's buttons and the GameUIController method that each calls, as the scene joined them: exit (its sprite
+    // ExitIcon) and the battle's rank list
+    static readonly (string button, string method)[] HudButtons = { ("ExitIcon", "ShowExitBattleDialog"), ("ButtonRank", "ShowRankDialog") };
 
     static readonly Dictionary<string, (string root, Type[] components)[]> Roots = new Dictionary<string, (string, Type[])[]>
     {
@@ -101,10 +122,30 @@ public static class Scenes
             Debug.LogWarning("host: scene " + scene + " has no roots here");
             return;
         }
+        var built = new Dictionary<string, GameObject>();
         foreach (var (root, components) in roots)
         {
-            GameObject go = PlayerLoop.CreatePlaceholder(root, components);
+            // root/child: a component on an object under a root built before
+            string[] path = root.Split(new[] { '/' }, 2);
+            if (path.Length > 1)
+            {
+                GameObject child = built[path[0]].transform.Find(path[1]).gameObject;
+                foreach (Type t in components) child.AddComponent(t);
+                continue;
+            }
+            GameObject go = built[root] = PlayerLoop.CreatePlaceholder(root, new Type[0]);
+            // its spawn and drop points first, as the components read them when they wake
+            go.SetActive(false);
+            foreach (var (place, position) in scene == GameUtil.SCENE_TUTORIAL ? TutorialPlaces : BattlePlaces)
+                if (place == root) go.transform.position = position;
+                else if (place.StartsWith(root + "/")) go.transform.Find(place.Substring(root.Length + 1)).position = position;
+            foreach (Type t in components) go.AddComponent(t);
+            go.SetActive(true);
             if (Tags.TryGetValue(root, out var tag)) go.tag = tag;
+            GameUIController hud = go.GetComponent<GameUIController>();
+            if (hud != null)
+                foreach (var (button, method) in HudButtons)
+                    go.transform.Find(button).gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(hud, method));
         }
     }
 }

@@ -15,8 +15,8 @@ namespace GameServer
     /// drives to and fro; MsgRequestFrameSync is relayed to the dungeon's other players, and a shot
     /// (fire = 1) at a living tank within reach takes the shooter's tank Damage from the target's HP;
     /// MsgRequestLeaveDungeon takes the player out. The match ends when one tank is left alive or
-    /// the time runs out: each player gets its totals and coins (damage dealt times its tank's
-    /// MoneyIncRate, TankBaseInfo) in MsgNotifyDungeonPlayerInfo, then MsgNotifyRankList and
+    /// the time runs out: each player gets its totals, coins (damage dealt times its tank's
+    /// MoneyIncRate, TankBaseInfo) and experience (a tank destroyed, one; levels as a quest's) in MsgNotifyDungeonPlayerInfo, then MsgNotifyRankList and
     /// MsgNotifyGameOver (1 won, 2 lost). MsgRequestFindDungeon finds the dungeon a player is in,
     /// which MsgRequestEnterDungeon.view_dungeonid then watches. A garage test drive (battle type 3)
     /// is a dungeon of its own with the asked tank (prac_tanktype), for no fuel and no reward. A team
@@ -610,6 +610,7 @@ namespace GameServer
                     me.exp = me.add_score;
                     player.info.coinnum += me.add_coin;
                     player.info.score += (int)me.add_score;
+                    AddExp(player, (int)me.exp);
                 }
                 try
                 {
