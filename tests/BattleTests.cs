@@ -37,13 +37,15 @@ public class BattleTests : GameTest, IDisposable
         else if (scene == GameUtil.SCENE_GAME_0)
         {
             PlayerLoop.CreatePlaceholder("UI Root", typeof(UIRoot));
-            PlayerLoop.CreatePlaceholder("GameUI", typeof(GameUIController), typeof(GameUIBuffController));
+            GameObject hud = PlayerLoop.CreatePlaceholder("GameUI", typeof(GameUIController), typeof(GameUIBuffController));
+            // as the host joins them: the HUD's exit and rank buttons, the minimap on GameUIController.mMiniMap
+            hud.transform.Find("ExitIcon").gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(hud.GetComponent<GameUIController>(), "ShowExitBattleDialog"));
+            hud.transform.Find("ButtonRank").gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(hud.GetComponent<GameUIController>(), "ShowRankDialog"));
+            hud.transform.Find("mMiniMap").gameObject.AddComponent<MiniMapController>();
             PlayerLoop.CreatePlaceholder("GameController", typeof(GameController));
             PlayerLoop.CreatePlaceholder("Main Camera", typeof(Camera), typeof(CameraSmoothFollow));
-            // the minimap, which the map holds under the HUD (GameUIController.mMiniMap)
-            PlayerLoop.CreatePlaceholder("MiniMap", typeof(MeshFilter), typeof(MeshRenderer), typeof(UIAtlas), typeof(MiniMapController));
-            // the base's circle, which the map holds under CenterFlag
-            PlayerLoop.CreatePlaceholder("CenterFlag", typeof(CenterFlag)).GetComponent<CenterFlag>().circleTransform.gameObject.AddComponent<MeshRenderer>();
+            // the base, its circle on itself, where the stand-in server counts the tanks in it
+            PlayerLoop.CreatePlaceholder("CenterFlag", typeof(CenterFlag), typeof(MeshRenderer)).transform.position = new Vector3(20f, 0f, 35f);
             PlayerLoop.CreatePlaceholder("Fire", typeof(OnFireClick));
             PlayerLoop.CreatePlaceholder("Sight", typeof(TankSightController));
         }
@@ -152,12 +154,19 @@ public class BattleTests : GameTest, IDisposable
     {
         EnterMelee("fighter");
         uint coins = PlayerData.instance.playerInfo.coinnum;
+        // one experience short of level 2: the battle's experience raises the level, and the level-up popup shows
+        TestGame.ReadTables();
+        m_server.SessionOf(PlayerData.instance.playerId).player.info.experience = PlayerLevel.ReadConfigItem(1).UpgrateExp - 1;
         int shots = (StartTank().MaxHp + StartTank().Damage - 1) / StartTank().Damage;
         for (int i = 0; i < shots; i++)
         {
+            PlayerLoop.Run(i > 0 ? StartTank().ReloadCd / 1000f + 0.2f : 0f);
             Fire();
-            PlayerLoop.Run(StartTank().ReloadCd / 1000f + 0.2f);
         }
+        // (the popup shows until the result dialog closes it)
+        Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.level == 2, 30f), "no level-up");
+        Assert.Equal(0d, PlayerData.instance.playerInfo.experience);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<LevelUpAnimtiaon>());
         // the result dialog comes 3 s after the game over; closing it leaves the dungeon
         Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("GameOverDialogPfb(Clone)") != null, 30f), "no game over");
         Transform ok = GameObject.Find("GameOverDialogPfb(Clone)").transform.Find("mButtonOk");
@@ -249,9 +258,22 @@ public class BattleTests : GameTest, IDisposable
     public void TheMinimapDrawsEachTankOfTheBattle()
     {
         EnterMelee("mapper");
-        Mesh mesh = GameObject.Find("MiniMap").GetComponent<MeshFilter>().mesh;
+        Mesh mesh = GameObject.Find("GameUI").transform.Find("mMiniMap").GetComponent<MeshFilter>().mesh;
         // one quad each: the paper, the four compass marks and the two tanks
         Assert.True(PlayerLoop.RunUntil(() => mesh.vertices.Length == 4 * 7, 10f), "tanks not drawn");
+    }
+
+    [Fact]
+    public void TheRankButtonShowsTheBattlesRankListUntilItIsPressedAgain()
+    {
+        EnterMelee("ranked");
+        UIButton rank = GameObject.Find("GameUI").transform.Find("ButtonRank").GetComponent<UIButton>();
+        rank.OnClick();
+        PlayerLoop.Run(0.5f);
+        Assert.NotNull(GameObject.Find("RankDialogPfb(Clone)"));
+        rank.OnClick();
+        PlayerLoop.Run(0.5f);
+        Assert.Null(GameObject.Find("RankDialogPfb(Clone)"));
     }
 
     [Fact]
@@ -285,10 +307,24 @@ public class BattleTests : GameTest, IDisposable
     public void LeavingABattleGoesBackToTheLobbyWithoutAResult()
     {
         EnterMelee("fighter");
-        GameObject.Find("GameUI").GetComponent<GameUIController>().ShowExitBattleDialog();
+        // the exit button asks; Cancel opens the in-battle settings in place of the minimap, the button closes them
+        Transform hud = GameObject.Find("GameUI").transform;
+        UIButton exit = hud.Find("ExitIcon").GetComponent<UIButton>();
+        exit.OnClick();
         PlayerLoop.Run(0.5f);
-        Transform ok = GameObject.Find("ExitBattleDialogPfb(Clone)").transform.Find("mButtonOk");
-        UIEventListener.Get(ok.gameObject).onClick(ok.gameObject);
+        Click(GameObject.Find("ExitBattleDialogPfb(Clone)").transform.Find("mButtonCancel"));
+        PlayerLoop.Run(0.5f);
+        Assert.True(hud.Find("SettingRoot/SettingDynamic2(Clone)").gameObject.activeSelf);
+        Assert.False(hud.Find("mMiniMap").gameObject.activeSelf);
+        Assert.Equal("fanhuijixu", hud.Find("ExitIcon").GetComponent<UISprite>().spriteName);
+        exit.OnClick();
+        Assert.False(hud.Find("SettingRoot/SettingDynamic2(Clone)").gameObject.activeSelf);
+        Assert.True(hud.Find("mMiniMap").gameObject.activeSelf);
+        Assert.Null(GameObject.Find("ExitBattleDialogPfb(Clone)"));
+
+        exit.OnClick();
+        PlayerLoop.Run(0.5f);
+        Click(GameObject.Find("ExitBattleDialogPfb(Clone)").transform.Find("mButtonOk"));
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN && ViewManager.instance.ViewState == ViewManager.MAIN_VIEW, 60f), "not back");
         Assert.Equal(BattleType.NONE, DungeonManager.instance.BattleType);
 

@@ -38,6 +38,11 @@ public class TutorialTests : GameTest, IDisposable
         if (scene == GameUtil.SCENE_TUTORIAL)
         {
             PlayerLoop.CreatePlaceholder("TutorialSceneController", typeof(TutorialSceneController));
+            // the spawn points apart: the player, R1 ahead of it, the AI tank further, R2 on the player's right
+            Transform places = PlayerLoop.CreatePlaceholder("BornPlace", typeof(BornPlace)).transform;
+            places.Find("2").position = new Vector3(0f, 0f, 40f);
+            places.Find("3").position = new Vector3(0f, 0f, 100f);
+            places.Find("4").position = new Vector3(40f, 0f, 0f);
         }
     }
 
@@ -52,12 +57,13 @@ public class TutorialTests : GameTest, IDisposable
         UIEventListener.Get(go).onClick(go);
     }
 
-    // what the fire button sends when the sight holds that tank
+    // the player's tank turns to that tank and fires: the sight takes the tank that the gun faces; then the gun reloads
     static void Shoot(uint target)
     {
-        MsgRequestFrameSync sync = new MsgRequestFrameSync();
-        sync.data.Add(new PlayerFrameSyncInfo() { fire = 1, targetid = target });
-        ZalveLor.instance.SendMsg(sync);
+        Transform me = GameController.instance.FindMainRole().transform;
+        me.forward = GameController.instance.FindTankObject(target).transform.position - me.position;
+        GameObject.Find("Fire").GetComponent<OnFireClick>().OnClick();
+        PlayerLoop.Run(3f);
     }
 
     [Fact]
@@ -86,7 +92,9 @@ public class TutorialTests : GameTest, IDisposable
         Assert.True(PlayerLoop.RunUntil(() => GameController.instance.FindTankObject(101) == null, 10f), "the second tank stays");
         Assert.Equal(150, DungeonManager.instance.GetPlayer(100).hp);
         Shoot(100);
-        // its coin, dropped where it was hit, is picked up; then the plane and the AI tank come
+        // its coin drops where it was hit; driven over, it is picked up; then the plane and the AI tank come
+        Assert.True(PlayerLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<DropItemController>().DropItems.Count == 1, 10f), "no coin");
+        GameController.instance.FindMainRole().transform.position = UnityEngine.Object.FindObjectOfType<DropItemController>().DropItems[0].transform.position;
         Assert.True(PlayerLoop.RunUntil(() => GameController.instance.FindTankObject(200) != null, 60f), "no AI tank " + State + " " + (GameController.instance.FindTankObject(100) != null) + " " + UnityEngine.Object.FindObjectOfType<DropItemController>().DropItems.Count + " " + GameController.instance.FindMainRole().transform.position);
         Assert.True(State == TutorialManager.TutorialState.AirPlane);
         Shoot(200);
