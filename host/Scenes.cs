@@ -1,5 +1,6 @@
 // The scenes as the engine would load them: for each scene name that src loads, the root objects and
-// the component types they carry (a scene has no file here; the rest of each root is a placeholder).
+// the component types they (or a named object under them) carry, the places of the map's points and the
+// HUD's buttons joined to their methods (a scene has no file here; the rest of each root is a placeholder).
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -16,7 +16,8 @@ namespace GameServer
     /// (fire = 1) at a living tank within reach takes the shooter's tank Damage from the target's HP;
     /// MsgRequestLeaveDungeon takes the player out. The match ends when one tank is left alive or
     /// the time runs out: each player gets its totals, coins (damage dealt times its tank's
-    /// MoneyIncRate, TankBaseInfo) and experience (a tank destroyed, one; levels as a quest's) in MsgNotifyDungeonPlayerInfo, then MsgNotifyRankList and
+    /// MoneyIncRate, TankBaseInfo) and experience (one a tank destroyed, which levels the player up
+    /// as a quest's does) in MsgNotifyDungeonPlayerInfo, then MsgNotifyRankList and
     /// MsgNotifyGameOver (1 won, 2 lost). MsgRequestFindDungeon finds the dungeon a player is in,
     /// which MsgRequestEnterDungeon.view_dungeonid then watches. A garage test drive (battle type 3)
     /// is a dungeon of its own with the asked tank (prac_tanktype), for no fuel and no reward. A team
