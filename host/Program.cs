@@ -1,5 +1,6 @@
-// The example that does Unity's part: starts the stand-in server on loopback, loads the "Login" scene
-// as the engine would, runs the player loop, and reads typed commands that stand for the player's touches.
+// The example that does Unity's part: starts the stand-in server on loopback (unless TANK_JOIN_SERVER=1:
+// then it joins the one another host run started on the same ports), loads the "Login" scene as the engine would,
+// runs the player loop, and reads typed commands that stand for the player's touches.
 using System;
 using System.Globalization;
 using System.Text;
@@ -12,9 +13,10 @@ public static class Program
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Console.OutputEncoding = Encoding.UTF8;
-        using (var server = GameServer.StandInServer.StartFromSettings())
+        bool join = Environment.GetEnvironmentVariable("TANK_JOIN_SERVER") == "1";
+        using (var server = join ? null : GameServer.StandInServer.StartFromSettings())
         {
-            Commands.StopServer = server.Dispose;
+            Commands.StopServer = join ? () => Console.WriteLine("the server is the other host's") : server.Dispose;
             Scenes.Install();
             Application.LoadLevel("Login");
             PlayerLoop.Step();

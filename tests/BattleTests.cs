@@ -1,8 +1,6 @@
 using System;
-using System.Net.Sockets;
 using game_common.net_msg;
 using GameServer;
-using ProtoBuf.Net;
 using UnityEngine;
 using Xunit;
 
@@ -113,10 +111,10 @@ public class BattleTests : GameTest, IDisposable
     {
         EnterMelee("fighter");
         uint me = PlayerData.instance.playerId;
-        using (RawClient other = new RawClient(m_server, "other"))
+        using (OtherClient other = new OtherClient(m_server, "other"))
         {
             other.Send(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.MELEE });
-            other.Read<MsgResponseEnterDungeon>(m => true);
+            other.Read<MsgResponseEnterDungeon>();
             Assert.True(PlayerLoop.RunUntil(() => GameController.instance.mMapTank.Count == 3, 30f));
 
             // W drives the tank forward (+z) at its SpeedMove; the other player gets the frames.
@@ -304,7 +302,7 @@ public class BattleTests : GameTest, IDisposable
     [Fact]
     public void AFriendsBattleIsWatchedFromItsTank()
     {
-        using (RawClient friend = new RawClient(m_server, "friend"))
+        using (OtherClient friend = new OtherClient(m_server, "friend"))
         {
             friend.Send(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.MELEE });
             friend.Read<MsgResponseEnterDungeon>(m => m.dungeonid != 0);
@@ -340,7 +338,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     /// <summary>Checks the friend's row in the team view and invites it; the friend accepts.</summary>
-    static void InviteAndAccept(Transform selector, RawClient mate)
+    static void InviteAndAccept(Transform selector, OtherClient mate)
     {
         Transform row = selector.Find("TeamView/InviteGrid/InviteRow0");
         Assert.NotNull(row);
@@ -348,7 +346,7 @@ public class BattleTests : GameTest, IDisposable
         PlayerLoop.Run(0.2f);
         row.Find("ToggleSelect").GetComponent<UIToggle>().OnClick();
         Click(selector.Find("TeamView/ButtonInviteTeamer"));
-        MsgNotifyInviteTeamMember invite = mate.Read<MsgNotifyInviteTeamMember>(m => true);
+        MsgNotifyInviteTeamMember invite = mate.Read<MsgNotifyInviteTeamMember>();
         Assert.Equal(PlayerData.instance.playerId, invite.host_id);
         mate.Send(new MsgRequestAnswerInviteTeamMember() { host_id = invite.host_id, answer = 1 });
         Assert.True(PlayerLoop.RunUntil(() => FriendsManager.instance.BatterTeamerList.size == 2, 30f), "no team");
@@ -357,7 +355,7 @@ public class BattleTests : GameTest, IDisposable
     [Fact]
     public void AnInvitedFriendJoinsTheTeamIsKickedAndTheTeamEntersTogether()
     {
-        using (RawClient mate = new RawClient(m_server, "mate"))
+        using (OtherClient mate = new OtherClient(m_server, "mate"))
         {
             new ManagerBootstrap();
             LogIn("leader");
@@ -375,7 +373,7 @@ public class BattleTests : GameTest, IDisposable
 
             // the leader clicks the member's slot: it is kicked out
             selector.Find("TeamView/Teamer1").GetComponent<UIButton>().OnClick();
-            mate.Read<MsgNotifyKickTeamMember>(m => true);
+            mate.Read<MsgNotifyKickTeamMember>();
             Assert.True(PlayerLoop.RunUntil(() => FriendsManager.instance.BatterTeamerList.size == 0, 30f), "still a team");
             Assert.Equal("--", selector.Find("TeamView/Teamer1/UserName").GetComponent<UILabel>().text);
 
@@ -383,7 +381,7 @@ public class BattleTests : GameTest, IDisposable
             PlayerLoop.Run(61f);
             InviteAndAccept(selector, mate);
             Click(selector.Find("TeamView/ButtonEnterDungeon"));
-            MsgNotifyInviteEnterDungeon follow = mate.Read<MsgNotifyInviteEnterDungeon>(m => true);
+            MsgNotifyInviteEnterDungeon follow = mate.Read<MsgNotifyInviteEnterDungeon>();
             mate.Send(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.TEAM, invite_dungeonid = follow.dungeonid });
             Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 3, 60f), "not in together");
             Assert.Equal(BattleType.TEAM, DungeonManager.instance.BattleType);
@@ -415,65 +413,5 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(0u, PlayerData.instance.playerInfo.goldnum);
         Assert.Equal(cap.ToString(), selector.Find("Normalview/FuleNum").GetComponent<UILabel>().text);
         Assert.Null(GameController.instance);
-    }
-
-    /// <summary>A client on the raw protocol: a player of its own in the scene server.</summary>
-    sealed class RawClient : IDisposable
-    {
-        readonly TcpClient mScene;
-        readonly NetworkStream mStream;
-        readonly MsgFactory mFactory = new MsgFactory();
-        public readonly uint Id;
-
-        public RawClient(StandInServer server, string account)
-        {
-            SelvaVik.Common.OzFactoryRegistor.Register(mFactory);
-            uint id, code;
-            using (TcpClient login = new TcpClient("127.0.0.1", server.LoginPort))
-            {
-                NetworkStream stream = login.GetStream();
-                stream.ReadTimeout = 5000;
-                Connector.WriteFrame(stream, new MsgRequestLogin() { suid = account });
-                MsgResponseLogin response = Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, mFactory));
-                Id = id = response.playerid;
-                code = response.verifycode;
-                Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = account });
-                Connector.ReadMsg(stream, mFactory);
-            }
-            mScene = new TcpClient("127.0.0.1", server.ScenePort);
-            mStream = mScene.GetStream();
-            mStream.ReadTimeout = 5000;
-            Send(new MsgSceneLogin() { playerid = id, verifycode = code });
-            Read<MsgMapURL>(m => true);
-        }
-
-        public void Send(Msg msg)
-        {
-            Connector.WriteFrame(mStream, msg);
-        }
-
-        /// <summary>The first message of that type that matches; the game runs meanwhile.</summary>
-        public T Read<T>(Predicate<T> match) where T : Msg
-        {
-            DateTime until = DateTime.UtcNow.AddSeconds(20);
-            while (DateTime.UtcNow < until)
-            {
-                PlayerLoop.Step();
-                while (mStream.DataAvailable)
-                {
-                    T msg = Connector.ReadMsg(mStream, mFactory) as T;
-                    if (msg != null && match(msg))
-                    {
-                        return msg;
-                    }
-                }
-            }
-            throw new TimeoutException(typeof(T).Name);
-        }
-
-        public void Dispose()
-        {
-            mScene.Close();
-        }
     }
 }

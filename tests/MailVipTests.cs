@@ -1,16 +1,15 @@
 using System.Linq;
-using System.Net.Sockets;
 using game_common;
 using game_common.net_msg;
 using GameServer;
-using ProtoBuf.Net;
 using SelvaVik.Client;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Mail (J22: the top bar's mailbox), VIP (J23: VIPBorderLogicControl with VIPDynamicLogic) and red
-/// packets (J24: RedBreadUpdater/RedBreadManager) through the real classes, the stand-in server on loopback.
+/// Mail (J22: the top bar's mailbox, its claim shown in the award popup, Dialog.ShowCommonAward) and VIP
+/// (J23: VIPBorderLogicControl with VIPDynamicLogic) through the real classes, the stand-in server on loopback;
+/// red packets (J24) are taken from the chat (SocialTests).
 /// </summary>
 [Collection("PlayerLoop")]
 public class MailVipTests : GameTest
@@ -30,15 +29,6 @@ public class MailVipTests : GameTest
         PlayerLoop.Run(0.2f);
     }
 
-    /// <summary>The next message of that type on a raw client's stream.</summary>
-    static T Read<T>(NetworkStream stream, MsgFactory factory) where T : Msg
-    {
-        for (Msg msg = Connector.ReadMsg(stream, factory); ; msg = Connector.ReadMsg(stream, factory))
-        {
-            if (msg is T) return (T)msg;
-        }
-    }
-
     [Fact]
     public void WelcomeMailRewardIsClaimedOnce()
     {
@@ -56,6 +46,15 @@ public class MailVipTests : GameTest
         held += StandInServer.MailContent.WelcomeItemNum;
         Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.HasBagItemNum(StandInServer.MailContent.WelcomeItemId) == held, 10f), "not in the bag");
         Assert.False(Child(info, "Mail").activeSelf);
+
+        // The award popup shows the attachment, then hides.
+        CommonAward award = null;
+        Assert.True(PlayerLoop.RunUntil(() => (award = Object.FindObjectOfType<CommonAward>()) != null, 10f), "no award popup");
+        Assert.True(PlayerLoop.RunUntil(() => !award.gameObject.activeSelf, 5f), "popup not hidden");
+        Assert.Equal("+" + StandInServer.MailContent.WelcomeItemNum, Child(award.gameObject, "ItemNum").GetComponent<UILabel>().text);
+        TestGame.ReadTables();
+        string icon = ConsumeItemConfig.ReadConfigItem(StandInServer.MailContent.WelcomeItemId).ItemIcon;
+        Assert.Equal("Icon/" + icon, Child(award.gameObject, "ItemIcon").GetComponent<UISprite>().spriteName);
 
         // A second claim of the same mail gives nothing.
         StandInServer.Player player = m_server.PlayerById(PlayerData.instance.playerId);
@@ -109,48 +108,5 @@ public class MailVipTests : GameTest
         Assert.Equal(400u, PlayerData.instance.playerInfo.goldnum);
         Assert.Equal("30/60", Child(vip, "Exp").GetComponent<UILabel>().text);
         Assert.Contains("BurnEnergyTimes 1", Child(vip, "Times").GetComponent<UILabel>().text);
-    }
-
-    [Fact]
-    public void RedPacketShareIsTakenOnceByAnotherPlayer()
-    {
-        // The sender, another client: VIP after one pour, sends a packet and has fewer diamonds.
-        MsgFactory factory = new MsgFactory();
-        SelvaVik.Common.OzFactoryRegistor.Register(factory);
-        using TcpClient login = new TcpClient("127.0.0.1", m_server.LoginPort);
-        NetworkStream stream = login.GetStream();
-        stream.ReadTimeout = 5000;
-        Connector.WriteFrame(stream, new MsgRequestLogin() { suid = "rich" });
-        MsgResponseLogin account = Read<MsgResponseLogin>(stream, factory);
-        Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = "rich" });
-        Read<MsgResponseCreatePlayer>(stream, factory);
-        using TcpClient scene = new TcpClient("127.0.0.1", m_server.ScenePort);
-        stream = scene.GetStream();
-        stream.ReadTimeout = 5000;
-        Connector.WriteFrame(stream, new MsgSceneLogin() { playerid = account.playerid, verifycode = account.verifycode });
-        Read<MsgMapURL>(stream, factory);
-        Connector.WriteFrame(stream, new MsgEnergyPourInto());
-        Assert.Equal(0u, Read<MsgEnergyPourInto>(stream, factory).result);
-        Connector.WriteFrame(stream, new MsgSendRedBread());
-        Assert.Equal(0u, Read<MsgSendRedBread>(stream, factory).result);
-        Assert.Equal(StandInServer.InitialPlayer.Gold - StandInServer.RedBreadGold, Read<MsgUpdatePlayer>(stream, factory).playerinfo.goldnum);
-
-        // The taker gets one share; the sender hears who took it.
-        LogIn("taker");
-        uint share = StandInServer.RedBreadGold / StandInServer.RedBreadShares;
-        RedBreadUpdater.instance.RecvRedBread((int)account.playerid);
-        Assert.True(PlayerLoop.RunUntil(() => RedBreadManager.instance.RecvNum == 1 && PlayerData.instance.playerInfo.goldnum == StandInServer.InitialPlayer.Gold + share, 10f), "no share");
-        MsgSendRedBreadRecved taken = Read<MsgSendRedBreadRecved>(stream, factory);
-        Assert.Equal(PlayerData.instance.playerId, taken.data.playerid);
-        Assert.Equal(share, taken.data.gold);
-
-        // A second take from the same packet is refused.
-        uint result = uint.MaxValue;
-        ZalveLor.instance.AddOrRemoveListener<MsgRecvRedBread>((m, t) => result = ((MsgRecvRedBread)m).result, true);
-        RedBreadUpdater.instance.RecvRedBread((int)account.playerid);
-        Assert.True(PlayerLoop.RunUntil(() => result != uint.MaxValue, 10f));
-        Assert.Equal((uint)ErrorCodes.RED_BREAD_TAKEN, result);
-        Assert.Equal(1, RedBreadManager.instance.RecvNum);
-        Assert.Equal(StandInServer.InitialPlayer.Gold + share, PlayerData.instance.playerInfo.goldnum);
     }
 }

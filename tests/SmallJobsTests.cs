@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The small jobs (J28): the award popup (Dialog.ShowCommonAward), a notice's link (UIURLTriger), the
+/// The small jobs (J28; the award popup is tried with the mail claim in MailVipTests): a notice's link (UIURLTriger), the
 /// top bar's fuel (UIEnergyProgress) and the shop's tooltips, through the real classes.
 /// </summary>
 [Collection("PlayerLoop")]
@@ -24,32 +24,6 @@ public class SmallJobsTests : GameTest
     static GameObject Child(GameObject root, string name)
     {
         return root.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
-    }
-
-    static void Tap(GameObject go)
-    {
-        UIEventListener listener = go.GetComponent<UIEventListener>();
-        if (listener != null && listener.onClick != null) listener.onClick(go);
-        UIButton button = go.GetComponent<UIButton>();
-        if (button != null) EventDelegate.Execute(button.onClick);
-        PlayerLoop.Run(0.2f);
-    }
-
-    [Fact]
-    public void ClaimedMailShowsItsAttachmentInTheAwardPopupWhichHidesAfterIt()
-    {
-        GameObject info = LogInToLobby();
-        Assert.True(PlayerLoop.RunUntil(() => Child(info, "MailNum").GetComponent<UILabel>().text == "1", 10f), "no mail");
-        Tap(Child(info, "Mail"));
-        Tap(Child(Object.FindObjectOfType<MailContentItem>().gameObject, "Recieve"));
-
-        CommonAward award = null;
-        Assert.True(PlayerLoop.RunUntil(() => (award = Object.FindObjectOfType<CommonAward>()) != null, 10f), "no award popup");
-        Assert.True(PlayerLoop.RunUntil(() => !award.gameObject.activeSelf, 5f), "popup not hidden");
-        Assert.Equal("+" + StandInServer.MailContent.WelcomeItemNum, Child(award.gameObject, "ItemNum").GetComponent<UILabel>().text);
-        string icon = ConsumeItemConfig.ReadConfigItem(StandInServer.MailContent.WelcomeItemId).ItemIcon;
-        Assert.Equal("Icon/" + icon, Child(award.gameObject, "ItemIcon").GetComponent<UISprite>().spriteName);
-        Assert.False(award.IsShow);
     }
 
     [Fact]

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Sockets;
 using game_common.net_msg;
-using ProtoBuf.Net;
 using UnityEngine;
 using Xunit;
 
@@ -15,63 +13,6 @@ using Xunit;
 [Collection("PlayerLoop")]
 public class SocialTests : GameTest
 {
-    /// <summary>Another player in the game: logged in through the login server and the scene server.</summary>
-    sealed class OtherClient : IDisposable
-    {
-        readonly TcpClient m_scene;
-        readonly MsgFactory m_factory = new MsgFactory();
-        public readonly uint id;
-
-        public OtherClient(GameTest test, int loginPort, int scenePort, string account)
-        {
-            SelvaVik.Common.OzFactoryRegistor.Register(m_factory);
-            m_factory.RegCreator<MsgChat>();
-            uint verify;
-            using (TcpClient login = new TcpClient("127.0.0.1", loginPort))
-            {
-                NetworkStream stream = login.GetStream();
-                Connector.WriteFrame(stream, new MsgRequestLogin() { suid = account });
-                MsgResponseLogin response = (MsgResponseLogin)Connector.ReadMsg(stream, m_factory);
-                Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = account });
-                Connector.ReadMsg(stream, m_factory);
-                id = response.playerid;
-                verify = response.verifycode;
-            }
-            m_scene = new TcpClient("127.0.0.1", scenePort);
-            m_scene.GetStream().ReadTimeout = 5000;
-            Send(new MsgSceneLogin() { playerid = id, verifycode = verify });
-            Next<MsgMapURL>();
-        }
-
-        public void Send(Msg msg)
-        {
-            Connector.WriteFrame(m_scene.GetStream(), msg);
-        }
-
-        /// <summary>The next message of that type, skipping others.</summary>
-        public T Next<T>() where T : Msg
-        {
-            for (;;)
-            {
-                Msg msg = Connector.ReadMsg(m_scene.GetStream(), m_factory);
-                if (msg is T t)
-                {
-                    return t;
-                }
-            }
-        }
-
-        public void Dispose()
-        {
-            m_scene.Close();
-        }
-    }
-
-    OtherClient LogInOther(string account)
-    {
-        return new OtherClient(this, m_server.LoginPort, m_server.ScenePort, account);
-    }
-
     /// <summary>Logs in as the program does it, with ManagerBootstrap starting friends and chat at GAME.</summary>
     void LogInWithManagers(string account)
     {
@@ -81,50 +22,9 @@ public class SocialTests : GameTest
     }
 
     [Fact]
-    public void FriendsAreRecommendedAddedToldBlacklistedAndRemoved()
-    {
-        using (OtherClient rival = LogInOther("rival"))
-        {
-            LogInWithManagers("tester");
-            FriendsManager friends = FriendsManager.instance;
-            Assert.IsType<FriendsManagerImpl>(friends);
-
-            FriendsManager.OnRequestRecommendFriends();
-            Assert.True(PlayerLoop.RunUntil(() => friends.Foundlists.Any(f => f.playerid == rival.id), 10f), "not recommended");
-
-            FriendsManager.OnRequestAddFriend(rival.id);
-            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f), "not added");
-            Assert.Equal("tester", rival.Next<MsgNotifyFollowed>().summary.name);
-            Assert.True(PlayerLoop.RunUntil(() => friends.GetFriendSummary(rival.id) != null, 10f));
-            Assert.Equal("rival", friends.GetFriendSummary(rival.id).name);
-            Assert.Empty(friends.Foundlists);
-
-            // refused: oneself is no friend
-            FriendsManager.OnRequestAddFriend(PlayerData.instance.playerId);
-            PlayerLoop.Run(1f);
-            Assert.Single(friends.Follows);
-
-            FriendsManager.OnRequestAddBlacklist(rival.id);
-            Assert.True(PlayerLoop.RunUntil(() => friends.IsBlackList(rival.id) != null, 10f), "not blacklisted");
-            Assert.Null(friends.IsFollow(rival.id));
-            FriendsManager.OnRequestRemoveBlacklist(rival.id);
-            Assert.True(PlayerLoop.RunUntil(() => friends.Blacklists.Length == 0, 10f));
-
-            // the lists are the server's: a new start reads them back
-            FriendsManager.OnRequestAddFriend(rival.id);
-            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f));
-            friends.Reset();
-            friends.OnInit();
-            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f), "list not from the server");
-            FriendsManager.OnRequestRemoveFriend(rival.id);
-            Assert.True(PlayerLoop.RunUntil(() => friends.Follows.Length == 0, 10f), "not removed");
-        }
-    }
-
-    [Fact]
     public void ChatIsRelayedByChannelAndTheGmPanelSendsTypedCommands()
     {
-        using (OtherClient rival = LogInOther("rival"))
+        using (OtherClient rival = new OtherClient(m_server, "rival"))
         {
             LogInWithManagers("tester");
             List<MsgChat> received = new List<MsgChat>();
@@ -139,8 +39,8 @@ public class SocialTests : GameTest
 
                 rival.Send(new MsgChat() { chatdata = "psst", friend_id = (int)PlayerData.instance.playerId });
                 Assert.True(PlayerLoop.RunUntil(() => received.Count > 1, 10f), "private line not relayed");
-                Assert.Equal("psst", ChatManager.instance.GetCachePrivateList(rival.id)[0].chatdata);
-                Assert.Equal(1u, FriendsManager.instance.RecentlyNotifyCount(rival.id));
+                Assert.Equal("psst", ChatManager.instance.GetCachePrivateList(rival.Id)[0].chatdata);
+                Assert.Equal(1u, FriendsManager.instance.RecentlyNotifyCount(rival.Id));
 
                 // the GM panel: the Delete key opens it; an empty line is refused, a typed one sent
                 PlayerLoop.PressKey(KeyCode.Delete);
@@ -179,7 +79,7 @@ public class SocialTests : GameTest
     [Fact]
     public void LegionIsCreatedFromLevelTenJoinedAndItsMembersAppointedAndPutOut()
     {
-        using (OtherClient rival = LogInOther("rival"))
+        using (OtherClient rival = new OtherClient(m_server, "rival"))
         {
             LogInWithManagers("tester");
             Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
@@ -208,9 +108,16 @@ public class SocialTests : GameTest
             Assert.Equal("Iron", PlayerData.instance.playerInfo.guild_name);
             Assert.Equal("Iron", Active("GuildName").GetComponent<UILabel>().text);
 
+            // the leader edits the notice: the editor's second tap sends it
+            Click("Editable");
+            Active("NoticeInput").GetComponent<UIInput>().value = "all to the front line";
+            Click("Editable");
+            Assert.True(PlayerLoop.RunUntil(() => LocalGuildInfo.instance.LocalGuildData.info == "all to the front line", 10f), "notice not set");
+            Assert.Equal("all to the front line", Active("NoticeContent").GetComponent<UILabel>().text);
+
             // another player joins: the legion shows two members
             rival.Send(new MsgRequestJoinGuild() { name = "Iron" });
-            Assert.Equal("", rival.Next<MsgResponseJoinGuild>().fail_reason);
+            Assert.Equal("", rival.Read<MsgResponseJoinGuild>().fail_reason);
             Assert.True(PlayerLoop.RunUntil(() => Active("Member1") != null, 10f), "member not shown");
             rival.Send(new MsgChat() { chatdata = "for Iron", chattype = ChatManagerImpl.CHAT_LEGION });
             Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheLegionList().size == 1, 10f), "legion line not relayed");
@@ -224,11 +131,24 @@ public class SocialTests : GameTest
             Click("mButtonOk");
             Assert.True(PlayerLoop.RunUntil(() => LocalGuildInfo.instance.LocalGuildData.member.Count == 1, 10f), "not put out");
             rival.Send(new MsgRequestJoinGuild() { name = "Iron" });
-            Assert.Contains("等待", rival.Next<MsgResponseJoinGuild>().fail_reason);
+            Assert.Contains("等待", rival.Read<MsgResponseJoinGuild>().fail_reason);
 
             // the legion war button switches to the war screen
             Click("ButtonWar");
             Assert.Equal(ViewManager.LEGION_WAR_VIEW, ViewManager.instance.ViewState);
+        }
+    }
+
+    [Fact]
+    public void SameAccountLoggingInElsewhereDropsTheFirstSession()
+    {
+        LogInToLobby("tester");
+        using (new OtherClient(m_server, "tester"))
+        {
+            Assert.True(PlayerLoop.RunUntil(() => Active("DialogMessage(Clone)") != null, 10f), "not told");
+            Assert.Equal("您的账号已在其他地方登录", Active("mContent").GetComponent<UILabel>().text);
+            Click("mButtonOk");
+            Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == "Login", 10f), "not back at the login");
         }
     }
 
@@ -253,11 +173,11 @@ public class SocialTests : GameTest
     [Fact]
     public void LegionIsSearchedShownInDetailAndJoinedThroughItsButton()
     {
-        using (OtherClient rival = LogInOther("rival"))
+        using (OtherClient rival = new OtherClient(m_server, "rival"))
         {
-            m_server.PlayerById(rival.id).info.level = 10;
+            m_server.PlayerById(rival.Id).info.level = 10;
             rival.Send(new MsgRequestSetGuild() { guild = new GuildData() { name = "Iron", free_join = 1 } });
-            rival.Next<MsgResponseGuildData>();
+            rival.Read<MsgResponseGuildData>();
             LogInWithManagers("tester");
             Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
             PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
@@ -304,10 +224,10 @@ public class SocialTests : GameTest
 
     void RedPacketLineOfTheChat()
     {
-        using (OtherClient rival = LogInOther("rival"))
+        using (OtherClient rival = new OtherClient(m_server, "rival"))
         {
             rival.Send(new MsgEnergyPourInto());
-            rival.Next<MsgEnergyPourInto>();
+            rival.Read<MsgEnergyPourInto>();
             LogInWithManagers("tester");
             PlayerLoop.CreatePlaceholder("Task", typeof(TaskBorderLogicControl));
             PlayerLoop.Run(0.1f);
@@ -321,7 +241,14 @@ public class SocialTests : GameTest
             uint share = GameServer.StandInServer.RedBreadGold / GameServer.StandInServer.RedBreadShares;
             Assert.True(PlayerLoop.RunUntil(() => RedBreadManager.instance.RecvNum == 1 && PlayerData.instance.playerInfo.goldnum == gold + share, 10f), "no share taken");
             Assert.Null(Active("ExtendFunc"));
-            Assert.Equal("tester", rival.Next<MsgSendRedBreadRecved>().data.playername);
+            Assert.Equal("tester", rival.Read<MsgSendRedBreadRecved>().data.playername);
+
+            // a second take of the same packet is refused
+            uint result = uint.MaxValue;
+            SelvaVik.Client.ZalveLor.instance.AddOrRemoveListener<MsgRecvRedBread>((m, t) => result = ((MsgRecvRedBread)m).result, true);
+            RedBreadUpdater.instance.RecvRedBread((int)rival.Id);
+            Assert.True(PlayerLoop.RunUntil(() => result == (uint)game_common.ErrorCodes.RED_BREAD_TAKEN, 10f), "second take not refused");
+            Assert.Equal(gold + share, PlayerData.instance.playerInfo.goldnum);
 
             // the tester's own packet has no button; the rival's take is told as a system line
             m_server.PlayerById(PlayerData.instance.playerId).info.viplevel = 1;
@@ -338,10 +265,12 @@ public class SocialTests : GameTest
     [Fact]
     public void FriendsPanelRecommendsAddsBlacklistsAndRemovesByItsRows()
     {
-        using (OtherClient rival = LogInOther("rival"))
+        using (OtherClient rival = new OtherClient(m_server, "rival"))
         {
             LogInWithManagers("tester");
             PlayerLoop.CreatePlaceholder("Task", typeof(TaskBorderLogicControl));
+            PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
+            PlayerLoop.CreatePlaceholder("PlayerInfo", typeof(PlayerInfoLogicController));
             PlayerLoop.Run(0.1f);
             FriendsManager friends = FriendsManager.instance;
 
@@ -349,12 +278,19 @@ public class SocialTests : GameTest
             Assert.True(PlayerLoop.RunUntil(() => Active("ButtonAdd") != null, 10f), "no player recommended");
             Assert.Equal("rival", Active("Player0").transform.Find("Name").GetComponent<UILabel>().text);
             Click("ButtonAdd");
-            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.id) != null, 10f), "not added");
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsFollow(rival.Id) != null, 10f), "not added");
+            Assert.Equal("tester", rival.Read<MsgNotifyFollowed>().summary.name);
 
+            // the friend's row opens its profile
             Click("ToggleF");
             Assert.True(PlayerLoop.RunUntil(() => Active("ButtonBlack") != null, 10f), "friend not listed");
+            Click("Player0");
+            Assert.True(PlayerLoop.RunUntil(() => ViewManager.instance.ViewState == ViewManager.PLAYER_INFO_VIEW, 10f), "profile not shown");
+            Assert.True(PlayerLoop.RunUntil(() => Active("PlayerName") != null && Active("PlayerName").GetComponent<UILabel>().text == "rival", 10f));
+            Notice.OnSwitchToView.Fire(ViewManager.MAIN_VIEW);
+            PlayerLoop.Run(0.2f);
             Click("ButtonBlack");
-            Assert.True(PlayerLoop.RunUntil(() => friends.IsBlackList(rival.id) != null, 10f), "not blacklisted");
+            Assert.True(PlayerLoop.RunUntil(() => friends.IsBlackList(rival.Id) != null, 10f), "not blacklisted");
             Assert.Null(Active("Player0"));
 
             Click("ToggleL");

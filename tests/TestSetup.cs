@@ -99,16 +99,72 @@ public abstract class GameTest : IDisposable
     /// <summary>Creates a player with that name on the login server, as another client would; returns its id.</summary>
     protected uint CreateOtherPlayer(string account, string name)
     {
-        MsgFactory factory = new MsgFactory();
+        uint verify;
+        return OtherClient.Create(m_server, account, name, new MsgFactory(), out verify);
+    }
+}
+
+/// <summary>Another player in the game, on the raw protocol: logged in through the login server and the scene server.</summary>
+sealed class OtherClient : IDisposable
+{
+    readonly TcpClient m_scene;
+    readonly NetworkStream m_stream;
+    readonly MsgFactory m_factory = new MsgFactory();
+    public readonly uint Id;
+
+    public OtherClient(StandInServer server, string account)
+    {
+        uint verify;
+        Id = Create(server, account, account, m_factory, out verify);
+        m_scene = new TcpClient("127.0.0.1", server.ScenePort);
+        m_stream = m_scene.GetStream();
+        m_stream.ReadTimeout = 5000;
+        Send(new MsgSceneLogin() { playerid = Id, verifycode = verify });
+        Read<MsgMapURL>();
+    }
+
+    /// <summary>Logs the account in on the login server and creates its player with that name (kept when it has one); returns its id.</summary>
+    public static uint Create(StandInServer server, string account, string name, MsgFactory factory, out uint verify)
+    {
         SelvaVik.Common.OzFactoryRegistor.Register(factory);
-        using (TcpClient login = new TcpClient("127.0.0.1", m_server.LoginPort))
+        factory.RegCreator<MsgChat>();
+        using (TcpClient login = new TcpClient("127.0.0.1", server.LoginPort))
         {
             NetworkStream stream = login.GetStream();
             stream.ReadTimeout = 5000;
             Connector.WriteFrame(stream, new MsgRequestLogin() { suid = account });
-            Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, factory));
+            verify = Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, factory)).verifycode;
             Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = name });
             return Assert.IsType<MsgResponseCreatePlayer>(Connector.ReadMsg(stream, factory)).playerid;
         }
+    }
+
+    public void Send(Msg msg)
+    {
+        Connector.WriteFrame(m_stream, msg);
+    }
+
+    /// <summary>The first message of that type that matches (any, without a match), skipping others; the game runs meanwhile.</summary>
+    public T Read<T>(Predicate<T> match = null) where T : Msg
+    {
+        DateTime until = DateTime.UtcNow.AddSeconds(20);
+        while (DateTime.UtcNow < until)
+        {
+            PlayerLoop.Step();
+            while (m_stream.DataAvailable)
+            {
+                T msg = Connector.ReadMsg(m_stream, m_factory) as T;
+                if (msg != null && (match == null || match(msg)))
+                {
+                    return msg;
+                }
+            }
+        }
+        throw new TimeoutException(typeof(T).Name);
+    }
+
+    public void Dispose()
+    {
+        m_scene.Close();
     }
 }

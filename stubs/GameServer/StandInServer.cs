@@ -54,7 +54,8 @@ namespace GameServer
         /// <summary>What a new player starts with.</summary>
         public static class InitialPlayer
         {
-            public const uint Level = 1;
+            // TANK_START_LEVEL, default 1 (a legion is created from level 10)
+            public static readonly uint Level = uint.TryParse(Environment.GetEnvironmentVariable("TANK_START_LEVEL"), out uint level) ? level : 1;
             public const uint Gold = 500;       // goldnum
             public const uint Coin = 20000;     // coinnum
             public const int Energy = 30;
@@ -426,9 +427,16 @@ namespace GameServer
                 return;
             }
             session.player = player;
+            // the same player logged in again elsewhere: the earlier session is told and dropped
+            Session earlier = SessionOf(player.id);
             lock (m_sceneSessions)
             {
+                m_sceneSessions.Remove(earlier);
                 m_sceneSessions.Add(session);
+            }
+            if (earlier != null)
+            {
+                earlier.Send(new MsgKickPlayer());
             }
             session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
             MsgUpdateTankInfo tanks = new MsgUpdateTankInfo() { curtanktype = player.info.curtanktype };

@@ -31,7 +31,7 @@ public class UIWidget : UIRect
     public OnPostFillCallback onPostFill;
 
     Color mColor = Color.white;
-    int mWidth = 100;
+    [SerializeField] int mWidth = 100;   // serialized as in NGUI: a copy keeps its width
     int mHeight = 100;
     int mDepth;
     Pivot mPivot = Pivot.Center;
