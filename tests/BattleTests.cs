@@ -390,6 +390,29 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void AnInvitationIsAcceptedInItsDialogAndTheTeamIsQuit()
+    {
+        using (OtherClient leader = new OtherClient(m_server, "leader"))
+        {
+            new ManagerBootstrap();
+            LogIn("guest");
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Battle") != null, 30f), "no lobby");
+            leader.Send(new MsgRequestInviteTeamMember() { guest_id = PlayerData.instance.playerId });
+            GameObject dialog = null;
+            Assert.True(PlayerLoop.RunUntil(() => (dialog = GameObject.Find("DialogMessage(Clone)")) != null, 30f), "no invitation");
+            UICamera.Notify(dialog.transform.Find("mButtonOk").gameObject, "OnClick", null);
+            Assert.True(PlayerLoop.RunUntil(() => FriendsManager.instance.BatterTeamerList.size == 2, 30f), "not in the team");
+            Assert.Equal(leader.Id, FriendsManager.instance.BattleTeamHeader);
+
+            Notice.OnSwitchToView.Fire(ViewManager.BATTLE_SEL_VIEW);
+            PlayerLoop.Run(0.5f);
+            Click(GameObject.Find("Battle").transform.Find("Offset/BattleSelector(Clone)/TeamView/ButtonExitTeam"));
+            Assert.True(PlayerLoop.RunUntil(() => FriendsManager.instance.BatterTeamerList.size == 0, 30f), "still in the team");
+            leader.Read<MsgNotifyInviteList>(m => m.team_id.Count == 0);
+        }
+    }
+
+    [Fact]
     public void FuelIsRefusedWithoutDiamondsAndBoughtUpToTheLevelsCapWhenAMeleeLacksIt()
     {
         LogIn("buyer");
