@@ -434,9 +434,13 @@ namespace GameServer
                 m_sceneSessions.Remove(earlier);
                 m_sceneSessions.Add(session);
             }
-            if (earlier != null)
+            try
             {
-                earlier.Send(new MsgKickPlayer());
+                earlier?.Send(new MsgKickPlayer());
+            }
+            catch (IOException)
+            {
+                // that client is gone already
             }
             session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
             MsgUpdateTankInfo tanks = new MsgUpdateTankInfo() { curtanktype = player.info.curtanktype };
