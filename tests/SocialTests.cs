@@ -161,6 +161,7 @@ public class SocialTests : GameTest
         PlayerLoop.Run(0.1f);
         Notice.OnSwitchToView.Fire(ViewManager.LEGION_WAR_VIEW);
         Assert.True(PlayerLoop.RunUntil(() => Active("LegionWar(Clone)") != null, 5f), "war screen not shown");
+        Assert.NotNull(Active("LegionWar(Clone)").GetComponent<UIPanel>());
         Notice.OnSwitchToView.Fire(ViewManager.MAIN_VIEW);
         PlayerLoop.Run(0.1f);
         Assert.Null(Active("LegionWar(Clone)"));
