@@ -125,15 +125,7 @@ public partial class GameSceneManagerImpl
             return;
         }
         Dialog.ShowCommonAward(new object[] { CommonAwardType.Coin, reward.coin, 0 });
-        TaskBorderLogicControl task = FindObjectOfType<TaskBorderLogicControl>();
-        if (task != null)
-        {
-            task.OnResponseReward();
-        }
-        else
-        {
-            ZalveLor.instance.SendMsg(new MsgUpdateQuestInfo());
-        }
+        ZalveLor.instance.SendMsg(new MsgUpdateQuestInfo());
     }
 
     /// <summary>A higher level than the one last seen for the same player shows the level-up popup.</summary>

@@ -43,12 +43,9 @@ public class TaskBorderLogicControl : BaseUIControl
     }
     public void OnResponseReward()
     {
-        // A quest reward changes the quests: they are asked for again.
-        RequestTaskInfo();
     }
     public void RequestTaskInfo()
     {
-        ZalveLor.instance.SendMsg(new game_common.net_msg.MsgUpdateQuestInfo());
     }
     public void RequestChatInfo()
     {

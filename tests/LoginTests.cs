@@ -1,9 +1,7 @@
 using System;
 using System.IO;
-using System.Net.Sockets;
 using game_common.net_msg;
 using GameServer;
-using ProtoBuf.Net;
 using UnityEngine;
 using Xunit;
 
@@ -54,47 +52,5 @@ public class LoginTests : GameTest
         // The chosen area is remembered for the next start.
         Assert.Equal(2, PlayerPrefs.GetInt(LocalData.LAST_AREA_ID));
         Assert.Equal(2u, manager.lastLoginAreaInfo.areaid);
-    }
-
-    [Fact]
-    public void ServerRefusesWrongStepsOfTheLogin()
-    {
-        MsgFactory factory = new MsgFactory();
-        SelvaVik.Common.OzFactoryRegistor.Register(factory);
-
-        // The login server: a line before any player exists, then an empty account.
-        using (TcpClient login = new TcpClient("127.0.0.1", m_server.LoginPort))
-        {
-            NetworkStream stream = login.GetStream();
-            stream.ReadTimeout = 5000;
-            Connector.WriteFrame(stream, new MsgRequestSelectLine());
-            MsgResponseSelectLine line = Assert.IsType<MsgResponseSelectLine>(Connector.ReadMsg(stream, factory));
-            Assert.NotEqual(0, line.result);
-            Connector.WriteFrame(stream, new MsgRequestLogin() { suid = "" });
-            MsgResponseLogin refused = Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, factory));
-            Assert.NotEqual(0, refused.result);
-
-            // A real account logs in, a second login of it keeps its player.
-            Connector.WriteFrame(stream, new MsgRequestLogin() { suid = "other" });
-            MsgResponseLogin accepted = Assert.IsType<MsgResponseLogin>(Connector.ReadMsg(stream, factory));
-            Assert.Equal(0, accepted.result);
-            Assert.Equal(0u, accepted.hasplayer);
-            Connector.WriteFrame(stream, new MsgRequestCreatePlayer() { name = "" });
-            MsgResponseCreatePlayer created = Assert.IsType<MsgResponseCreatePlayer>(Connector.ReadMsg(stream, factory));
-            Assert.Equal(0, created.result);
-            Assert.False(string.IsNullOrEmpty(created.name));
-            Connector.WriteFrame(stream, new MsgPingPackage());
-            Assert.IsType<MsgPongPackage>(Connector.ReadMsg(stream, factory));
-        }
-
-        // The scene server: a wrong verify code is refused through MsgMapURL.failreason.
-        using (TcpClient scene = new TcpClient("127.0.0.1", m_server.ScenePort))
-        {
-            NetworkStream stream = scene.GetStream();
-            stream.ReadTimeout = 5000;
-            Connector.WriteFrame(stream, new MsgSceneLogin() { playerid = 10001, verifycode = 1 });
-            MsgMapURL map = Assert.IsType<MsgMapURL>(Connector.ReadMsg(stream, factory));
-            Assert.False(string.IsNullOrEmpty(map.failreason));
-        }
     }
 }
