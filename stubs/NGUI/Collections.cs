@@ -25,11 +25,9 @@ public class BetterList<T>
     public void AddRange(IEnumerable<T> items) { if (items != null) mList.AddRange(items); }
     public void Insert(int index, T item) { mList.Insert(index, item); }
     public bool Contains(T item) { return mList.Contains(item); }
-    public int IndexOf(T item) { return mList.IndexOf(item); }
     public bool Remove(T item) { return mList.Remove(item); }
     public void RemoveAt(int index) { mList.RemoveAt(index); }
     public void Clear() { mList.Clear(); }
-    public void Release() { mList.Clear(); }
     public T[] ToArray() { return mList.ToArray(); }
 
     /// <summary>Removes and returns the last item (default when empty).</summary>

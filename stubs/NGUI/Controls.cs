@@ -137,8 +137,6 @@ public class UIInput : MonoBehaviour
 
     public string text { get { return value; } set { this.value = value; } }
 
-    public void Submit() { Notify(onSubmit); }
-
     void Notify(List<EventDelegate> list)
     {
         UIInput previous = current;

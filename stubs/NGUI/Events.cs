@@ -24,8 +24,6 @@ public class EventDelegate
     }
     public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
-    public bool isValid { get { return Resolve() != null; } }
-
     Callback Resolve()
     {
         if (mCallback != null || mTarget == null || string.IsNullOrEmpty(mMethodName)) return mCallback;
@@ -111,16 +109,10 @@ public class UIEventListener : MonoBehaviour
     public delegate void VectorDelegate(GameObject go, Vector2 delta);
 
     public VoidDelegate onClick;
-    public VoidDelegate onSubmit;
     public BoolDelegate onPress;
-    public BoolDelegate onTooltip;
     public VectorDelegate onDrag;
 
     public void OnClick() { if (onClick != null) onClick(gameObject); }
-    public void OnSubmit() { if (onSubmit != null) onSubmit(gameObject); }
-    public void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-    public void OnTooltip(bool show) { if (onTooltip != null) onTooltip(gameObject, show); }
-    public void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
 
     /// <summary>The object's listener, added when it has none.</summary>
     public static UIEventListener Get(GameObject go)

@@ -38,7 +38,7 @@ public class UIGrid : MonoBehaviour
 /// <summary>Lays its children out in rows of `columns` cells sized to their widgets, plus padding.</summary>
 public class UITable : MonoBehaviour
 {
-    public enum Direction { Down, Up }
+    public enum Direction { Down }
 
     public int columns;
     public Direction direction = Direction.Down;
@@ -89,9 +89,7 @@ public class UITable : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
-
-    public Movement movement = Movement.Horizontal;
+    public enum Movement { Horizontal, Vertical }
 
     Vector3 mStartPosition;
     bool mHasStart;
@@ -114,19 +112,6 @@ public class UICenterOnChild : MonoBehaviour
 
     public OnCenterCallback onCenter;
     public GameObject centeredObject { get; private set; }
-
-    /// <summary>Centres on the active child nearest to this object's origin.</summary>
-    public void Recenter()
-    {
-        Transform best = null;
-        float bestDist = float.MaxValue;
-        foreach (Transform child in NGUITools.Children(transform, true))
-        {
-            float d = child.localPosition.sqrMagnitude;
-            if (d < bestDist) { bestDist = d; best = child; }
-        }
-        if (best != null) CenterOn(best);
-    }
 
     public void CenterOn(Transform target)
     {

@@ -154,8 +154,6 @@ public static class NGUITools
         return panel;
     }
 
-    public static void PlaySound(AudioClip clip) { }
-
     /// <summary>The children of t in order (only the active ones when activeOnly).</summary>
     internal static List<Transform> Children(Transform t, bool activeOnly)
     {

@@ -16,10 +16,7 @@ public abstract class UITweener : MonoBehaviour
     float mFactor;
     float mDirection = 1f;
 
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); Sample(mFactor); } }
-
     public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
 
     public void Play(bool forward)
     {

@@ -65,7 +65,6 @@ namespace UnityEngine
         }
 
         /// <summary>Every asset of that type directly in the folder &lt;path&gt; (a TextAsset for each data file, a prefab for each .prefab).</summary>
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             var dir = Path.Combine(PlayerLoop.ResourcesPath, path ?? "");
@@ -75,9 +74,6 @@ namespace UnityEngine
             var prefix = string.IsNullOrEmpty(path) ? "" : path.TrimEnd('/') + "/";
             return names.Select(n => Load(prefix + n, systemTypeInstance)).Where(o => o is not null).ToArray();
         }
-
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { m_Done = true };
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     /// <summary>
@@ -210,7 +206,6 @@ namespace UnityEngine
     {
         internal byte[] m_Bytes = new byte[0];
         public TextAsset() { }
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal static TextAsset FromFile(string file, string name) => new TextAsset { m_Bytes = File.ReadAllBytes(file), m_Name = name };
         public string text => Assets_Text.Decode(m_Bytes);
         public byte[] bytes => m_Bytes;
@@ -237,7 +232,6 @@ namespace UnityEngine
             if (!s_Shaders.TryGetValue(name, out var s) || IsDead(s)) s_Shaders[name] = s = new Shader { m_Name = name };
             return s;
         }
-        public bool isSupported => true;
         public int renderQueue => 2000;
     }
 
@@ -249,33 +243,19 @@ namespace UnityEngine
 
         internal Material() { }
         public Material(Shader shader) { m_Shader = shader; m_Name = ""; }
-        public Material(Material source)
-        {
-            m_Shader = source.m_Shader;
-            m_RenderQueue = source.m_RenderQueue;
-            m_Props = new Dictionary<string, object>(source.m_Props);
-            m_Name = source.m_Name;
-        }
 
         public Shader shader { get => m_Shader; set => m_Shader = value; }
         public int renderQueue { get => m_RenderQueue >= 0 ? m_RenderQueue : m_Shader?.renderQueue ?? 2000; set => m_RenderQueue = value; }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
         public Vector2 mainTextureOffset { get => (Vector2)GetVector("_MainTex_Offset"); set => SetVector("_MainTex_Offset", value); }
-        public Vector2 mainTextureScale { get => m_Props.TryGetValue("_MainTex_Scale", out var v) ? (Vector2)(Vector4)v : Vector2.one; set => SetVector("_MainTex_Scale", value); }
 
-        public bool HasProperty(string propertyName) => m_Props.ContainsKey(propertyName);
         public void SetTexture(string propertyName, Texture texture) => m_Props[propertyName] = texture;
         public Texture GetTexture(string propertyName) => m_Props.TryGetValue(propertyName, out var v) ? v as Texture : null;
         public void SetColor(string propertyName, Color color) => m_Props[propertyName] = color;
         public Color GetColor(string propertyName) => m_Props.TryGetValue(propertyName, out var v) && v is Color c ? c : Color.white;
         public void SetFloat(string propertyName, float value) => m_Props[propertyName] = value;
-        public float GetFloat(string propertyName) => m_Props.TryGetValue(propertyName, out var v) && v is float f ? f : 0f;
-        public void SetInt(string propertyName, int value) => SetFloat(propertyName, value);
-        public int GetInt(string propertyName) => (int)GetFloat(propertyName);
         public void SetVector(string propertyName, Vector4 vector) => m_Props[propertyName] = vector;
         public Vector4 GetVector(string propertyName) => m_Props.TryGetValue(propertyName, out var v) && v is Vector4 x ? x : Vector4.zero;
-        public void CopyPropertiesFromMaterial(Material mat) { foreach (var kv in mat.m_Props) m_Props[kv.Key] = kv.Value; }
     }
 
     public class Texture : Object
@@ -289,7 +269,6 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         internal Texture2D() { }
-        public Texture2D(int width, int height) { m_Width = width; m_Height = height; }
     }
 
     public class AudioClip : Object
@@ -301,7 +280,6 @@ namespace UnityEngine
     public class Font : Object
     {
         public Font() { }
-        public Font(string name) { m_Name = name; }
     }
 
     public class Mesh : Object
@@ -313,17 +291,8 @@ namespace UnityEngine
         public int[] triangles { get; set; } = new int[0];
         public Color[] colors { get; set; } = new Color[0];
         public Color32[] colors32 { get; set; } = new Color32[0];
-        public Bounds bounds { get; set; }
-        public int vertexCount => vertices.Length;
         public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; colors = new Color[0]; colors32 = new Color32[0]; }
         public void RecalculateNormals() { normals = new Vector3[vertices.Length]; }
-        public void RecalculateBounds()
-        {
-            if (vertices.Length == 0) { bounds = new Bounds(); return; }
-            var b = new Bounds(vertices[0], Vector3.zero);
-            foreach (var v in vertices) b.Encapsulate(v);
-            bounds = b;
-        }
         public void MarkDynamic() { }
     }
 
@@ -352,8 +321,6 @@ namespace UnityEngine
         }
         public int length => m_Keys.Count;
         public Keyframe this[int index] => m_Keys[index];
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
 
         public int AddKey(Keyframe key)
         {
@@ -407,7 +374,6 @@ namespace UnityEngine
         public float floatParameter { get; set; }
         public int intParameter { get; set; }
         public Object objectReferenceParameter { get; set; }
-        public SendMessageOptions messageOptions { get; set; }
     }
 
     public sealed class AnimationClip : Object
@@ -417,9 +383,7 @@ namespace UnityEngine
         internal List<AnimationEvent> m_Events = new List<AnimationEvent>();
 
         public AnimationClip() { }
-        public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; } = true;
         public float length
         {
             get
@@ -430,7 +394,6 @@ namespace UnityEngine
                 return l;
             }
         }
-        public AnimationEvent[] events { get => m_Events.ToArray(); set => m_Events = new List<AnimationEvent>(value ?? new AnimationEvent[0]); }
 
         public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
         {
@@ -439,7 +402,6 @@ namespace UnityEngine
         }
         public void ClearCurves() => m_Curves.Clear();
         public void AddEvent(AnimationEvent evt) { if (evt != null) m_Events.Add(evt); }
-        public void SampleAnimation(GameObject go, float time) => Apply(go, time);
 
         // Writes each curve's value at this time into the animated member ("localPosition.x", "mColor.a"...).
         internal void Apply(GameObject root, float time)
@@ -541,10 +503,8 @@ namespace UnityEngine
         public string url => m_Url;
         public bool isDone => m_Done;
         public float progress => m_Done ? 1f : 0f;
-        public float uploadProgress => m_Done ? 1f : 0f;
         public string error => m_Done ? m_Error : null;
         public byte[] bytes => !m_Done ? new byte[0] : m_Error != null ? null : m_Bytes ?? new byte[0];
-        public int size => bytes.Length;
         public string text => m_Done ? Assets_Text.Decode(m_Bytes) : "";
         public AssetBundle assetBundle
         {
@@ -557,10 +517,6 @@ namespace UnityEngine
             }
         }
         public void Dispose() { }
-        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url);
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) => new WWW(url);
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s ?? "");
     }
 
     /// <summary>
@@ -585,11 +541,8 @@ namespace UnityEngine
             Engine.s_CompleteNextFrame.Add(r);
             return r;
         }
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) => new AssetBundle("");
-        public static AssetBundle CreateFromFile(string path) => File.Exists(path) ? new AssetBundle(Path.GetFileNameWithoutExtension(path)) : null;
 
         public Object mainAsset => Load(m_Name.Length > 0 ? m_Name : "mainAsset", typeof(GameObject));
-        public bool Contains(string name) => m_Assets.Any(a => a.m_Name == name);
         public Object Load(string name) => Load(name, typeof(Object));
         public Object Load(string name, Type type)
         {
@@ -602,14 +555,7 @@ namespace UnityEngine
             if (o is not null) m_Loaded[key] = o;
             return o;
         }
-        public AssetBundleRequest LoadAsync(string name, Type type)
-        {
-            var r = new AssetBundleRequest { m_Asset = Load(name, type) };
-            Engine.s_CompleteNextFrame.Add(r);
-            return r;
-        }
         public Object[] LoadAll() => m_Assets.ToArray();
-        public Object[] LoadAll(Type type) => m_Assets.Where(a => type == null || type.IsInstanceOfType(a)).ToArray();
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects) foreach (var o in m_Loaded.Values) Engine.DestroyImmediate(o);

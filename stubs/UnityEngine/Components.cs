@@ -8,13 +8,6 @@ namespace UnityEngine
     public abstract class Renderer : Component
     {
         internal Material[] m_Materials = new Material[0];
-        public bool enabled { get; set; } = true;
-        public bool isVisible => false;
-        public bool castShadows { get; set; } = true;
-        public bool receiveShadows { get; set; } = true;
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
         public Material sharedMaterial
         {
@@ -48,7 +41,6 @@ namespace UnityEngine
 
     public abstract class Collider : Component
     {
-        public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
@@ -64,14 +56,9 @@ namespace UnityEngine
     {
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         internal float m_Aspect = -1f;
         public float aspect { get => m_Aspect > 0 ? m_Aspect : pixelHeight > 0 ? pixelWidth / pixelHeight : 1f; set => m_Aspect = value; }
@@ -87,11 +74,6 @@ namespace UnityEngine
                         if (c is Camera cam && cam.m_Enabled) yield return cam;
         }
         public static Camera main { get { foreach (var c in Live()) if (c.m_GameObject.m_Tag == "MainCamera") return c; return null; } }
-        public static Camera current => null;
-        public static Camera[] allCameras => new List<Camera>(Live()).ToArray();
-        public static int allCamerasCount => allCameras.Length;
-
-        public void Render() { }
 
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
@@ -126,22 +108,16 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public int priority { get; set; } = 128;
         public float time { get; set; }
         public bool isPlaying => m_Playing;
         public void Play() => m_Playing = true;
         public void Play(ulong delay) => m_Playing = true;
-        public void PlayDelayed(float delay) => m_Playing = true;
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public void Pause() => m_Playing = false;
         public void Stop() => m_Playing = false;
     }
 
     public sealed class AudioListener : Behaviour
     {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public sealed class AnimationState
@@ -153,11 +129,8 @@ namespace UnityEngine
         public bool enabled { get; set; }
         public float time { get; set; }
         public float speed { get; set; } = 1f;
-        public float weight { get; set; } = 1f;
-        public int layer { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length => clip != null ? clip.length : 0f;
-        public float normalizedTime { get => length > 0 ? time / length : 0f; set => time = value * length; }
     }
 
     /// <summary>Legacy animation: a played clip runs on the simulated clock, writes its curves and sends its events, then stops (Once) or loops.</summary>
@@ -170,9 +143,7 @@ namespace UnityEngine
         [NonSerialized] internal string m_LastPlayed;
 
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool isPlaying => m_Playing != null;
 
         Dictionary<string, AnimationState> States
         {
@@ -205,9 +176,6 @@ namespace UnityEngine
             if (States.TryGetValue(clipName, out var st) && ReferenceEquals(st, m_Playing)) m_Playing = null;
             States.Remove(clipName);
         }
-        public void RemoveClip(AnimationClip clip) { foreach (var n in m_ClipNames.ToArray()) if (ReferenceEquals(GetClip(n), clip)) RemoveClip(n); }
-        public AnimationClip GetClip(string name) { int i = m_ClipNames.IndexOf(name); return i >= 0 ? m_Clips[i] : null; }
-        public int GetClipCount() => m_Clips.Count;
 
         public bool Play() => Play(PlayMode.StopSameLayer);
         public bool Play(PlayMode mode)
@@ -227,15 +195,9 @@ namespace UnityEngine
             if (st != null) { st.enabled = true; st.time = 0f; st.m_FromStart = true; }
             return true;
         }
-        public bool CrossFade(string animation) => Play(animation);
-        public bool CrossFade(string animation, float fadeLength) => Play(animation);
-        public bool CrossFade(string animation, float fadeLength, PlayMode mode) => Play(animation);
         public bool IsPlaying(string name) => m_Playing != null && m_Playing.name == name;
         public void Stop() { if (m_Playing != null) m_Playing.enabled = false; m_Playing = null; }
         public void Stop(string name) { if (IsPlaying(name)) Stop(); }
-        public void Rewind() { foreach (var s in States.Values) s.time = 0f; }
-        public void Rewind(string name) { var s = this[name]; if (s != null) s.time = 0f; }
-        public void Sample() { if (m_Playing != null) m_Playing.clip.Apply(m_GameObject, m_Playing.time); }
 
         internal void Tick(float dt)
         {
@@ -279,72 +241,34 @@ namespace UnityEngine
     public sealed class Animator : Behaviour
     {
         [NonSerialized] readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
-        public float speed { get; set; } = 1f;
         public void SetBool(string name, bool value) => m_Params[name] = value;
-        public bool GetBool(string name) => m_Params.TryGetValue(name, out var v) && v is bool b && b;
-        public void SetFloat(string name, float value) => m_Params[name] = value;
-        public float GetFloat(string name) => m_Params.TryGetValue(name, out var v) && v is float f ? f : 0f;
-        public void SetInteger(string name, int value) => m_Params[name] = value;
-        public int GetInteger(string name) => m_Params.TryGetValue(name, out var v) && v is int i ? i : 0;
-        public void SetTrigger(string name) => m_Params[name] = true;
-        public void ResetTrigger(string name) => m_Params.Remove(name);
         public void Play(string stateName) { }
     }
 
     public class ParticleEmitter : Component
     {
-        public bool enabled { get; set; } = true;
-        public bool emit { get; set; } = true;
         public float minSize { get; set; } = 0.1f;
         public float maxSize { get; set; } = 0.1f;
-        public float minEnergy { get; set; } = 3f;
-        public float maxEnergy { get; set; } = 3f;
-        public float minEmission { get; set; } = 50f;
-        public float maxEmission { get; set; } = 50f;
         public Vector3 worldVelocity { get; set; }
         public Vector3 localVelocity { get; set; }
         public Vector3 rndVelocity { get; set; }
-        public int particleCount => 0;
-        public void Emit() { }
-        public void Emit(int count) { }
-        public void ClearParticles() { }
     }
 
     public sealed class ParticleAnimator : Component
     {
         public Vector3 force { get; set; }
         public Vector3 rndForce { get; set; }
-        public bool autodestruct { get; set; }
     }
 
     public sealed class ParticleSystem : Component
     {
         [NonSerialized] bool m_Playing;
         public float startSize { get; set; } = 1f;
-        public float startSpeed { get; set; } = 5f;
-        public float startLifetime { get; set; } = 5f;
-        public float startDelay { get; set; }
-        public Color startColor { get; set; } = Color.white;
         public float gravityModifier { get; set; }
-        public float emissionRate { get; set; } = 10f;
-        public float playbackSpeed { get; set; } = 1f;
-        public float duration => 5f;
         public float time { get; set; }
-        public bool loop { get; set; } = true;
-        public bool playOnAwake { get; set; } = true;
-        public bool enableEmission { get; set; } = true;
-        public bool isPlaying => m_Playing;
-        public bool isStopped => !m_Playing;
-        public int particleCount => 0;
         public void Play() => m_Playing = true;
         public void Play(bool withChildren) => m_Playing = true;
         public void Stop() => m_Playing = false;
         public void Stop(bool withChildren) => m_Playing = false;
-        public void Pause() => m_Playing = false;
-        public void Pause(bool withChildren) => m_Playing = false;
-        public void Clear() { }
-        public void Clear(bool withChildren) { }
-        public void Simulate(float t) { }
-        public void Emit(int count) { }
     }
 }

@@ -9,12 +9,7 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool m_Awoken, m_Started, m_EnableCalled;
 
-        public bool useGUILayout { get; set; } = true;
-
-        public static void print(object message) => Debug.Log(message);
-
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
@@ -32,16 +27,10 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, co => co.m_Method == methodName);
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, co => ReferenceEquals(co.m_Root, routine));
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, co => ReferenceEquals(co, routine));
         public void StopAllCoroutines() => Engine.StopCoroutines(this, co => true);
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Engine.s_Invokes.RemoveAll(i => ReferenceEquals(i.Target, this));
         public void CancelInvoke(string methodName) => Engine.s_Invokes.RemoveAll(i => ReferenceEquals(i.Target, this) && i.Method == methodName);
-        public bool IsInvoking() => Engine.s_Invokes.Exists(i => ReferenceEquals(i.Target, this));
-        public bool IsInvoking(string methodName) => Engine.s_Invokes.Exists(i => ReferenceEquals(i.Target, this) && i.Method == methodName);
     }
 
     public class YieldInstruction { }
@@ -74,8 +63,6 @@ namespace UnityEngine
         internal bool m_Done;
         public bool isDone => m_Done;
         public float progress => m_Done ? 1f : 0f;
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
         internal AsyncOperation() { }
     }
 
@@ -88,8 +75,6 @@ namespace UnityEngine
 
     public class AssetBundleRequest : AsyncOperation
     {
-        internal Object m_Asset;
-        public Object asset => m_Asset;
         internal AssetBundleRequest() { }
     }
 }

@@ -107,8 +107,5 @@ namespace UnityEngine
             }
             return Engine.CreatePlaceholder(name, types);
         }
-
-        /// <summary>Whether the object belongs to a placeholder tree.</summary>
-        public static bool IsPlaceholder(GameObject go) => go is not null && go.m_Placeholder;
     }
 }

@@ -16,25 +16,16 @@ namespace UnityEngine
         internal static int s_LoadedLevel = -1;
 
         public static void RegisterLogCallback(LogCallback handler) => s_LogCallback = handler;
-        public static void RegisterLogCallbackThreaded(LogCallback handler) => s_LogCallback = handler;
 
         public static string persistentDataPath { get { var p = PlayerLoop.PersistentDataPath; Directory.CreateDirectory(p); return p; } }
         public static string dataPath => PlayerLoop.DataPath;
-        public static string streamingAssetsPath => Path.Combine(PlayerLoop.DataPath, "StreamingAssets");
-        public static string temporaryCachePath { get { var p = Path.Combine(PlayerLoop.PersistentDataPath, "cache"); Directory.CreateDirectory(p); return p; } }
 
         public static bool isPlaying => true;
         public static bool isEditor => false;
-        public static bool isMobilePlatform => true;
-        public static RuntimePlatform platform => RuntimePlatform.Android;
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string unityVersion => "4.6.9f1";
 
         public static string loadedLevelName => s_LoadedLevelName;
-        public static int loadedLevel => s_LoadedLevel;
-        public static bool isLoadingLevel => Engine.s_PendingLevel != null || Engine.s_PendingAsyncLoads.Count > 0;
 
         /// <summary>Destroys every root not marked DontDestroyOnLoad, then calls PlayerLoop.SceneBuilder. Inside a frame it happens after LateUpdate.</summary>
         public static void LoadLevel(string name) => Engine.LoadLevel(name);
@@ -71,15 +62,8 @@ namespace UnityEngine
 
         public static float time => s_Time;
         public static float deltaTime => s_DeltaTime;
-        public static float unscaledDeltaTime => s_UnscaledDeltaTime;
-        public static float unscaledTime => s_UnscaledTime;
         public static float realtimeSinceStartup => s_UnscaledTime;
-        public static float timeSinceLevelLoad => s_Time - s_LevelLoadTime;
-        public static float fixedTime => s_FixedTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.333333343f;
-        public static float smoothDeltaTime => s_DeltaTime;
-        public static int frameCount => s_FrameCount;
         public static float timeScale { get => s_TimeScale; set => s_TimeScale = Math.Max(0f, value); }
 
         internal static void ResetClock()
@@ -109,12 +93,8 @@ namespace UnityEngine
         public static bool autorotateToLandscapeRight { get; set; } = true;
         public static bool autorotateToPortrait { get; set; }
         public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static int sleepTimeout { get; set; }
-        public static bool showCursor { get; set; } = true;
         public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
-        public static Resolution[] resolutions => new[] { currentResolution };
         public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; fullScreen = fullscreen; }
-        public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) => SetResolution(width, height, fullscreen);
         internal static void Reset() { width = 1280; height = 720; fullScreen = true; orientation = ScreenOrientation.LandscapeLeft; }
     }
 
@@ -122,9 +102,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -143,26 +120,13 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
         public static bool GetKey(KeyCode key) => s_Down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => s_Up.Contains(key);
         public static bool anyKey => s_Down.Count > 0;
-        public static bool anyKeyDown => s_Down.Count > 0;
         public static Vector3 mousePosition => Vector3.zero;
         public static bool GetMouseButton(int button) => false;
         public static bool GetMouseButtonDown(int button) => false;
         public static bool GetMouseButtonUp(int button) => false;
-        public static float GetAxis(string axisName) => 0f;
-        public static float GetAxisRaw(string axisName) => 0f;
-        public static bool GetButton(string buttonName) => false;
-        public static bool GetButtonDown(string buttonName) => false;
-        public static bool GetButtonUp(string buttonName) => false;
         public static int touchCount => 0;
-        public static Touch[] touches => new Touch[0];
         public static Touch GetTouch(int index) => throw new IndexOutOfRangeException("no touch " + index);
-        public static bool multiTouchEnabled { get; set; }
-        public static string inputString => "";
-        public static string compositionString => "";
-        public static IMECompositionMode imeCompositionMode { get; set; }
-        public static Vector2 compositionCursorPos { get; set; }
     }
 
     public static class Debug
@@ -170,26 +134,15 @@ namespace UnityEngine
         static readonly object s_Lock = new object();
         [ThreadStatic] static bool t_InCallback;
 
-        public static bool isDebugBuild => true;
         public static void Log(object message) => Write(LogType.Log, Text(message), "");
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Write(LogType.Warning, Text(message), "");
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Write(LogType.Error, Text(message), "");
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception exception) => LogException(exception, null);
         public static void LogException(Exception exception, Object context)
         {
             if (exception == null) return;
             Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "");
         }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void Break() { }
 
         static string Text(object message) => message == null ? "Null" : message.ToString();
 
@@ -292,9 +245,7 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => Get(key) is int i ? i : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
         public static float GetFloat(string key, float defaultValue) => Get(key) is float f ? f : defaultValue;
-        public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Get(key) is string s ? s : defaultValue;
         public static bool HasKey(string key) { lock (s_Lock) return Data.ContainsKey(key); }
         public static void DeleteKey(string key) { lock (s_Lock) Data.Remove(key); Save(); }
@@ -304,8 +255,6 @@ namespace UnityEngine
     /// <summary>No physics world: every cast hits nothing.</summary>
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
-        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
         public static bool Raycast(Vector3 origin, Vector3 direction) => false;
         public static bool Raycast(Vector3 origin, Vector3 direction, float distance) => false;
         public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) => false;
@@ -318,14 +267,7 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default; return false; }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = default; return false; }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = default; return false; }
-        public static RaycastHit[] RaycastAll(Ray ray) => new RaycastHit[0];
-        public static RaycastHit[] RaycastAll(Ray ray, float distance) => new RaycastHit[0];
-        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) => new RaycastHit[0];
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int layerMask) => new RaycastHit[0];
-        public static bool Linecast(Vector3 start, Vector3 end) => false;
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { hitInfo = default; return false; }
         public static Collider[] OverlapSphere(Vector3 position, float radius) => new Collider[0];
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) => new Collider[0];
     }
 
     public sealed class GUIContent
@@ -333,7 +275,6 @@ namespace UnityEngine
         public string text { get; set; }
         public string tooltip { get; set; }
         public GUIContent() { text = ""; tooltip = ""; }
-        public GUIContent(string text) { this.text = text; tooltip = ""; }
         public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
     }
 
@@ -373,16 +314,10 @@ namespace UnityEngine
 
         public delegate void WindowFunction(int id);
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
-        public static Color color { get; set; } = Color.white;
-        public static bool enabled { get; set; } = true;
-        public static int depth { get; set; }
-        public static void DragWindow() { }
         public static void DragWindow(Rect position) { }
         public static void Box(Rect position, string text) { }
         public static void Label(Rect position, string text) => Labelled(text);
         public static bool Button(Rect position, string text) => Pressed(text);
-        public static string TextField(Rect position, string text) => Typed(text);
-        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { func?.Invoke(id); return clientRect; }
     }
 
     public static class GUILayout
@@ -392,70 +327,46 @@ namespace UnityEngine
         public static bool Button(GUIContent content, params GUILayoutOption[] options) => GUI.Pressed(content?.text);
         public static void Label(string text, params GUILayoutOption[] options) => GUI.Labelled(text);
         public static void Box(string text, params GUILayoutOption[] options) { }
-        public static bool Toggle(bool value, string text, params GUILayoutOption[] options) => GUI.Pressed(text) ? !value : value;
         public static string TextField(string text, params GUILayoutOption[] options) => GUI.Typed(text);
         public static string TextArea(string text, params GUILayoutOption[] options) => GUI.Typed(text);
         public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) => value;
         public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options) { func?.Invoke(id); return screenRect; }
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
-        public static void BeginVertical(params GUILayoutOption[] options) { }
-        public static void EndVertical() { }
         public static void BeginArea(Rect screenRect) { }
         public static void EndArea() { }
         public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) => scrollPosition;
         public static void EndScrollView() { }
-        public static void Space(float pixels) { }
-        public static void FlexibleSpace() { }
         public static GUILayoutOption ExpandWidth(bool expand) => s_Option;
-        public static GUILayoutOption ExpandHeight(bool expand) => s_Option;
-        public static GUILayoutOption Width(float width) => s_Option;
-        public static GUILayoutOption Height(float height) => s_Option;
-        public static GUILayoutOption MinWidth(float minWidth) => s_Option;
-        public static GUILayoutOption MinHeight(float minHeight) => s_Option;
     }
 
     public static class Gizmos
     {
         public static Color color { get; set; } = Color.white;
-        public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
         public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
 
     // ---------------- enums ----------------
 
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
-    [Flags] public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
+    public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
+    [Flags] public enum HideFlags { DontSave = 4, HideAndDontSave = 13 }
     public enum Space { World = 0, Self = 1 }
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-    public enum IMECompositionMode { Auto = 0, On = 1, Off = 2 }
+    public enum FontStyle { Normal = 0, Italic = 2 }
+    public enum CameraClearFlags { Skybox = 1, Depth = 3 }
+    public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
+    public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
+    public enum WrapMode { Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum PlayMode { StopSameLayer = 0 }
+    public enum TouchPhase { Began = 0, Moved = 1, Ended = 3, Canceled = 4 }
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
-        Quote = 39, Comma = 44, Minus = 45, Period = 46, Slash = 47,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        Semicolon = 59, Equals = 61, LeftBracket = 91, Backslash = 92, RightBracket = 93, BackQuote = 96,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Return = 13,
+        A = 97, B, C, D, E, F, I = 105, N = 110, P = 112, Q, R, S, T, V = 118, W, X,
         Delete = 127,
-        Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
-        KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-        Insert = 277, Home = 278, End = 279, PageUp = 280, PageDown = 281,
-        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308, Menu = 319,
-        Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6
+        End = 279,
+        F1 = 282, F2, F3, F5 = 286
     }
 
     // ---------------- attributes ----------------
@@ -463,23 +374,18 @@ namespace UnityEngine
     public sealed class SerializeField : Attribute { }
     public sealed class HideInInspector : Attribute { }
     public sealed class ExecuteInEditMode : Attribute { }
-    public sealed class DisallowMultipleComponent : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0, m_Type1, m_Type2;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
     }
 
     public sealed class AddComponentMenu : Attribute
     {
         public AddComponentMenu(string menuName) { componentMenu = menuName; }
-        public AddComponentMenu(string menuName, int order) : this(menuName) { componentOrder = order; }
         public string componentMenu { get; }
-        public int componentOrder { get; }
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
@@ -491,20 +397,12 @@ namespace UnityEngine
 
     public sealed class TooltipAttribute : Attribute
     {
-        public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
         public readonly string tooltip;
-    }
-
-    public sealed class RangeAttribute : Attribute
-    {
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
-        public readonly float min, max;
     }
 
     public sealed class MultilineAttribute : Attribute
     {
         public MultilineAttribute() { lines = 3; }
-        public MultilineAttribute(int lines) { this.lines = lines; }
         public readonly int lines;
     }
 }
