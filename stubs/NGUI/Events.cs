@@ -58,16 +58,6 @@ public class EventDelegate
         }
     }
 
-    /// <summary>Replaces the list's content by this one callback.</summary>
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return null;
-        list.Clear();
-        EventDelegate del = new EventDelegate(callback);
-        list.Add(del);
-        return del;
-    }
-
     /// <summary>Appends the callback unless an equal one is already in the list (then that one is returned).</summary>
     public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>Lays its children out in fixed-size cells, in transform order.</summary>
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
+    public enum Arrangement { Horizontal }
 
     public Arrangement arrangement = Arrangement.Horizontal;
     public int maxPerLine;

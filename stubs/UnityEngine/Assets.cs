@@ -500,7 +500,6 @@ namespace UnityEngine
 
         void Finish(byte[] body, string error) { m_Bytes = body; m_Error = error; m_Done = true; }
 
-        public string url => m_Url;
         public bool isDone => m_Done;
         public float progress => m_Done ? 1f : 0f;
         public string error => m_Done ? m_Error : null;
@@ -543,7 +542,6 @@ namespace UnityEngine
         }
 
         public Object mainAsset => Load(m_Name.Length > 0 ? m_Name : "mainAsset", typeof(GameObject));
-        public Object Load(string name) => Load(name, typeof(Object));
         public Object Load(string name, Type type)
         {
             type ??= typeof(Object);

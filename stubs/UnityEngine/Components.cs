@@ -111,7 +111,6 @@ namespace UnityEngine
         public float time { get; set; }
         public bool isPlaying => m_Playing;
         public void Play() => m_Playing = true;
-        public void Play(ulong delay) => m_Playing = true;
         public void Pause() => m_Playing = false;
         public void Stop() => m_Playing = false;
     }
@@ -130,7 +129,6 @@ namespace UnityEngine
         public float time { get; set; }
         public float speed { get; set; } = 1f;
         public WrapMode wrapMode { get; set; }
-        public float length => clip != null ? clip.length : 0f;
     }
 
     /// <summary>Legacy animation: a played clip runs on the simulated clock, writes its curves and sends its events, then stops (Once) or loops.</summary>
@@ -177,14 +175,6 @@ namespace UnityEngine
             States.Remove(clipName);
         }
 
-        public bool Play() => Play(PlayMode.StopSameLayer);
-        public bool Play(PlayMode mode)
-        {
-            if (clip is null) return false;
-            int i = m_Clips.IndexOf(clip);
-            return Play(i >= 0 ? m_ClipNames[i] : clip.name);
-        }
-        public bool Play(string animation, PlayMode mode) => Play(animation);
         /// <summary>Records the clip name and always answers true; a clip that was added plays on the simulated clock.</summary>
         public bool Play(string animation)
         {
@@ -195,9 +185,6 @@ namespace UnityEngine
             if (st != null) { st.enabled = true; st.time = 0f; st.m_FromStart = true; }
             return true;
         }
-        public bool IsPlaying(string name) => m_Playing != null && m_Playing.name == name;
-        public void Stop() { if (m_Playing != null) m_Playing.enabled = false; m_Playing = null; }
-        public void Stop(string name) { if (IsPlaying(name)) Stop(); }
 
         internal void Tick(float dt)
         {
@@ -242,7 +229,6 @@ namespace UnityEngine
     {
         [NonSerialized] readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
         public void SetBool(string name, bool value) => m_Params[name] = value;
-        public void Play(string stateName) { }
     }
 
     public class ParticleEmitter : Component
@@ -262,13 +248,8 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        [NonSerialized] bool m_Playing;
         public float startSize { get; set; } = 1f;
         public float gravityModifier { get; set; }
         public float time { get; set; }
-        public void Play() => m_Playing = true;
-        public void Play(bool withChildren) => m_Playing = true;
-        public void Stop() => m_Playing = false;
-        public void Stop(bool withChildren) => m_Playing = false;
     }
 }

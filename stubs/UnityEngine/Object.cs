@@ -147,11 +147,7 @@ namespace UnityEngine
             return AddComponent(t);
         }
 
-        // ---- messages ----
-        public void SendMessage(string methodName) => Engine.SendMessage(this, methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value) => Engine.SendMessage(this, methodName, value, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => Engine.SendMessage(this, methodName, value, options);
-        public void SendMessage(string methodName, SendMessageOptions options) => Engine.SendMessage(this, methodName, null, options);
         public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
         {
@@ -189,10 +185,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
 
-        public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessage(methodName, value, options);
-        public void SendMessage(string methodName, SendMessageOptions options) => m_GameObject.SendMessage(methodName, options);
         public void SendMessageUpwards(string methodName) => m_GameObject.SendMessageUpwards(methodName);
 
         public Animation animation => GetComponent<Animation>();
@@ -255,7 +248,6 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
         public bool IsChildOf(Transform parent) { for (var t = this; t is not null; t = t.m_Parent) if (ReferenceEquals(t, parent)) return true; return false; }
 
-        public void SetParent(Transform parent) => SetParent(parent, true);
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             if (IsDead(newParent)) newParent = null;

@@ -95,17 +95,5 @@ namespace UnityEngine
         /// Its children found by Transform.Find are invented, and its null serialized Component/GameObject fields filled with blank children.
         /// </summary>
         public static GameObject CreatePlaceholder(string name, params Type[] components) => Engine.CreatePlaceholder(name, components);
-
-        /// <summary>Same, with component classes given by name (resolved like AddComponent(string)).</summary>
-        public static GameObject CreatePlaceholder(string name, params string[] componentClassNames)
-        {
-            var types = new List<Type>();
-            foreach (var n in componentClassNames)
-            {
-                var t = Engine.ResolveType(n);
-                if (t == null) Debug.LogError("CreatePlaceholder: no component class named '" + n + "'"); else types.Add(t);
-            }
-            return Engine.CreatePlaceholder(name, types);
-        }
     }
 }

@@ -255,18 +255,9 @@ namespace UnityEngine
     /// <summary>No physics world: every cast hits nothing.</summary>
     public static class Physics
     {
-        public static bool Raycast(Vector3 origin, Vector3 direction) => false;
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance) => false;
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) => false;
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = default; return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { hitInfo = default; return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = default; return false; }
-        public static bool Raycast(Ray ray) => false;
-        public static bool Raycast(Ray ray, float distance) => false;
-        public static bool Raycast(Ray ray, float distance, int layerMask) => false;
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default; return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = default; return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = default; return false; }
         public static Collider[] OverlapSphere(Vector3 position, float radius) => new Collider[0];
     }
 
@@ -326,7 +317,6 @@ namespace UnityEngine
         public static bool Button(string text, params GUILayoutOption[] options) => GUI.Pressed(text);
         public static bool Button(GUIContent content, params GUILayoutOption[] options) => GUI.Pressed(content?.text);
         public static void Label(string text, params GUILayoutOption[] options) => GUI.Labelled(text);
-        public static void Box(string text, params GUILayoutOption[] options) { }
         public static string TextField(string text, params GUILayoutOption[] options) => GUI.Typed(text);
         public static string TextArea(string text, params GUILayoutOption[] options) => GUI.Typed(text);
         public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) => value;
@@ -357,16 +347,13 @@ namespace UnityEngine
     public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
     public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
     public enum WrapMode { Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0 }
     public enum TouchPhase { Began = 0, Moved = 1, Ended = 3, Canceled = 4 }
 
     public enum KeyCode
     {
         Return = 13,
-        A = 97, B, C, D, E, F, I = 105, N = 110, P = 112, Q, R, S, T, V = 118, W, X,
-        Delete = 127,
-        End = 279,
-        F1 = 282, F2, F3, F5 = 286
+        A = 97, B, D = 100, E, S = 115, W = 119, X,
+        Delete = 127
     }
 
     // ---------------- attributes ----------------
