@@ -28,10 +28,8 @@ namespace GameServer
             public readonly Dictionary<string, string> rankAwardTaken = new Dictionary<string, string>();
             /// <summary>The open enrolment's id, 0 when not enrolled.</summary>
             public uint enrollId;
-            /// <summary>In the hegemony ladder (has entered a bout); bouts won and tanks destroyed there, which a battle would count.</summary>
+            /// <summary>In the hegemony ladder (has entered a bout).</summary>
             public bool ladder;
-            public uint ladderWins;
-            public uint ladderDestroys;
         }
 
         /// <summary>Fuel (energy) a ladder bout takes; the client's offer text names the same amount.</summary>
@@ -107,7 +105,7 @@ namespace GameServer
             players.Sort((a, b) =>
             {
                 int c = b.info.score.CompareTo(a.info.score);
-                if (c == 0) c = ladder ? b.ladderWins.CompareTo(a.ladderWins) : b.info.level.CompareTo(a.info.level);
+                if (c == 0 && !ladder) c = b.info.level.CompareTo(a.info.level);
                 return c != 0 ? c : a.id.CompareTo(b.id);
             });
             string period = PeriodKey(list, DateTime.UtcNow);
@@ -127,8 +125,6 @@ namespace GameServer
                     name = p.info.name,
                     level = p.info.level,
                     guild_name = p.info.guild_name,
-                    win_count = p.ladderWins,
-                    destroy_count = p.ladderDestroys,
                 });
             }
             return rows;

@@ -1,6 +1,7 @@
 // Stand-in game server, shop and bag (J5, J6): coin exchange, the ammunition and material store, the
-// store's state (bought diamond amounts, month card, diamond lock, purchase counts) and each player's
-// bag (sell, combine, use), with prices, recipes and effects from the same config tables the client reads.
+// store's state (no diamonds bought and no month card, as payments never complete; the diamond lock,
+// purchase counts) and each player's bag (sell, combine, use), with prices, recipes and effects from the
+// same config tables the client reads.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,10 +19,6 @@ namespace GameServer
             /// <summary>The bag, one entry per item held; filled with InitialBag when the player is first seen in the scene.</summary>
             public readonly List<BagData> bag = new List<BagData>();
             public bool bagGiven;
-            /// <summary>The diamond amounts of the gold store bought so far (none: payments never complete here).</summary>
-            public readonly List<uint> boughtGolds = new List<uint>();
-            /// <summary>Days left on the month card (0: none bought).</summary>
-            public int monthCardDays;
             /// <summary>How many times each store row was bought, by "Ammo"/"Material" and Type.</summary>
             public readonly Dictionary<string, int> storeBuys = new Dictionary<string, int>();
         }
@@ -99,14 +96,13 @@ namespace GameServer
             SendPlayerIfDone(session, result);
         }
 
-        /// <summary>The diamond amounts already bought, then the purchase counts of the store rows.</summary>
+        /// <summary>No diamond amounts bought (payments never complete), then the purchase counts of the store rows.</summary>
         void OnRequestStoreInfo(Session session, Msg msg)
         {
             MsgResponseStoreInfo response = new MsgResponseStoreInfo();
             MsgUpdateBuyLimitTime times = new MsgUpdateBuyLimitTime();
             lock (m_players)
             {
-                response.golds.AddRange(session.player.boughtGolds);
                 foreach (string table in new[] { "Ammo", "Material" })
                 {
                     foreach (string[] row in ReadTable("Store" + table + "Config"))
@@ -121,9 +117,10 @@ namespace GameServer
             session.Send(times);
         }
 
+        /// <summary>No month card: it is bought with a payment, which never completes here.</summary>
         void OnMonthCardState(Session session, Msg msg)
         {
-            session.Send(new MsgMonthCardState() { days = session.player.monthCardDays });
+            session.Send(new MsgMonthCardState());
         }
 
         /// <summary>Buying diamonds is never locked here.</summary>

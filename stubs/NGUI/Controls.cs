@@ -32,7 +32,6 @@ public class UIToggle : MonoBehaviour
 
     public int group;
     public bool startsActive;
-    public bool optionCanBeNone;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     bool mIsActive;
@@ -40,7 +39,7 @@ public class UIToggle : MonoBehaviour
 
     /// <summary>
     /// Before Start a value only sets startsActive; Start applies it and notifies. A grouped toggle
-    /// cannot be switched off directly unless optionCanBeNone (switch another one on instead).
+    /// cannot be switched off directly (switch another one on instead).
     /// </summary>
     public bool value
     {
@@ -48,7 +47,7 @@ public class UIToggle : MonoBehaviour
         set
         {
             if (!mStarted) startsActive = value;
-            else if (group == 0 || value || optionCanBeNone) Set(value);
+            else if (group == 0 || value) Set(value);
         }
     }
 

@@ -371,9 +371,6 @@ namespace UnityEngine
         public string functionName { get; set; } = "";
         public float time { get; set; }
         public string stringParameter { get; set; } = "";
-        public float floatParameter { get; set; }
-        public int intParameter { get; set; }
-        public Object objectReferenceParameter { get; set; }
     }
 
     public sealed class AnimationClip : Object
@@ -383,7 +380,6 @@ namespace UnityEngine
         internal List<AnimationEvent> m_Events = new List<AnimationEvent>();
 
         public AnimationClip() { }
-        public WrapMode wrapMode { get; set; }
         public float length
         {
             get

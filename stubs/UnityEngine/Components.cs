@@ -55,9 +55,6 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         internal float m_Aspect = -1f;
@@ -78,12 +75,12 @@ namespace UnityEngine
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             var l = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float hh = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * (l.z != 0 ? l.z : 1e-6f);
+            float hh = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * (l.z != 0 ? l.z : 1e-6f);
             return new Vector3(l.x / (hh * aspect) * 0.5f + 0.5f, l.y / hh * 0.5f + 0.5f, l.z);
         }
         public Vector3 ViewportToWorldPoint(Vector3 v)
         {
-            float hh = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * v.z;
+            float hh = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * v.z;
             var l = new Vector3((v.x - 0.5f) * 2f * hh * aspect, (v.y - 0.5f) * 2f * hh, v.z);
             return transform.position + transform.rotation * l;
         }
@@ -93,7 +90,6 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position) => ViewportToWorldPoint(ScreenToViewportPoint(position));
         public Ray ViewportPointToRay(Vector3 v)
         {
-            if (orthographic) return new Ray(ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane)), transform.forward);
             return new Ray(transform.position, ViewportToWorldPoint(new Vector3(v.x, v.y, 1f)) - transform.position);
         }
         public Ray ScreenPointToRay(Vector3 position) => ViewportPointToRay(ScreenToViewportPoint(position));
@@ -128,7 +124,6 @@ namespace UnityEngine
         public bool enabled { get; set; }
         public float time { get; set; }
         public float speed { get; set; } = 1f;
-        public WrapMode wrapMode { get; set; }
     }
 
     /// <summary>Legacy animation: a played clip runs on the simulated clock, writes its curves and sends its events, then stops (Once) or loops.</summary>
@@ -141,7 +136,6 @@ namespace UnityEngine
         [NonSerialized] internal string m_LastPlayed;
 
         public AnimationClip clip { get; set; }
-        public WrapMode wrapMode { get; set; }
 
         Dictionary<string, AnimationState> States
         {
@@ -192,8 +186,7 @@ namespace UnityEngine
             if (st == null || st.clip is null) return;
             float prev = st.time, len = st.clip.length;
             st.time += dt * st.speed;
-            var mode = st.wrapMode != WrapMode.Default ? st.wrapMode : wrapMode != WrapMode.Default ? wrapMode : st.clip.wrapMode;
-            bool ends = st.time >= len && mode != WrapMode.Loop && mode != WrapMode.PingPong && mode != WrapMode.ClampForever;
+            bool ends = st.time >= len;
             st.clip.Apply(m_GameObject, Math.Min(st.time, len));
             var fire = new List<AnimationEvent>();
             foreach (var e in st.clip.m_Events)
@@ -201,7 +194,6 @@ namespace UnityEngine
             fire.Sort((a, b) => a.time.CompareTo(b.time));
             st.m_FromStart = false;
             if (ends) { st.enabled = false; if (ReferenceEquals(m_Playing, st)) m_Playing = null; }
-            else if (st.time >= len && len > 0 && (mode == WrapMode.Loop || mode == WrapMode.PingPong)) { st.time %= len; st.m_FromStart = true; }
             foreach (var e in fire) SendEvent(e);
         }
 
@@ -217,8 +209,7 @@ namespace UnityEngine
                 if (ps.Length == 1)
                 {
                     var pt = ps[0].ParameterType;
-                    arg = pt == typeof(AnimationEvent) ? e : pt == typeof(string) ? e.stringParameter : pt == typeof(float) ? e.floatParameter
-                        : pt == typeof(int) ? e.intParameter : (object)e.objectReferenceParameter;
+                    arg = pt == typeof(AnimationEvent) ? e : pt == typeof(string) ? e.stringParameter : pt.IsValueType ? Activator.CreateInstance(pt) : null;
                 }
                 Engine.Call(mb, m, ps.Length == 1 ? new[] { arg } : null);
             }

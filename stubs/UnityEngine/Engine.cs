@@ -162,8 +162,7 @@ namespace UnityEngine
             var concrete = Concrete(type);
             if (concrete == null) { Debug.LogError("Cannot add component of abstract type " + type.Name); return null; }
             foreach (RequireComponent rc in concrete.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (rt != null && go.GetComponent(rt) is null) AddComponent(go, rt);
+                if (rc.m_Type0 != null && go.GetComponent(rc.m_Type0) is null) AddComponent(go, rc.m_Type0);
             var c = Create(go, concrete);
             if (c is null) return null;
             go.m_Components.Add(c);

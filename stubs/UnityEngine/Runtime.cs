@@ -346,7 +346,6 @@ namespace UnityEngine
     public enum CameraClearFlags { Skybox = 1, Depth = 3 }
     public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
     public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
-    public enum WrapMode { Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
     public enum TouchPhase { Began = 0, Moved = 1, Ended = 3, Canceled = 4 }
 
     public enum KeyCode
@@ -365,7 +364,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
     }
 
