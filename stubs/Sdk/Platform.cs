@@ -1,19 +1,13 @@
-// Stand-in for the platform SDKs: Bugly crash reporting (records, sends nothing), the FN payment/crypto SDK (always unpaid, decrypts nothing) and the DebugConsole script (logs to Debug.Log).
+// Stand-in for the platform SDKs: Bugly crash reporting (sends nothing), the FN payment/crypto SDK (always unpaid, decrypts nothing) and the DebugConsole script (logs to Debug.Log).
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace com.tencent.bugly.unity3d
 {
     public static class Bugly
     {
-        /// <summary>Every exception handed over, in order; nothing is sent anywhere.</summary>
-        public static readonly List<Exception> HandledExceptions = new List<Exception>();
-
-        public static void HandleException(Exception e)
-        {
-            if (e != null) HandledExceptions.Add(e);
-        }
+        /// <summary>Nothing is sent anywhere.</summary>
+        public static void HandleException(Exception e) { }
     }
 }
 
