@@ -109,7 +109,7 @@ public class UIProgressBar : MonoBehaviour
 
 public class UISlider : UIProgressBar { }
 
-/// <summary>A text field; typing is setting value (the label shows it), Submit is the return key.</summary>
+/// <summary>A text field; typing is setting value (the label shows it).</summary>
 public class UIInput : MonoBehaviour
 {
     public static UIInput current;

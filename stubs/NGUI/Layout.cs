@@ -2,15 +2,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Lays its children out in fixed-size cells, in transform order.</summary>
+/// <summary>Lays its children out in one row of fixed-width cells, in transform order.</summary>
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public int maxPerLine;
     public float cellWidth = 200f;
-    public float cellHeight = 200f;
     public bool hideInactive = true;
     public bool repositionNow;
 
@@ -24,13 +19,10 @@ public class UIGrid : MonoBehaviour
     public void Reposition()
     {
         repositionNow = false;
-        int x = 0, y = 0;
+        int x = 0;
         foreach (Transform child in NGUITools.Children(transform, hideInactive))
         {
-            child.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, child.localPosition.z)
-                : new Vector3(cellWidth * y, -cellHeight * x, child.localPosition.z);
-            if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
+            child.localPosition = new Vector3(cellWidth * x++, 0f, child.localPosition.z);
         }
     }
 }

@@ -264,6 +264,5 @@ public static class NGUIText
 /// <summary>NGUI's clock; here it is the game clock.</summary>
 public class RealTime : MonoBehaviour
 {
-    public static float time { get { return Time.realtimeSinceStartup; } }
     public static float deltaTime { get { return Time.deltaTime; } }
 }

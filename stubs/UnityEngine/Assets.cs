@@ -289,9 +289,8 @@ namespace UnityEngine
         public Vector3[] normals { get; set; } = new Vector3[0];
         public Vector2[] uv { get; set; } = new Vector2[0];
         public int[] triangles { get; set; } = new int[0];
-        public Color[] colors { get; set; } = new Color[0];
         public Color32[] colors32 { get; set; } = new Color32[0];
-        public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; colors = new Color[0]; colors32 = new Color32[0]; }
+        public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; colors32 = new Color32[0]; }
         public void RecalculateNormals() { normals = new Vector3[vertices.Length]; }
         public void MarkDynamic() { }
     }
@@ -312,13 +311,7 @@ namespace UnityEngine
         List<Keyframe> m_Keys = new List<Keyframe>();
 
         public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public Keyframe[] keys
-        {
-            get => m_Keys.ToArray();
-            set => m_Keys = (value ?? new Keyframe[0]).OrderBy(k => k.time).ToList();
-        }
+        public AnimationCurve(params Keyframe[] keys) { m_Keys = (keys ?? new Keyframe[0]).OrderBy(k => k.time).ToList(); }
         public int length => m_Keys.Count;
         public Keyframe this[int index] => m_Keys[index];
 

@@ -29,7 +29,6 @@ namespace UnityEngine
     {
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
-        public float time { get; set; } = 5f;
     }
 
     public class MeshFilter : Component
@@ -104,7 +103,6 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public float time { get; set; }
         public bool isPlaying => m_Playing;
         public void Play() => m_Playing = true;
         public void Pause() => m_Playing = false;
@@ -119,21 +117,18 @@ namespace UnityEngine
     {
         internal bool m_FromStart;
         internal AnimationState() { }
-        public string name { get; internal set; }
         public AnimationClip clip { get; internal set; }
-        public bool enabled { get; set; }
         public float time { get; set; }
         public float speed { get; set; } = 1f;
     }
 
-    /// <summary>Legacy animation: a played clip runs on the simulated clock, writes its curves and sends its events, then stops (Once) or loops.</summary>
+    /// <summary>Legacy animation: a played clip runs on the simulated clock, writes its curves and sends its events, then stops.</summary>
     public sealed class Animation : Behaviour, IEnumerable
     {
         internal List<AnimationClip> m_Clips = new List<AnimationClip>();
         internal List<string> m_ClipNames = new List<string>();
         [NonSerialized] Dictionary<string, AnimationState> m_States;
         [NonSerialized] AnimationState m_Playing;
-        [NonSerialized] internal string m_LastPlayed;
 
         public AnimationClip clip { get; set; }
 
@@ -143,7 +138,7 @@ namespace UnityEngine
             {
                 if (m_States != null) return m_States;
                 m_States = new Dictionary<string, AnimationState>();
-                for (int i = 0; i < m_Clips.Count; i++) m_States[m_ClipNames[i]] = new AnimationState { name = m_ClipNames[i], clip = m_Clips[i] };
+                for (int i = 0; i < m_Clips.Count; i++) m_States[m_ClipNames[i]] = new AnimationState { clip = m_Clips[i] };
                 return m_States;
             }
         }
@@ -157,7 +152,7 @@ namespace UnityEngine
             RemoveClip(newName);
             m_Clips.Add(clip);
             m_ClipNames.Add(newName);
-            States[newName] = new AnimationState { name = newName, clip = clip };
+            States[newName] = new AnimationState { clip = clip };
             if (this.clip is null) this.clip = clip;
         }
         public void RemoveClip(string clipName)
@@ -169,14 +164,12 @@ namespace UnityEngine
             States.Remove(clipName);
         }
 
-        /// <summary>Records the clip name and always answers true; a clip that was added plays on the simulated clock.</summary>
+        /// <summary>Always answers true; a clip that was added plays on the simulated clock.</summary>
         public bool Play(string animation)
         {
-            m_LastPlayed = animation;
             var st = this[animation];
-            if (m_Playing != null && !ReferenceEquals(m_Playing, st)) m_Playing.enabled = false;
             m_Playing = st;
-            if (st != null) { st.enabled = true; st.time = 0f; st.m_FromStart = true; }
+            if (st != null) { st.time = 0f; st.m_FromStart = true; }
             return true;
         }
 
@@ -193,7 +186,7 @@ namespace UnityEngine
                 if ((e.time > prev || (st.m_FromStart && e.time >= prev)) && e.time <= st.time) fire.Add(e);
             fire.Sort((a, b) => a.time.CompareTo(b.time));
             st.m_FromStart = false;
-            if (ends) { st.enabled = false; if (ReferenceEquals(m_Playing, st)) m_Playing = null; }
+            if (ends && ReferenceEquals(m_Playing, st)) m_Playing = null;
             foreach (var e in fire) SendEvent(e);
         }
 
@@ -241,6 +234,5 @@ namespace UnityEngine
     {
         public float startSize { get; set; } = 1f;
         public float gravityModifier { get; set; }
-        public float time { get; set; }
     }
 }

@@ -544,7 +544,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_Owner = mb, m_Method = method, m_Root = routine };
+            var co = new Coroutine { m_Owner = mb, m_Method = method };
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Advance(co);
@@ -677,7 +677,6 @@ namespace UnityEngine
             s_MainThread = Environment.CurrentManagedThreadId;
             try
             {
-                Time.s_UnscaledDeltaTime = dt;
                 Time.s_DeltaTime = dt * Time.s_TimeScale;
                 Time.s_Time += Time.s_DeltaTime;
                 Time.s_UnscaledTime += dt;
@@ -701,7 +700,6 @@ namespace UnityEngine
                 for (int n = 0; fdt > 0 && s_FixedAccum + 1e-6f >= fdt && n < 10; n++)
                 {
                     s_FixedAccum -= fdt;
-                    Time.s_FixedTime += fdt;
                     CallAll("FixedUpdate");
                     ResumeCoroutines(Phase.Fixed);
                 }
@@ -753,8 +751,6 @@ namespace UnityEngine
                 DestroyImmediate(go);
             }
             Application.s_LoadedLevelName = name;
-            Application.s_LoadedLevel++;
-            Time.s_LevelLoadTime = Time.s_Time;
             var builder = PlayerLoop.SceneBuilder;
             if (builder != null)
             {

@@ -1,4 +1,4 @@
-// Part of the Unity stand-in: plays the maths value types (vectors, Quaternion, Matrix4x4, Color, Rect, Bounds, Ray, Plane), Mathf, Random and LayerMask.
+// Part of the Unity stand-in: plays the maths value types (vectors, Quaternion, Matrix4x4, Color, Rect, Bounds, Ray), Mathf, Random and LayerMask.
 using System;
 using System.Globalization;
 
@@ -41,7 +41,6 @@ namespace UnityEngine
         public static Vector3 right => new Vector3(1, 0, 0);
         public static Vector3 left => new Vector3(-1, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public static Vector3 back => new Vector3(0, 0, -1);
         public float sqrMagnitude => x * x + y * y + z * z;
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public Vector3 normalized => Normalize(this);
@@ -164,18 +163,6 @@ namespace UnityEngine
         }
 
         public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
-
-        public static Quaternion FromToRotation(Vector3 from, Vector3 to)
-        {
-            var axis = Vector3.Cross(from, to);
-            float angle = Vector3.Angle(from, to);
-            if (axis.sqrMagnitude < 1e-12f)
-            {
-                if (angle < 90f) return identity;
-                axis = Vector3.Cross(Math.Abs(from.x) < 0.9f ? Vector3.right : Vector3.up, from);
-            }
-            return AngleAxis(angle, axis);
-        }
 
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {

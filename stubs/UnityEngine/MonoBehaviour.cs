@@ -39,7 +39,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour m_Owner;
         internal string m_Method;
-        internal IEnumerator m_Root;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal bool m_Done;
         internal Engine.Wait m_Wait;

@@ -157,7 +157,6 @@ namespace UnityEngine
         }
 
         public Collider collider => GetComponent<Collider>();
-        public Animation animation => GetComponent<Animation>();
 
         // ---- lookups ----
         public static GameObject Find(string name) => Engine.FindByPath(name);
@@ -210,10 +209,9 @@ namespace UnityEngine
 
         internal Transform() { }
 
-        public bool hasChanged { get; set; } = true;
-        public Vector3 localPosition { get => m_LocalPosition; set { m_LocalPosition = value; hasChanged = true; } }
-        public Quaternion localRotation { get => m_LocalRotation; set { m_LocalRotation = value; hasChanged = true; } }
-        public Vector3 localScale { get => m_LocalScale; set { m_LocalScale = value; hasChanged = true; } }
+        public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
+        public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
+        public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
         public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public Matrix4x4 localToWorldMatrix
@@ -238,7 +236,6 @@ namespace UnityEngine
         }
         public Vector3 lossyScale => m_Parent is null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 
         public Transform parent { get => m_Parent; set => SetParent(value, true); }
@@ -269,7 +266,6 @@ namespace UnityEngine
                 var ps = newParent is null ? Vector3.one : newParent.lossyScale;
                 localScale = new Vector3(ps.x != 0 ? ws.x / ps.x : ws.x, ps.y != 0 ? ws.y / ps.y : ws.y, ps.z != 0 ? ws.z / ps.z : ws.z);
             }
-            hasChanged = true;
             Engine.LiveChanged(m_GameObject, was);
         }
 

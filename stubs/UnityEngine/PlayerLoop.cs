@@ -78,7 +78,7 @@ namespace UnityEngine
         /// <summary>Destroys every object (DontDestroyOnLoad ones too), clears the loop, restarts the clock and reloads PlayerPrefs from disk.</summary>
         public static void Reset() => Engine.Reset();
 
-        /// <summary>The key reads as pressed (GetKeyDown/GetKey) during the next frame, and released (GetKeyUp) the frame after.</summary>
+        /// <summary>The key reads as pressed (GetKeyDown/GetKey) during the next frame, and released the frame after.</summary>
         public static void PressKey(KeyCode key) => Input.Press(key);
 
         /// <summary>The player presses the OnGUI button (or toggle) of that text: true to it during the next OnGUI pass.</summary>

@@ -13,7 +13,6 @@ namespace UnityEngine
 
         internal static LogCallback s_LogCallback;
         internal static string s_LoadedLevelName = "";
-        internal static int s_LoadedLevel = -1;
 
         public static void RegisterLogCallback(LogCallback handler) => s_LogCallback = handler;
 
@@ -50,14 +49,13 @@ namespace UnityEngine
         {
             s_LogCallback = null;
             s_LoadedLevelName = "";
-            s_LoadedLevel = -1;
             targetFrameRate = -1;
         }
     }
 
     public static class Time
     {
-        internal static float s_Time, s_DeltaTime, s_UnscaledDeltaTime, s_UnscaledTime, s_FixedTime, s_LevelLoadTime, s_TimeScale = 1f;
+        internal static float s_Time, s_DeltaTime, s_UnscaledTime, s_TimeScale = 1f;
         internal static int s_FrameCount;
 
         public static float time => s_Time;
@@ -68,7 +66,7 @@ namespace UnityEngine
 
         internal static void ResetClock()
         {
-            s_Time = s_DeltaTime = s_UnscaledDeltaTime = s_UnscaledTime = s_FixedTime = s_LevelLoadTime = 0f;
+            s_Time = s_DeltaTime = s_UnscaledTime = 0f;
             s_TimeScale = 1f;
             s_FrameCount = 0;
             fixedDeltaTime = 0.02f;
@@ -79,7 +77,6 @@ namespace UnityEngine
     {
         public int width { get; set; }
         public int height { get; set; }
-        public int refreshRate { get; set; }
     }
 
     public static class Screen
@@ -93,7 +90,7 @@ namespace UnityEngine
         public static bool autorotateToLandscapeRight { get; set; } = true;
         public static bool autorotateToPortrait { get; set; }
         public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+        public static Resolution currentResolution => new Resolution { width = width, height = height };
         public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; fullScreen = fullscreen; }
         internal static void Reset() { width = 1280; height = 720; fullScreen = true; orientation = ScreenOrientation.LandscapeLeft; }
     }
@@ -108,15 +105,14 @@ namespace UnityEngine
     /// <summary>No input device: keys are pressed only by PlayerLoop.PressKey.</summary>
     public static class Input
     {
-        static HashSet<KeyCode> s_Pending = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>(), s_Up = new HashSet<KeyCode>();
+        static HashSet<KeyCode> s_Pending = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>();
 
         internal static void Press(KeyCode k) { lock (s_Pending) s_Pending.Add(k); }
         internal static void NextFrame()
         {
-            s_Up = s_Down;
             lock (s_Pending) { s_Down = new HashSet<KeyCode>(s_Pending); s_Pending.Clear(); }
         }
-        internal static void Reset() { lock (s_Pending) s_Pending.Clear(); s_Down = new HashSet<KeyCode>(); s_Up = new HashSet<KeyCode>(); }
+        internal static void Reset() { lock (s_Pending) s_Pending.Clear(); s_Down = new HashSet<KeyCode>(); }
 
         public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
         public static bool GetKey(KeyCode key) => s_Down.Contains(key);
@@ -264,9 +260,8 @@ namespace UnityEngine
     public sealed class GUIContent
     {
         public string text { get; set; }
-        public string tooltip { get; set; }
-        public GUIContent() { text = ""; tooltip = ""; }
-        public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
+        public GUIContent() { text = ""; }
+        public GUIContent(string text, string tooltip) { this.text = text; }
     }
 
     public sealed class GUILayoutOption { internal GUILayoutOption() { } }
@@ -370,25 +365,14 @@ namespace UnityEngine
 
     public sealed class AddComponentMenu : Attribute
     {
-        public AddComponentMenu(string menuName) { componentMenu = menuName; }
-        public string componentMenu { get; }
+        public AddComponentMenu(string menuName) { }
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class ContextMenu : Attribute
     {
-        public ContextMenu(string itemName) { menuItem = itemName; }
-        public string menuItem { get; }
+        public ContextMenu(string itemName) { }
     }
 
-    public sealed class TooltipAttribute : Attribute
-    {
-        public readonly string tooltip;
-    }
-
-    public sealed class MultilineAttribute : Attribute
-    {
-        public MultilineAttribute() { lines = 3; }
-        public readonly int lines;
-    }
+    public sealed class MultilineAttribute : Attribute { }
 }
