@@ -373,6 +373,4 @@ namespace UnityEngine
     {
         public ContextMenu(string itemName) { }
     }
-
-    public sealed class MultilineAttribute : Attribute { }
 }
