@@ -2,15 +2,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Lays its children out in fixed-size cells, in transform order.</summary>
+/// <summary>Lays its children out in one row of fixed-width cells, in transform order.</summary>
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public int maxPerLine;
     public float cellWidth = 200f;
-    public float cellHeight = 200f;
     public bool hideInactive = true;
     public bool repositionNow;
 
@@ -24,13 +19,10 @@ public class UIGrid : MonoBehaviour
     public void Reposition()
     {
         repositionNow = false;
-        int x = 0, y = 0;
+        int x = 0;
         foreach (Transform child in NGUITools.Children(transform, hideInactive))
         {
-            child.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, child.localPosition.z)
-                : new Vector3(cellWidth * y, -cellHeight * x, child.localPosition.z);
-            if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
+            child.localPosition = new Vector3(cellWidth * x++, 0f, child.localPosition.z);
         }
     }
 }
@@ -38,7 +30,7 @@ public class UIGrid : MonoBehaviour
 /// <summary>Lays its children out in rows of `columns` cells sized to their widgets, plus padding.</summary>
 public class UITable : MonoBehaviour
 {
-    public enum Direction { Down, Up }
+    public enum Direction { Down }
 
     public int columns;
     public Direction direction = Direction.Down;
@@ -89,9 +81,7 @@ public class UITable : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
-
-    public Movement movement = Movement.Horizontal;
+    public enum Movement { Horizontal, Vertical }
 
     Vector3 mStartPosition;
     bool mHasStart;
@@ -114,19 +104,6 @@ public class UICenterOnChild : MonoBehaviour
 
     public OnCenterCallback onCenter;
     public GameObject centeredObject { get; private set; }
-
-    /// <summary>Centres on the active child nearest to this object's origin.</summary>
-    public void Recenter()
-    {
-        Transform best = null;
-        float bestDist = float.MaxValue;
-        foreach (Transform child in NGUITools.Children(transform, true))
-        {
-            float d = child.localPosition.sqrMagnitude;
-            if (d < bestDist) { bestDist = d; best = child; }
-        }
-        if (best != null) CenterOn(best);
-    }
 
     public void CenterOn(Transform target)
     {

@@ -154,8 +154,6 @@ public static class NGUITools
         return panel;
     }
 
-    public static void PlaySound(AudioClip clip) { }
-
     /// <summary>The children of t in order (only the active ones when activeOnly).</summary>
     internal static List<Transform> Children(Transform t, bool activeOnly)
     {
@@ -266,6 +264,5 @@ public static class NGUIText
 /// <summary>NGUI's clock; here it is the game clock.</summary>
 public class RealTime : MonoBehaviour
 {
-    public static float time { get { return Time.realtimeSinceStartup; } }
     public static float deltaTime { get { return Time.deltaTime; } }
 }

@@ -162,8 +162,7 @@ namespace UnityEngine
             var concrete = Concrete(type);
             if (concrete == null) { Debug.LogError("Cannot add component of abstract type " + type.Name); return null; }
             foreach (RequireComponent rc in concrete.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (rt != null && go.GetComponent(rt) is null) AddComponent(go, rt);
+                if (rc.m_Type0 != null && go.GetComponent(rc.m_Type0) is null) AddComponent(go, rc.m_Type0);
             var c = Create(go, concrete);
             if (c is null) return null;
             go.m_Components.Add(c);
@@ -545,7 +544,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_Owner = mb, m_Method = method, m_Root = routine };
+            var co = new Coroutine { m_Owner = mb, m_Method = method };
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Advance(co);
@@ -678,7 +677,6 @@ namespace UnityEngine
             s_MainThread = Environment.CurrentManagedThreadId;
             try
             {
-                Time.s_UnscaledDeltaTime = dt;
                 Time.s_DeltaTime = dt * Time.s_TimeScale;
                 Time.s_Time += Time.s_DeltaTime;
                 Time.s_UnscaledTime += dt;
@@ -702,7 +700,6 @@ namespace UnityEngine
                 for (int n = 0; fdt > 0 && s_FixedAccum + 1e-6f >= fdt && n < 10; n++)
                 {
                     s_FixedAccum -= fdt;
-                    Time.s_FixedTime += fdt;
                     CallAll("FixedUpdate");
                     ResumeCoroutines(Phase.Fixed);
                 }
@@ -755,8 +752,6 @@ namespace UnityEngine
                 DestroyImmediate(go);
             }
             Application.s_LoadedLevelName = name;
-            Application.s_LoadedLevel++;
-            Time.s_LevelLoadTime = Time.s_Time;
             var builder = PlayerLoop.SceneBuilder;
             if (builder != null)
             {

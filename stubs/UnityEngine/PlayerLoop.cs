@@ -78,7 +78,7 @@ namespace UnityEngine
         /// <summary>Destroys every object (DontDestroyOnLoad ones too), clears the loop, restarts the clock and reloads PlayerPrefs from disk.</summary>
         public static void Reset() => Engine.Reset();
 
-        /// <summary>The key reads as pressed (GetKeyDown/GetKey) during the next frame, and released (GetKeyUp) the frame after.</summary>
+        /// <summary>The key reads as pressed (GetKeyDown/GetKey) during the next frame, and released the frame after.</summary>
         public static void PressKey(KeyCode key) => Input.Press(key);
 
         /// <summary>The player presses the OnGUI button (or toggle) of that text: true to it during the next OnGUI pass.</summary>
@@ -98,20 +98,5 @@ namespace UnityEngine
         /// Its children found by Transform.Find are invented, and its null serialized Component/GameObject fields filled with blank children.
         /// </summary>
         public static GameObject CreatePlaceholder(string name, params Type[] components) => Engine.CreatePlaceholder(name, components);
-
-        /// <summary>Same, with component classes given by name (resolved like AddComponent(string)).</summary>
-        public static GameObject CreatePlaceholder(string name, params string[] componentClassNames)
-        {
-            var types = new List<Type>();
-            foreach (var n in componentClassNames)
-            {
-                var t = Engine.ResolveType(n);
-                if (t == null) Debug.LogError("CreatePlaceholder: no component class named '" + n + "'"); else types.Add(t);
-            }
-            return Engine.CreatePlaceholder(name, types);
-        }
-
-        /// <summary>Whether the object belongs to a placeholder tree.</summary>
-        public static bool IsPlaceholder(GameObject go) => go is not null && go.m_Placeholder;
     }
 }
