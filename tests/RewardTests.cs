@@ -158,9 +158,13 @@ public class RewardTests : GameTest
         Assert.True(PlayerLoop.RunUntil(() => (popup = UnityEngine.Object.FindObjectOfType<LevelUpAnimtiaon>()) != null, 10f), "no level-up popup");
         uint coins = PlayerData.instance.playerInfo.coinnum;
         int energy = PlayerData.instance.playerInfo.energy;
+        // the coins that the popup shows are the level's Money (the military screen's 升级奖励金币), and the server gives them
+        int money = PlayerLevel.ReadConfigItem(2).Money;
+        CommonAward award = null;
+        Assert.True(PlayerLoop.RunUntil(() => (award = UnityEngine.Object.FindObjectOfType<CommonAward>()) != null && Made(award.gameObject, "ItemNum").GetComponent<UILabel>().text == "+" + money, 10f), "other coins shown");
         Assert.True(PlayerLoop.RunUntil(() => levelReward() != null && PlayerData.instance.playerInfo.coinnum != coins, 10f));
         Assert.True(PlayerLoop.RunUntil(() => popup == null, 10f), "the popup stays");
-        Assert.Equal(coins + StandInServer.LevelRewardCoin, PlayerData.instance.playerInfo.coinnum);
+        Assert.Equal(coins + money, PlayerData.instance.playerInfo.coinnum);
         Assert.Equal(energy + PlayerLevel.ReadConfigItem(2).RecoverEnergy, PlayerData.instance.playerInfo.energy);
         ZalveLor.instance.SendMsg(new MsgGetLevelReward());
         Assert.True(PlayerLoop.RunUntil(() => levelReward().result != 0, 10f));

@@ -285,10 +285,7 @@ namespace GameServer
             }
         }
 
-        /// <summary>What the level-up popup shows besides the level's RecoverEnergy: this many coins.</summary>
-        public const int LevelRewardCoin = 10;
-
-        /// <summary>The reward of the level reached (coins, and the PlayerLevel table's RecoverEnergy as energy), once per level.</summary>
+        /// <summary>The reward of the level reached (the PlayerLevel table's Money as coins, its RecoverEnergy as energy), once per level.</summary>
         void OnGetLevelReward(Session session, Msg msg)
         {
             Player player = session.player;
@@ -308,7 +305,7 @@ namespace GameServer
                 else
                 {
                     player.levelRewarded = player.info.level;
-                    answer.coin = LevelRewardCoin;
+                    answer.coin = int.Parse(row[7]);
                     answer.energy = int.Parse(row[4]);
                     player.info.coinnum += (uint)answer.coin;
                     player.info.energy += answer.energy;
