@@ -228,7 +228,7 @@ public partial class GameSceneManagerImpl
         }
     }
 
-    /// <summary>The player's own totals and rewards of the battle: what the result screen shows.</summary>
+    /// <summary>The player's own totals and rewards of the battle: what the result screen shows (the tutorial map's scripted infos are no result).</summary>
     void OnNotifyDungeonPlayerInfo(Msg msg, MsgRouter target)
     {
         MsgNotifyDungeonPlayerInfo notify = (MsgNotifyDungeonPlayerInfo)msg;
@@ -236,7 +236,7 @@ public partial class GameSceneManagerImpl
         {
             return;
         }
-        if (notify.data.player_id == PlayerData.instance.playerId)
+        if (notify.data.player_id == PlayerData.instance.playerId && Application.loadedLevelName != GameUtil.SCENE_TUTORIAL)
         {
             PlayerData.instance.dungeonPlayerInfo = CopyPlayer(notify.data);
             AccoutBorderLogicControl account = FindObjectOfType<AccoutBorderLogicControl>();

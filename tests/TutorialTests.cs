@@ -101,6 +101,8 @@ public class TutorialTests : GameTest, IDisposable
         Shoot(200);
         // the end is sent to the server, and the choice after it enters the first battle
         Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("tutorialFinishDialogPfb(Clone)") != null, 30f), "no end");
+        // the lessons' scripted player infos (the coin picked up) are no battle result for the lobby to show
+        Assert.Null(PlayerData.instance.dungeonPlayerInfo);
         Assert.Equal(2, m_server.PlayerById(PlayerData.instance.playerId).newbieGuild);
         Click("tutorialFinishDialogPfb(Clone)", "mButtonOk");
         Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_GAME_0, 30f), "no battle");
