@@ -3,6 +3,7 @@
 // HUD's buttons joined to their methods (a scene has no file here; the rest of each root is a placeholder).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static class Scenes
@@ -56,6 +57,15 @@ public static class Scenes
     // the HUD's buttons and the GameUIController method that each calls, as the scene joined them: exit (its sprite
     // ExitIcon) and the battle's rank list
     static readonly (string button, string method)[] HudButtons = { ("ExitIcon", "ShowExitBattleDialog"), ("ButtonRank", "ShowRankDialog") };
+
+    // the serialized fields that the maps held: the HUD's rank dialogs (prefabs) and the minimap that the debug switch
+    // toggles ('@': an object of the map)
+    static readonly (Type component, string field, string value)[] Fields =
+    {
+        (typeof(GameUIController), "RankDialogPfb", "Prefabs/RankDialogPfb"),
+        (typeof(GameUIController), "RankTeamDialogPfb", "Prefabs/RankTeamDialogPfb"),
+        (typeof(DebugMiniMap), "mMap", "@GameUI/mMiniMap"),
+    };
 
     static readonly Dictionary<string, (string root, Type[] components)[]> Roots = new Dictionary<string, (string, Type[])[]>
     {
@@ -145,6 +155,10 @@ public static class Scenes
                 if (place == root) go.transform.position = position;
                 else if (place.StartsWith(root + "/")) go.transform.Find(place.Substring(root.Length + 1)).position = position;
             foreach (Type t in components) go.AddComponent(t);
+            foreach (var (component, field, value) in Fields)
+                if (go.GetComponent(component) is Component c)
+                    component.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                        .SetValue(c, value.StartsWith("@") ? GameObject.Find(value.Substring(1)) : Resources.Load(value));
             go.SetActive(true);
             // the object viewer shows what it is given: here the player's data
             go.GetComponent<ObjectViewer>()?.SetTarget(PlayerData.instance);

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using game_common.net_msg;
 using GameServer;
 using UnityEngine;
@@ -40,6 +41,10 @@ public class BattleTests : GameTest, IDisposable
             hud.transform.Find("ExitIcon").gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(hud.GetComponent<GameUIController>(), "ShowExitBattleDialog"));
             hud.transform.Find("ButtonRank").gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(hud.GetComponent<GameUIController>(), "ShowRankDialog"));
             hud.transform.Find("mMiniMap").gameObject.AddComponent<MiniMapController>();
+            // the fields the host sets: the HUD's rank dialogs, the minimap of the debug switch
+            foreach (string field in new[] { "RankDialogPfb", "RankTeamDialogPfb" })
+                typeof(GameUIController).GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(hud.GetComponent<GameUIController>(), Resources.Load("Prefabs/" + field));
+            typeof(DebugMiniMap).GetField("mMap", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PlayerLoop.CreatePlaceholder("DebugTools", typeof(DebugMiniMap)).GetComponent<DebugMiniMap>(), hud.transform.Find("mMiniMap").gameObject);
             PlayerLoop.CreatePlaceholder("GameController", typeof(GameController));
             PlayerLoop.CreatePlaceholder("Main Camera", typeof(Camera), typeof(CameraSmoothFollow));
             // the base, its circle on itself, where the stand-in server counts the tanks in it
@@ -242,6 +247,12 @@ public class BattleTests : GameTest, IDisposable
         Material circle = CenterFlag.Instance.circleTransform.GetComponent<MeshRenderer>().material;
         // the team's tank and the dummy both in the base: a tie shows the ally colour
         Assert.True(PlayerLoop.RunUntil(() => circle.GetColor("_Color") == GameUtil.ColorAlly, 30f), "no base info");
+        // the rank list by side: the player's, the dummy's
+        GameObject.Find("GameUI").transform.Find("ButtonRank").GetComponent<UIButton>().OnClick();
+        PlayerLoop.Run(0.5f);
+        Transform ranks = GameObject.Find("RankTeamDialogPfb(Clone)").transform;
+        Assert.Equal(DungeonManager.instance.GetPlayer(PlayerData.instance.playerId).name, ranks.Find("Ally/Player0/Name").GetComponent<UILabel>().text);
+        Assert.Equal(DungeonManager.instance.GetPlayer(StandInServer.DummyId).name, ranks.Find("Enemy/Player0/Name").GetComponent<UILabel>().text);
 
         // out of the base, the dummy holds it
         GameObject me = GameController.instance.FindMainRole();
@@ -256,9 +267,14 @@ public class BattleTests : GameTest, IDisposable
     public void TheMinimapDrawsEachTankOfTheBattle()
     {
         EnterMelee("mapper");
-        Mesh mesh = GameObject.Find("GameUI").transform.Find("mMiniMap").GetComponent<MeshFilter>().mesh;
+        GameObject map = GameObject.Find("GameUI").transform.Find("mMiniMap").gameObject;
+        Mesh mesh = map.GetComponent<MeshFilter>().mesh;
         // one quad each: the paper, the four compass marks and the two tanks
         Assert.True(PlayerLoop.RunUntil(() => mesh.vertices.Length == 4 * 7, 10f), "tanks not drawn");
+        // the debug switch hides it
+        PlayerLoop.PressGuiButton("Map");
+        PlayerLoop.Step();
+        Assert.False(map.activeSelf);
     }
 
     [Fact]
@@ -268,7 +284,11 @@ public class BattleTests : GameTest, IDisposable
         UIButton rank = GameObject.Find("GameUI").transform.Find("ButtonRank").GetComponent<UIButton>();
         rank.OnClick();
         PlayerLoop.Run(0.5f);
-        Assert.NotNull(GameObject.Find("RankDialogPfb(Clone)"));
+        // a row for each tank of the battle: the player's and the dummy's
+        Transform list = GameObject.Find("RankDialogPfb(Clone)").transform.Find("List");
+        string[] names = { list.Find("Player0/Name").GetComponent<UILabel>().text, list.Find("Player1/Name").GetComponent<UILabel>().text };
+        Assert.Contains(DungeonManager.instance.GetPlayer(PlayerData.instance.playerId).name, names);
+        Assert.Contains(DungeonManager.instance.GetPlayer(StandInServer.DummyId).name, names);
         rank.OnClick();
         PlayerLoop.Run(0.5f);
         Assert.Null(GameObject.Find("RankDialogPfb(Clone)"));
