@@ -5,8 +5,8 @@ using game_common.net_msg;
 /// The lobby's friends panel logic (dynamicComponentName of its SocialPanelBinding, in the social
 /// border CommonUI/SocialBorderDynamic beside the chat panel; as for the chat panel, the code names
 /// no class for it). The friends tab (ToggleF, NormalView) lists FriendsManager's friends, each row
-/// opening the friend's profile (a tap on the row), blacklisting (ButtonBlack) or removing
-/// (ButtonRemove) the friend; the blacklist tab (ToggleL) lists the blacklisted players, each row
+/// opening the friend's profile (a tap on the row), watching an online friend's battle (ButtonWatch),
+/// blacklisting (ButtonBlack) or removing (ButtonRemove) the friend; the blacklist tab (ToggleL) lists the blacklisted players, each row
 /// taking the player off (ButtonRemove); the nearby tab (ToggleN, FindView) lists the recommended
 /// players, asked for when the tab is opened with none and again by ButtonFind, each row adding the
 /// player as a friend (ButtonAdd). A row is a copy of PreListItem (PreFindItem in the nearby tab)
@@ -97,11 +97,13 @@ public class CommonSocialPanel : DynamicComponent
             uint id = data.playerid;
             GameObject row = AddRow(dynamic_ListTable.gameObject, dynamic_PreListItem, id);
             NGUITools.SetActive(row.transform.Find("ButtonBlack").gameObject, !blacklist);
+            NGUITools.SetActive(row.transform.Find("ButtonWatch").gameObject, !blacklist && data.online != 0);
             if (!blacklist && PlayerInfoLogicController.onClickPlayerRankItem != null)
             {
                 UIEventListener.Get(row).onClick = go => PlayerInfoLogicController.onClickPlayerRankItem(id);
             }
             OnClick(row, "ButtonBlack", () => FriendsManager.OnRequestAddBlacklist(id));
+            OnClick(row, "ButtonWatch", () => FriendsManager.OnRequestBattleView(id));
             OnClick(row, "ButtonRemove", () =>
             {
                 if (blacklist)

@@ -333,9 +333,15 @@ public partial class GameSceneManagerImpl
         }
     }
 
+    /// <summary>The viewers counted; a viewer who comes is told with the count.</summary>
     void OnNotifyViewer(Msg msg, MsgRouter target)
     {
-        DungeonManager.instance.UpdateViewer(((MsgNotifyViewer)msg).view_names.Count);
+        MsgNotifyViewer viewer = (MsgNotifyViewer)msg;
+        DungeonManager.instance.UpdateViewer(viewer.view_names.Count);
+        if (!string.IsNullOrEmpty(viewer.add_name))
+        {
+            Dialog.Alert(string.Format("{0} 正在观战（观战 {1} 人）", viewer.add_name, DungeonManager.instance.GetViewerCount()));
+        }
     }
 
     /// <summary>The supply plane flies over before its load drops.</summary>

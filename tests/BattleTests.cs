@@ -336,23 +336,34 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void AFriendsBattleIsWatchedFromItsTank()
+    public void AnOnlineFriendsBattleIsWatchedFromTheFriendsRow()
     {
         using (OtherClient friend = new OtherClient(m_server, "friend"))
         {
-            friend.Send(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.MELEE });
-            friend.Read<MsgResponseEnterDungeon>(m => m.dungeonid != 0);
+            new ManagerBootstrap();
             LogIn("viewer");
             TankManager.instance.Initialize();
             Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Battle") != null, 30f), "no lobby");
+            PlayerLoop.CreatePlaceholder("Task", typeof(TaskBorderLogicControl));
+            FriendsManager.OnRequestAddFriend(friend.Id);
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Player0/ButtonWatch") != null, 10f), "no watch button");
 
-            FriendsManager.OnRequestBattleView(friend.Id);
+            // a friend in no battle is refused
+            Click(GameObject.Find("Player0/ButtonWatch").transform);
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("DialogMessage(Clone)/mContent") != null, 10f), "not refused");
+            Assert.Equal("该玩家不在战斗中", GameObject.Find("DialogMessage(Clone)/mContent").GetComponent<UILabel>().text);
+
+            friend.Send(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.MELEE });
+            friend.Read<MsgResponseEnterDungeon>(m => m.dungeonid != 0);
+            Click(GameObject.Find("Player0/ButtonWatch").transform);
             Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 2, 60f), "not watching");
             Assert.True(PlayerData.instance.dungeonInfo.IsWatch);
             GameObject watched = GameController.instance.FindMainRole();
             Assert.Equal("Tank_" + friend.Id, watched.name);
             Assert.Null(GameController.instance.FindTankObject(PlayerData.instance.playerId));
             friend.Read<MsgNotifyViewer>(m => m.add_name == "viewer" && m.view_names.Contains("viewer"));
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("AlertItem/Label") != null, 10f), "viewer not told");
+            Assert.Equal("viewer 正在观战（观战 1 人）", GameObject.Find("AlertItem/Label").GetComponent<UILabel>().text);
 
             // the friend's moves move the watched tank
             PlayerFrameSyncInfo move = new PlayerFrameSyncInfo() { posx = 2000, posz = 3000, facex = 100, facez = 200 };
