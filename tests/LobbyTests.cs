@@ -28,7 +28,7 @@ public class LobbyTests : GameTest
 
         Transform hub = main.transform.Find("Offset/MainDynamic(Clone)");
         Assert.NotNull(hub);
-        Assert.NotNull(hub.GetComponent("MainDynamicLogic"));
+        Assert.NotNull(hub.GetComponent<MainDynamicLogic>());
         Assert.Equal(ViewManager.MAIN_VIEW, ViewManager.instance.ViewState);
         Assert.True(main.transform.Find("Offset").gameObject.activeSelf);
 

@@ -77,11 +77,12 @@ public class TutorialTests : GameTest, IDisposable
         Click("beginDialog(Clone)", "mButtonOk");
         Assert.True(PlayerLoop.RunUntil(() => State == TutorialManager.TutorialState.Move, 30f), "no move lesson " + State + " " + Application.loadedLevelName);
 
-        // the tank enters each move target
+        // the tank enters each move target: what the engine tells the target (OnTriggerEnter with the tank's collider)
         TutorialSceneController tutorial = TutorialSceneController.instance;
-        tutorial.moveTarget.SendMessage("OnTriggerEnter", null, SendMessageOptions.DontRequireReceiver);
+        Collider tank = GameController.instance.FindMainRole().GetComponentInChildren<Collider>();
+        tutorial.moveTarget.gameObject.SendMessage("OnTriggerEnter", tank, SendMessageOptions.DontRequireReceiver);
         Assert.True(PlayerLoop.RunUntil(() => State == TutorialManager.TutorialState.Move2, 30f), "no second target");
-        tutorial.moveTarget2.SendMessage("OnTriggerEnter", null, SendMessageOptions.DontRequireReceiver);
+        tutorial.moveTarget2.gameObject.SendMessage("OnTriggerEnter", tank, SendMessageOptions.DontRequireReceiver);
         Assert.True(PlayerLoop.RunUntil(() => State == TutorialManager.TutorialState.Fire && GameController.instance.FindTankObject(100) != null, 30f), "no practice tank");
 
         // the first hit brings the second practice tank; the first cannot die before it

@@ -266,11 +266,6 @@ namespace UnityEngine
         public int height { get => m_Height; set => m_Height = value; }
     }
 
-    public class Texture2D : Texture
-    {
-        internal Texture2D() { }
-    }
-
     public class AudioClip : Object
     {
         internal AudioClip() { }

@@ -71,9 +71,4 @@ namespace UnityEngine
         public AssetBundle assetBundle => m_Done ? m_Bundle : null;
         internal AssetBundleCreateRequest() { }
     }
-
-    public class AssetBundleRequest : AsyncOperation
-    {
-        internal AssetBundleRequest() { }
-    }
 }

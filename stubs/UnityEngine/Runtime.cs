@@ -262,7 +262,6 @@ namespace UnityEngine
     public sealed class GUIContent
     {
         public string text { get; set; }
-        public GUIContent() { text = ""; }
         public GUIContent(string text, string tooltip) { this.text = text; }
     }
 
@@ -309,8 +308,6 @@ namespace UnityEngine
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
         public static void DragWindow(Rect position) { }
         public static void Box(Rect position, string text) { }
-        public static void Label(Rect position, string text) => Labelled(text);
-        public static bool Button(Rect position, string text) => Pressed(text);
     }
 
     public static class GUILayout
@@ -352,7 +349,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        Return = 13,
         A = 97, B, D = 100, E, S = 115, W = 119, X,
         Delete = 127
     }
