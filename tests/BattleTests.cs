@@ -92,23 +92,6 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void ATestDriveTakesTheAskedTankAndNoFuel()
-    {
-        LogIn("driver");
-        TankManager.instance.Initialize();
-        Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Battle") != null, 30f), "no lobby");
-        SelvaVik.Client.ZalveLor.instance.SendMsg(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.PRACTICE, prac_tanktype = 2 });
-        Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 2, 60f), "not in the test drive");
-
-        Assert.Equal(BattleType.PRACTICE, DungeonManager.instance.BattleType);
-        DungeonPlayerInfo me = DungeonManager.instance.GetPlayer(PlayerData.instance.playerId);
-        Assert.Equal(2, me.tankdata.type);
-        StartTank();
-        Assert.Equal(TankBaseInfo.ReadConfigItem(2).MaxHp, me.hp);
-        Assert.Equal(StandInServer.InitialPlayer.Energy, PlayerData.instance.playerInfo.energy);
-    }
-
-    [Fact]
     public void MovesReachTheOtherPlayersAndAShotTakesTheTanksDamage()
     {
         EnterMelee("fighter");

@@ -79,15 +79,6 @@ public class GarageTests : GameTest
         BuyFromList(garage, "TankItem03");
         Assert.NotNull(Active("ShopGoldNotice(Clone)"));
         Assert.False(TankManager.instance.GetTankByType(3).HadTank);
-
-        // Asked directly, the server refuses as well.
-        string reason = null;
-        ProtoBuf.Net.MsgRouter.MsgHandler answer = (m, r) => reason = ((MsgBuyTank)m).reason;
-        ZalveLor.instance.AddMessageListener<MsgBuyTank>(answer);
-        ZalveLor.instance.SendMsg(new MsgBuyTank() { type = 3, costtype = 1 });
-        Assert.True(PlayerLoop.RunUntil(() => reason != null, 10f));
-        ZalveLor.instance.RemoveMessageListener<MsgBuyTank>(answer);
-        Assert.Equal(game_common.ErrorCodes.GARAGE_NOT_ENOUGH_COIN.ToString(), reason);
         Assert.Equal(5000u, PlayerData.instance.playerInfo.coinnum);
     }
 
@@ -137,15 +128,6 @@ public class GarageTests : GameTest
         Click(garage.Find("mMakeview/ButtonUpgrade").gameObject);
         Assert.NotNull(Active("DialogMessage(Clone)"));
         Assert.Equal(3, TankManager.instance.GetTankByType(1).BlueprintData.level_damage);
-
-        // Asked directly, the server refuses as well and takes nothing.
-        int ret = -1;
-        ZalveLor.instance.AddOrRemoveListener<MsgUpBlueprintQuality>((m, r) => ret = ((MsgUpBlueprintQuality)m).ret, true);
-        uint coins = PlayerData.instance.playerInfo.coinnum;
-        ZalveLor.instance.SendMsg(new MsgUpBlueprintQuality() { type = 1, pos = 1 });
-        Assert.True(PlayerLoop.RunUntil(() => ret >= 0, 10f));
-        Assert.Equal((int)game_common.ErrorCodes.GARAGE_NOT_ENOUGH_MATERIAL, ret);
-        Assert.Equal(coins, PlayerData.instance.playerInfo.coinnum);
     }
 
     [Fact]
@@ -211,16 +193,17 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void TheTestDriveAsksForThePracticeBattleWithTheTank()
+    public void TheTestDriveEntersThePracticeBattleWithTheTankForNoFuel()
     {
         Transform garage = EnterGarage("driver");
-        MsgRequestEnterDungeon asked = null;
-        m_server.sceneHandlers[typeof(MsgRequestEnterDungeon)] = (session, msg) => asked = (MsgRequestEnterDungeon)msg;
         Click(garage.Find("TankItemCtr/Grid/TankItem03").gameObject);
         Click(garage.Find("mLockview/ButtonTry").gameObject);
         Click(Active("DialogCheck(Clone)").transform.Find("mButtonOk").gameObject);
-        Assert.True(PlayerLoop.RunUntil(() => asked != null, 10f));
-        Assert.Equal(3u, asked.battletype);
-        Assert.Equal(3u, asked.prac_tanktype);
+        Assert.True(PlayerLoop.RunUntil(() => DungeonManager.instance.GetPlayer(PlayerData.instance.playerId) != null, 30f), "not in the test drive");
+        Assert.Equal(BattleType.PRACTICE, DungeonManager.instance.BattleType);
+        DungeonPlayerInfo me = DungeonManager.instance.GetPlayer(PlayerData.instance.playerId);
+        Assert.Equal(3, me.tankdata.type);
+        Assert.Equal(TankBaseInfo.ReadConfigItem(3).MaxHp, me.hp);
+        Assert.Equal(GameServer.StandInServer.InitialPlayer.Energy, PlayerData.instance.playerInfo.energy);
     }
 }

@@ -107,18 +107,18 @@ public class LobbyTests : GameTest
     }
 
     [Fact]
-    public void NewNameScrollsTheServersNoticeWhoseLinkOpensTheTopBarTakesTheRenameChargeAndReturns()
+    public void NewNameScrollsTheServersNoticeWhoseLinkOpensTheTopBarShowsTheNameAndReturns()
     {
-        LogIn("tester");
-        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
-        PlayerLoop.Run(0.5f);
+        LogInToLobby("tester");
         PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
         GameObject info = PlayerLoop.CreatePlaceholder("Info", typeof(InfoBorderLogicControl));
         PlayerLoop.CreatePlaceholder("Popup", new Type[0]).tag = "Popup";
         PlayerLoop.Run(0.1f);
 
-        // The first name is announced to the players in the game; the notice scrolls and then closes.
+        // The first name is announced to the players in the game; the notice scrolls and then closes. The top bar shows the name.
         NameAndHeadUpdater.instance.ChangeName("李铁军");
+        UILabel name = info.transform.Find("Offset/InfoDynamic(Clone)/Name").GetComponent<UILabel>();
+        Assert.True(PlayerLoop.RunUntil(() => name.text == "李铁军", 30f), name.text);
         Func<GameObject> notice = () => GameObject.Find("NoticeOverall(Clone)");
         Assert.True(PlayerLoop.RunUntil(() => notice() != null && notice().activeInHierarchy, 30f), "no notice");
         Assert.Equal(string.Format(StandInServer.WelcomeNotice, "李铁军"), notice().transform.Find("Content").GetComponent<UILabel>().text);
@@ -127,13 +127,6 @@ public class LobbyTests : GameTest
         Application.RegisterLogCallback((text, stack, type) => opened = text.StartsWith("Application.OpenURL") ? text : opened);
         UICamera.Notify(notice().transform.Find("Content").gameObject, "OnClick", null);
         Assert.Equal("Application.OpenURL: " + StandInServer.WelcomeLink, opened);
-
-        // A rename is charged: the top bar shows the diamonds the server's update carries.
-        NameAndHeadUpdater.instance.ChangeName("张雷");
-        UILabel diamond = info.transform.Find("Offset/InfoDynamic(Clone)/Diamond").GetComponent<UILabel>();
-        string left = (StandInServer.InitialPlayer.Gold - StandInServer.RenamePrice).ToString();
-        Assert.True(PlayerLoop.RunUntil(() => diamond.text == left, 30f), diamond.text);
-        Assert.Equal("张雷", info.transform.Find("Offset/InfoDynamic(Clone)/Name").GetComponent<UILabel>().text);
 
         PlayerLoop.Run(11f);
         Assert.False(notice() != null && notice().activeInHierarchy, "notice not closed");

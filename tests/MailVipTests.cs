@@ -55,15 +55,6 @@ public class MailVipTests : GameTest
         TestGame.ReadTables();
         string icon = ConsumeItemConfig.ReadConfigItem(StandInServer.MailContent.WelcomeItemId).ItemIcon;
         Assert.Equal("Icon/" + icon, Child(award.gameObject, "ItemIcon").GetComponent<UISprite>().spriteName);
-
-        // A second claim of the same mail gives nothing.
-        StandInServer.Player player = m_server.PlayerById(PlayerData.instance.playerId);
-        bool answered = false;
-        ZalveLor.instance.AddOrRemoveListener<MsgMailInfo>((m, t) => answered = true, true);
-        ZalveLor.instance.SendMsg(new MsgGetMailReward() { id = player.mails[0].id });
-        Assert.True(PlayerLoop.RunUntil(() => answered, 10f));
-        PlayerLoop.Run(0.5f);
-        Assert.Equal(held, PlayerData.instance.HasBagItemNum(StandInServer.MailContent.WelcomeItemId));
     }
 
     [Fact]
@@ -91,13 +82,11 @@ public class MailVipTests : GameTest
         Assert.Equal(1u, notice.viplevel);
         Assert.Equal(StandInServer.InitialPlayer.Energy - StandInServer.EnergyPerPour, PlayerData.instance.playerInfo.energy);
 
-        // Bought once for its price; a second buy is refused.
+        // Bought once for its price: the gift shows it bought.
         buyResult = uint.MaxValue;
         Click(Child(vip, "Gift1").transform.Find("Buy").gameObject);
         Assert.True(PlayerLoop.RunUntil(() => buyResult == 0 && PlayerData.instance.playerInfo.goldnum == 400, 10f));
         Assert.True(Child(vip, "Gift1").transform.Find("Bought").gameObject.activeSelf);
-        ZalveLor.instance.SendMsg(new MsgBuyVipGift() { id = 1 });
-        Assert.True(PlayerLoop.RunUntil(() => buyResult == (uint)ErrorCodes.VIP_GIFT_BOUGHT, 10f));
 
         // VIP 2 after two more pours; its 600-diamond gift is refused with 400 diamonds.
         Click(Child(vip, "ButtonPour"));

@@ -13,14 +13,6 @@ using Xunit;
 [Collection("PlayerLoop")]
 public class RankTests : GameTest
 {
-    new void LogInToLobby(string account)
-    {
-        LogIn(account);
-        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
-        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
-        PlayerLoop.Run(0.5f);
-    }
-
     static T Widget<T>(GameObject root, string path) where T : Component
     {
         return root.GetComponentsInChildren<T>(true).FirstOrDefault(c => Path(c.transform).EndsWith(path));
@@ -36,6 +28,7 @@ public class RankTests : GameTest
     {
         CreateOtherPlayer("rival", "rival");
         LogInToLobby("tester");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
         GameObject rank = PlayerLoop.CreatePlaceholder("Rank", typeof(RankLogicController));
         GameObject profile = PlayerLoop.CreatePlaceholder("PlayerInfo", typeof(PlayerInfoLogicController));
         PlayerLoop.Run(0.1f);
@@ -70,6 +63,7 @@ public class RankTests : GameTest
         // The tables the game reads from its config bundle at start (static, kept for the process).
         TestGame.ReadTables();
         LogInToLobby("tester");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
         GameObject military = PlayerLoop.CreatePlaceholder("Military", typeof(MilitaryBorderLogicControl));
         PlayerLoop.Run(0.1f);
 
@@ -105,6 +99,7 @@ public class RankTests : GameTest
     {
         CreateOtherPlayer("rival", "rival");
         LogInToLobby("tester");
+        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
         GameObject hegemony = PlayerLoop.CreatePlaceholder("Hegemony", typeof(HegemonyBorderLogicControl));
         PlayerLoop.Run(0.1f);
         Notice.OnSwitchToView.Fire(ViewManager.HEGEMONY_VIEW);

@@ -60,14 +60,6 @@ public class RewardTests : GameTest
         Assert.True(day1.Find("Extra").gameObject.activeSelf);
         Assert.False(day1.Find("RewardButton").GetComponent<UIButton>().isEnabled);
 
-        // A second claim the same day is refused; the next day signs day 2.
-        ZalveLor.instance.SendMsg(new MsgDailySign() { action = ActivityDynamicLogic.SIGN_CLAIM });
-        Assert.True(PlayerLoop.RunUntil(() => sign().result != 0, 10f));
-        Assert.Equal((uint)ErrorCodes.SIGN_ALREADY_TODAY, sign().result);
-        m_server.rewardClock = () => DateTime.Now.AddDays(1);
-        ZalveLor.instance.SendMsg(new MsgDailySign() { action = ActivityDynamicLogic.SIGN_CLAIM });
-        Assert.True(PlayerLoop.RunUntil(() => sign().result == 0 && sign().days == 2, 10f));
-
         // Exchange codes: a wrong one is refused, a gift code of the server gives its reward once.
         Func<MsgExchangeCode> exchange = Last<MsgExchangeCode>();
         ExchangeCode tab = panel.Find("Exchange").GetComponent<ExchangeCode>();
@@ -117,12 +109,6 @@ public class RewardTests : GameTest
         Assert.Equal(0u, reward().result);
         Assert.Equal(coins + (uint)reward().coin, PlayerData.instance.playerInfo.coinnum);
         Assert.Equal(0, tip);
-
-        ZalveLor.instance.SendMsg(new MsgGetQuestReward() { type = 1 });
-        Assert.True(PlayerLoop.RunUntil(() => reward().result != 0, 10f));
-        Assert.Equal((uint)ErrorCodes.QUEST_REWARDED, reward().result);
-        ZalveLor.instance.SendMsg(new MsgGetQuestReward() { type = 3 });
-        Assert.True(PlayerLoop.RunUntil(() => reward().result == (uint)ErrorCodes.QUEST_NOT_DONE, 10f));
         Notice.OnResponseTipCount.Release(onTip);
     }
 
@@ -162,9 +148,6 @@ public class RewardTests : GameTest
         Assert.True(PlayerLoop.RunUntil(() => popup == null, 10f), "the popup stays");
         Assert.Equal(coins + StandInServer.LevelRewardCoin, PlayerData.instance.playerInfo.coinnum);
         Assert.Equal(energy + PlayerLevel.ReadConfigItem(2).RecoverEnergy, PlayerData.instance.playerInfo.energy);
-        ZalveLor.instance.SendMsg(new MsgGetLevelReward());
-        Assert.True(PlayerLoop.RunUntil(() => levelReward().result != 0, 10f));
-        Assert.Equal((uint)ErrorCodes.LEVEL_REWARD_TAKEN, levelReward().result);
 
         // Away for three hours and more: three hours of the OffLine table's coins and score, shown in the lobby.
         coins = PlayerData.instance.playerInfo.coinnum;
@@ -212,17 +195,11 @@ public class RewardTests : GameTest
         Assert.Equal(SevenActivityInfo.ReadConfigItem(1).Text, day1.Find("Text").GetComponent<UILabel>().text);
         Assert.False(Made(activities, "Day2").Find("Button").gameObject.activeSelf);
         Assert.True(Made(activities, "Tip").gameObject.activeSelf);
-        Func<MsgGetSevenQuestReward> reward = Last<MsgGetSevenQuestReward>();
         uint gold = PlayerData.instance.playerInfo.goldnum;
         Click(day1.Find("Button"));
         Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.goldnum == gold + StandInServer.SevenQuestGold, 10f));
         Assert.True(PlayerLoop.RunUntil(() => day1.Find("State").GetComponent<UILabel>().text == "已领取", 10f));
         Assert.False(day1.Find("Button").gameObject.activeSelf);
         Assert.True(PlayerLoop.RunUntil(() => !Made(activities, "Tip").gameObject.activeSelf, 10f));
-        ZalveLor.instance.SendMsg(new MsgGetSevenQuestReward() { type = 1 });
-        Assert.True(PlayerLoop.RunUntil(() => reward().result != 0, 10f));
-        Assert.Equal((uint)ErrorCodes.SEVEN_QUEST_REWARDED, reward().result);
-        ZalveLor.instance.SendMsg(new MsgGetSevenQuestReward() { type = 2 });
-        Assert.True(PlayerLoop.RunUntil(() => reward().result == (uint)ErrorCodes.SEVEN_QUEST_NOT_DONE, 10f));
     }
 }

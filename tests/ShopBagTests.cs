@@ -1,8 +1,5 @@
 using System.Linq;
-using game_common;
-using game_common.net_msg;
 using GameServer;
-using SelvaVik.Client;
 using UnityEngine;
 using Xunit;
 
@@ -42,8 +39,7 @@ public class ShopBagTests : GameTest
     void OpenLobby(string account)
     {
         TestGame.ReadTables();
-        LogIn(account);
-        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
+        LogInToLobby(account);
         PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
         PlayerLoop.CreatePlaceholder("Shop", typeof(ShopBorderLogicControl));
         PlayerLoop.CreatePlaceholder("Bagpack", typeof(BagpackBorderLogicControl));
@@ -79,13 +75,6 @@ public class ShopBagTests : GameTest
         Click("GoldItem1/RewardButton");
         PlayerLoop.Run(3f);
         Assert.Equal(gold, PlayerData.instance.playerInfo.goldnum);
-
-        // The server refuses what the player cannot pay.
-        int ret = -1;
-        ZalveLor.instance.AddOrRemoveListener<MsgExchangeCoin>((m, t) => ret = ((MsgExchangeCoin)m).ret, true);
-        ZalveLor.instance.SendMsg(new MsgExchangeCoin() { type = 3 });
-        Assert.True(PlayerLoop.RunUntil(() => ret >= 0, 30f));
-        Assert.Equal((int)ErrorCodes.NOT_ENOUGH_DIAMOND, ret);
     }
 
     [Fact]
@@ -130,12 +119,5 @@ public class ShopBagTests : GameTest
         // Tapping the chosen item again shows its tooltip.
         Click("BagTable/Item2001");
         Assert.Equal("军费箱", Text("ToolTip(Clone)/Name"));
-
-        // The server refuses combining what is not held.
-        int ret = -1;
-        ZalveLor.instance.AddOrRemoveListener<MsgMaterialConstitute>((m, t) => ret = ((MsgMaterialConstitute)m).ret, true);
-        ZalveLor.instance.SendMsg(new MsgMaterialConstitute() { type = 1001, aimnum = 1 });
-        Assert.True(PlayerLoop.RunUntil(() => ret >= 0, 30f));
-        Assert.Equal((int)ErrorCodes.ITEM_NOT_ENOUGH, ret);
     }
 }

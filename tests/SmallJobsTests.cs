@@ -6,43 +6,23 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The small jobs (J28; the award popup is tried with the mail claim in MailVipTests): a notice's link (UIURLTriger), the
-/// top bar's fuel (UIEnergyProgress) and the shop's tooltips, through the real classes.
+/// The small jobs (J28; the award popup is tried with the mail claim in MailVipTests, a notice's link (UIURLTriger) with the
+/// new name's notice in LobbyTests): the top bar's fuel (UIEnergyProgress) and the shop's tooltips, through the real classes.
 /// </summary>
 [Collection("PlayerLoop")]
 public class SmallJobsTests : GameTest
 {
-    GameObject LogInToLobby()
-    {
-        TestGame.ReadTables();
-        LogIn("tester");
-        Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
-        PlayerLoop.Run(0.5f);
-        return PlayerLoop.CreatePlaceholder("Info", typeof(InfoBorderLogicControl));
-    }
-
     static GameObject Child(GameObject root, string name)
     {
         return root.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
     }
 
     [Fact]
-    public void ClickOnANoticesLinkHandsItsUrlToTheNoticesCallback()
-    {
-        LogInToLobby();
-        PlayerLoop.CreatePlaceholder("Popup", new System.Type[0]).tag = "Popup";
-        object clicked = null;
-        OverallNoticeControl.instance.Notice("新版本公告 [url=http://127.0.0.1/notice]详情[/url]", url => clicked = url);
-        PlayerLoop.Run(0.5f);
-        GameObject content = GameObject.Find("NoticeOverall(Clone)").transform.Find("Content").gameObject;
-        UICamera.Notify(content, "OnClick", null);
-        Assert.Equal("http://127.0.0.1/notice", clicked);
-    }
-
-    [Fact]
     public void TopBarShowsTheFuelOutOfTheLevelsMostAndFollowsItsChange()
     {
-        GameObject info = LogInToLobby();
+        TestGame.ReadTables();
+        LogInToLobby("tester");
+        GameObject info = PlayerLoop.CreatePlaceholder("Info", typeof(InfoBorderLogicControl));
         UILabel fuel = Child(info, "Energy").transform.Find("Content").GetComponent<UILabel>();
         int most = PlayerLevel.ReadConfigItem(1).Energy;
         Assert.Equal("[ffa629]" + StandInServer.InitialPlayer.Energy + "[-]/[c4c1be]" + most + "[-]", fuel.text);
@@ -56,7 +36,8 @@ public class SmallJobsTests : GameTest
     [Fact]
     public void HoldingTheMonthCardTileShowsItsTooltipAndReleasingClosesIt()
     {
-        LogInToLobby();
+        TestGame.ReadTables();
+        LogInToLobby("tester");
         ShopInfo month = new ShopDataPool().GoldData.First(s => s.Month);
         GoldStoreConfig row = GoldStoreConfig.ReadConfigItem(month.Id + 1);
         month.Num = row.Gold;

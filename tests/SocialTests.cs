@@ -17,8 +17,7 @@ public class SocialTests : GameTest
     void LogInWithManagers(string account)
     {
         new ManagerBootstrap();
-        LogIn(account);
-        PlayerLoop.Run(0.5f);
+        LogInToLobby(account);
     }
 
     [Fact]
@@ -82,7 +81,6 @@ public class SocialTests : GameTest
         using (OtherClient rival = new OtherClient(m_server, "rival"))
         {
             LogInWithManagers("tester");
-            Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
             PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
             PlayerLoop.CreatePlaceholder("Legion", typeof(LegionBorderLogicControl));
             PlayerLoop.CreatePlaceholder("LegionDetail", typeof(LegionDetailLogicControl));
@@ -180,7 +178,6 @@ public class SocialTests : GameTest
             rival.Send(new MsgRequestSetGuild() { guild = new GuildData() { name = "Iron", free_join = 1 } });
             rival.Read<MsgResponseGuildData>();
             LogInWithManagers("tester");
-            Assert.True(PlayerLoop.RunUntil(() => Application.loadedLevelName == GameUtil.SCENE_MAIN, 60f), "no lobby");
             PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
             PlayerLoop.CreatePlaceholder("Legion", typeof(LegionBorderLogicControl));
             PlayerLoop.CreatePlaceholder("LegionDetail", typeof(LegionDetailLogicControl));
