@@ -6,11 +6,12 @@ using game_common.net_msg;
 /// border CommonUI/SocialBorderDynamic beside the chat panel; as for the chat panel, the code names
 /// no class for it). The friends tab (ToggleF, NormalView) lists FriendsManager's friends, each row
 /// opening the friend's profile (a tap on the row), watching an online friend's battle (ButtonWatch),
-/// blacklisting (ButtonBlack) or removing (ButtonRemove) the friend; the blacklist tab (ToggleL) lists the blacklisted players, each row
-/// taking the player off (ButtonRemove); the nearby tab (ToggleN, FindView) lists the recommended
-/// players, asked for when the tab is opened with none and again by ButtonFind, each row adding the
-/// player as a friend (ButtonAdd). A row is a copy of PreListItem (PreFindItem in the nearby tab)
-/// with the player's name; the rows are drawn again on Notice.OnRefreshFriendData.
+/// blacklisting (ButtonBlack) or removing (ButtonRemove) the friend; the blacklist tab (ToggleL) lists
+/// the blacklisted players, each row taking the player off (ButtonRemove); the nearby tab (ToggleN,
+/// FindView) lists the recommended players, asked for when the tab is opened with none and again by
+/// ButtonFind, each row adding the player as a friend (ButtonAdd). A row is a copy of PreListItem
+/// (PreFindItem in the nearby tab) with the player's name; the rows are drawn again on
+/// Notice.OnRefreshFriendData.
 /// </summary>
 public class CommonSocialPanel : DynamicComponent
 {
