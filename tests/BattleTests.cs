@@ -24,7 +24,7 @@ public class BattleTests : GameTest, IDisposable
         Dispose();
     }
 
-    static void BuildScene(string scene)
+    internal static void BuildScene(string scene)
     {
         if (scene == GameUtil.SCENE_MAIN)
         {

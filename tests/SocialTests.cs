@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Friends, chat and the GM panel, the legion and the legion war screen, through the real managers (FriendsManagerImpl and
+/// Friends, chat and the GM panel, the legion and the debug key's strong point alert, through the real managers (FriendsManagerImpl and
 /// ChatManagerImpl, started by ManagerBootstrap once the game state is GAME) against the stand-in
 /// server on loopback; the second player is a plain client logged in to the scene server.
 /// </summary>
@@ -153,20 +153,9 @@ public class SocialTests : GameTest
     }
 
     [Fact]
-    public void LegionWarScreenFollowsTheViewAndAStrongPointAlertIsASystemLine()
+    public void TheDebugKeyFakesAStrongPointAlertAsASystemLine()
     {
         LogInWithManagers("tester");
-        PlayerLoop.CreatePlaceholder("GameUI", typeof(MainUILogicControl));
-        PlayerLoop.CreatePlaceholder("LegionWar", typeof(LegionWarBorderCtrl));
-        PlayerLoop.Run(0.1f);
-        Notice.OnSwitchToView.Fire(ViewManager.LEGION_WAR_VIEW);
-        Assert.True(PlayerLoop.RunUntil(() => Active("LegionWar(Clone)") != null, 5f), "war screen not shown");
-        Assert.NotNull(Active("LegionWar(Clone)").GetComponent<UIPanel>());
-        Notice.OnSwitchToView.Fire(ViewManager.MAIN_VIEW);
-        PlayerLoop.Run(0.1f);
-        Assert.Null(Active("LegionWar(Clone)"));
-
-        // the debug build's B key fakes an alert of the strong point
         PlayerLoop.PressKey(KeyCode.B);
         Assert.True(PlayerLoop.RunUntil(() => ChatManager.instance.GetCacheSystemList().size == 1, 5f), "no alert line");
     }

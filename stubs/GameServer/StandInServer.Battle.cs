@@ -23,8 +23,9 @@ namespace GameServer
     /// is a dungeon of its own with the asked tank (prac_tanktype), for no fuel and no reward. A team
     /// battle (TEAM, by the team's leader: StandInServer.Team) is a dungeon of its own where the team,
     /// camp 1, meets the dummy, camp 2; the members follow by its invitation (MsgNotifyInviteEnterDungeon),
-    /// and each tick tells how many of each camp hold the base (MsgUpdateBaseRangeInfo). A battle costs
-    /// GameUtil.BATTLE_ENERGY fuel, which MsgBuyEnergy buys. Drops (MsgNotifyAddPickItem) fall now and
+    /// and each tick tells how many of each camp hold the base (MsgUpdateBaseRangeInfo); the legion war's
+    /// battles (StandInServer.LegionWar) are of the same kind, a legion's players against the dummy, for
+    /// no fuel. Another battle costs GameUtil.BATTLE_ENERGY fuel, which MsgBuyEnergy buys. Drops (MsgNotifyAddPickItem) fall now and
     /// then and are picked up by driving over them (see Drop).
     /// </summary>
     public sealed partial class StandInServer
@@ -56,7 +57,7 @@ namespace GameServer
             return p.camp != 0 ? p.camp : 100 + p.player_id;
         }
 
-        public sealed class Dungeon
+        public sealed partial class Dungeon
         {
             public uint id;
             public uint battleType;
@@ -87,6 +88,7 @@ namespace GameServer
             sceneHandlers[typeof(MsgRequestFindDungeon)] = OnRequestFindDungeon;
             sceneHandlers[typeof(MsgBuyEnergy)] = OnBuyEnergy;
             RegisterTeam();
+            RegisterLegionWar();
             m_onSceneLogin.Add(session => LeaveDungeon(session.player));
         }
 
@@ -280,10 +282,10 @@ namespace GameServer
         /// </summary>
         const float BaseX = 20f, BaseZ = 35f, BaseRadius = 30f;
 
-        /// <summary>A team battle's living tanks within the base by camp (tanknum[1] the team, [2] the dummy's), sent every tick; null in other battles.</summary>
+        /// <summary>A team battle's (or legion match's) living tanks within the base by camp (tanknum[1] the team, [2] the dummy's), sent every tick; null in other battles.</summary>
         static MsgUpdateBaseRangeInfo BaseRange(Dungeon dungeon)
         {
-            if (dungeon.team == null)
+            if (dungeon.team == null && dungeon.battleType != (uint)BattleType.LEGION_WAR_1)
             {
                 return null;
             }
@@ -603,6 +605,7 @@ namespace GameServer
                 {
                     continue;
                 }
+                MsgNotifyGameOver over = new MsgNotifyGameOver() { result = Side(ranked[0]) == Side(me) ? 1 : 2 };
                 lock (m_players)
                 {
                     bool practice = dungeon.battleType == (uint)BattleType.PRACTICE;
@@ -612,12 +615,13 @@ namespace GameServer
                     player.info.coinnum += me.add_coin;
                     player.info.score += (int)me.add_score;
                     AddExp(player, (int)me.exp);
+                    LegionWarOver(dungeon, player, me, over);
                 }
                 try
                 {
                     s.Send(new MsgNotifyDungeonPlayerInfo() { data = me });
                     s.Send(rank);
-                    s.Send(new MsgNotifyGameOver() { result = Side(ranked[0]) == Side(me) ? 1 : 2 });
+                    s.Send(over);
                     s.Send(new MsgUpdatePlayer() { playerinfo = player.info });
                 }
                 catch (Exception e) when (e is IOException || e is ObjectDisposedException)

@@ -104,17 +104,39 @@ namespace game_common.net_msg
             _MsgId = 1237416292;
         }
 
-        // No fields: the body is empty and anything the peer adds is skipped.
+        /// <summary>The city (GuildBattleCity ID) and its strong point (GuildBattleStrongPoint ID) to attack.</summary>
+        [ProtoMember(1, IsRequired = false, Name = @"cityid", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint cityid;
+        [ProtoMember(2, IsRequired = false, Name = @"spid", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(uint))]
+        public uint spid;
+
         public override void Read(ProtoReader reader)
         {
-            while (reader.ReadFieldHeader() > 0)
+            for (int num; (num = reader.ReadFieldHeader()) > 0;)
             {
-                reader.SkipField();
+                switch (num)
+                {
+                    case 1: cityid = reader.ReadUInt32(); break;
+                    case 2: spid = reader.ReadUInt32(); break;
+                    default: reader.SkipField(); break;
+                }
             }
         }
 
         public override void Write(ProtoWriter writer)
         {
+            if (cityid != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(cityid, writer);
+            }
+            if (spid != default(uint))
+            {
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+                ProtoWriter.WriteUInt32(spid, writer);
+            }
         }
     }
 
