@@ -339,7 +339,7 @@ public partial class GameSceneManagerImpl : GameSceneManager
         ZalveLor.instance.account_id = response.playerid;
         if (response.hasplayer == 0)
         {
-            // A new account: its player is created with the platform's user name (J2 renames it).
+            // A new account: its player is created with the platform's user name (the create-name dialog renames it).
             ZalveLor.instance.SendMsg(new MsgRequestCreatePlayer() { name = PlayerData.instance.accountName });
             return;
         }
@@ -576,7 +576,7 @@ public partial class GameSceneManagerImpl : GameSceneManager
         Application.Quit();
     }
 
-    #region shop and bag (J5, J6)
+    #region shop and bag
     // The bag is kept in PlayerData; the open bag and its users (Notice.OnBagDataRefresh) refresh.
     void OnResponseUpdateBagInfo(Msg msg, MsgRouter target)
     {

@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The battle jobs through the real classes: selection and entry (J16), the fight (J17), the result
-/// (J18) and spectating (J19), against the stand-in scene server's melee dungeon on loopback. The
+/// The battle jobs through the real classes: selection and entry, the fight, the result
+/// and spectating, against the stand-in scene server's melee dungeon on loopback. The
 /// scenes hold the roots the host gives them: the lobby's screens and each battle map's HUD,
 /// GameController, fire button and sight.
 /// </summary>

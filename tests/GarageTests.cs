@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The garage (J4) through the real classes: the lobby router, ArsenalBorderLogicControl and its
+/// The garage through the real classes: the lobby router, ArsenalBorderLogicControl and its
 /// garage prefab, TankUpdater, and the stand-in server on loopback with the shipped tables.
 /// </summary>
 [Collection("PlayerLoop")]

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The legion war (J14) through the real classes: the war screen (LegionWarDynamicLogic under
+/// The legion war through the real classes: the war screen (LegionWarDynamicLogic under
 /// LegionWarBorderCtrl), a strong point's battle and the legion match on the battle map, against the
 /// stand-in server's cities, strong points and legion war battles.
 /// </summary>

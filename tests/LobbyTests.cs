@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The lobby jobs through the real classes: the main hub (J3) and name and portrait (J2), the
+/// The lobby jobs through the real classes: the main hub and name and portrait, the
 /// stand-in server on loopback.
 /// </summary>
 [Collection("PlayerLoop")]

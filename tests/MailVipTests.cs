@@ -7,9 +7,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Mail (J22: the top bar's mailbox, its claim shown in the award popup, Dialog.ShowCommonAward) and VIP
-/// (J23: VIPBorderLogicControl with VIPDynamicLogic) through the real classes, the stand-in server on loopback;
-/// red packets (J24) are taken from the chat (SocialTests).
+/// Mail (the top bar's mailbox, its claim shown in the award popup, Dialog.ShowCommonAward) and VIP
+/// (VIPBorderLogicControl with VIPDynamicLogic) through the real classes, the stand-in server on loopback;
+/// red packets are taken from the chat (SocialTests).
 /// </summary>
 [Collection("PlayerLoop")]
 public class MailVipTests : GameTest

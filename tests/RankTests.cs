@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rank lists (J10), military rank and medals (J12) and the hegemony ladder (J15) through the
+/// The rank lists, military rank and medals and the hegemony ladder through the
 /// real classes, the lobby router MainUILogicControl and the stand-in server on loopback.
 /// </summary>
 [Collection("PlayerLoop")]

@@ -9,8 +9,8 @@ using Xunit;
 
 /// <summary>
 /// The reward jobs through the real classes, the stand-in server on loopback: daily sign-in and
-/// exchange code (J7), tasks (J9), level-up, offline reward and lobby guide (J26), seven-day
-/// quests (J8).
+/// exchange code, tasks, level-up, offline reward and lobby guide, seven-day
+/// quests.
 /// </summary>
 [Collection("PlayerLoop")]
 public class RewardTests : GameTest

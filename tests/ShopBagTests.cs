@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The shop (J5) and the bag (J6) through the real screens, as the player taps them, with the stand-in
+/// The shop and the bag through the real screens, as the player taps them, with the stand-in
 /// server on loopback charging and giving by the config tables.
 /// </summary>
 [Collection("PlayerLoop")]

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The small jobs (J28; the award popup is tried with the mail claim in MailVipTests, a notice's link (UIURLTriger) with the
+/// The small jobs (the award popup is tried with the mail claim in MailVipTests, a notice's link (UIURLTriger) with the
 /// new name's notice in LobbyTests): the top bar's fuel (UIEnergyProgress) and the shop's tooltips, through the real classes.
 /// </summary>
 [Collection("PlayerLoop")]

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The new-player tutorial (J27) through the real classes: the login's MsgNewbieGuild offers it, the
+/// The new-player tutorial through the real classes: the login's MsgNewbieGuild offers it, the
 /// tutorial scene's controller plays the server from the client's own frames, and its end is kept by
 /// the stand-in server, so the next login is not offered it again.
 /// </summary>

@@ -11,7 +11,7 @@ namespace game_common
         NAME_EMPTY = 102,
         NAME_TAKEN = 103,
         NOT_ENOUGH_DIAMOND = 104,
-        // shop and bag (J5, J6)
+        // shop and bag
         STORE_ITEM_UNKNOWN = 401,
         NOT_ENOUGH_COIN = 402,
         ITEM_NOT_ENOUGH = 403,

@@ -1,4 +1,4 @@
-// Stand-in game server, battle part (J16-J19): a plain melee dungeon on the scene server.
+// Stand-in game server, battle part: a plain melee dungeon on the scene server.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Stand-in game server, the garage's part (J4): tanks, blueprints, part upgrades, paints and decals,
+// Stand-in game server, the garage's part: tanks, blueprints, part upgrades, paints and decals,
 // priced and conditioned by the same config tables the client reads.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in game server, legion war part (J14): the cities of the war, their strong points and holders,
+// Stand-in game server, legion war part: the cities of the war, their strong points and holders,
 // the two legion war battles and the legions' war scores.
 using System.Collections.Generic;
 using game_common.net_msg;

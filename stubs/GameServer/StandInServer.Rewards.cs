@@ -74,7 +74,7 @@ namespace GameServer
             m_seenTimer = new System.Threading.Timer(state => MarkSeen(), null, 0, 1000);
         }
 
-        #region daily sign-in and exchange code (J7)
+        #region daily sign-in and exchange code
         /// <summary>
         /// Action 0 and 1 answer the state; action 2 signs today: the next day of the DailySignIn
         /// table is rewarded, and a second sign the same day is refused.
@@ -169,7 +169,7 @@ namespace GameServer
         }
         #endregion
 
-        #region quests (J9)
+        #region quests
         /// <summary>What a quest of the Quest table asks (a measure of the player's state and its target) and gives (coins, experience).</summary>
         sealed class QuestRule
         {
@@ -266,7 +266,7 @@ namespace GameServer
         }
         #endregion
 
-        #region level (J26)
+        #region level
         /// <summary>Experience is added; each full UpgrateExp of the PlayerLevel table raises the level while a next level exists.</summary>
         static void AddExp(Player player, int exp)
         {
@@ -319,7 +319,7 @@ namespace GameServer
         }
         #endregion
 
-        #region offline reward (J26)
+        #region offline reward
         System.Threading.Timer m_seenTimer;
 
         /// <summary>Every second, the players online are seen now.</summary>
@@ -375,7 +375,7 @@ namespace GameServer
         }
         #endregion
 
-        #region lobby guide (J26)
+        #region lobby guide
         /// <summary>Step ids above this end the guide (GuideCommon.MAX_STEP).</summary>
         public const int GuideMaxStep = 26;
 
@@ -413,7 +413,7 @@ namespace GameServer
         }
         #endregion
 
-        #region seven-day quests (J8)
+        #region seven-day quests
         /// <summary>What each seven-day quest gives, in diamonds (goldnum).</summary>
         public const int SevenQuestGold = 20;
 

@@ -1,4 +1,4 @@
-// Stand-in game server, shop and bag (J5, J6): coin exchange, the ammunition and material store, the
+// Stand-in game server, shop and bag: coin exchange, the ammunition and material store, the
 // store's state (no diamonds bought and no month card, as payments never complete; the diamond lock,
 // purchase counts) and each player's bag (sell, combine, use), with prices, recipes and effects from the
 // same config tables the client reads.
@@ -70,7 +70,7 @@ namespace GameServer
             };
         }
 
-        #region shop (J5)
+        #region shop
         /// <summary>StoreConfig row Type: pays Money diamonds for Reward coins.</summary>
         void OnExchangeCoin(Session session, Msg msg)
         {
@@ -200,7 +200,7 @@ namespace GameServer
         }
         #endregion
 
-        #region bag (J6)
+        #region bag
         /// <summary>Sells num of the item (type) for its ConsumeItemConfig Coin each; an item of price 0 is not sold.</summary>
         void OnSellItem(Session session, Msg msg)
         {

@@ -61,7 +61,7 @@ namespace GameServer
             return new FriendData() { playerid = playerId, online = SessionOf(playerId) != null ? 1u : 0u };
         }
 
-        #region friends (J21)
+        #region friends
         /// <summary>An empty PlayerFriends asks for the lists: the players followed, the followers and the blacklist.</summary>
         void OnRequestFriends(Session session, Msg msg)
         {
@@ -243,7 +243,7 @@ namespace GameServer
         }
         #endregion
 
-        #region chat (J20)
+        #region chat
         /// <summary>
         /// Relays a chat line, stamped with the sender's name, level, VIP level, portrait and the time:
         /// a world line to every online player, a legion line to the online members of the sender's
@@ -360,7 +360,7 @@ namespace GameServer
         }
         #endregion
     
-        #region legions (J13)
+        #region legions
         /// <summary>A legion of the run: its name, notice, flag, level, president and members (by id, with their rank: 100 president, 99 deputy, 0 member).</summary>
         public sealed class Guild
         {

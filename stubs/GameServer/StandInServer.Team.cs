@@ -1,4 +1,4 @@
-// Stand-in game server, battle team part (J16): invitations to a battle team, answers, kicks and quits.
+// Stand-in game server, battle team part: invitations to a battle team, answers, kicks and quits.
 using System.Collections.Generic;
 using game_common.net_msg;
 using ProtoBuf.Net;

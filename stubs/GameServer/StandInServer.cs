@@ -460,7 +460,7 @@ namespace GameServer
         }
         #endregion
 
-        #region name and portrait (J2)
+        #region name and portrait
         /// <summary>The first name choice (the create-name dialog) is free; every later rename costs this many diamonds.</summary>
         public const uint RenamePrice = 100;
 
@@ -573,7 +573,7 @@ namespace GameServer
         }
         #endregion
 
-        #region player profile (J11)
+        #region player profile
         /// <summary>Longest signature kept; a longer one is refused.</summary>
         public const int SignInfoMaxLength = 30;
 
