@@ -15,7 +15,8 @@ using game_common.net_msg;
 /// hp, attackers and defenders) with ButtonAttack: it enters the point's battle (MsgJoinGuildBattle2,
 /// LEGION_WAR_2), the city and the point first kept in DataCache "LegionWar" for the HUD.
 /// ButtonMatch enters the legion match for the chosen city (MsgGuildBattle1Match, LEGION_WAR_1),
-/// whose refusal it tells.
+/// whose refusal it tells. The lobby's top bar is hidden on this view (InfoBorderLogicControl): ButtonBack
+/// goes back to the legion view.
 /// </summary>
 public class LegionWarDynamicLogic : MonoBehaviour
 {
@@ -38,6 +39,7 @@ public class LegionWarDynamicLogic : MonoBehaviour
         NGUITools.SetActive(mPointItem, false);
         NGUITools.SetActive(mScoreItem, false);
         UIEventListener.Get(transform.Find("ButtonMatch").gameObject).onClick = go => OnClickMatch();
+        UIEventListener.Get(transform.Find("ButtonBack").gameObject).onClick = go => Notice.OnSwitchToView.Fire(ViewManager.LEGION_VIEW);
         AddOrRemoveListeners(true);
     }
 

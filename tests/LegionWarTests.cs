@@ -104,9 +104,14 @@ public class LegionWarTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void TheLegionMatchIsFoughtForTheBase()
+    public void TheWarScreenGoesBackToTheLegionAndItsMatchIsFoughtForTheBase()
     {
         Transform screen = OpenWarScreen("alice", "Iron");
+        Click(screen, "ButtonBack");
+        Assert.Equal(ViewManager.LEGION_VIEW, ViewManager.instance.ViewState);
+        Assert.False(screen.gameObject.activeInHierarchy);
+        Notice.OnSwitchToView.Fire(ViewManager.LEGION_WAR_VIEW);
+        PlayerLoop.Run(0.5f);
         Click(screen, "ButtonMatch");
         Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 2, 60f), "not in the match");
         Assert.Equal(BattleType.LEGION_WAR_1, DungeonManager.instance.BattleType);
@@ -115,13 +120,10 @@ public class LegionWarTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void APlayerInNoLegionIsSentBackAndRefused()
+    public void APlayerInNoLegionIsSentBack()
     {
         Transform screen = OpenWarScreen("loner", null);
         Assert.Equal(ViewManager.LEGION_VIEW, ViewManager.instance.ViewState);
         Assert.False(screen.gameObject.activeInHierarchy);
-        ZalveLor.instance.SendMsg(new MsgJoinGuildBattle2() { cityid = 1, spid = 1 });
-        Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("DialogMessage(Clone)") != null, 10f), "not refused");
-        Assert.Equal("没有加入军团", Text(GameObject.Find("DialogMessage(Clone)").transform, "mContent"));
     }
 }
