@@ -157,17 +157,7 @@ namespace GameServer
                             }
                         }
                     }
-                    lock (dungeon)
-                    {
-                        int place = dungeon.sessions.Count;
-                        me = NewTank(player.id, player.info.name, player.info.level, tank, 20f + 10f * place, 20f, 1f);
-                        me.controll_id = player.id;
-                        me.camp = dungeon.team != null ? TeamCamp : 0;
-                        me.head_type = player.info.headtype;
-                        dungeon.players[player.id] = me;
-                        dungeon.sessions.Add(session);
-                    }
-                    player.dungeon = dungeon;
+                    me = AddToDungeon(session, dungeon, tank, dungeon.team != null ? TeamCamp : 0);
                     if (!practice)
                     {
                         player.info.energy -= GameUtil.BATTLE_ENERGY;
@@ -180,10 +170,7 @@ namespace GameServer
                 return;
             }
             session.Send(new MsgUpdatePlayer() { playerinfo = player.info });
-            SendDungeon(session, dungeon);
-            MsgNotifyPlayerAdd added = new MsgNotifyPlayerAdd();
-            added.data.Add(me);
-            SendToDungeon(dungeon, added, session);
+            SendEntered(session, dungeon, me);
             if (dungeon.team != null && request.invite_dungeonid == 0)
             {
                 // the leader's team follows it in
@@ -196,6 +183,33 @@ namespace GameServer
                     }
                 }
             }
+        }
+
+        /// <summary>The player's tank joins the dungeon on that side, beside those already in (under the dungeons' lock).</summary>
+        static DungeonPlayerInfo AddToDungeon(Session session, Dungeon dungeon, TankData tank, uint camp)
+        {
+            Player player = session.player;
+            DungeonPlayerInfo me;
+            lock (dungeon)
+            {
+                me = NewTank(player.id, player.info.name, player.info.level, tank, 20f + 10f * dungeon.sessions.Count, 20f, 1f);
+                me.controll_id = player.id;
+                me.camp = camp;
+                me.head_type = player.info.headtype;
+                dungeon.players[player.id] = me;
+                dungeon.sessions.Add(session);
+            }
+            player.dungeon = dungeon;
+            return me;
+        }
+
+        /// <summary>The dungeon is sent to the player who came in, and the newcomer's tank to the others.</summary>
+        void SendEntered(Session session, Dungeon dungeon, DungeonPlayerInfo me)
+        {
+            SendDungeon(session, dungeon);
+            MsgNotifyPlayerAdd added = new MsgNotifyPlayerAdd();
+            added.data.Add(me);
+            SendToDungeon(dungeon, added, session);
         }
 
         Dungeon NewDungeon(uint battleType, TankData tank)

@@ -225,21 +225,9 @@ namespace GameServer
                     dungeon.city = city;
                     dungeon.spId = spId;
                 }
-                lock (dungeon)
-                {
-                    me = NewTank(player.id, player.info.name, player.info.level, tank, 20f + 10f * dungeon.sessions.Count, 20f, 1f);
-                    me.controll_id = player.id;
-                    me.camp = TeamCamp;
-                    me.head_type = player.info.headtype;
-                    dungeon.players[player.id] = me;
-                    dungeon.sessions.Add(session);
-                }
-                player.dungeon = dungeon;
+                me = AddToDungeon(session, dungeon, tank, TeamCamp);
             }
-            SendDungeon(session, dungeon);
-            MsgNotifyPlayerAdd added = new MsgNotifyPlayerAdd();
-            added.data.Add(me);
-            SendToDungeon(dungeon, added, session);
+            SendEntered(session, dungeon, me);
             return null;
         }
 
