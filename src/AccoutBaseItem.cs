@@ -26,7 +26,8 @@ public class AccoutBaseItem : MonoBehaviour
     }
 
     /// <summary>
-    /// index must be 0 to 3; a double badge is added from obj on every call where obj is not null.
+    /// index must be 0 to 3; on every call where obj is not null a double badge from obj replaces
+    /// the earlier one.
     /// </summary>
     public void Set(int index, DungeonPlayerInfo dungeonPlayerInfo, bool showZero = true ,GameObject obj = null)
     {
@@ -37,6 +38,11 @@ public class AccoutBaseItem : MonoBehaviour
         mInfoSprite.spriteName = spriteName[index];
         if(obj != null)
         {
+            if(mDoubleSprite != null)
+            {
+                NGUITools.SetActive(mDoubleSprite, false);
+                Destroy(mDoubleSprite);
+            }
             mDoubleSprite = NGUITools.AddChild(gameObject, obj);
             if(mDoubleSprite != null)
             {
