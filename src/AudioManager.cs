@@ -101,8 +101,8 @@ public class AudioManager : MonoBehaviour
 		}
 		else
 		{
-			// This destroys the already registered instance's component, not the newcomer.
-			Destroy(mInstance);
+			// A later instance destroys its own component and leaves the registered one.
+			Destroy(this);
 		}
 	}
 	void Start() {
@@ -167,6 +167,10 @@ public class AudioManager : MonoBehaviour
 
 	void OnDestroy()
 	{
+		if (mInstance != this)
+		{
+			return;
+		}
 		// A channel that is switched off is stored as volume 0, so on the next start InitSeeting
 		// reads it back as off. The volume the player had set for that channel is lost.
 		if (!bMusic)
