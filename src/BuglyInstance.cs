@@ -46,7 +46,7 @@ public class BuglyInstance : BuglyInit
 		}
 		else
 		{
-			Destroy(mInstance);
+			Destroy(this);
 		}
 		base.Awake ();
 	}
