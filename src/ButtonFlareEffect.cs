@@ -61,7 +61,8 @@ public class ButtonFlareEffect : MonoBehaviour
         }
         ani.AddClip(clip, "flareClip");
         // The clip is registered as "flareClip"; the UIPlayAnimation plays the Animation on the
-        // flare child.
+        // flare child by that name.
         mAnimation.target = ani;
+        mAnimation.clipName = "flareClip";
     }
 }

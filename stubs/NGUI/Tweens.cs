@@ -104,6 +104,7 @@ public class UIPlayTween : MonoBehaviour
 public class UIPlayAnimation : MonoBehaviour
 {
     public Animation target;
+    public string clipName;
     public bool resetOnPlay;
     public int disableWhenFinished;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
