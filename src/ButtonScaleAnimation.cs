@@ -42,15 +42,21 @@ public class ButtonScaleAnimation : MonoBehaviour
         {
             AnimationCurve boderCurveX = AnimationCurve.EaseInOut(0f, mBorder.localScale.x, dEndTime, mBorder.localScale.x);
 
-            // These keys fall on the same halfway time as the dip keys already added, on the
-            // button curves.
-            curveX.AddKey(dEndTime / 2, mBorder.localScale.x * 1.2f);
+            // These keys grow the border to 120% at the halfway time, on the border curves.
+            boderCurveX.AddKey(dEndTime / 2, mBorder.localScale.x * 1.2f);
             AnimationCurve boderCurveY = AnimationCurve.EaseInOut(0f, mBorder.localScale.y, dEndTime, mBorder.localScale.y);
 
-            curveY.AddKey(dEndTime / 2, mBorder.localScale.x * 1.2f);
+            boderCurveY.AddKey(dEndTime / 2, mBorder.localScale.x * 1.2f);
 
-            clip.SetCurve("/BorderSprite", typeof(Transform), "localScale.x", AnimationCurve.EaseInOut(0f, 1f, dEndTime, 1f));
-            clip.SetCurve("/BorderSprite", typeof(Transform), "localScale.y", AnimationCurve.EaseInOut(0f, 1f, dEndTime, 1f));
+            clip.SetCurve("/BorderSprite", typeof(Transform), "localScale.x", boderCurveX);
+            clip.SetCurve("/BorderSprite", typeof(Transform), "localScale.y", boderCurveY);
         }
+        Animation anim = gameObject.GetComponent<Animation>();
+        if (anim == null)
+        {
+            anim = gameObject.AddComponent<Animation>();
+        }
+        anim.AddClip(clip, "ButtonScale");
+        anim.Play("ButtonScale");
     }
 }
