@@ -39,9 +39,8 @@ public class CoatManager
             Coat coat1 = new Coat(null, i + 1);
             mCoatList.Add(coat1);
         }
-        // This loop covers indexes 0 to Size-1, so it includes type 0 and leaves out the last
-        // type.
-        for (int i = 0; i < Size; ++i)
+        // This loop covers indexes 0 to Size, so it includes type 0 and the last type.
+        for (int i = 0; i < Size + 1; ++i)
         {
             Coat item = mCoatList[i];
             if (item.IsSpecial())
