@@ -93,9 +93,9 @@ public class BlueprintTankBaseInfo : BaseConfig {
 		info.FightingValue = (int.Parse(value[9] as string ));
 		info.FightingRate = (int.Parse(value[10] as string ));
 		info.PriceType = (int.Parse(value[11] as string ));
-		// float.Parse uses the current culture, so a decimal such as "1.5" depends on the device's
-		// decimal separator.
-		info.MoneyIncRate = (float.Parse(value[12] as string ));
+		// float.Parse uses the invariant culture, so a decimal such as "1.5" reads the same on every
+		// device.
+		info.MoneyIncRate = (float.Parse(value[12] as string, System.Globalization.CultureInfo.InvariantCulture ));
 		info.SpCoat = (value[13] as string );
 		info.Unlock = (int.Parse(value[14] as string ));
 		info.DefendRate = (value[15] as string );
