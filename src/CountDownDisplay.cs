@@ -33,7 +33,7 @@ public class CountDownDisplay : MonoBehaviour
 	}
 	void Start()
 	{
-		StartUpdateRemainTime ();
+		Restart ();
 	}
 	void OnDestroy()
 	{
