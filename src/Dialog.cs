@@ -235,6 +235,7 @@ public class Dialog {
 
                 GameObject mbox = NGUITools.AddChild(container, PrefabPool.instance.GetPrefabByKeyName("CommonUI/PopModal"));
                 GameUtil.RefreshShader(mbox);
+                mbox.name = GameUtil.UI_POP_MODAL;
                 mbox = FadeModalLayer(modal);
                 if (mbox != null) {
                     if (modal && modalClickable) {
