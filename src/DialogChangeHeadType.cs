@@ -83,7 +83,7 @@ public class DialogChangeHeadType : DynamicComponent
                 continue;
             }
             // Levels above the slot count are skipped.
-            if (oHeadTypeConfigNow.Level < 0 || oHeadTypeConfigNow.Level > m_kItemsCtrl.size)
+            if (oHeadTypeConfigNow.Level <= 0 || oHeadTypeConfigNow.Level > m_kItemsCtrl.size)
             {
                 continue;
             }
