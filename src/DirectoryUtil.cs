@@ -93,7 +93,6 @@ public class DirectoryUtil
         foreach (DirectoryInfo childDir in childDic)
         {
             DeleteDirectory(childDir.FullName);
-            childDir.Delete();
         }
 
         //删除当前文件夹
