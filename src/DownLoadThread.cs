@@ -45,7 +45,7 @@ public class DownLoadThread
         {
             string basePath = sBasePath;
             // Creates the folders below basePath before the file is created.
-            DirectoryUtil.CreateDirectory(sName.Replace(basePath, string.Empty), basePath);
+            DirectoryUtil.CreateDirectory(string.IsNullOrEmpty(basePath) ? sName : sName.Replace(basePath, string.Empty), basePath);
             fs = new FileStream(sName, FileMode.Create);
             startPos = 0;
         }
@@ -56,7 +56,7 @@ public class DownLoadThread
             int intSize = 0;
             if (startPos > 0)
             {
-                webRequest.AddRange((int)startPos);             //设置Range值，与上面的fs.Seek用意相同，是为了定义远程文件读取位置
+                webRequest.AddRange(startPos);             //设置Range值，与上面的fs.Seek用意相同，是为了定义远程文件读取位置
             }
             Stream sreamResponse = webRequest.GetResponse().GetResponseStream();
             intSize = sreamResponse.Read(btContent, 0, 1024);
@@ -67,7 +67,7 @@ public class DownLoadThread
                 totalReceived += intSize;
                 GameUtil.Log(totalReceived);
             }
-            // The callback runs only after the whole body is written. On any exception the partial
+            // The callback runs only after the whole body is written. On any other exception the partial
             // file is kept for a later resume, and the callback is not called.
             fs.Close();
             sreamResponse.Close();
@@ -76,6 +76,25 @@ public class DownLoadThread
                 onLoadFinish();
             }
             GameUtil.Log("Load Complete");
+        }
+        catch (WebException e)
+        {
+            fs.Close();
+            HttpWebResponse errorResponse = e.Response as HttpWebResponse;
+            if (startPos > 0 && errorResponse != null && errorResponse.StatusCode == HttpStatusCode.RequestedRangeNotSatisfiable)
+            {
+                // The existing file already holds the whole body.
+                errorResponse.Close();
+                if (onLoadFinish != null)
+                {
+                    onLoadFinish();
+                }
+                GameUtil.Log("Load Complete");
+            }
+            else
+            {
+                GameUtil.Log(e.Message);
+            }
         }
         catch (System.Exception e)
         {
