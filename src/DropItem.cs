@@ -40,7 +40,7 @@ public class DropItem : MonoBehaviour {
 		
 		if (mRenderObj == null) {
 			mRenderObj= GetComponentInChildren<MeshRenderer>();
-			mRotateObj = mRotateObj.transform;
+			mRotateObj = mRenderObj != null ? mRenderObj.transform : null;
 		}
 		
 		BoxCollider mCollider = GetComponent <BoxCollider> ();
