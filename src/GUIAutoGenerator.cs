@@ -68,9 +68,9 @@ public class GUIAutoGenerator
             }
             else //没有指定属性的自动绘制为float，float.MinValue为不设范围
             {
-                // With no attribute the slider spans the full float range, so dragging it jumps by
-                // huge amounts.
-                guiAutoAttrFloat = new GUIAutoAttributeFloat(fieldInfo.Name, float.MinValue, float.MaxValue);
+                // With no attribute the slider spans half of the float range on each side, so dragging
+                // it jumps by huge amounts.
+                guiAutoAttrFloat = new GUIAutoAttributeFloat(fieldInfo.Name, float.MinValue / 2f, float.MaxValue / 2f);
             }
 
             GUILayout.BeginHorizontal();
@@ -102,9 +102,8 @@ public class GUIAutoGenerator
             if (val != newVal)
             {
                 fieldInfo.SetValue(mTarget, newVal);
-                // This extra text field is only drawn on frames where the slider moved, to replace
-                // the stored text with the new value.
-                mLastInputs[i] = GUILayout.TextField(newVal.ToString());
+                // On frames where the slider moved, the stored text is replaced with the new value.
+                mLastInputs[i] = newVal.ToString();
             }
         }
     }
