@@ -22,7 +22,7 @@ public static class GameUtil
     {
         get
         {
-            return "jar:file://" + Application.persistentDataPath + "/";
+            return "file://" + Application.persistentDataPath + "/";
         }
     }
 
