@@ -72,7 +72,11 @@ public class GarageManager
         {
             return 1;
         }
-        // This line is reached when both tanks are null as well as when both are set.
+        if (leftTank == null && rightTank == null)
+        {
+            return left.Type.CompareTo(right.Type);
+        }
+        // This line is reached only when both tanks are set.
         if (leftTank.ShowOrder < rightTank.ShowOrder)
         {
             return -1;
