@@ -53,7 +53,7 @@ public class GarageSuperManager
         foreach (TankData data in tankDatas)
         {
             // GarageSize counts config entries, but skipped ids make the list shorter than that.
-            for (int i = 0; i < GarageSize; ++i)
+            for (int i = 0; i < mGaragesList.size; ++i)
             {
                 GarageSuper garage = mGaragesList[i];
                 if (null != garage && data.type == garage.Type)
