@@ -67,9 +67,10 @@ public class LegionOperatorControl : MonoBehaviour
 			System.DateTime dtBack2 = dtBack.AddHours(23.0).AddMinutes(59);
 			System.TimeSpan ts = dtBack2 - TimerTicker.instance.Now;
 			
+			if(ts.Ticks > 0)
+			{
 			string message = string.Empty;
-			// ts.Hours ignores whole days, and a negative span falls through to a negative seconds
-			// value.
+			// ts.Hours ignores whole days; only a positive span reaches here.
 			if(ts.Hours > 0)
 			{
 				message += string.Format ("{0}小时", ts.Hours) + string.Format ("{0}分", ts.Minutes) + string.Format("{0}秒",ts.Seconds);
@@ -86,6 +87,7 @@ public class LegionOperatorControl : MonoBehaviour
 			Dialog.Alert(string.Format("退出军团后需要等待[FFFF00]{0}[-]后才能加入军团",message));
 			
 			return;
+			}
 		}
 		
 		if(NGUITools.GetActive(gameObject))
