@@ -323,20 +323,21 @@ public class LoadingScene : MonoBehaviour
             string localFilePath = Application.persistentDataPath + "/" + localPath;
 
             AssetBundle tankBundle;
+            WWW localwww = null;
             // The downloaded file "<url>_<remoteVer><ext>" under persistentDataPath is used only
             // when the remote version differs from the cached one and that file exists. Otherwise
             // the bundled copy without a version is used.
             if (strRemoteVer != strCacheVer && FileTools.IsExistFile(localFilePath))
             {
-                mBundleRequest = AssetBundle.CreateFromMemory(FileTools.FileToBytes(localFilePath));
-                yield return mBundleRequest;
-                tankBundle = mBundleRequest.assetBundle;
+                AssetBundleCreateRequest bundleRequest = AssetBundle.CreateFromMemory(FileTools.FileToBytes(localFilePath));
+                yield return bundleRequest;
+                tankBundle = bundleRequest.assetBundle;
             }
             else
             {
-                mLocalwww = new WWW(GameUtil.LocalAssetBundlePath2 + "/" + strUrl + GameUtil.AssetBundleExt2);
-                yield return mLocalwww;
-                tankBundle = mLocalwww.assetBundle;
+                localwww = new WWW(GameUtil.LocalAssetBundlePath2 + "/" + strUrl + GameUtil.AssetBundleExt2);
+                yield return localwww;
+                tankBundle = localwww.assetBundle;
             }
             if (tankBundle != null)
             {
@@ -346,13 +347,12 @@ public class LoadingScene : MonoBehaviour
                 tankBundle.Unload(false);
             }
             yield return new WaitForEndOfFrame();
-            // The shared request fields are cleared so the next load starts clean.
-            mBundleRequest = null;
-            if (mLocalwww != null)
+            // The local request is released so the next load starts clean.
+            if (localwww != null)
             {
-                mLocalwww.Dispose();
+                localwww.Dispose();
             }
-            mLocalwww = null;
+            localwww = null;
         }
         UpdateLoadContentEx(tankInfo);
     }
