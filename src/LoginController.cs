@@ -648,8 +648,8 @@ public class LoginPanelAnim : MonoBehaviour
 
     public void Show()
     {
-        // When the object is already active, no fade runs and only the OnShow hook is called.
-        if(this.gameObject.activeSelf)
+        // When the object is already active and not fading out, no fade runs and only the OnShow hook is called.
+        if(this.gameObject.activeSelf && !mIsHide)
         {
             this.OnShow();
         }
@@ -1012,6 +1012,7 @@ public class ReconnectController : MonoBehaviour
         GameSceneManager.instance.SceneState = GameSceneManager.GameState.RECONNECT;
         // Subscribed once per attempt and removed in OnConnected and OnDestroy, so a result is
         // handled once per attempt.
+        ZalveLor.instance.connectResultHandler -= this.OnConnected;
         ZalveLor.instance.connectResultHandler += this.OnConnected;
         GameSceneManager.instance.OnConnenctGameInScene(ip, port);
         GameUtil.Log("ZalveLor.instance.connectResultHandler += this.OnConnected");
