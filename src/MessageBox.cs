@@ -51,13 +51,14 @@ public class MessageBox : MonoBehaviour
         {
             onDialogCallbackFun.Invoke(DialogState.Ok);
         }
-        // onDestroyBox is called here and again in OnDestroy, so a destroyed box triggers it
-        // twice.
+        // onDestroyBox is called here and then cleared, so OnDestroy does not trigger it
+        // again.
         if (mDestroy)
         {
             if (onDestroyBox != null)
             {
                 onDestroyBox.Invoke(this);
+                onDestroyBox = null;
             }
             Destroy(gameObject);
         }
