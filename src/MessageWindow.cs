@@ -18,7 +18,8 @@ public class MessageWindow : CustomWindow {
 	public string OKLabel {
 		set {
 			// With no cancel button the OK button moves to the centre.
-			mButtonOk.GetComponentInChildren<UILabel>().text =value;
+			if(mButtonOk != null)
+				mButtonOk.GetComponentInChildren<UILabel>().text =value;
 			if(mButtonCancel == null && mButtonOk!= null)
 			{
 				mButtonOk.transform.localPosition = Vector3.zero;
@@ -30,12 +31,15 @@ public class MessageWindow : CustomWindow {
 			// A null or empty cancel label hides the cancel button and centres OK; otherwise the
 			// two sit at x = 120 and x = -120, keeping their own heights.
 			if(string.IsNullOrEmpty(value)){
-				NGUITools.SetActive(mButtonCancel.gameObject,false);
+				if(mButtonCancel != null)
+					NGUITools.SetActive(mButtonCancel.gameObject,false);
 				if(mButtonOk!= null)
 					mButtonOk.transform.localPosition =  new Vector3(0,mButtonOk.transform.localPosition.y,0);
 			}else{
-				NGUITools.SetActive(mButtonCancel.gameObject,true);
-				mButtonCancel.GetComponentInChildren<UILabel>().text =value;
+				if(mButtonCancel != null){
+					NGUITools.SetActive(mButtonCancel.gameObject,true);
+					mButtonCancel.GetComponentInChildren<UILabel>().text =value;
+				}
 				if(mButtonOk!= null && mButtonCancel != null)
 				{
 				mButtonOk.transform.localPosition = new Vector3(120f,mButtonOk.transform.localPosition.y,0);
