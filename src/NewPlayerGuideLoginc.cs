@@ -51,12 +51,11 @@ public class NewPlayerGuideLoginc : MonoBehaviour
                 // original layer was.
                 NGUITools.SetLayer(item.gameObject, 14);
 
-                // Original parents are recorded only for items that get moved, but the restore
-                // loop indexes them by item position. The two line up only when every item was
-                // moved.
+                // Original parents are recorded for every item, in item order, so the restore
+                // loop can index them by item position.
+                mOriginPrarent.Add(item.parent);
                 if (item.parent != NewPlayerGuideManager.instance.ParentTrans)
                 {
-                    mOriginPrarent.Add(item.parent);
                     NGUITools.SetActive(item.gameObject, false);
                     // The object is deactivated around the reparent and activated again
                     // afterwards.
@@ -85,9 +84,13 @@ public class NewPlayerGuideLoginc : MonoBehaviour
             Transform parent = null;
             int index = 0;
             
-            // Nothing was moved, so there is nothing to restore.
+            // No parents were recorded, so there is nothing to restore.
             if (mOriginPrarent.size == 0)
             {
+                if (mHandTip != null)
+                {
+                    GameObject.Destroy(mHandTip);
+                }
                 return;
             }
 
