@@ -19,7 +19,7 @@ public class ObjectViewer : MonoBehaviour
     /// Seconds since startup, truncated, serve as the window id; two viewers created in the same
     /// second get the same id.
     /// </summary>
-    protected int mWinId = (int)Time.realtimeSinceStartup;
+    protected int mWinId;
     protected string mTitle = "查看";
     protected float mWinWidth = DEFAULT_WIN_WIDTH;
     protected float mWinHeight = DEFAULT_WIN_HEIGHT;
@@ -28,7 +28,13 @@ public class ObjectViewer : MonoBehaviour
     /// Screen size is captured at creation, so the window can be dragged from anywhere in that
     /// area.
     /// </summary>
-    protected Rect mDragAreaRect = new Rect(0f, 0f, Screen.width, Screen.height);
+    protected Rect mDragAreaRect;
+
+    private void Awake()
+    {
+        mWinId = (int)Time.realtimeSinceStartup;
+        mDragAreaRect = new Rect(0f, 0f, Screen.width, Screen.height);
+    }
 
     /// <summary>
     /// 显示对象的字段
@@ -147,7 +153,7 @@ public class ObjectViewer : MonoBehaviour
 
             GUILayout.BeginHorizontal();
             GUILayout.Label(name + ": ", GUILayout.ExpandWidth(false));
-            if (GUILayout.Button(targetString, GUILayout.ExpandWidth(false)))
+            if (GUILayout.Button(targetString, GUILayout.ExpandWidth(false)) && val != null)
             {
                 ObjectViewer comp = gameObject.AddComponent<ObjectViewer>();
                 comp.SetTarget(val);
