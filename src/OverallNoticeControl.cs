@@ -45,7 +45,7 @@ public class OverallNoticeControl : MonoBehaviour
         }
         else
         {
-            Destroy(mInstance);
+            Destroy(this);
         }
     }
 
