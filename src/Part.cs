@@ -57,7 +57,7 @@ public class Part : BaseObject
         PaeseEffectValue();
 		Type = type;
         if (type > 0)
-            Name = PART_NAME[type - 1];
+            Name = PART_NAME[type];
         else
             Name = string.Empty;
     }
