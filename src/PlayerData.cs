@@ -133,8 +133,8 @@ public class PlayerData
     {
         if (playerInfo != null)
         {
-            playerInfo.goldnum = coin != 0 ? coin : playerInfo.goldnum;
-            playerInfo.coinnum = gold != 0 ? gold : playerInfo.coinnum;
+            playerInfo.goldnum = gold != 0 ? gold : playerInfo.goldnum;
+            playerInfo.coinnum = coin != 0 ? coin : playerInfo.coinnum;
             playerInfo.score = score != 0 ? score : playerInfo.score;
 
             Notice.OnPlayerInfoUpdate.Fire(playerInfo);
