@@ -92,13 +92,13 @@ public class RedBreadView : DynamicComponent
         {
             LabelNoRecord.text = StringUtil.RED_BREAD_NO_SEND_RECORD;
         }
-        // Row i-1 gets record iRecordNum-i, so the rows run in reverse. With 3 records, row 0
-        // shows record 2. The index is measured from the start of the list, so once there are more
-        // than 10 records the newest ones beyond 10 are not shown.
+        // Row i-1 gets record SendNum-i, so the rows run in reverse. With 3 records, row 0
+        // shows record 2. The index is measured from the end of the list, so once there are more
+        // than 10 records the latest 10 are shown.
         for(int i = 1; i <= iRecordNum; ++i)
         {
             RedBreadItem kRBItem = m_kItemList[i - 1];
-            game_common.net_msg.RedBreadData kRBData = m_kRBMgr.GetSendRecordByIndex(iRecordNum - i);
+            game_common.net_msg.RedBreadData kRBData = m_kRBMgr.GetSendRecordByIndex(m_kRBMgr.SendNum - i);
             if(kRBItem == null || kRBData == null)
             {
                 continue;
@@ -122,7 +122,7 @@ public class RedBreadView : DynamicComponent
         for(int i = 1; i <= iRecordNum; ++i)
         {
             RedBreadItem kRBItem = m_kItemList[i - 1];
-            game_common.net_msg.RedBreadData kRBData = m_kRBMgr.GetRecvRecordByIndex(iRecordNum - i);
+            game_common.net_msg.RedBreadData kRBData = m_kRBMgr.GetRecvRecordByIndex(m_kRBMgr.RecvNum - i);
             if(kRBItem == null || kRBData == null)
             {
                 continue;
