@@ -19,8 +19,8 @@ public class RenderQueueModifier : MonoBehaviour
     public bool AlsoScaleGameobject = true;
 
     /// <summary>
-    /// Added to the highest widget queue found under mTarget. FRONT shares that queue and BACK sits
-    /// one below it, which puts the effect over or under the panel.
+    /// Offsets the effect from the highest widget queue found under mTarget. FRONT sits one above
+    /// that queue and BACK sits one below it, which puts the effect over or under the panel.
     /// </summary>
     public enum RenderType
     {
@@ -134,7 +134,7 @@ public class RenderQueueModifier : MonoBehaviour
             return;
         }
 
-        queue += (int)mType;
+        queue += (mType == RenderType.FRONT) ? 1 : (int)mType;
         // Queues are written only on change. Reading Renderer.material gives each renderer its own
         // material instance.
         if (iLastQueue != queue)
