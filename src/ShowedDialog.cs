@@ -72,11 +72,12 @@ public class ShowedDialog : MonoBehaviour {
 	/// so a pooled object comes back with cleared counters.
 	/// </summary>
 	public void Close(){
+		bool needDestroy = bNeedDestroy;
 		ResetAll();
 		DialogManager.instance.RemoveAlert((int)Type,this);
 		if(cacheObject!=null){
 			iTween.Stop(cacheObject);
-			if(bNeedDestroy){
+			if(needDestroy){
 				Destroy(cacheObject);
 			}else{
 				ProtypePool.instance.DespawnObject(cacheObject,ProtypePool.ProtypeType.AlertItem);
