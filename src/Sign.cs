@@ -77,7 +77,7 @@ public class Sign : BaseObject
             }
         }
 
-        return (uint)((serverTime - itemTime) >= 0 ? (serverTime - itemTime) : 0);
+        return (uint)(serverTime >= itemTime ? (serverTime - itemTime) : 0);
     }
 
     /// <summary>
