@@ -78,7 +78,7 @@ public class TankDeckItem : MonoBehaviour
         int Price = 0;
         Coat coat = mDeckItemData as Coat;
 
-        if(null != coat)
+        if(null != coat && !coat.IsOwned(mTankData))
         {
             Coats coatInfo = coat.GetConfig() as Coats;
             if (null != coatInfo)
@@ -87,7 +87,7 @@ public class TankDeckItem : MonoBehaviour
             }
         }
         Sign sign = mDeckItemData as Sign;
-        if(null != sign)
+        if(null != sign && !sign.IsOwned(mTankData))
         {
             Signs signs = sign.GetConfig() as Signs;
             if (null != signs)
@@ -251,7 +251,7 @@ public class TankDeckItem : MonoBehaviour
                     TextState.text = string.Empty;
                 }
                 // 超过一分钟。就显示分  
-                uint timeInterval = coat.TimeCanEquip - coat.TimeHadEquip(mTankData);
+                uint timeInterval = coat.TimeCanEquip > coat.TimeHadEquip(mTankData) ? coat.TimeCanEquip - coat.TimeHadEquip(mTankData) : 0;
 
                 if (timeInterval > 60)
                 {
@@ -317,7 +317,7 @@ public class TankDeckItem : MonoBehaviour
                     TextState.text = string.Empty;
                 }
                 // 超过一分钟。就显示分  
-                uint timeInterval = sign.TimeCanEquip - sign.TimeHadEquip(mTankData);
+                uint timeInterval = sign.TimeCanEquip > sign.TimeHadEquip(mTankData) ? sign.TimeCanEquip - sign.TimeHadEquip(mTankData) : 0;
 
                 if (timeInterval > 60)
                 {
@@ -369,7 +369,7 @@ public class TankDeckItem : MonoBehaviour
         Sign sign = mDeckItemData as Sign;
         if (sign != null && mTankData != null)
         {
-            timeInterval = sign.TimeCanEquip - sign.TimeHadEquip(mTankData);
+            timeInterval = sign.TimeCanEquip > sign.TimeHadEquip(mTankData) ? sign.TimeCanEquip - sign.TimeHadEquip(mTankData) : 0;
 
             if (timeInterval > 60)
             {
@@ -385,7 +385,7 @@ public class TankDeckItem : MonoBehaviour
         Coat coat = mDeckItemData as Coat;
         if (coat != null && mTankData != null)
         {
-            timeInterval = coat.TimeCanEquip - coat.TimeHadEquip(mTankData);
+            timeInterval = coat.TimeCanEquip > coat.TimeHadEquip(mTankData) ? coat.TimeCanEquip - coat.TimeHadEquip(mTankData) : 0;
 
             if (timeInterval > 60)
             {
