@@ -95,7 +95,7 @@ public class TankDeckTab :  UnityEngine.MonoBehaviour
             IconSprite.spriteName = "Icon/Coat_" + tank.type_curcoating;
             IconSprite.MakePixelPerfect();
         }
-        else
+        else if (tank.type_curcoating == 0)
         {
             NGUITools.SetActive(AddSprite, true);
             IconSprite.spriteName = "Icon/Coat_" + 0;
@@ -108,7 +108,7 @@ public class TankDeckTab :  UnityEngine.MonoBehaviour
             IconSprite.spriteName = "Icon/Sign_" + tank.type_cursign;
             IconSprite.MakePixelPerfect();
         }
-        else
+        else if (tank.type_curcoating == 0)
         {
             NGUITools.SetActive(AddSprite, true);
             IconSprite.spriteName = "Icon/Sign_" + 0;
