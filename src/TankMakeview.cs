@@ -97,8 +97,7 @@ public class TankMakeview : BaseUIControl
 	//强化零件
 	void OnClickMakeTankAction()
 	{
-		// At max level mConsumeItem may still hold the last level's item, so this check has to
-		// come before any use of it.
+		// At max level mConsumeItem is null, so this check has to come before any use of it.
 		if (bIsMax)
 			return;
 		//判断强化道具是否充足,不充足就跳转到主界面
@@ -346,6 +345,8 @@ public class TankMakeview : BaseUIControl
 				iLevel = kData.level_speed_move;
 				break;
 		}
+		if (bIsMax)
+			mConsumeItem = null;
 		PartSelect.spriteName = "Parts/PLevel" + iLevel.ToString();
 		//如果数量足够，显示特效
 		if (iNeedNum <= iHasNum)
@@ -369,6 +370,7 @@ public class TankMakeview : BaseUIControl
 		{
 			MaterialName.text = "强化 MAX";
 			MaterialNum.text = string.Empty;
+			NGUITools.SetActive(EffectLight, false);
 		}
 		// Coins are shown in red when short, but only when player info has loaded.
 		if (PlayerData.instance.playerInfo != null && iStrenghtCoin > PlayerData.instance.playerInfo.coinnum)
