@@ -225,19 +225,18 @@ public class TankMaterialController : MonoBehaviour
         Init();
 
         MeshRenderer tankBodyRender = tankBody.GetComponent<MeshRenderer>();
-        // sharedMaterials edits the material assets, so every renderer sharing them takes the
-        // coating too; the head loops use materials, which affect this renderer only.
-        for (int i = 0; i < tankBodyRender.sharedMaterials.Length; i++)
+        // materials are this renderer's own copies, so only this tank takes the coating.
+        for (int i = 0; i < tankBodyRender.materials.Length; i++)
         {
-            Material bodyMaterial = tankBodyRender.sharedMaterials[i];
+            Material bodyMaterial = tankBodyRender.materials[i];
             bodyMaterial.mainTexture = coatingTexture;
         }
 
         // Needs the body LOD child to exist, as do the head steps on tankHead_lod.
         tankBodyRender = tankBody_lod.GetComponent<MeshRenderer>();
-        for (int i = 0; i < tankBodyRender.sharedMaterials.Length; i++)
+        for (int i = 0; i < tankBodyRender.materials.Length; i++)
         {
-            Material bodyMaterial = tankBodyRender.sharedMaterials[i];
+            Material bodyMaterial = tankBodyRender.materials[i];
             bodyMaterial.mainTexture = coatingTexture;
         }
 
@@ -388,8 +387,8 @@ public class TankMaterialController : MonoBehaviour
         }
                 
         
-        tankBodyRender = tankBody_lod.GetComponent<MeshRenderer>();
-        if (mOriginBodyMaterials != null)
+        tankBodyRender = tankBody_lod != null ? tankBody_lod.GetComponent<MeshRenderer>() : null;
+        if (tankBodyRender != null && mOriginBodyMaterials != null)
         {
             tankBodyRender.materials = mOriginBodyMaterials;
             tankBodyRender.material = mOriginBodyMaterials[0];
@@ -403,8 +402,8 @@ public class TankMaterialController : MonoBehaviour
             tankHeadRender.material = mOriginHeadMaterials[0];
         }
 
-        tankHeadRender = tankHead_lod.GetComponent<MeshRenderer>();
-        if (mOriginHeadMaterials != null)
+        tankHeadRender = tankHead_lod != null ? tankHead_lod.GetComponent<MeshRenderer>() : null;
+        if (tankHeadRender != null && mOriginHeadMaterials != null)
         {
             tankHeadRender.materials = mOriginHeadMaterials;
             tankHeadRender.material = mOriginHeadMaterials[0];
