@@ -40,6 +40,7 @@ public class TankSkillItem : MonoBehaviour
             // The sprite name is built from the skill type, so each type needs a matching
             // "Parts/Skill<type>" sprite in the atlas.
             SkillIcon.spriteName = "Parts/Skill" + mSkillData.Type;
+            NGUITools.SetActive(SkillIcon.gameObject, true);
 
             // Unlock state is derived from Value on every call and overwrites whatever IsUnlock
             // held before; a zero or negative value shows the skill as locked.
@@ -66,8 +67,7 @@ public class TankSkillItem : MonoBehaviour
         }
         else
         {
-            // A null skill hides the icon, and this branch never shows it again, so a later Set
-            // with data leaves the icon hidden.
+            // A null skill hides the icon; a later Set with data shows it again.
             NGUITools.SetActive(SkillIcon.gameObject, false);
             SkillValue.text = string.Empty;
         }
