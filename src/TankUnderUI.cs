@@ -17,6 +17,7 @@ public class TankUnderUI : MonoBehaviour
 
     bool mIsBlueprint = false;
     BetterList<GameObject> mTankList;
+    int mLoadSeq = 0;
 
     void Awake()
     {
@@ -194,6 +195,7 @@ public class TankUnderUI : MonoBehaviour
 
     private IEnumerator LoadTankSync(int type, bool blueprint)
     {
+        int seq = ++mLoadSeq;
         string tankName = PoolManager.Instance.GetPrefabByType(type);
         if (string.IsNullOrEmpty(tankName)) yield break;
         // The bundle is fetched only when the factory does not already hold this tank's prefab.
@@ -249,6 +251,8 @@ public class TankUnderUI : MonoBehaviour
             }
 
         }
+        // Only the most recent request is shown.
+        if (seq != mLoadSeq) yield break;
         OnLoadTankModalEx(type, blueprint);
     }
 
@@ -295,7 +299,11 @@ public class TankUnderUI : MonoBehaviour
         mType = type;
 
         //读取其余坦克作为地盘中的小坦克
-        OnRefreshPlayerSummury();
+        if (!blueprint)
+        {
+            mIsBlueprint = false;
+            OnRefreshPlayerSummury();
+        }
 
         // The shadow is destroyed before the tank, since it is parented to the tank body.
         if (mCurrentTank != null)
