@@ -272,8 +272,17 @@ public class TankViewControl : BaseUIControl
             {
                 mBaseObject = GarageManager.instance.GetGarageByType(TankManager.instance.BattlingTankType);
             }
-            // A null here means that no garage matches the battling tank.
+            // A stored object that is not a Garage gives way to the garage of the painted tank; a
+            // null here means that no garage matches either tank.
             Garage tugar = mBaseObject as Garage;
+            if (tugar == null && tank != null)
+            {
+                tugar = GarageManager.instance.GetGarageByType(tank.type);
+            }
+            if (tugar == null)
+            {
+                return;
+            }
             GarageConst.CurrentTank = tugar.Type;
             UpdateView(GarageConst.ViewType.COATVIEW);
             mGarageview.Set(tugar, coat);
