@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -103,9 +104,9 @@ public class TimeTankBaseInfo : BaseConfig
 
         config.FightingRate = int.Parse(value[10]);
         config.PriceType = int.Parse(value[11]);
-        // float.Parse uses the current culture, so a cell such as "1.5" depends on the decimal
-        // separator in use.
-        config.MoneyIncRate = float.Parse(value[12]);
+        // float.Parse uses the invariant culture, so a cell such as "1.5" reads the same whatever
+        // decimal separator the device uses.
+        config.MoneyIncRate = float.Parse(value[12], CultureInfo.InvariantCulture);
         config.SpCoat = int.Parse(value[13]);
         config.Unlock = int.Parse(value[14]);
 
