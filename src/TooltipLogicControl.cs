@@ -35,11 +35,15 @@ public class TooltipLogicControl : MonoBehaviour
             System.Type type = AssemblyManager.Instance.GetClassTypeByName(name);
             if (type != null)
             {
-                com = go.AddComponent(type);
+                com = go.GetComponent(type);
+                if (com == null)
+                    com = go.AddComponent(type);
             }
             else
             {
-                com = go.AddComponent(name);
+                com = go.GetComponent(name);
+                if (com == null)
+                    com = go.AddComponent(name);
             }
             if (com == null)
                 com = go.GetComponent(name);
@@ -79,11 +83,15 @@ public class TooltipLogicControl : MonoBehaviour
             System.Type type = AssemblyManager.Instance.GetClassTypeByName(name);
             if (type != null)
             {
-                com = go.AddComponent(type);
+                com = go.GetComponent(type);
+                if (com == null)
+                    com = go.AddComponent(type);
             }
             else
             {
-                com = go.AddComponent(name);
+                com = go.GetComponent(name);
+                if (com == null)
+                    com = go.AddComponent(name);
             }
             if (com == null)
                 com = go.GetComponent(name);
@@ -114,11 +122,15 @@ public class TooltipLogicControl : MonoBehaviour
             System.Type type = AssemblyManager.Instance.GetClassTypeByName(name);
             if (type != null)
             {
-                com = go.AddComponent(type);
+                com = go.GetComponent(type);
+                if (com == null)
+                    com = go.AddComponent(type);
             }
             else
             {
-                com = go.AddComponent(name);
+                com = go.GetComponent(name);
+                if (com == null)
+                    com = go.AddComponent(name);
             }
             if (com == null)
                 com = go.GetComponent(name);
@@ -145,11 +157,15 @@ public class TooltipLogicControl : MonoBehaviour
             System.Type type = AssemblyManager.Instance.GetClassTypeByName(name);
             if (type != null)
             {
-                com = go.AddComponent(type);
+                com = go.GetComponent(type);
+                if (com == null)
+                    com = go.AddComponent(type);
             }
             else
             {
-                com = go.AddComponent(name);
+                com = go.GetComponent(name);
+                if (com == null)
+                    com = go.AddComponent(name);
             }
             if (com == null)
                 com = go.GetComponent(name);
@@ -189,11 +205,15 @@ public class TooltipLogicControl : MonoBehaviour
             System.Type type = AssemblyManager.Instance.GetClassTypeByName(name);
             if (type != null)
             {
-                com = go.AddComponent(type);
+                com = go.GetComponent(type);
+                if (com == null)
+                    com = go.AddComponent(type);
             }
             else
             {
-                com = go.AddComponent(name);
+                com = go.GetComponent(name);
+                if (com == null)
+                    com = go.AddComponent(name);
             }
             if (com == null)
                 com = go.GetComponent(name);
