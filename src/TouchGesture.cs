@@ -44,7 +44,7 @@ public class TouchGesture : OzTouchInput
 
         if (RayHit.collider == null) return false;
 
-        return RayHit.collider.bounds.center.z == gameObject.collider.bounds.center.z;
+        return RayHit.collider == gameObject.collider;
     }
 
     protected override void OnDestroy()
