@@ -123,6 +123,7 @@ public class ViewManager
         IsFromChatView = false;
         IsFromLegionView = false;
         IsFromLegionDetailView = false;
+        IsFromMissionView = false;
 
         iViewState = NONE;
         iViewNextState = NONE;
