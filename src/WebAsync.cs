@@ -96,6 +96,7 @@ public class WebAsync
     {
         System.GC.Collect();
         mType = RequestType.Bundle;
+        mTempBuffer.Clear();
         RequestState requestState = new RequestState();
 
         HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
@@ -119,13 +120,29 @@ public class WebAsync
         RequestState responseState = (RequestState)result.AsyncState;
         HttpWebRequest request = responseState.Request;
 
-        HttpWebResponse response = (HttpWebResponse)request.EndGetResponse(result);
+        HttpWebResponse response;
+        try
+        {
+            response = (HttpWebResponse)request.EndGetResponse(result);
+        }
+        catch (WebException e)
+        {
+            Debug.Log(e.Message);
+            if (e.Response != null)
+                e.Response.Close();
+            if (mType == RequestType.Text)
+                mCallbackText(null);
+            else
+                mCallbackData(BundleName, null);
+            return;
+        }
         responseState.Response = response;
 
         Stream responseStream = response.GetResponseStream();
         responseState.ResponseStream = responseStream;
 
         long totalSize = response.ContentLength;
+        bool failed = false;
 
         try
         {
@@ -135,7 +152,9 @@ public class WebAsync
             {
                 if (mType == RequestType.Text)
                 {
-                    responseState.StringData.Append(Encoding.ASCII.GetString(responseState.BufferData, 0, read));
+                    char[] chars = new char[responseState.StreamDecode.GetCharCount(responseState.BufferData, 0, read)];
+                    int charCount = responseState.StreamDecode.GetChars(responseState.BufferData, 0, read, chars, 0);
+                    responseState.StringData.Append(chars, 0, charCount);
                 }
                 else if (mType == RequestType.Bundle)
                 {
@@ -165,18 +184,19 @@ public class WebAsync
         catch (WebException e)
         {
             Debug.Log(e.Message);
+            failed = true;
         }
 
         if (mType == RequestType.Text)
         {
-            mCallbackText(responseState.StringData.ToString());
+            mCallbackText(failed ? null : responseState.StringData.ToString());
         }
         else
         {
             Debug.Log(BundleName + "complete");
             Debug.Log("Load:" + mTempBuffer.Count.ToString());
             Debug.Log("Content:" + totalSize.ToString());
-            mCallbackData(BundleName, (byte[])mTempBuffer.ToArray(typeof(byte)));
+            mCallbackData(BundleName, failed ? null : (byte[])mTempBuffer.ToArray(typeof(byte)));
         }
 
 
