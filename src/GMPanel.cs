@@ -11,7 +11,7 @@ public class GMPanel : MonoBehaviour
 	/// Window id from startup time in whole seconds; two GUI windows made in the same second would
 	/// share an id.
 	/// </summary>
-	protected int mWinId = (int)Time.realtimeSinceStartup;
+	protected int mWinId;
 	protected string mTitle = "GM 面板";
 	protected float mWinWidth = DEFAULT_WIN_WIDTH;
 	protected float mWinHeight = DEFAULT_WIN_HEIGHT;
@@ -22,7 +22,7 @@ public class GMPanel : MonoBehaviour
 	/// Drag area is the whole screen in window space, so the window can be dragged from any point
 	/// inside it.
 	/// </summary>
-	protected Rect mDragAreaRect = new Rect(0, 0, Screen.width, Screen.height);
+	protected Rect mDragAreaRect;
 	protected Vector2 mScrollPos;
 	List<string> mItemNames;
 	List<string> mItemContents;
@@ -41,6 +41,8 @@ public class GMPanel : MonoBehaviour
 	}
 	void Start()
 	{
+		mWinId = (int)Time.realtimeSinceStartup;
+		mDragAreaRect = new Rect(0, 0, Screen.width, Screen.height);
 		mItemNames = new List<string> ();
 		mItemContents = new List<string> ();
 		mItemTypes = new List<GMType> ();
