@@ -30,13 +30,13 @@ class InGameLog : MonoBehaviour
 	/// Id comes from startup seconds, as in GMPanel, so both windows opened in one second would
 	/// collide.
 	/// </summary>
-	int mWinId = (int)Time.realtimeSinceStartup;
+	int mWinId;
 	float mWinWidth = DEFAULT_WIN_WIDTH;
 	float mWinHeight = DEFAULT_WIN_HEIGHT;
 	const float DEFAULT_WIN_WIDTH = 300f;
 	const float DEFAULT_WIN_HEIGHT = 200f;
 	Rect mWinRect = new Rect(0, 0, DEFAULT_WIN_WIDTH, DEFAULT_WIN_HEIGHT);
-	Rect mDragAreaRect = new Rect(0, 0, Screen.width, Screen.height);
+	Rect mDragAreaRect;
 
 	public void Log(string msg)
 	{
@@ -86,6 +86,8 @@ class InGameLog : MonoBehaviour
 
 	void Start()
 	{
+		mWinId = (int)Time.realtimeSinceStartup;
+		mDragAreaRect = new Rect(0, 0, Screen.width, Screen.height);
 		mWinRect = new Rect(0, 0, mWinWidth, mWinHeight);
 	}
 	void OnGUI()
