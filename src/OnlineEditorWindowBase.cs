@@ -17,15 +17,17 @@ public class OnlineEditorWindowBase : MonoBehaviour
     /// Seconds since startup, truncated, serve as the window id; windows created in the same second
     /// share it.
     /// </summary>
-    protected int mWinId = (int)Time.realtimeSinceStartup;
+    protected int mWinId;
     protected string mTitle = "编辑";
     protected float mWinWidth = DEFAULT_WIN_WIDTH;
     protected Rect mWinRect = new Rect(0f, 0f, DEFAULT_WIN_WIDTH, DEFAULT_WIN_HEIGHT);
-    protected Rect mDragAreaRect = new Rect(0f, 0f, Screen.width, Screen.height);
+    protected Rect mDragAreaRect;
 
     #region 重载函数
     protected virtual void Start()
     {
+        mWinId = (int)Time.realtimeSinceStartup;
+        mDragAreaRect = new Rect(0f, 0f, Screen.width, Screen.height);
         // The generator reads this component's public fields, so subclasses get their fields drawn
         // automatically.
         mGUIAutoGenerator = new GUIAutoGenerator(this);
