@@ -551,15 +551,14 @@ public class LoginNoticeControler : MonoBehaviour
         }
         else
         {
-            // Destroys the existing instance's component rather than this new one, so the newest
-            // instance wins. The old one's OnDestroy then clears mInstance.
-            Destroy(mInstance);
+            // Destroys this duplicate, so the existing instance keeps its window.
+            Destroy(this);
         }
     }
 
     private void OnDestroy()
     {
-        mInstance = null;
+        if (mInstance == this) mInstance = null;
         StopAllCoroutines();
     }
 
