@@ -172,6 +172,10 @@ public class SocialTests : GameTest
             PlayerLoop.CreatePlaceholder("LegionDetail", typeof(LegionDetailLogicControl));
             PlayerLoop.Run(0.1f);
 
+            // left a legion three days ago: the day's wait is over, the join button searches
+            uint left = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 3 * 24 * 3600;
+            m_server.PlayerById(PlayerData.instance.playerId).info.canjoinguildtime = left;
+            PlayerData.instance.playerInfo.canjoinguildtime = left;
             Notice.OnSwitchToView.Fire(ViewManager.LEGION_VIEW);
             PlayerLoop.Run(0.2f);
             Click("ButtonJoin");
