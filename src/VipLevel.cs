@@ -63,9 +63,7 @@ public class VipLevel : BaseConfig
         config.Level = int.Parse(value[0]);
         config.TotalExp = int.Parse(value[1]);
         config.LevelExp = int.Parse(value[2]);
-        // float.Parse uses the current culture, so the decimal separator in this cell must match
-        // it.
-        config.CoinInc = float.Parse(value[3]);
+        config.CoinInc = float.Parse(value[3], System.Globalization.CultureInfo.InvariantCulture);
         config.BuyEnergyTimes = int.Parse(value[4]);
 
         config.FreeRebornTimes = int.Parse(value[5]);
