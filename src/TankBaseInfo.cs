@@ -93,9 +93,8 @@ public class TankBaseInfo : BaseConfig
 		item.Cost4 = int.Parse(value[14]);
 		item.Cost5 = int.Parse(value[15]);
 		item.EqMaxLevel = int.Parse(value[16]);
-		// This is the only float column. float.Parse uses the current culture, so a decimal point
-		// may fail to parse on a comma-decimal locale.
-		item.MoneyIncRate = float.Parse(value[17]);
+		// This is the only float column; it is read with the invariant culture's decimal point.
+		item.MoneyIncRate = float.Parse(value[17], System.Globalization.CultureInfo.InvariantCulture);
 		item.Unlock = int.Parse(value[18]);
 		item.Level = int.Parse(value[19]);
 		item.Name = value[20];
