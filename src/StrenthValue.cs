@@ -24,11 +24,11 @@ public class StrenthValue
 			if (pair.Length > 1)
 			{
 				item.Type = int.Parse(pair[0]);
-				item.Value = float.Parse(pair[1]);
+				item.Value = float.Parse(pair[1], System.Globalization.CultureInfo.InvariantCulture);
 			}
 			else
 			{
-				item.Value = float.Parse(pair[0]);
+				item.Value = float.Parse(pair[0], System.Globalization.CultureInfo.InvariantCulture);
 			}
 			list.Add(item);
 		}
