@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using game_common.net_msg;
 
@@ -256,15 +257,15 @@ public class PropertyItem : MonoBehaviour
                 // DefendRate is read as "front,side,back" fractions shown as percentages; for
                 // example 0.35 displays as "35%". It needs three parts for the back value.
                 param = BlueprintTankConfig.DefendRate.Split(',');
-                Value.text = string.Format("{0}%", float.Parse(param[0]) * 100);
+                Value.text = string.Format("{0}%", float.Parse(param[0], CultureInfo.InvariantCulture) * 100);
                 break;
             case PROP_TYPE_ARMORSIDE:
                 param = BlueprintTankConfig.DefendRate.Split(',');
-                Value.text = string.Format("{0}%", float.Parse(param[1]) * 100);
+                Value.text = string.Format("{0}%", float.Parse(param[1], CultureInfo.InvariantCulture) * 100);
                 break;
             case PROP_TYPE_ARMORBACK:
                 param = BlueprintTankConfig.DefendRate.Split(',');
-                Value.text = string.Format("{0}%", float.Parse(param[2]) * 100);
+                Value.text = string.Format("{0}%", float.Parse(param[2], CultureInfo.InvariantCulture) * 100);
                 break;
             case PROP_TYPE_VISIONATTACK:
                 // Range and the rotation values are printed unscaled with a percent sign, unlike
@@ -298,15 +299,15 @@ public class PropertyItem : MonoBehaviour
         {
             case PROP_TYPE_ARMORFRONT:
                 param = BlueprintTankConfig.DefendRate.Split(',');
-                Value.text = string.Format("{0}%", float.Parse(param[0]) * 100);
+                Value.text = string.Format("{0}%", float.Parse(param[0], CultureInfo.InvariantCulture) * 100);
                 break;
             case PROP_TYPE_ARMORSIDE:
                 param = BlueprintTankConfig.DefendRate.Split(',');
-                Value.text = string.Format("{0}%", float.Parse(param[1]) * 100);
+                Value.text = string.Format("{0}%", float.Parse(param[1], CultureInfo.InvariantCulture) * 100);
                 break;
             case PROP_TYPE_ARMORBACK:
                 param = BlueprintTankConfig.DefendRate.Split(',');
-                Value.text = string.Format("{0}%", float.Parse(param[2]) * 100);
+                Value.text = string.Format("{0}%", float.Parse(param[2], CultureInfo.InvariantCulture) * 100);
                 break;
             case PROP_TYPE_VISIONATTACK:
                 Value.text = string.Format("{0}%", BlueprintTankConfig.Range);
