@@ -165,6 +165,8 @@ public class GarageTests : GameTest
         Click(garage.Find("mGarageview/TimeBuyer/ButtonBuy").gameObject);
         Click(Active("DialogComfirm(Clone)").transform.Find("mButtonOk").gameObject);
         PlayerLoop.Run(1f);
+        // the dialog's modal layer is hidden with it
+        Assert.Null(Active("PopModal(Clone)"));
         Assert.Equal(500u - 300u, PlayerData.instance.playerInfo.goldnum);
         Assert.Equal("装备", Text(garage, "mGarageview/TimeBuyer/EquipState"));
 
