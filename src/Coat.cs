@@ -96,7 +96,7 @@ public class Coat : BaseObject
                 }
             }
         }
-        return serverTime - itemTime;
+        return serverTime >= itemTime ? serverTime - itemTime : 0;
     }
 
     /// <summary>
