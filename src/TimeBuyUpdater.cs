@@ -178,9 +178,7 @@ public class TimeBuyUpdater : MonoBehaviour
         }
         else
         {
-            // This is unsigned subtraction, so if TimeHadEquip is larger than TimeCanEquip the
-            // result wraps to a large value instead of going negative.
-            uint iLeft = mCoat.TimeCanEquip - mCoat.TimeHadEquip(mTank);
+            uint iLeft = mCoat.TimeCanEquip > mCoat.TimeHadEquip(mTank) ? mCoat.TimeCanEquip - mCoat.TimeHadEquip(mTank) : 0;
             if (iLeft > 0)
             {
                 LeftTime.text = this.FormatTime(iLeft);
