@@ -119,5 +119,8 @@ public class ShopBagTests : GameTest
         // Tapping the chosen item again shows its tooltip.
         Click("BagTable/Item2001");
         Assert.Equal("军费箱", Text("ToolTip(Clone)/Name"));
+        // a tap again while it is open fills the same tooltip, adding none
+        Click("BagTable/Item2001");
+        Assert.Single(Find("ToolTip(Clone)").GetComponents<BagpackTooltip>());
     }
 }
