@@ -261,7 +261,7 @@ public class NewPlayerGuideManager : MonoBehaviour
             // The unlock step plays an effect, and DestroyEffct completes it 2 seconds later.
             if (gs.step == GuideCommon.TANK_UNLOCK_MSG)
             {
-                GameObject go = (GameObject)GameObject.Instantiate(PrefabPool.instance.GetPrefabByKeyName("CommonUI/GuideNewTankEffect")) as GameObject;
+                GameObject go = (GameObject)GameObject.Instantiate(PrefabPool.instance.GetPrefabByKeyName("CommonUI/GuideNewTankEffect"));
                 ShowEffect(go);
                 
             }

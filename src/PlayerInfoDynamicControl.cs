@@ -124,7 +124,7 @@ public class PlayerInfoDynamicControl : MonoBehaviour
         if (mEnergy != null && level != null)
         {
             mEnergy.Step = level.Energy;
-            mEnergy.Value = (int)playerInfo.energy;
+            mEnergy.Value = playerInfo.energy;
         }
     }
 

@@ -42,7 +42,7 @@ public class PlayerMyRankItem : MonoBehaviour
     /// <summary>
     /// Tab index is 1-based; it indexes RANK_PERIOD and RANK_AWARD rows as index minus 1.
     /// </summary>
-    int mTabIndex = (int)1;
+    int mTabIndex = 1;
 
     static DialogCallbackFun hn = null;
 
@@ -67,10 +67,10 @@ public class PlayerMyRankItem : MonoBehaviour
     public void ResponseRankReward()
     {
         BetterList<object> objs = new BetterList<object>();
-        objs.Add((int)1);//木头和钻石   1木头2水晶3钻4魔石
+        objs.Add(1);//木头和钻石   1木头2水晶3钻4魔石
         // int3 is the previous season's rank and drives the reward amount.
         objs.Add(GetAwardNum(mSummaryData.int3));
-        objs.Add((int)0);//木头一样的不同品质代表不同坦克，只有钻的变化
+        objs.Add(0);//木头一样的不同品质代表不同坦克，只有钻的变化
 
         Dialog.ShowCommonAward(objs.ToArray());
     }
@@ -81,7 +81,7 @@ public class PlayerMyRankItem : MonoBehaviour
         mSummaryData = data;
 
         PlayerInfo playerInfo = PlayerData.instance.playerInfo;
-        if (data != null && (PlayerInfo)playerInfo != null)
+        if (data != null && playerInfo != null)
         {
             // A rank of 0 or less shows as not ranked.
             rankLabel.text = data.rank <= 0 ? "未上榜" : data.rank.ToString();
@@ -130,7 +130,7 @@ public class PlayerMyRankItem : MonoBehaviour
         else
         {
             rankLabel.text = "未上榜";
-            if ((PlayerInfo)playerInfo != null)
+            if (playerInfo != null)
             {
                 playerName.text = playerInfo.name;
                 playerLevelSprite.spriteName = string.Format("Level/dj{0:000}", playerInfo.level);
@@ -203,7 +203,7 @@ public class PlayerMyRankItem : MonoBehaviour
             object mComponent = null;
             Type type = AssemblyManager.Instance.GetClassTypeByName(text);
 
-            if ((Type)type != null)
+            if (type != null)
             {
                 mComponent = mRuleWindow.AddComponent(type);
             }

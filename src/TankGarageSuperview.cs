@@ -127,7 +127,7 @@ public class TankGarageSuperview : BaseUIControl
         // even when the display is not updated.
         m_iTankType = tank.Type;
         // 获取坦克数据源  
-        Tank kTank = TankManager.instance.GetTankByType((int)m_iTankType);
+        Tank kTank = TankManager.instance.GetTankByType(m_iTankType);
         if (kTank == null)
             return;
 

@@ -201,7 +201,7 @@ public class TankGarageview : BaseUIControl
 
             int carType = garage.Type;
             // 获取坦克数据源  
-            TankData tankData = TankManager.instance.GetTankDataByType((int)carType);
+            TankData tankData = TankManager.instance.GetTankDataByType(carType);
             if (tankData != null)
             {
                 // The view is made visible before the fields are filled. This lets VisiableChange
@@ -259,7 +259,7 @@ public class TankGarageview : BaseUIControl
 
         int carType = garage.Type;
         // 获取坦克数据源  
-        TankData tankData = TankManager.instance.GetTankDataByType((int)carType);
+        TankData tankData = TankManager.instance.GetTankDataByType(carType);
         if (tankData != null)
         {
             // TankProperty  

@@ -100,7 +100,7 @@ public class TankUnLockview:BaseUIControl
                 }               
             }
                        
-            Notice.OnSelectTank.Fire((int)5, PartType.Part);
+            Notice.OnSelectTank.Fire(5, PartType.Part);
 
             game_common.net_msg.TankData mTankData = TankManager.instance.GetTankDataByType(tank.TankType);
 

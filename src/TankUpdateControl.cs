@@ -398,7 +398,7 @@ public class TankUpdateControl : MonoBehaviour
                 Tank tmptank = null;
                 if (!TankManager.instance.IsTankSuper(TankManager.instance.BattlingTankType))
                 {
-                    tmptank = (Tank)TankManager.instance.GetTankByType(TankManager.instance.BattlingTankType);
+                    tmptank = TankManager.instance.GetTankByType(TankManager.instance.BattlingTankType);
                 }
                 if (tmptank == null)
                 {
@@ -480,7 +480,7 @@ public class TankUpdateControl : MonoBehaviour
                 Tank tmptank = null;
                 if (!TankManager.instance.IsTankSuper(TankManager.instance.BattlingTankType))
                 {
-                    tmptank = (Tank)TankManager.instance.GetTankByType(TankManager.instance.BattlingTankType);
+                    tmptank = TankManager.instance.GetTankByType(TankManager.instance.BattlingTankType);
                 }
                 if (tmptank == null)
                 {
@@ -558,7 +558,7 @@ public class TankUpdateControl : MonoBehaviour
                 Tank tmptank = null;
                 if (TankManager.instance.IsTankSuper(TankManager.instance.BattlingTankType))
                 {
-                    tmptank = (Tank)TankManager.instance.GetTankByType(TankManager.instance.BattlingTankType);
+                    tmptank = TankManager.instance.GetTankByType(TankManager.instance.BattlingTankType);
                 }
                 if (tmptank == null)
                 {

@@ -240,7 +240,7 @@ public class TimeBuyUpdater : MonoBehaviour
         if (!isDayNotice)
         {
             //每日提示
-            GameObject commonDialog = (GameObject)GameObject.Instantiate(PrefabPool.instance.GetPrefabByKeyName("CommonUI/DialogComfirm")) as GameObject;
+            GameObject commonDialog = (GameObject)GameObject.Instantiate(PrefabPool.instance.GetPrefabByKeyName("CommonUI/DialogComfirm"));
             GameUtil.RefreshShader(commonDialog);
             string className = "TankOperateNotice";
             System.Type typeLogic = null;

@@ -124,7 +124,7 @@ public class TutorialSceneController : MonoBehaviour
 		tankData.type_cursign = 1;
 		
 		DungeonPlayerInfo info = new DungeonPlayerInfo();
-		info.state = (int)TankController.StateNormal;
+		info.state = TankController.StateNormal;
 		info.tankdata = tankData;
 		info.born_place = 1;
 		info.player_id = PlayerData.instance.playerId;
@@ -292,7 +292,7 @@ public class TutorialSceneController : MonoBehaviour
 		tankData.fighting_value = 500;
 		
 		DungeonPlayerInfo info = new DungeonPlayerInfo();
-		info.state = (int)TankController.StateNormal;
+		info.state = TankController.StateNormal;
 		info.tankdata = tankData;
 		info.born_place = bornPlace;
 		info.player_id = playerID;
@@ -321,7 +321,7 @@ public class TutorialSceneController : MonoBehaviour
 			MsgNotifyDungeonPlayerInfo respone = new MsgNotifyDungeonPlayerInfo();
 			DungeonPlayerInfo info = new DungeonPlayerInfo();
 			info.player_id = PlayerData.instance.playerId;
-			info.state = (int)TankController.StateNormal;
+			info.state = TankController.StateNormal;
 			// The message carries the attack buff type so the client shows the boost; the timer in
 			// Update ends it.
 			info.buf_type.Add((uint)BuffType.AddAttack);
@@ -341,7 +341,7 @@ public class TutorialSceneController : MonoBehaviour
 		MsgNotifyDungeonPlayerInfo notify = new MsgNotifyDungeonPlayerInfo();
 		DungeonPlayerInfo playerInfo = new DungeonPlayerInfo();
 		playerInfo.player_id = PlayerData.instance.playerId;
-		playerInfo.state = (int)TankController.StateNormal;
+		playerInfo.state = TankController.StateNormal;
 		// Only the coin total changes; the lesson tops up the current value by 1000 and never
 		// saves it.
 		playerInfo.coin = (int)PlayerData.instance.playerInfo.coinnum + 1000;
@@ -379,7 +379,7 @@ public class TutorialSceneController : MonoBehaviour
 		MsgNotifyDungeonPlayerInfo notify = new MsgNotifyDungeonPlayerInfo();
 		DungeonPlayerInfo info = new DungeonPlayerInfo();
 		info.player_id = PlayerData.instance.playerId;
-		info.state = (int)TankController.StateNormal;
+		info.state = TankController.StateNormal;
 		notify.data = info;
 		m_kMsgs.WriteOne(notify);
 	}
@@ -439,7 +439,7 @@ public class TutorialSceneController : MonoBehaviour
 		tankData.fighting_value = 120;
 		
 		DungeonPlayerInfo info = new DungeonPlayerInfo();
-		info.state = (int)TankController.StateNormal;
+		info.state = TankController.StateNormal;
 		info.tankdata = tankData;
 		info.born_place = 3;
 		info.player_id = aiTankId;
@@ -478,7 +478,7 @@ public class TutorialSceneController : MonoBehaviour
 						int hurt = player.tankdata.maxhp/(mHasBuff ? 1 : 2);
 						player.hp -= hurt;
 
-						player.state = (int)TankController.StateNormal;
+						player.state = TankController.StateNormal;
 
 						if (player.player_id == fixedTank2Id)
 						{
@@ -499,13 +499,13 @@ public class TutorialSceneController : MonoBehaviour
 						if (player.hp <= 0)
 						{
 							player.hp = 0;
-							player.state = (int)TankController.StateDead;
+							player.state = TankController.StateDead;
 							if (player.player_id == fixedTankId && !mIsFixedTank2Dead)
 							{
 								// The first practice tank cannot die until the second one is dead;
 								// it gets back one hit's worth of hp instead.
 								player.hp += player.tankdata.maxhp/(mHasBuff ? 1 : 2);						
-								player.state = (int)TankController.StateNormal;
+								player.state = TankController.StateNormal;
 							}
 						}
 						
