@@ -193,9 +193,7 @@ public class RedBreadUpdater
         {
             return;
         }
-        // The server value is signed and is cast to uint here; a negative value would wrap to a
-        // very large number.
-        m_kRBMgr.GoldNum = (uint)kRsp.gold;
+        m_kRBMgr.GoldNum = kRsp.gold;
         Notice.OnMsgRedBreadGoldChanged.Fire();
     }
     void OnMsgSetAutoSendState(ProtoBuf.Net.Msg msg, ProtoBuf.Net.MsgRouter target)

@@ -323,11 +323,11 @@ public class TankViewControl : BaseUIControl
                 UnUisiableView((GarageConst.ViewType)i);
             }
         }
-        if ((int)mCurrentType != 0 && type != mCurrentType)
+        if (mCurrentType != GarageConst.ViewType.NONE && type != mCurrentType)
         {
             UnUisiableView(mCurrentType);
         }
-        if ((int)type != 0 && type != mCurrentType)
+        if (type != GarageConst.ViewType.NONE && type != mCurrentType)
         {
             VisiableView(type);
         }
