@@ -71,9 +71,7 @@ namespace game_common.net_msg
 			// or serialization leaves it null. An empty list writes nothing.
 			if(view_names != null)
 			{
-				var go_view_names = view_names;
-	
-				foreach(var value in go_view_names)
+				foreach(var value in view_names)
 				{
 					// Each name gets its own header (unpacked form); strings cannot be packed, and
 					// Read expects one header per entry.

@@ -74,8 +74,7 @@ namespace game_common.net_msg
 			// leaves out.
 			while (((num = reader.ReadFieldHeader()) > 0))
 			{
-				int ___field_number9394 = num;
-				switch (___field_number9394)
+				switch (num)
 				{
 					case 1:
 						this.os = reader.ReadString();

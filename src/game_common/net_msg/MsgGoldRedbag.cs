@@ -257,8 +257,7 @@ namespace game_common.net_msg
             }
             if (senddata != null)
             {
-                var List = senddata;
-                foreach (var Item in List)
+                foreach (var Item in senddata)
                 {
                     // WireType.String is the length-delimited wire type that the reader's
                     // StartSubItem expects for a nested message.
@@ -270,8 +269,7 @@ namespace game_common.net_msg
             }
             if (recvdata != null)
             {
-                var List = recvdata;
-                foreach (var Item in List)
+                foreach (var Item in recvdata)
                 {
                     ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
                     ProtoBuf.SubItemToken recvdataSubToken = ProtoBuf.ProtoWriter.StartSubItem(Item, writer);

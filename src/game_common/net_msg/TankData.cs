@@ -176,8 +176,7 @@ namespace game_common.net_msg
 			int num;
 			while (((num = reader.ReadFieldHeader()) > 0))
 			{
-				int ___field_number9394 = num;
-				switch (___field_number9394)
+				switch (num)
 				{
 					case 1:
 						this.type = reader.ReadInt32();
