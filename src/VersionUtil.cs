@@ -28,23 +28,22 @@ public static class VersionUtil
 		{
 			','
 		});
-        string[] array2 = array;
-        for (int i = 0; i < array2.Length; i++)
+        for (int i = 0; i < array.Length; i++)
         {
-            string text = array2[i];
-            string[] array3 = text.Split(new char[]
+            string text = array[i];
+            string[] pair = text.Split(new char[]
 			{
 				':'
 			});
             // Entries without a colon are dropped; an empty hash becomes "0", and a repeated name
             // keeps the last value.
-            if (array3.Length >= 2)
+            if (pair.Length >= 2)
             {
-                if (string.IsNullOrEmpty(array3[1]))
+                if (string.IsNullOrEmpty(pair[1]))
                 {
-                    array3[1] = "0";
+                    pair[1] = "0";
                 }
-                VersionUtil.map[array3[0]] = array3[1];
+                VersionUtil.map[pair[0]] = pair[1];
             }
         }
     }
