@@ -148,7 +148,7 @@ public class GameUIController : MonoBehaviour
 	{
 		GameUtil.SeverEventLog(LogEventStep.LoadBattleEnd);
 
-		Notice.OnSwitchToView.Fire(6);
+		Notice.OnSwitchToView.Fire(ViewManager.BATTLE_VIEW);
 
 		if (PlayerData.instance.playerInfo != null)
 		{

@@ -33,10 +33,10 @@ public class GuildMyRankItem : MonoBehaviour
     public void OnClickGuildButton()
     {
         //不是军团界面需要切换到军团界面
-        if (ViewManager.instance.ViewState != 12)
+        if (ViewManager.instance.ViewState != ViewManager.LEGION_VIEW)
         {
             // View 12 is the guild view; it is not switched again when already showing.
-            Notice.OnSwitchToView.Fire(12);
+            Notice.OnSwitchToView.Fire(ViewManager.LEGION_VIEW);
         }
         AudioManager.instance.Play("checkboxf", false);
     }

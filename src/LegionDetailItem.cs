@@ -65,7 +65,7 @@ public class LegionDetailItem : GridItem
 			Dialog.ShowWaiting(string.Empty, 10f);
 			// The next view state is set before sending, so the friend summary reply is routed to
 			// view 15.
-			ViewManager.instance.ViewNextState = 15;
+			ViewManager.instance.ViewNextState = ViewManager.PLAYER_INFO_VIEW;
 			ZalveLor client = ZalveLor.instance;
 			game_common.net_msg.MsgRequestFriendSummary msg = new game_common.net_msg.MsgRequestFriendSummary();
 			msg.playerid = mMember.playerid;

@@ -49,7 +49,7 @@ public class LegionDetailLogicControl : BaseUIControl
 		ZalveLor.instance.SendMsg(msg);
 		// The guild data reply is only acted on while ViewNextState is 21; replies in other states
 		// are dropped.
-		ViewManager.instance.ViewNextState = 21;
+		ViewManager.instance.ViewNextState = ViewManager.LEGION_DETAIL_VIEW;
 	}
 
 	/// <summary>
@@ -62,7 +62,7 @@ public class LegionDetailLogicControl : BaseUIControl
 	{
 		MsgResponseGuildData response = msg as MsgResponseGuildData;
 		if(response == null) return ;
-		if ( ViewManager.instance.ViewNextState == 21)
+		if ( ViewManager.instance.ViewNextState == ViewManager.LEGION_DETAIL_VIEW)
 		{
 			if(mLegionDetailViewControl == null)
 			{
@@ -73,7 +73,7 @@ public class LegionDetailLogicControl : BaseUIControl
 			}
 			// The view switch fires before the data is set, so the panel is shown first and then
 			// filled.
-			Notice.OnSwitchToView.Fire(21);
+			Notice.OnSwitchToView.Fire(ViewManager.LEGION_DETAIL_VIEW);
 			mLegionDetailViewControl.Set(response.guild);
 		}
 	}

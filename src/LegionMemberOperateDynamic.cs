@@ -62,7 +62,7 @@ public class LegionMemberOperateDynamic : MonoBehaviour
 		AudioManager.instance.Play("checkboxf",false);
 		
 		// Set before the summary request so the response handler knows which view to open next.
-		ViewManager.instance.ViewNextState = 15;
+		ViewManager.instance.ViewNextState = ViewManager.PLAYER_INFO_VIEW;
 		
 		MsgRequestFriendSummary msg=new MsgRequestFriendSummary();
 		msg.playerid=mMember.playerid;

@@ -184,14 +184,14 @@ public class NewPlayerGuideManager : MonoBehaviour
             || GuideCommon.iCurrentStep == GuideCommon.STRENGTH_TIP || GuideCommon.iCurrentStep == GuideCommon.TANK_GARAGE_MSG || GuideCommon.iCurrentStep == GuideCommon.SELECT_FIGHT_TIP
             || GuideCommon.iCurrentStep == GuideCommon.GUIDE_END_MSG)
         {
-            if (mViewManager.ViewState == 1)
+            if (mViewManager.ViewState == ViewManager.MAIN_VIEW)
             {
                 Notice.OnRequestSpecialStep.Fire(GuideCommon.iCurrentStep);
                 return;
             }
         }
 
-        if (gs.step >= GuideCommon.STRENGTH_TIP && gs.step <= GuideCommon.STRENGTH_SECOND_MSG && mViewManager.ViewState == 1)
+        if (gs.step >= GuideCommon.STRENGTH_TIP && gs.step <= GuideCommon.STRENGTH_SECOND_MSG && mViewManager.ViewState == ViewManager.MAIN_VIEW)
 		{
             GuideCommon.iTempStep = GuideCommon.STRENGTH_TIP;
 
@@ -199,28 +199,28 @@ public class NewPlayerGuideManager : MonoBehaviour
 			return;
 		}
 
-        if (gs.step >= GuideCommon.BATLE_SELECT_TIP && gs.step <= GuideCommon.BATLE_TEAM_MSG && mViewManager.ViewState == 1)
+        if (gs.step >= GuideCommon.BATLE_SELECT_TIP && gs.step <= GuideCommon.BATLE_TEAM_MSG && mViewManager.ViewState == ViewManager.MAIN_VIEW)
         {
             GuideCommon.iTempStep = GuideCommon.SELECT_FIGHT_TIP;
             Notice.OnRequestSpecialStep.Fire(GuideCommon.SELECT_FIGHT_TIP);
             return;
         }
 
-        if (gs.step >= GuideCommon.BATLE_ACCOUNT_MSG && gs.step <= GuideCommon.STRENGTH_THREE_MSG && mViewManager.ViewState == 1)
+        if (gs.step >= GuideCommon.BATLE_ACCOUNT_MSG && gs.step <= GuideCommon.STRENGTH_THREE_MSG && mViewManager.ViewState == ViewManager.MAIN_VIEW)
         {
             GuideCommon.iTempStep = GuideCommon.STRENGTH_TIP;
             Notice.OnRequestSpecialStep.Fire(GuideCommon.STRENGTH_TIP);
             return;
         }
 
-        if (GuideCommon.iCurrentStep >= GuideCommon.TANK_LOCKBREAK_MSG && GuideCommon.iCurrentStep <= GuideCommon.TANK_BUY_MSG && mViewManager.ViewState == 1)
+        if (GuideCommon.iCurrentStep >= GuideCommon.TANK_LOCKBREAK_MSG && GuideCommon.iCurrentStep <= GuideCommon.TANK_BUY_MSG && mViewManager.ViewState == ViewManager.MAIN_VIEW)
         {
             GuideCommon.iTempStep = GuideCommon.TANK_GARAGE_MSG;
             Notice.OnRequestSpecialStep.Fire(GuideCommon.TANK_GARAGE_MSG);
             return;
         }
 
-        if (gs.step == GuideCommon.SELECT_MELLE_MSG && mViewManager.ViewState == 1)
+        if (gs.step == GuideCommon.SELECT_MELLE_MSG && mViewManager.ViewState == ViewManager.MAIN_VIEW)
         {
             GuideCommon.iTempStep = GuideCommon.SELECT_FIGHT_TIP;
             Notice.OnRequestSpecialStep.Fire(GuideCommon.SELECT_FIGHT_TIP);
@@ -229,7 +229,7 @@ public class NewPlayerGuideManager : MonoBehaviour
 
         // Steps 17 to 18 and steps 22 and 23 are completed at once in view 1 without showing
         // anything.
-        if (gs.step >= GuideCommon.TANK_UNLOCK_MSG && gs.step <= GuideCommon.RETURN_MAIN_UI && mViewManager.ViewState == 1)
+        if (gs.step >= GuideCommon.TANK_UNLOCK_MSG && gs.step <= GuideCommon.RETURN_MAIN_UI && mViewManager.ViewState == ViewManager.MAIN_VIEW)
         {
             Notice.OnResponseGuildStepComplete.Fire(gs.step);
             return;
@@ -237,20 +237,20 @@ public class NewPlayerGuideManager : MonoBehaviour
 
         if (gs.step == GuideCommon.TANK_BUY_BACK || gs.step == GuideCommon.RETURN_MAIN_UI2)
         {
-            if (mViewManager.ViewState == 1)
+            if (mViewManager.ViewState == ViewManager.MAIN_VIEW)
             {
                 Notice.OnResponseGuildStepComplete.Fire(gs.step);
                 return;
             }
         }
 
-        if (GuideCommon.iCurrentStep == GuideCommon.BATLE_ACCOUNT_MSG && mViewManager.ViewState == 7)
+        if (GuideCommon.iCurrentStep == GuideCommon.BATLE_ACCOUNT_MSG && mViewManager.ViewState == ViewManager.ACCOUT_VIEW)
         {
             Notice.OnRequestSpecialStep.Fire(GuideCommon.iCurrentStep);
             return;
         }
 
-        if (gs.step == GuideCommon.PLAYER_NAME_MSG && mViewManager.ViewState != 1)
+        if (gs.step == GuideCommon.PLAYER_NAME_MSG && mViewManager.ViewState != ViewManager.MAIN_VIEW)
         {
             return;
         }

@@ -81,7 +81,7 @@ public class PlayerInfoLogicController : BaseUIControl
         MsgResponseFriendSummary msgResponseFriendSummary = msg as MsgResponseFriendSummary;
         // View 15 is the detail view; the reply is ignored unless that view is current or about to
         // be, so a late reply cannot pop the view over another screen.
-        if (ViewManager.instance.ViewNextState != 15 && ViewManager.instance.ViewState != 15)
+        if (ViewManager.instance.ViewNextState != ViewManager.PLAYER_INFO_VIEW && ViewManager.instance.ViewState != ViewManager.PLAYER_INFO_VIEW)
         {
             return;
         }
@@ -105,7 +105,7 @@ public class PlayerInfoLogicController : BaseUIControl
         msgRequestFriendSummary.playerid = playerID;
         ZalveLor.instance.SendMsg(msgRequestFriendSummary);
         // Marked before the reply returns so OnResponseFriendSummary accepts it.
-        ViewManager.instance.ViewNextState = 15;
+        ViewManager.instance.ViewNextState = ViewManager.PLAYER_INFO_VIEW;
     }
 
     private void OnDestroy()
@@ -237,12 +237,12 @@ public class PlayerInfoLogicController : BaseUIControl
             FriendsManager.instance.UpdateFriendSummary(msgResponseTopSummary.data);
         }
         // Switch to the view first; the data is only pushed when the view is already current.
-        if (ViewManager.instance.ViewNextState == 15)
+        if (ViewManager.instance.ViewNextState == ViewManager.PLAYER_INFO_VIEW)
         {
-            Notice.OnSwitchToView.Fire(15);
+            Notice.OnSwitchToView.Fire(ViewManager.PLAYER_INFO_VIEW);
         }
 
-        if (ViewManager.instance.ViewState != 15)
+        if (ViewManager.instance.ViewState != ViewManager.PLAYER_INFO_VIEW)
         {
             return;
         }

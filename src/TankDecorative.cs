@@ -36,7 +36,7 @@ public class TankDecorative : UnityEngine.MonoBehaviour
         }
         // ViewNextState is set before the server request, so the next view is chosen when the
         // reply arrives.
-        ViewManager.instance.ViewNextState = 3;
+        ViewManager.instance.ViewNextState = ViewManager.COAT_VIEW;
         TankUpdater.UpdateTankInfo(mTankData.type);
     }
 

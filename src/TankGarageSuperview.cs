@@ -109,7 +109,7 @@ public class TankGarageSuperview : BaseUIControl
     private void OnClickGotoTank()
     {
         AudioManager.instance.Play("checkboxf");
-        ViewManager.instance.ViewNextState = 2;
+        ViewManager.instance.ViewNextState = ViewManager.TANK_VIEW;
         TankUpdater.UpdateTankInfo(-1);
     }
 

@@ -162,7 +162,7 @@ public class TankGarageview : BaseUIControl
     void OnClickGotoPartAction()
     {
         AudioManager.instance.Play("checkboxf");
-        ViewManager.instance.ViewNextState = 5;
+        ViewManager.instance.ViewNextState = ViewManager.PART_VIEW;
         TankUpdater.UpdateBlueprintInfo(-1);
     }
 
@@ -182,7 +182,7 @@ public class TankGarageview : BaseUIControl
     void onClickGotoTankSuper()
     {
         AudioManager.instance.Play("checkboxf");
-        ViewManager.instance.ViewNextState = 24;
+        ViewManager.instance.ViewNextState = ViewManager.TANK_SUPER_VIEW;
         TankUpdater.UpdateTankUnlockInfo();
         TankUpdater.UpdateTankInfo(-1);
     }

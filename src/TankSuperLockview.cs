@@ -93,7 +93,7 @@ public class TankSuperLockview : BaseUIControl
         // Type -1 is sent as the tank type in this update message.
         info.type = -1;
         ZalveLor.instance.SendMsg(info);
-        ViewManager.instance.ViewNextState = 2;
+        ViewManager.instance.ViewNextState = ViewManager.TANK_VIEW;
         AudioManager.instance.Play("checkboxf", false);
     }
 

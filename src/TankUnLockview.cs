@@ -55,7 +55,7 @@ public class TankUnLockview:BaseUIControl
                         // opens shop tab 3.
                         if (state == DialogState.Cancel)//战斗
                         {
-                            Notice.OnSwitchToView.Fire(9);
+                            Notice.OnSwitchToView.Fire(ViewManager.BATTLE_SEL_VIEW);
                             AudioManager.instance.Play("Hub_Click", false);
                         }
                         else if (state == DialogState.Ok)

@@ -118,13 +118,13 @@ public class TankViewControl : BaseUIControl
             SendMessageUpwards("ResetAll");
 
             AudioManager.instance.Play("Hub_Click", false);
-            ViewManager.instance.ViewNextState = 5;
+            ViewManager.instance.ViewNextState = ViewManager.PART_VIEW;
             TankUpdater.UpdateBlueprintInfo(-1);
         }
         else if (kCurType == 5)
         {
             AudioManager.instance.Play("Hub_Click", false);
-            ViewManager.instance.ViewNextState = 2;
+            ViewManager.instance.ViewNextState = ViewManager.TANK_VIEW;
             TankUpdater.UpdateTankUnlockInfo();
             TankUpdater.UpdateTankInfo(-1);
             Notice.OnCancelSpecialPart.Fire();
