@@ -33,7 +33,7 @@ namespace game_common
         FRIEND_ALREADY = 702,
         FRIEND_LIST_FULL = 703,
         FRIEND_NOT_FOLLOWED = 704,
-        // Each job adds its codes in its own range (also GameText ids): lobby 110-199, garage 300-399,
+        // The codes lie in one range per job (also GameText ids): lobby 110-199, garage 300-399,
         // shop and bag 400-499, rewards 500-599, ranks 600-699, social 700-799, battle 800-899,
         // tutorial and update 900-999.
         VIP_POUR_NO_TIMES = 550,

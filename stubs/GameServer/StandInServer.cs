@@ -17,7 +17,7 @@ namespace GameServer
     /// soon as a client connects), the login server (MsgRequestLogin, MsgRequestCreatePlayer, MsgRequestSelectLine) and
     /// the scene server (MsgSceneLogin, answered with the player's data and MsgMapURL). Every server
     /// answers MsgPingPackage with MsgPongPackage. Each connection runs on its own thread; each
-    /// server has a handler table by message type, which later jobs extend.
+    /// server has a handler table by message type, which the other partial files extend.
     /// </summary>
     public sealed partial class StandInServer : IDisposable
     {
