@@ -54,10 +54,10 @@ public class AccoutBaseItem : MonoBehaviour
         if (field == null)
             return;
 
-        object obj01 = field.GetValue(dungeonPlayerInfo);
+        object fieldValue = field.GetValue(dungeonPlayerInfo);
         // The field value goes through its string form, so a non-integer or over-large value
         // throws.
-        int count = int.Parse(obj01 + string.Empty);
+        int count = int.Parse(fieldValue + string.Empty);
         bool isDouble = false;
         // rewardtype[0] equal to 1 marks a doubled reward, shown only for add_coin.
         if (dungeonPlayerInfo.rewardtype.Count > 0)
