@@ -91,7 +91,7 @@ namespace GameServer
         /// </summary>
         public static StandInServer StartFromSettings()
         {
-            int area = EnvPort("TANK_AREA_PORT", 7101);
+            int area = EnvPort("TANK_AREA_PORT", GameConfig.DEFAULT_AREA_PORT);
             StandInServer server = Start(area, EnvPort("TANK_LOGIN_PORT", area + 1), EnvPort("TANK_SCENE_PORT", area + 2));
             string assets = Environment.GetEnvironmentVariable("TANK_ASSET_DIR");
             if (!string.IsNullOrEmpty(assets))
