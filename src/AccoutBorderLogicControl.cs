@@ -33,7 +33,7 @@ public class AccoutBorderLogicControl : BaseUIControl
 		base.UpdateView(view);
 
 		// View id 7 shows the account panel; every other view id hides it.
-		if(view == 7)
+		if(view == ViewManager.ACCOUT_VIEW)
 		{
 			Visiable();
 		}

@@ -31,7 +31,7 @@ public class ActivityBorderLogicControl : BaseUIControl
         base.UpdateView(view);
 
         // View id 19 shows the activity panel; every other view id hides it.
-        if (view == 19)
+        if (view == ViewManager.ACTIVITY_VIEW)
         {
             Visiable();
         }

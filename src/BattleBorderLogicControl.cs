@@ -43,7 +43,7 @@ public class BattleBorderLogicControl : BaseUIControl
         base.UpdateView(view);
 
         // The panel is visible only for views 9 and 6, and every other view hides it.
-        if (view == 9 || view == 6)
+        if (view == ViewManager.BATTLE_SEL_VIEW || view == ViewManager.BATTLE_VIEW)
         {
             if (!IsVisiable)
             {

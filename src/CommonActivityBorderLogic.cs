@@ -48,7 +48,7 @@ public class CommonActivityBorderLogic : BaseUIControl
         base.UpdateView(view);
 
         // The panel is visible only for view 20.
-        if (view == 20)
+        if (view == ViewManager.BETA_ACTIVITY_VIEW)
         {
             Visiable();
         }

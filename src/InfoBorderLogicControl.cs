@@ -162,7 +162,7 @@ public class InfoBorderLogicControl : BaseUIControl
 	public override void UpdateView (int view)
 	{
 		// View 22 hides the info bar; every other view value shows it.
-		if(view == 22)
+		if(view == ViewManager.LEGION_WAR_VIEW)
 		{
 			UnVisiable();
 		}else{

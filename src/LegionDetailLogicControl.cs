@@ -31,7 +31,7 @@ public class LegionDetailLogicControl : BaseUIControl
 
 	public override void UpdateView (int view)
 	{
-		if(view == 21)
+		if(view == ViewManager.LEGION_DETAIL_VIEW)
 		{
 			Visiable();
 		}else

@@ -130,7 +130,7 @@ public class PlayerInfoLogicController : BaseUIControl
     public override void UpdateView(int view)
     {
         base.UpdateView(view);
-        if (view == 15)
+        if (view == ViewManager.PLAYER_INFO_VIEW)
         {
             this.Visiable();
         }

@@ -26,7 +26,7 @@ public class SettingBorderLogicControl : BaseUIControl
     {
         base.UpdateView(view);
         // View id 8 is the settings view; any other id hides this bar.
-        if (view == 8)
+        if (view == ViewManager.SETTING_VIEW)
             Visiable();
         else
             UnVisiable();

@@ -29,7 +29,7 @@ public class ShopBorderLogicControl : BaseUIControl
     {
         base.UpdateView(view);
         // View id 10 is the shop view; any other id hides it.
-        if (view == 10)
+        if (view == ViewManager.SHOP_VIEW)
             Visiable();
         else
             UnVisiable();

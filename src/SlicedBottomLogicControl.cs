@@ -89,7 +89,7 @@ public class SlicedBottomLogicControl : BaseUIControl {
     /// </summary>
     public override void UpdateView(int view)
     {
-        if (view == 1)
+        if (view == ViewManager.MAIN_VIEW)
             Visiable();
         else
             UnVisiable();

@@ -57,7 +57,7 @@ public class SlicedLeftLogicControl : BaseUIControl
     public override void UpdateView(int view)
     {
         // Visible for view ids 22 and 1; hidden for all others.
-        if (view == 22 || view == 1)
+        if (view == ViewManager.LEGION_WAR_VIEW || view == ViewManager.MAIN_VIEW)
             Visiable();
         else
             UnVisiable();

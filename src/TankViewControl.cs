@@ -73,7 +73,7 @@ public class TankViewControl : BaseUIControl
     void OnBackFromMakeAction()
     {
         var curType = ViewManager.instance.ViewState;
-        if (curType != 5 && curType != 2 && curType != 3)
+        if (curType != ViewManager.PART_VIEW && curType != ViewManager.TANK_VIEW && curType != ViewManager.COAT_VIEW)
         {
             return;
         }
@@ -113,7 +113,7 @@ public class TankViewControl : BaseUIControl
     void OnClickQuickAction()
     {
         var kCurType = ViewManager.instance.ViewState;
-        if (kCurType == 2)
+        if (kCurType == ViewManager.TANK_VIEW)
         {
             SendMessageUpwards("ResetAll");
 
@@ -121,7 +121,7 @@ public class TankViewControl : BaseUIControl
             ViewManager.instance.ViewNextState = ViewManager.PART_VIEW;
             TankUpdater.UpdateBlueprintInfo(-1);
         }
-        else if (kCurType == 5)
+        else if (kCurType == ViewManager.PART_VIEW)
         {
             AudioManager.instance.Play("Hub_Click", false);
             ViewManager.instance.ViewNextState = ViewManager.TANK_VIEW;
@@ -168,7 +168,7 @@ public class TankViewControl : BaseUIControl
         mBaseObject = obj;
         mCurrType = type;
         var kCurType = ViewManager.instance.ViewState;
-        if (kCurType == 5)
+        if (kCurType == ViewManager.PART_VIEW)
         {
             NGUITools.SetActive(TankGround, true);
             NGUITools.SetActive(mSceneGround, false);

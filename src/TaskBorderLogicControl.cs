@@ -53,7 +53,7 @@ public class TaskBorderLogicControl : BaseUIControl
     public override void UpdateView(int view)
     {
         // Views 1 and 22 show the panel; every other view resets it and hides it.
-        if (view == 1 || view == 22)
+        if (view == ViewManager.MAIN_VIEW || view == ViewManager.LEGION_WAR_VIEW)
         {
             this.Visiable();
         }
