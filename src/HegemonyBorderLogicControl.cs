@@ -59,7 +59,6 @@ public class HegemonyBorderLogicControl: BaseUIControl
 	}
 
 	/// <summary>
-	/// rm#1000 检查警支线问题。
 	/// bUpdateView befor visiable 
 	/// 将动态加载逻辑脚步从AWake 函数移动到Visiable
 	/// </summary>

@@ -155,7 +155,6 @@ public class InfoBorderLogicControl : BaseUIControl
 	}
 
 	/// <summary>
-	/// rm#1205 增加势力战战场模式
 	/// 当战场处于势力战战场模式的时候 关闭信息条显示
 	/// when hegemonyMap the infoCtrl will be disappeared
 	/// </summary>
