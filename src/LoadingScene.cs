@@ -352,7 +352,6 @@ public class LoadingScene : MonoBehaviour
             {
                 localwww.Dispose();
             }
-            localwww = null;
         }
         UpdateLoadContentEx(tankInfo);
     }
