@@ -322,7 +322,7 @@ public static class GameUtil
     public static Mesh CreateMesh(float width, float height)
     {
         // Width and height are half extents, so the quad measures 2*width by 2*height. UV u
-        // follows height and v follows width: bottom-right gets (0,1) and top-left gets (1,0).
+        // follows width and v follows height: bottom-right gets (1,0) and top-left gets (0,1).
         Mesh m = new Mesh();
         m.name = "ScriptMesh";
 
@@ -337,8 +337,8 @@ public static class GameUtil
         vertices[3] = new Vector3(width, height, 0f);
 
         uvs[0] = new Vector2(0f, 0f);
-        uvs[1] = new Vector2(0f, 1f);
-        uvs[2] = new Vector2(1f, 0f);
+        uvs[1] = new Vector2(1f, 0f);
+        uvs[2] = new Vector2(0f, 1f);
         uvs[3] = Vector2.up + Vector2.right;
 
         // Two triangles, (1,2,0) and (3,2,1), share the 1–2 diagonal. Their winding decides which
