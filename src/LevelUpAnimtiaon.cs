@@ -54,11 +54,11 @@ public class LevelUpAnimtiaon : MonoBehaviour {
     {
         AudioManager.instance.Play("checkboxf");
         mAnimator.SetBool("End", true);
-        // The reward request is sent on every call; only the dialog is guarded by bSend.
-        SelvaVik.Client.ZalveLor.instance.SendMsg(new game_common.net_msg.MsgGetLevelReward());
+        // bSend guards the reward request and the dialog, so a press and the timed claim send one.
         if (!bSend)
         {
             bSend = true;
+            SelvaVik.Client.ZalveLor.instance.SendMsg(new game_common.net_msg.MsgGetLevelReward());
             uint playerLvev = PlayerData.instance.playerInfo.level;
             int energy = PlayerLevel.ReadConfigItem((int)playerLvev).RecoverEnergy;
             BetterList<object> Awards = new BetterList<object>();

@@ -142,6 +142,13 @@ public class RewardTests : GameTest
         Assert.True(PlayerLoop.RunUntil(() => PlayerData.instance.playerInfo.level == 2, 10f));
         LevelUpAnimtiaon popup = null;
         Assert.True(PlayerLoop.RunUntil(() => (popup = UnityEngine.Object.FindObjectOfType<LevelUpAnimtiaon>()) != null, 10f), "no level-up popup");
+        // The award button pressed just before the timed claim: the server is asked once.
+        int claims = 0;
+        ZalveLor.instance.AddMessageListener<MsgGetLevelReward>((m, r) => claims++);
+        PlayerLoop.Run(0.1f);
+        Assert.True(PlayerLoop.RunUntil(() => Made(popup.gameObject, "ButtonAward").gameObject.activeSelf, 10f), "no award button");
+        PlayerLoop.Run(0.6f);
+        popup.OnAwardHandler();
         uint coins = PlayerData.instance.playerInfo.coinnum;
         int energy = PlayerData.instance.playerInfo.energy;
         // the coins that the popup shows are the level's Money (the military screen's 升级奖励金币), and the server gives them
@@ -150,6 +157,7 @@ public class RewardTests : GameTest
         Assert.True(PlayerLoop.RunUntil(() => (award = UnityEngine.Object.FindObjectOfType<CommonAward>()) != null && Made(award.gameObject, "ItemNum").GetComponent<UILabel>().text == "+" + money, 10f), "other coins shown");
         Assert.True(PlayerLoop.RunUntil(() => levelReward() != null && PlayerData.instance.playerInfo.coinnum != coins, 10f));
         Assert.True(PlayerLoop.RunUntil(() => popup == null, 10f), "the popup stays");
+        Assert.False(PlayerLoop.RunUntil(() => claims > 1, 1f), "claimed twice");
         Assert.Equal(coins + money, PlayerData.instance.playerInfo.coinnum);
         Assert.Equal(energy + PlayerLevel.ReadConfigItem(2).RecoverEnergy, PlayerData.instance.playerInfo.energy);
 
