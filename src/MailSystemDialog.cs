@@ -102,10 +102,9 @@ public class MailContentItem : MonoBehaviour
         } 
 
         Header.text = mailData.label;//邮件标题
-        // The timestamp is seconds counted from 1970-01-01 plus eight hours. For example, time
-        // 3600 gives 1970-01-01 09:00 before ToLocalTime converts it.
-        DateTime time = new DateTime(1970, 1, 1);
-        time = time.AddHours(8);
+        // The timestamp is seconds counted from 1970-01-01 UTC. For example, time 3600 gives
+        // 1970-01-01 01:00 UTC before ToLocalTime converts it.
+        DateTime time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         time = time.AddSeconds(mailData.time);//邮件时间
         TextTime.text = time.ToLocalTime().ToString();//接受附近本地化时间
         Description.text = mailData.text;//邮件说明
@@ -302,11 +301,11 @@ public class MailSystemDialog : MonoBehaviour
         {
             Init();
         }
-        // While hidden, the info is only stored and OnEnable replays it, so rows are never built
-        // on an inactive dialog.
+        // The info is stored for OnEnable to replay; while hidden nothing more is done, so rows
+        // are never built on an inactive dialog.
+        mMailInfo = mailInfo;
         if (!NGUITools.GetActive(cacheGameObject))
         {
-            mMailInfo = mailInfo;
             return;
         }
         if (mailInfo == null) return;

@@ -40,6 +40,9 @@ public class MailVipTests : GameTest
         MailContentItem row = Object.FindObjectOfType<MailContentItem>();
         Assert.Equal("MailItem0_1", row.name);
         Assert.Equal(StandInServer.MailContent.WelcomeLabel, Child(row.gameObject, "Header").GetComponent<UILabel>().text);
+        // The mail was sent at the login, and its time is shown in local time.
+        System.DateTime sent = System.DateTime.Parse(Child(row.gameObject, "TextTime").GetComponent<UILabel>().text);
+        Assert.True(System.Math.Abs((sent - System.DateTime.Now).TotalMinutes) < 5, "mail time " + sent);
         int held = PlayerData.instance.HasBagItemNum(StandInServer.MailContent.WelcomeItemId);
         Click(Child(row.gameObject, "Recieve"));
         Assert.True(PlayerLoop.RunUntil(() => row.name == "MailItem1_1", 10f), "not claimed");
