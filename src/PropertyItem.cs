@@ -144,10 +144,8 @@ public class PropertyItem : MonoBehaviour
                 break;
             case PROP_TYPE_MOVESPEED:
                 param = BlueprintTankConfig.SpeedMove.Split(',');
-                // Move speed is scaled against MAX_RELOADCD, not a speed maximum, so its bars
-                // depend on that constant.
-                MinRate = ((int.Parse(param[0])) * 1000 / GameUtil.MAX_RELOADCD) * 0.001f;
-                MaxRate = ((int.Parse(param[1])) * 1000 / GameUtil.MAX_RELOADCD) * 0.001f;
+                MinRate = ((int.Parse(param[0])) * 1000 / GameUtil.MAX_SPEEDMOVE) * 0.001f;
+                MaxRate = ((int.Parse(param[1])) * 1000 / GameUtil.MAX_SPEEDMOVE) * 0.001f;
                 if (TankData != null)                
                 {
                     InPropValue = TankData.speed_move;
@@ -221,8 +219,8 @@ public class PropertyItem : MonoBehaviour
                 break;
             case PROP_TYPE_MOVESPEED:
                 param = TankData.SpeedMove.Split(',');
-                MinRate = ((int.Parse(param[0])) * 1000 / GameUtil.MAX_RELOADCD) * 0.001f;
-                MaxRate = ((int.Parse(param[1])) * 1000 / GameUtil.MAX_RELOADCD) * 0.001f;
+                MinRate = ((int.Parse(param[0])) * 1000 / GameUtil.MAX_SPEEDMOVE) * 0.001f;
+                MaxRate = ((int.Parse(param[1])) * 1000 / GameUtil.MAX_SPEEDMOVE) * 0.001f;
                 InPropValue = int.Parse(param[0]);
                 break;
             case PROP_TYPE_RELOADTIME:

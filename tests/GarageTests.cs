@@ -68,6 +68,10 @@ public class GarageTests : GameTest
         Assert.Equal(ViewManager.TANK_VIEW, ViewManager.instance.ViewState);
         Assert.Equal(4, garage.GetComponentInChildren<TankItemControl>().Size);
         Assert.Equal("M4谢尔曼", Text(garage, "mGarageview/TankProperty/Name"));
+        // The move speed bars mark the table's range against the speed maximum.
+        string[] speed = BlueprintTankBaseInfo.ReadConfigItem(1).SpeedMove.Split(',');
+        Transform prop3 = garage.Find("mGarageview/TankProperty/Prop3");
+        Assert.Equal(int.Parse(speed[0]) * 1000 / GameUtil.MAX_SPEEDMOVE * 0.001f, prop3.Find("MinValue").GetComponent<UISlider>().value);
 
         // T-34 costs its table price in coins, and it is the player's.
         BuyFromList(garage, "TankItem02");
