@@ -383,10 +383,6 @@ public class AudioManager : MonoBehaviour
 			else
 			{
 				if (!mAudioSource.isPlaying) { mAudioSource.Play(); }
-				else
-				{
-					mAudioSource.Play();
-				}
 				CheckListener();
 			}
 		}
