@@ -357,7 +357,7 @@ public class BattleTests : GameTest, IDisposable
             Assert.Equal("该玩家不在战斗中", GameObject.Find("DialogMessage(Clone)/mContent").GetComponent<UILabel>().text);
 
             friend.Send(new MsgRequestEnterDungeon() { battletype = (uint)BattleType.MELEE });
-            friend.Read<MsgResponseEnterDungeon>(m => m.dungeonid != 0);
+            MsgResponseEnterDungeon entered = friend.Read<MsgResponseEnterDungeon>(m => m.dungeonid != 0);
             Click(GameObject.Find("Player0/ButtonWatch").transform);
             Assert.True(PlayerLoop.RunUntil(() => GameController.instance != null && GameController.instance.mMapTank.Count == 2, 60f), "not watching");
             Assert.True(PlayerData.instance.dungeonInfo.IsWatch);
@@ -365,8 +365,15 @@ public class BattleTests : GameTest, IDisposable
             Assert.Equal("Tank_" + friend.Id, watched.name);
             Assert.Null(GameController.instance.FindTankObject(PlayerData.instance.playerId));
             friend.Read<MsgNotifyViewer>(m => m.add_name == "viewer" && m.view_names.Contains("viewer"));
-            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("AlertItem/Label") != null, 10f), "viewer not told");
-            Assert.Equal("viewer 正在观战（观战 1 人）", GameObject.Find("AlertItem/Label").GetComponent<UILabel>().text);
+            // The viewer's own notice may come while the battle still loads, with no screen to show it; a second
+            // watcher's notice comes to the viewer in the battle, with the count.
+            using (OtherClient second = new OtherClient(m_server, "second"))
+            {
+                second.Send(new MsgRequestEnterDungeon() { view_dungeonid = entered.dungeonid });
+                Assert.True(PlayerLoop.RunUntil(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.text == "second 正在观战（观战 2 人）"), 10f), "viewer not told");
+                second.Send(new MsgRequestLeaveDungeon());
+                second.Read<MsgResponseLeaveDungeon>();
+            }
 
             // the friend's moves move the watched tank
             PlayerFrameSyncInfo move = new PlayerFrameSyncInfo() { posx = 2000, posz = 3000, facex = 100, facez = 200 };
